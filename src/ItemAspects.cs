@@ -1,0 +1,116 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ItemAspects {
+
+    public string ItemName;
+    public int ItemID;
+    public string ItemDescription;
+    public Texture2D ItemIcon;
+    public Component ItemPrefab;
+
+    public int ItemValue1;
+    public int ItemValue2;
+    public int ItemValue3;
+    public int ItemValue4;
+
+    public string PickUpLine1;
+    public string PickUpLine2;
+    public string PickUpLine3;
+    public string PickUpLine4;
+
+    public enum ItemType
+    {
+        Weapon,
+        Equipment,
+        Consumable,
+        QuestItem,
+        ImportantItem,
+        Cocktail,
+        Salsa,
+        Chilli
+    }
+
+    public ItemType TypeOfItem;
+
+    /// <summary>
+    /// Field-by-field copy; icon and prefab stay shared references to the same assets.
+    /// </summary>
+    public ItemAspects(ItemAspects Aspecter)
+    {
+        ItemName = Aspecter.ItemName;
+        ItemID = Aspecter.ItemID;
+        ItemDescription = Aspecter.ItemDescription;
+        ItemIcon = Aspecter.ItemIcon;
+        ItemPrefab = Aspecter.ItemPrefab;
+        ItemValue1 = Aspecter.ItemValue1;
+        ItemValue2 = Aspecter.ItemValue2;
+        ItemValue3 = Aspecter.ItemValue3;
+        ItemValue4 = Aspecter.ItemValue4;
+        PickUpLine1 = Aspecter.PickUpLine1;
+        PickUpLine2 = Aspecter.PickUpLine2;
+        PickUpLine3 = Aspecter.PickUpLine3;
+        PickUpLine4 = Aspecter.PickUpLine4;
+        TypeOfItem = Aspecter.TypeOfItem;
+    }
+    /// <summary>
+    /// ItemValue3 and ItemValue4 keep their default of 0 here.
+    /// </summary>
+    public ItemAspects(string Name, int ID, string Decription, int Value1, int Value2, ItemType Type, string Liner1, string Liner2, string Liner3, string Liner4)
+    {
+        ItemName = Name;
+        ItemID = ID;
+        ItemDescription = Decription;
+        ItemValue1 = Value1;
+        ItemValue2 = Value2;
+        PickUpLine1 = Liner1;
+        PickUpLine2 = Liner2;
+        PickUpLine3 = Liner3;
+        PickUpLine4 = Liner4;
+        TypeOfItem = Type;
+        // Icon and prefab are loaded by the item name, so the asset files must carry exactly that
+        // name under these Resources folders; a missing asset leaves the field null.
+        ItemIcon = Resources.Load<Texture2D>("Item Icons/" + Name);
+        ItemPrefab = Resources.Load<Component>("Item Prefabs/" + Name);
+    }
+
+    /// <summary>
+    /// This constructor and the next load only the icon, so ItemPrefab stays null.
+    /// </summary>
+    public ItemAspects(string Name, int ID, string Decription, int Value1, int Value2, int Value3, int Value4, ItemType Type)
+    {
+        ItemName = Name;
+        ItemID = ID;
+        ItemDescription = Decription;
+        ItemValue1 = Value1;
+        ItemValue2 = Value2;
+        ItemValue3 = Value3;
+        ItemValue4 = Value4;
+        TypeOfItem = Type;
+        ItemIcon = Resources.Load<Texture2D>("Item Icons/" + Name);
+    }
+
+    public ItemAspects(string Name, int ID, string Decription, int Value1, int Value2, int Value3, int Value4, ItemType Type, string Liner1, string Liner2, string Liner3, string Liner4)
+    {
+        ItemName = Name;
+        ItemID = ID;
+        ItemDescription = Decription;
+        ItemValue1 = Value1;
+        ItemValue2 = Value2;
+        ItemValue3 = Value3;
+        ItemValue4 = Value4;
+        PickUpLine1 = Liner1;
+        PickUpLine2 = Liner2;
+        PickUpLine3 = Liner3;
+        PickUpLine4 = Liner4;
+        TypeOfItem = Type;
+        ItemIcon = Resources.Load<Texture2D>("Item Icons/" + Name);
+    }
+
+    public ItemAspects()
+    {
+        // An empty item gets ID 99999 rather than 0, so it stays apart from an item whose ID is 0.
+        ItemID = 99999;
+    }
+}

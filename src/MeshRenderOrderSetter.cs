@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Gives a mesh a sprite sorting layer and order so it sorts among sprites.
+/// </summary>
+[RequireComponent(typeof(MeshRenderer))]
+public class MeshRenderOrderSetter : MonoBehaviour
+{
+    public LayerMask SortingMask;
+    public int SortingOrder;
+	// Use this for initialization
+	void Start () {
+        GetComponent<Renderer>().sortingLayerID = SortingLayer.GetLayerValueFromID(SortingMask.value);
+        GetComponent<Renderer>().sortingOrder = SortingOrder;
+        // The values only need setting once, so the component turns itself off afterwards.
+        enabled = false;
+	}
+}

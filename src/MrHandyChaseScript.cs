@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class MrHandyChaseScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

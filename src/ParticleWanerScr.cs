@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ParticleWanerScr : MonoBehaviour {
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

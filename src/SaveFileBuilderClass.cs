@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Holds the stored values of one save slot in typed lists.
+/// </summary>
+[System.Serializable]
+public class SaveFileBuilderClass {
+
+    public List <StringsBuilder> StringsList;
+    public List <FloatsBuilder> FloatsList;
+    public List <PrefsBuilderScript> GeneralList;
+    public List <PrefsBuilderScript> InventList;
+    public List <PrefsBuilderScript> EnemyList;
+    public List <PrefsBuilderScript> BribeList;
+    public List <PrefsBuilderScript> CoinList;
+
+    /// <summary>
+    /// Copies each list into a new list, so adding or removing entries in the copy leaves the
+    /// source alone; the element objects themselves are still shared between both. Every list in
+    /// Build must be non-null.
+    /// </summary>
+    public SaveFileBuilderClass (SaveFileBuilderClass Build) {
+
+        StringsList = new List <StringsBuilder> (Build.StringsList);
+        FloatsList = new List<FloatsBuilder> (Build.FloatsList);
+
+        GeneralList = new List<PrefsBuilderScript> (Build.GeneralList);
+        InventList = new List<PrefsBuilderScript>(Build.InventList);
+        EnemyList = new List<PrefsBuilderScript>(Build.EnemyList);
+
+        BribeList = new List<PrefsBuilderScript>(Build.BribeList);
+        CoinList = new List<PrefsBuilderScript>(Build.CoinList);
+
+    }
+
+    /// <summary>
+    /// Starts with empty lists so callers can add entries without null checks.
+    /// </summary>
+    public SaveFileBuilderClass () {
+
+        StringsList = new List<StringsBuilder>();
+        FloatsList = new List<FloatsBuilder>();
+
+        GeneralList = new List<PrefsBuilderScript>();
+        InventList = new List<PrefsBuilderScript>();
+        EnemyList = new List<PrefsBuilderScript>();
+
+        BribeList = new List<PrefsBuilderScript>();
+        CoinList = new List<PrefsBuilderScript>();
+        
+    }
+
+}
