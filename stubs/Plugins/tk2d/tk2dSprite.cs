@@ -1,0 +1,4 @@
+// Stands in for 2D Toolkit's tk2dSprite: a sprite component; all its state is in tk2dBaseSprite.
+public class tk2dSprite : tk2dBaseSprite
+{
+}
