@@ -202,21 +202,19 @@ namespace UnityEngine
 		/// </summary>
 		static void PushOut(Rigidbody body, List<Shape> shapes)
 		{
-			var own = new List<Collider>();
-			var statics = new List<Shape>();
-			foreach (Shape s in shapes)
+			foreach (Shape mine in shapes)
 			{
-				if (s.Collider.isTrigger) continue;
-				if (ReferenceEquals(s.Body, body)) own.Add(s.Collider);
-				else if (!Dynamic(s.Body)) statics.Add(s);
-			}
-			foreach (Collider mine in own)
-			{
-				// each static once, deepest first, measured again after every push
-				var left = new List<Shape>(statics);
-				while (true)
+				if (mine.Collider.isTrigger || !ReferenceEquals(mine.Body, body)) continue;
+				mine.Measure();
+				var left = new List<Shape>();
+				foreach (Shape s in shapes)
 				{
-					Bounds a = mine.WorldBounds();
+					if (!s.Collider.isTrigger && !Dynamic(s.Body) && Penetrate(mine, s)) left.Add(s);
+				}
+				// each static once, deepest first, measured again after every push
+				while (left.Count > 0)
+				{
+					Bounds a = mine.Collider.WorldBounds();
 					Shape deepest = null;
 					float most = 0f;
 					foreach (Shape other in left)
@@ -247,6 +245,9 @@ namespace UnityEngine
 			}
 		}
 
+		static bool Penetrate(Shape s, Shape t)
+			=> s.Hi.x > t.Lo.x && t.Hi.x > s.Lo.x && s.Hi.y > t.Lo.y && t.Hi.y > s.Lo.y && s.Hi.z > t.Lo.z && t.Hi.z > s.Lo.z;
+
 		/// <summary>
 		/// Finds the touching pairs with a Rigidbody on at least one side (a non-kinematic one for collisions) and sends
 		/// Enter for new pairs, Stay for kept ones and Exit for those that ended while both colliders still exist.
@@ -254,13 +255,16 @@ namespace UnityEngine
 		static void Contacts(List<Shape> shapes)
 		{
 			var now = new Dictionary<(int, int, bool), Pair>();
-			for (int i = 0; i < shapes.Count; i++)
+			// in order along x, so each shape only meets those that start before it ends
+			var sorted = new List<Shape>(shapes);
+			sorted.Sort((p, q) => p.Lo.x != q.Lo.x ? p.Lo.x.CompareTo(q.Lo.x) : p.Collider.m_Id.CompareTo(q.Collider.m_Id));
+			for (int i = 0; i < sorted.Count; i++)
 			{
-				for (int j = i + 1; j < shapes.Count; j++)
+				for (int j = i + 1; j < sorted.Count; j++)
 				{
-					Shape s = shapes[i], t = shapes[j];
-					if (s.Hi.x < t.Lo.x - Touch || t.Hi.x < s.Lo.x - Touch || s.Hi.y < t.Lo.y - Touch || t.Hi.y < s.Lo.y - Touch
-						|| s.Hi.z < t.Lo.z - Touch || t.Hi.z < s.Lo.z - Touch) continue;
+					Shape s = sorted[i], t = sorted[j];
+					if (t.Lo.x > s.Hi.x + Touch) break;
+					if (s.Hi.y < t.Lo.y - Touch || t.Hi.y < s.Lo.y - Touch || s.Hi.z < t.Lo.z - Touch || t.Hi.z < s.Lo.z - Touch) continue;
 					if (ReferenceEquals(s.Body, t.Body)) continue;
 					bool trigger = s.Collider.isTrigger || t.Collider.isTrigger;
 					if (!trigger && !Dynamic(s.Body) && !Dynamic(t.Body)) continue;

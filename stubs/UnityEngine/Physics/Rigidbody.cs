@@ -97,7 +97,7 @@ namespace UnityEngine
 			if (Frozen(RigidbodyConstraints.FreezePositionY)) v.y = 0f;
 			if (Frozen(RigidbodyConstraints.FreezePositionZ)) v.z = 0f;
 			m_Velocity = v;
-			transform.position += v * dt;
+			if (v.x != 0f || v.y != 0f || v.z != 0f) transform.position += v * dt;
 		}
 
 		/// <summary>Whether the constraints let the body move along axis 0 X, 1 Y, 2 Z.</summary>
