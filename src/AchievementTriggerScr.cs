@@ -54,7 +54,7 @@ public class AchievementTriggerScr : MonoBehaviour {
                         break;
                     case AdditReqs.MustBeExploring:
                         //Check if the player in the hierarchy is actually exploring rather than fighting
-                        if (Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State != Explore_Movement.OVERWORLD_STATE.NORMAL) {
+                        if (Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State != Explore_Movement.Player_States.Exploring) {
                             // The player must be in the NORMAL overworld state. Any other state
                             // blocks the unlock for this physics step, and the check runs again on
                             // the next one while the player stays inside.

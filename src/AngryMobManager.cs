@@ -209,9 +209,9 @@ public class AngryMobManager : MonoBehaviour {
 	private void WaitingM(){
 		// The player is held still only once free movement is over, so the scene doesn't cut into
 		// another interaction.
-		if (Explorer.Over_State == Explore_Movement.Player_States.Normal || Explorer.Over_State == Explore_Movement.Player_States.Other) {
+		if (Explorer.Over_State == Explore_Movement.Player_States.Exploring || Explorer.Over_State == Explore_Movement.Player_States.Other) {
 			Explorer.Movement_Speed = 0f;
-			if(Explorer.Exp_State == Explore_Movement.Explore_States.Normal){
+			if(Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded){
 				Explorer.Over_State = Explore_Movement.Player_States.Other;
 				// Comparing dialogue lists makes this setup run once: idle pose, no gravity so the
 				// player can be lifted, and a start time Values[6] seconds ahead.

@@ -698,7 +698,7 @@ public class BossHealthPointsScript : MonoBehaviour
 	{
 		// The fight manager is marked defeated only when the player is waiting to act in a fight;
 		// otherwise a later frame does it.
-		if (PlayerS.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.Fighting && PlayerS.GetComponent<Explore_Movement> ().Fight_States == Explore_Movement.Fighting_States.WaitingAction) 
+		if (PlayerS.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.Fighting && PlayerS.GetComponent<Explore_Movement> ().Fight_States == Explore_Movement.Fighting_States.Selecting) 
 		{
 			GameObject.Find ("Moth Queen Fight Manager").GetComponent<MoothQueenFightManager> ().CurrentState = MoothQueenFightManager.MothQueenFightState.Defeated;
 		}

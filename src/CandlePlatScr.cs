@@ -26,7 +26,7 @@ public class CandlePlatScr : MonoBehaviour
 	{
 		// When the lamp is off the platform is unfrozen, starts moving, and this script disables
 		// itself so this runs once.
-		if (LampScr.CurrLampState == GhostLampScript.GhostLampStates.GLS_OFF)
+		if (LampScr.CurrLampState == GhostLampScript.LampStates.Smoked)
 		{
 			GetComponent<Rigidbody>().constraints = Constraints;
 			PlatScr.Active = true;

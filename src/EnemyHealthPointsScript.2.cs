@@ -32,7 +32,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             // On landing the kid is snapped to the stored ground height plus the Values[22]
             // offset.
             transform.position = new Vector3(transform.position.x, Values[16].ParamValue + Values[22].ParamValue, transform.position.z);
-            GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both);
+            GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both, false);
             Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[1].Clip);
             
             MakeMaskedKidCombatPrepM(true);
@@ -165,8 +165,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             case HideStates.Hidden:
                 MakeShieldUnhideM();
 
-                // The block is held until the player's fight state returns to Nothing.
-                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Nothing)
+                // The block is held until the player's fight state returns to Selecting.
+                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     MakeMaskedKidCombatPrepM(true);
                 }
@@ -242,7 +242,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             case HideStates.Hidden:
                 MakeShieldUnhideM();
 
-                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Nothing)
+                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     MakeMaskedKidCombatPrepM(true);
                 }
@@ -267,7 +267,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     {
         GetComponent<Rigidbody>().velocity = new Vector3(0, Values[13].ParamValue, 0);
         Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[0].Clip);
-        GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both);
+        GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both, false);
         CurrCombatState = CombatStates.MovingOut;
     }
 
@@ -282,7 +282,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             case HideStates.Hidden:
                 MakeShieldUnhideM();
 
-                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Nothing)
+                if (MoveScript.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     MakeMaskedKidCombatPrepM(true);
                 }
@@ -860,16 +860,16 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         // never dropped while the first exists.
         if (GameObject.Find((ProjectilePrefab.name) + "(Clone)"))
         {
-            BlowParticles.GetComponent<PoladroidLaserPointScr>().StartItM();
+            BlowParticles.GetComponent<PoladroidBombLaserPointScr>().ActivateMeM();
             Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[3].Clip);
             CurrCombatState = CombatStates.Hinting;
         }
         else
         {
-            switch (Trackington.RandomizerMethod(2))
+            switch (Trackington.RandomizerMethod(2, 0, 2000, 0))
             {
                 case 0:
-                    BlowParticles.GetComponent<PoladroidLaserPointScr>().StartItM();
+                    BlowParticles.GetComponent<PoladroidBombLaserPointScr>().ActivateMeM();
                     Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[3].Clip);
                     CurrCombatState = CombatStates.Hinting;
                     break;
@@ -889,5 +889,219 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         // Values[2].
         Values[14].ParamValue = Values[2].ParamValue + Random.Range(Values[15].ParamValue, Values[16].ParamValue);
         CurrCombatState = CombatStates.MovingIn;
+    }
+
+    /// <summary>
+    /// The masked kid's combat states. Ground is cast every frame (LampBounds) down CollsDiffer,
+    /// the 0.38 default OnEnable keeps for the kid, and stamina is regenerated and checked before
+    /// the state runs. On the ground the kid is held at its ground height and its velocity is
+    /// cleared; while jumping only the sideways velocity is cleared.
+    /// </summary>
+    private void MaskedKidCombatM()
+    {
+        LampBounds = GroundCastingM(CollsDiffer, Vector3.down);
+        MaskedKidTireDetectM();
+
+        switch (CurrCombatState)
+        {
+            case CombatStates.Friendly:
+                PlayerSidesSetterM();
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidShieldHiddingM();
+                FriendlyMaskedKidM();
+                break;
+            case CombatStates.Prepping:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidShieldHiddingM();
+                MaskedKidPreppingM();
+                break;
+            case CombatStates.Hinting:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidHintingM();
+                break;
+            case CombatStates.Attacking:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidPunchingM();
+                break;
+            case CombatStates.Responding:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidAwaitingHammerM();
+                break;
+            case CombatStates.SecondResponding:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidAwaitingSwordM();
+                break;
+            case CombatStates.SecondMoveIn:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidAwaitingSlingM();
+                break;
+            case CombatStates.SecondaryIdle:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidDuckedM();
+                break;
+            case CombatStates.MovingOut:
+                FreezeMaskedKidVelocityX();
+                MaskedKidJumpAscendM();
+                break;
+            case CombatStates.MovingIn:
+                FreezeMaskedKidVelocityX();
+                MaskedKidJumpDescendM();
+                break;
+            case CombatStates.Hurting:
+                MaskedKidHurtingM();
+                break;
+            case CombatStates.Stunned:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidStunnedM();
+                break;
+            case CombatStates.Tired:
+                KeepMaskedKidAtCorrectY();
+                FreezeMaskedKidVelocity();
+                MaskedKidTiredM();
+                break;
+        }
+
+        MkGroundStateSettingM();
+    }
+
+    /// <summary>
+    /// The Poladroid's combat states. Values[2] is its clock: the choice, bomb and move-out
+    /// times in Values[0] and Values[14] are compared with it.
+    /// </summary>
+    private void PoladroidCombatM()
+    {
+        Values[2].ParamValue = Time.time;
+
+        switch (CurrCombatState)
+        {
+            case CombatStates.Friendly:
+                PlayerSidesSetterM();
+                MakeCombatPoladroidPrepM(true);
+                break;
+            case CombatStates.Prepping:
+                PoladroidPreppingM();
+                break;
+            case CombatStates.Hinting:
+                PoladroidFlashingM();
+                break;
+            case CombatStates.MovingIn:
+                PoladroidBombingM();
+                break;
+            case CombatStates.MovingOut:
+                PoladroidMovingOutM();
+                break;
+            case CombatStates.Hurting:
+                PoladroidHurtingM();
+                break;
+            case CombatStates.Stunned:
+                PoladroidStunnedM();
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The Poladroid's counterpart of MakeMaskedKidCombatPrepM: idle clip and, with Resetti, the
+    /// next choice a random AttackTimes span after now.
+    /// </summary>
+    private void MakeCombatPoladroidPrepM(bool Resetti)
+    {
+        Trackington.MakeAnimPlay(EnemyAnimator, Anims[0].Text);
+        if (Resetti)
+        {
+            Values[1].ParamValue = Values[2].ParamValue;
+            Values[0].ParamValue = (Values[1].ParamValue + Random.Range(AttackTimes[0], AttackTimes[1]));
+        }
+        CurrCombatState = CombatStates.Prepping;
+    }
+
+    /// <summary>
+    /// The pull-back clip started by PoladroidBombingM plays out, then the Poladroid prepares
+    /// again.
+    /// </summary>
+    private void PoladroidMovingOutM()
+    {
+        EnemyAnimator.AnimationCompleted = PoladroidMovingOutDelgator;
+    }
+
+    private void PoladroidMovingOutDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+    {
+        MakeCombatPoladroidPrepM(true);
+    }
+
+    /// <summary>
+    /// Out of combat the Poladroid hovers in its idle clip and drifts back to the spot Start kept
+    /// in Values[25] (x) and Values[24] (y).
+    /// </summary>
+    private void PoladroidIdleFlyingM()
+    {
+        Trackington.MakeAnimPlay(EnemyAnimator, Anims[0].Text);
+        MovementVector = new Vector3(Values[25].ParamValue - transform.position.x, Values[24].ParamValue - transform.position.y, 0f) * ReturnSpeed;
+    }
+
+    /// <summary>
+    /// A hit on El Duro's eye knocks it down: it lies in SecondaryIdle, the one state in which
+    /// sword and hammer damage it, until StunnerWaiter sends it back to preparing.
+    /// </summary>
+    public void ElDuroMakeFallM()
+    {
+        AttackLimiter = 0;
+        StopCoroutine(AttackerRutine);
+        StopCoroutine(StunnerRutine);
+        StunnerRutine = StunnerWaiter();
+        StartCoroutine(StunnerRutine);
+        if (PlayerLeft)
+        {
+            EnemyAnimator.Play(Anims[11].Text);
+        }
+        else if (PlayerRight)
+        {
+            EnemyAnimator.Play(Anims[10].Text);
+        }
+        CurrCombatState = CombatStates.SecondaryIdle;
+    }
+
+    /// <summary>
+    /// A hit on Volcarilla's rear: it turns to the side the player now stands on and is hurt.
+    /// </summary>
+    public void MakeVolcarillaAssHurtM()
+    {
+        PlayerSidesSetterM();
+        MakeThemHurtM();
+    }
+
+    /// <summary>
+    /// A strike that missed the ghost counts as dodged; it answers by Responding, and the end of
+    /// its current clip sends it back to preparing.
+    /// </summary>
+    public void MakeBlowieDodgeM()
+    {
+        CurrCombatState = CombatStates.Responding;
+    }
+
+    /// <summary>
+    /// A strike that missed the larva turns it round, the same side switch a Mothy makes after a
+    /// tackle.
+    /// </summary>
+    public void TurnTheLarvieM()
+    {
+        PlayerLeft = !PlayerLeft;
+        PlayerRight = !PlayerRight;
+        if (PlayerLeft)
+        {
+            EnemyAnimator.Play(Anims[1].Text);
+        }
+        else if (PlayerRight)
+        {
+            EnemyAnimator.Play(Anims[0].Text);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 public partial class EnemyHealthPointsScript : MonoBehaviour {
@@ -465,7 +466,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			{
 				for(int kj = 0; kj < SideScrsM.Count;kj++)
 				{
-					if(SideScrsM[kj].CurrState != CastleSideDoorScr.SideDorDects.Defeated)
+					if(SideScrsM[kj].CurrState != CastleSideDoorScr.TeleporterStates.Idling)
 					{
 						FoundBadM = true;
 						break;
@@ -862,6 +863,43 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 		if(Player.GetComponent<Explore_Movement>().enabled == true && TypeOfEnemy == TypesOfEnemies.DavidBlowie)
 		{
 			NonCombatBlowieM();
+		}
+	}
+	/// <summary>
+	/// A patroller that reached the end of its stretch stands for a second, then turns; WaiterTer
+	/// keeps the patrol from starting a second turner meanwhile.
+	/// </summary>
+	IEnumerator PatrolTurner()
+	{
+		yield return new WaitForSeconds(1f);
+		GoingRight = !GoingRight;
+		WaiterTer = false;
+	}
+	/// <summary>
+	/// Zompos out of combat: it stays Hidden underground until the player comes within
+	/// InitialOffset across and HeighDiff up or down, the bounds the Blowie uses, and is Outside,
+	/// where the hammer can reach it, while the player is there.
+	/// </summary>
+	private void NonCombatHideAndSeekEnemy()
+	{
+		if(Player.transform.position.x >= this.transform.position.x - InitialOffset &&
+		   Player.transform.position.x <= this.transform.position.x + InitialOffset &&
+		   Player.transform.position.y < this.transform.position.y + HeighDiff &&
+		   Player.transform.position.y > this.transform.position.y - HeighDiff)
+		{
+			PlayerInBounds = true;
+		}
+		else
+		{
+			PlayerInBounds = false;
+		}
+		if(PlayerInBounds == true)
+		{
+			CurrHideState = HideStates.Outside;
+		}
+		else
+		{
+			CurrHideState = HideStates.Hidden;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public partial class EnemyHealthPointsScript : MonoBehaviour {
 	public enum TypeOfEnemyInteraction
@@ -656,6 +657,123 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 					CapsCap.height = IniCaps;
 				}
 			}
+		}
+	}
+	/// <summary>
+	/// Runs every frame for DavidBlowie, in and out of combat. It keeps PlayerLeft and PlayerRight
+	/// on the player's side, which NonCombatBlowieM reads to pick the blow clip, and shows the blow
+	/// particles, turned toward the player the way the masked kid's parry turns them, only while
+	/// Blowing.
+	/// </summary>
+	void BlowieHelperMethod()
+	{
+		PlayerSidesSetterM();
+		if (Blowing) {
+			if (PlayerLeft) {
+				BlowParticles.transform.localRotation = Quaternion.Euler(0, -90, 0);
+			}
+			if (PlayerRight) {
+				BlowParticles.transform.localRotation = Quaternion.Euler(0, 90, 0);
+			}
+			if (!BlowParticles.activeInHierarchy) {
+				BlowParticles.SetActive(true);
+			}
+		}
+		else if (BlowParticles.activeInHierarchy) {
+			BlowParticles.SetActive(false);
+		}
+	}
+	/// <summary>
+	/// The clip handler the out-of-combat methods keep assigned. A finished blow clears Blowing,
+	/// the latch NonCombatBlowieM sets, so the Blowie can blow again.
+	/// </summary>
+	void AttackCompleteDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
+	{
+		Blowing = false;
+	}
+	void ActivateComp(Collider Comp)
+	{
+		if (!Comp.enabled) {
+			Comp.enabled = true;
+		}
+	}
+	void DeactivateComp(Collider Comp)
+	{
+		if (Comp.enabled) {
+			Comp.enabled = false;
+		}
+	}
+	/// <summary>
+	/// The perched enemy winds up for ChargeTime, then dives: LaunchPos is where it starts,
+	/// TargetVector where the player stood and TargetVector2 the direction to it.
+	/// </summary>
+	IEnumerator WaitToTackleRutine()
+	{
+		yield return new WaitForSeconds(ChargeTime);
+		LaunchPos = this.transform.position;
+		TargetVector = Player.transform.position;
+		TargetVector2 = (TargetVector - LaunchPos).normalized;
+		CurrTackle = TacklingStates.Tackling;
+	}
+	/// <summary>
+	/// After ChargeTime at the end of a dive it flies to the perch RestPos now names; Returning
+	/// reads TargetVector as that perch and TargetVector2 as the point it left from.
+	/// </summary>
+	IEnumerator WaitToFlyOffRutine()
+	{
+		yield return new WaitForSeconds(ChargeTime);
+		if (RestPos == TacklingPos.AtInitial) {
+			TargetVector = InitialPos;
+		}
+		else {
+			TargetVector = SecondaryPos;
+		}
+		TargetVector2 = this.transform.position;
+		CurrTackle = TacklingStates.Returning;
+	}
+	/// <summary>
+	/// Ends the moth's carry: the player gets gravity and control back and the moth leaves.
+	/// InteractingEnemyMethod starts it once the carry deadline in Values[0] has passed.
+	/// </summary>
+	IEnumerator PartyGhostLoadRutine()
+	{
+		Player.GetComponent<Rigidbody>().useGravity = true;
+		Player.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Exploring;
+		this.gameObject.SetActive(false);
+		yield break;
+	}
+	/// <summary>
+	/// The spider hangs on its thread and climbs and drops between BottomPos and TopPos at
+	/// ChaseSpeed; FixedUpdate applies MovementVector while it is out of combat.
+	/// </summary>
+	IEnumerator UpDownTimer()
+	{
+		while (true) {
+			if (this.transform.position.y <= BottomPos) {
+				MovementVector.y = ChaseSpeed;
+			}
+			else if (this.transform.position.y >= TopPos) {
+				MovementVector.y = -ChaseSpeed;
+			}
+			else if (MovementVector.y == 0) {
+				MovementVector.y = -ChaseSpeed;
+			}
+			yield return new WaitForFixedUpdate();
+		}
+	}
+	/// <summary>
+	/// Turns the spider along the launch vector a web anchor gave it (MothLaunchVect), with the
+	/// angle worked out as for its spit: a vector pointing straight down leaves it unrotated.
+	/// </summary>
+	void ItzyRotterM()
+	{
+		if (MothLaunchVect != Vector3.zero) {
+			float Rotter = Mathf.Atan2(MothLaunchVect.y, MothLaunchVect.x) * Mathf.Rad2Deg;
+			if (Rotter < 0) {
+				Rotter = Rotter + 360;
+			}
+			Rotter = Rotter + 90;
+			this.transform.rotation = Quaternion.Euler(0, 0, Rotter);
 		}
 	}
 }

@@ -5,6 +5,181 @@ using tk2dRuntime.TileMap;
 
 public partial class EnemyHealthPointsScript : MonoBehaviour {
 
+	public enum TypesOfEnemies
+	{
+		Aminowanas,
+		Mothys,
+		AntRovers,
+		Larvies,
+		PvtSalty,
+		Battys,
+		Zompos,
+		ItzySpider,
+		DavidBlowie,
+		PartyGhost,
+		Volcanoid,
+		ElDuro,
+		Monkan,
+		Volcarilla,
+		Monitor,
+		PolaDroid,
+		BeeBoop,
+		MaskedKid,
+		Interacting
+	}
+	public enum CombatStates
+	{
+		Friendly,
+		LookingAround,
+		Prepping,
+		Hinting,
+		Attacking,
+		Responding,
+		SecondResponding,
+		Stunned,
+		Tired,
+		Hurting,
+		MovingIn,
+		MovingOut,
+		SecondMoveIn,
+		SecondMoveOut,
+		OtherAttacking,
+		SecondaryIdle,
+		AuxStateN1,
+		ManualCOntrol
+	}
+	public enum HideStates
+	{
+		Outside,
+		Hidden,
+		DecoySet,
+		DecoyHide,
+		Rising
+	}
+	public enum EnemyStates
+	{
+		Grounded,
+		Airborne,
+		Hiding
+	}
+
+	public TypesOfEnemies TypeOfEnemy;
+	public TypeOfEnemyInteraction InteractionType;
+	public EnemyStates CurrEnemyState;
+	public CombatStates CurrCombatState;
+	public HideStates CurrHideState;
+	public TacklingStates CurrTackle;
+	private TacklingPos RestPos;
+
+	public int HP;
+	public int MaxHp;
+	public int CompareHP;
+	public int AccesHp;
+	public int ShieldChance;
+	public int MoneyChance;
+	public float MaxStamina;
+	private float CurrStamina;
+
+	public List<StringsBuilder> Anims = new List<StringsBuilder>();
+	public List<FloatsBuilder> Values = new List<FloatsBuilder>();
+	public List<AudioClipsBuilder> Sounds = new List<AudioClipsBuilder>();
+	public List<EnemyAttacksBuilder> Attacks = new List<EnemyAttacksBuilder>();
+	public int AttackNumber;
+	public int AttackLimiter;
+	public float[] AttackTimes = new float[2];
+	public float[] StunTimes = new float[2];
+	public float ChargeTime;
+
+	public AudioClip IdleSound, ChaseSound, AttackSound, ChargeSound, StunnedSound, TiredSound;
+
+	public Component ShieldPrefab;
+	public Component ProjectilePrefab;
+	public Component SecondaryProjectileFab;
+	public GameObject BlowParticles;
+	public GameObject BlowieNpcObject;
+	public Light[] EnemLights;
+	public Vector3 ExclamationOffset;
+
+	public bool CanChase;
+	public bool Patrols;
+	public bool GoingRight;
+	public float ChaseSpeed;
+	public float DistanceDiff;
+	public float HeighDiff;
+	public float InitialOffset;
+	public float RowDistance;
+	public float CollsDiffer;
+	public bool Chibi;
+
+	public Vector3 InitialPos;
+	public Vector3 SecondaryPos;
+	public float TackleOffset;
+	public float BattiesSafeOffset;
+	public float BendY;
+	public float DetectFrac;
+	public float DetectMult;
+
+	public float ExpBonusTime;
+	public float ItemBonusTime;
+	public float TimeForCash;
+
+	public bool InCombat;
+	public bool PlayerLeft;
+	public bool PlayerRight;
+	public bool CanTalk;
+	public bool FirstAttack;
+	public bool Shielded;
+	public bool SpawnedShield;
+	public bool Charging;
+	public bool AttackingAll;
+	public bool BeatableGhost;
+	public bool LampBounds;
+	public Vector3 MothLaunchVect;
+
+	public GameObject Player;
+	public PlayerTrackingFunctions Trackington = new PlayerTrackingFunctions();
+	tk2dSpriteAnimator EnemyAnimator;
+	tk2dSprite Spritter;
+	BonusValues Bonuser;
+	IEnumerator AttackerRutine;
+	IEnumerator StunnerRutine;
+	RaycastHit hits;
+
+	Vector3 MovementVector;
+	float InitialX;
+	float MinXChase;
+	float MaxXChase;
+	float ReturnSpeed;
+	float TopPos;
+	float BottomPos;
+	float HeightUpperDiffer;
+	bool AtStart;
+	bool EnemyAhead;
+	bool PlayerInBounds;
+	bool WaiterTer;
+	bool KidSideRight;
+	bool SettedKidSide;
+	bool SettedPlayerStartPos;
+	bool CheckedGround;
+	bool CalledSingleSound;
+	bool Blowing;
+	bool PartyFailSafe;
+	bool ReadyToTackle;
+	bool YieldsCash;
+	bool Masochist;
+	float CashTimer;
+	float ExpTimer;
+	float ItemTimer;
+
+	Vector3 TargetVector;
+	Vector3 TargetVector2;
+	Vector3 LaunchPos;
+	BoxCollider BoxerBox;
+	CapsuleCollider CapsCap;
+	SphereCollider EsperSpher;
+	float IniBoxer;
+	float IniCaps;
+
 	#region MothyMethodsRegion
 	
 	/// <summary>
@@ -44,7 +219,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 					CurrPlayersHealth.CurrentHealth-=Attacks[AttackNumber].Damage;
 
 					// Lethal attacks only deal damage and never set a status on the player.
-					if(Attacks[AttackNumber].AttackType!=Weapon_Types.Weapon_Lethals)
+					if(Attacks[AttackNumber].AttackType!=PlayerHeatlhScript.Statuses.Normal)
 					{
 						// Range(0,100) with ints yields 0..99, so the inclusive check gives a
 						// StatusChance of 0 a 1-in-100 chance and any value of 99 or more always
@@ -216,6 +391,117 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			}
 		}
 		
+	}
+
+	/// <summary>
+	/// Puts the enemy back to preparing: idle facing the player and a fresh AttackWaitingTimer,
+	/// the same restart AttackInKindDelegate does after an attack. The tutorials call it when they
+	/// hand the enemy back to its own combat.
+	/// </summary>
+	public void MakeAminoPrepM()
+	{
+		if(PlayerLeft)
+		{
+			EnemyAnimator.Play(Anims[1].Text);
+		}
+		else if(PlayerRight)
+		{
+			EnemyAnimator.Play(Anims[0].Text);
+		}
+		AttackLimiter=0;
+		StopCoroutine(AttackerRutine);
+		AttackerRutine=AttackWaitingTimer();
+		StartCoroutine(AttackerRutine);
+
+		CurrCombatState=CombatStates.Prepping;
+	}
+
+	/// <summary>
+	/// Waits out a stun or a tired spell, a random time between StunTimes[0] and StunTimes[1],
+	/// then refills stamina and sends the enemy back to preparing.
+	/// </summary>
+	IEnumerator StunnerWaiter()
+	{
+		yield return new WaitForSeconds(Random.Range(StunTimes[0], StunTimes[1]));
+
+		CurrStamina=MaxStamina;
+		MakeEnemyCombatPrepM();
+	}
+	#endregion
+	#region PvtSaltyMethodsRegion
+
+	/// <summary>
+	/// PvtSalty's counterpart of MakeAminoPrepM: the wait before its attack is the fixed
+	/// ChargeTime instead of a random AttackTimes span.
+	/// </summary>
+	public void MakeSaltyPrepM()
+	{
+		if(PlayerLeft)
+		{
+			EnemyAnimator.Play(Anims[1].Text);
+		}
+		else if(PlayerRight)
+		{
+			EnemyAnimator.Play(Anims[0].Text);
+		}
+		AttackLimiter=0;
+		StopCoroutine(AttackerRutine);
+		AttackerRutine=ChargeTimer(AccelTimeReducerM(ChargeTime));
+		StartCoroutine(AttackerRutine);
+
+		CurrCombatState=CombatStates.Prepping;
+	}
+
+	/// <summary>
+	/// Same hint step as AttackWaitingTimer, after the given charge time.
+	/// </summary>
+	IEnumerator ChargeTimer(float Charger)
+	{
+		yield return new WaitForSeconds(Charger);
+
+		CurrCombatState= CombatStates.Hinting;
+
+		if(Attacks.Count>0)
+		{
+			AttackNumber= Random.Range(0,Attacks.Count);
+
+			if(PlayerLeft)
+			{
+				EnemyAnimator.Play(Attacks[AttackNumber].PreAttackAnimLeft);
+			}
+			else if(PlayerRight)
+			{
+				EnemyAnimator.Play(Attacks[AttackNumber].PreAttackAnimRight);
+			}
+
+			Trackington.PlayOneShotOnSecondary(Attacks[AttackNumber].HintSound, 0.9f);
+		}
+		else
+		{
+			if(PlayerLeft)
+			{
+				EnemyAnimator.Play(Anims[9].Text);
+			}
+			else if(PlayerRight)
+			{
+				EnemyAnimator.Play(Anims[8].Text);
+			}
+		}
+	}
+
+	/// <summary>
+	/// PvtSalty's end of attack: like AttackInKindDelegate, but the next wait is its charge.
+	/// </summary>
+	private void SaltyAttackDelgator(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
+	{
+		if(Attacks.Count>0 && CurrStamina<=0)
+		{
+			MakeEnemyTiredM();
+		}
+		else
+		{
+			MakeSaltyPrepM();
+		}
 	}
 	#endregion
 	#region EnemyNormalandCombatMethodsRegion
@@ -600,7 +886,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			{
 				EnemyAhead=true;
 			}
-			else if(Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Talking)
+			else if(Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Interacting)
 			{
 				EnemyAhead=false;
 			}
@@ -689,6 +975,513 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			ShieldSpawnModesChecker();
 			EnemyLoopedSoundsM();
 		}
+	}
+
+
+	/// <summary>
+	/// Joins the fight the player has started against this enemy: once the player is Fighting with
+	/// this object as its touched enemy, the enemy enters combat too.
+	/// </summary>
+	void OnCollisionStay(Collision Bollision)
+	{
+		if(!InCombat && Bollision.gameObject.tag=="Player" && TypeOfEnemy!=TypesOfEnemies.Interacting)
+		{
+			Explore_Movement Explorer= Bollision.gameObject.GetComponent<Explore_Movement>();
+			if(Explorer.Over_State==Explore_Movement.Player_States.Fighting && Explorer.TouchedEnemy==gameObject)
+			{
+				MakeCombatStartM();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stops the enemy where it is and switches its box collider off while the fight lasts; Update
+	/// switches it back on when the fight ends. Friendly is the state InCombatMethod starts from.
+	/// </summary>
+	private void MakeCombatStartM()
+	{
+		InCombat=true;
+		PlayerSidesSetterM();
+		GetComponent<Rigidbody>().velocity=Vector3.zero;
+		// A blow cut short by the fight would otherwise keep the latch set afterwards.
+		Blowing=false;
+
+		if(GetComponent<BoxCollider>().enabled)
+		{
+			GetComponent<BoxCollider>().enabled=false;
+		}
+
+		CurrCombatState=CombatStates.Friendly;
+	}
+
+	/// <summary>
+	/// PlayerLeft and PlayerRight say on which side of the enemy the player stands; every
+	/// left/right clip choice reads them.
+	/// </summary>
+	private void PlayerSidesSetterM()
+	{
+		if(Player.transform.position.x<transform.position.x)
+		{
+			PlayerLeft=true;
+			PlayerRight=false;
+		}
+		else
+		{
+			PlayerLeft=false;
+			PlayerRight=true;
+		}
+	}
+
+	/// <summary>
+	/// The combat state machine, run every frame while InCombat. MaskedKid and PolaDroid have
+	/// their own helpers for each state; the other types share the Aminowana cycle: Prepping
+	/// (AttackWaitingTimer) to Hinting to Attacking, then AttackInKindDelegate back to Prepping or
+	/// to Tired. ManualCOntrol is left to the script that set it.
+	/// </summary>
+	private void InCombatMethod()
+	{
+		switch(TypeOfEnemy)
+		{
+			case TypesOfEnemies.MaskedKid:
+				MaskedKidCombatM();
+			break;
+			case TypesOfEnemies.PolaDroid:
+				PoladroidCombatM();
+			break;
+			default:
+				GeneralCombatM();
+			break;
+		}
+	}
+
+	private void GeneralCombatM()
+	{
+		// Values[2] is the clock the Monitor's icons compare with the answer deadline in Values[0].
+		if(TypeOfEnemy==TypesOfEnemies.Monitor)
+		{
+			Values[2].ParamValue=Time.time;
+		}
+
+		switch(CurrCombatState)
+		{
+			case CombatStates.Friendly:
+				PlayerSidesSetterM();
+				MakeEnemyCombatPrepM();
+			break;
+			case CombatStates.Hinting:
+				GeneralHintingM();
+			break;
+			case CombatStates.Attacking:
+				if(TypeOfEnemy==TypesOfEnemies.Monitor)
+				{
+					// The Monitor's attack is resolved by the player's answer to its icons
+					// (ItormonMakeCorrectM or ItormonMakeErrorM), not by a damage frame.
+					AttackEndDelegateSetterM();
+				}
+				else
+				{
+					GeneralAttackingM();
+				}
+			break;
+			case CombatStates.Responding:
+				// After a tackle the attack clip plays out before the enemy prepares again.
+				AttackEndDelegateSetterM();
+			break;
+			case CombatStates.Tired:
+				// Volcanoid and ElDuro can only be damaged in SecondaryIdle, so their worn-out spell
+				// is spent there; StunnerWaiter ends it the same way.
+				if(TypeOfEnemy==TypesOfEnemies.Volcanoid || TypeOfEnemy==TypesOfEnemies.ElDuro)
+				{
+					CurrCombatState=CombatStates.SecondaryIdle;
+				}
+			break;
+			case CombatStates.Stunned:
+				GeneralStunnedM();
+			break;
+			case CombatStates.Hurting:
+				HurtingRecoveryM();
+			break;
+		}
+
+		if(TypeOfEnemy==TypesOfEnemies.Volcanoid)
+		{
+			VolcanoidCapsManagerM();
+		}
+	}
+
+	/// <summary>
+	/// Back to preparing with the type's own prep.
+	/// </summary>
+	private void MakeEnemyCombatPrepM()
+	{
+		switch(TypeOfEnemy)
+		{
+			case TypesOfEnemies.MaskedKid:
+				MakeMaskedKidCombatPrepM(true);
+			break;
+			case TypesOfEnemies.PolaDroid:
+				MakeCombatPoladroidPrepM(true);
+			break;
+			case TypesOfEnemies.PvtSalty:
+				MakeSaltyPrepM();
+			break;
+			default:
+				MakeAminoPrepM();
+			break;
+		}
+	}
+
+	/// <summary>
+	/// The Tired branch of AttackInKindDelegate, for the types that end their attack elsewhere.
+	/// </summary>
+	private void MakeEnemyTiredM()
+	{
+		if(PlayerLeft)
+		{
+			EnemyAnimator.Play(Anims[13].Text);
+		}
+		else if(PlayerRight)
+		{
+			EnemyAnimator.Play(Anims[12].Text);
+		}
+		AttackLimiter=0;
+		StopCoroutine(StunnerRutine);
+		StunnerRutine=StunnerWaiter();
+		StopCoroutine(AttackerRutine);
+		CurrCombatState=CombatStates.Tired;
+		StartCoroutine(StunnerRutine);
+	}
+
+	/// <summary>
+	/// The handler run when the attack clip ends: AttackInKindDelegate, or PvtSalty's own.
+	/// </summary>
+	private void AttackEndDelegateSetterM()
+	{
+		if(TypeOfEnemy==TypesOfEnemies.PvtSalty)
+		{
+			EnemyAnimator.AnimationCompleted = SaltyAttackDelgator;
+		}
+		else
+		{
+			EnemyAnimator.AnimationCompleted = AttackInKindDelegate;
+		}
+	}
+
+	/// <summary>
+	/// The hint clip started by AttackWaitingTimer (or ChargeTimer) leads into the attack when it
+	/// ends.
+	/// </summary>
+	private void GeneralHintingM()
+	{
+		EnemyAnimator.AnimationCompleted = GeneralHintingDelgator;
+	}
+
+	private void GeneralHintingDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+	{
+		if(Attacks.Count>0)
+		{
+			AttackLimiter=0;
+			// Stamina is spent when the attack starts; AttackInKindDelegate sends the enemy to
+			// Tired once it has run out.
+			CurrStamina-=Attacks[AttackNumber].StaminaConsume;
+
+			if(PlayerLeft)
+			{
+				EnemyAnimator.Play(Attacks[AttackNumber].AttackAnimLeft);
+			}
+			else if(PlayerRight)
+			{
+				EnemyAnimator.Play(Attacks[AttackNumber].AttackAnimRight);
+			}
+
+			if(TypeOfEnemy==TypesOfEnemies.Monitor)
+			{
+				// The answer window: the icons count a missing answer as given once Values[2]
+				// passes Values[0].
+				Values[1].ParamValue=Time.time;
+				Values[0].ParamValue=Values[1].ParamValue+Random.Range(AttackTimes[0],AttackTimes[1]);
+			}
+
+			CurrCombatState=CombatStates.Attacking;
+		}
+		else
+		{
+			MakeEnemyCombatPrepM();
+		}
+	}
+
+	/// <summary>
+	/// The attack lands once, on the first frame at or after the attack's AnimDamageFrame; Mothys
+	/// resolve their tackle with MothyTackleDetectM.
+	/// </summary>
+	private void GeneralAttackingM()
+	{
+		if(AttackLimiter==0 && EnemyAnimator.CurrentFrame>=Attacks[AttackNumber].AnimDamageFrame)
+		{
+			if(TypeOfEnemy==TypesOfEnemies.Mothys)
+			{
+				MothyTackleDetectM();
+			}
+			else
+			{
+				AttackHitDetectM();
+			}
+			AttackLimiter=1;
+		}
+		AttackEndDelegateSetterM();
+	}
+
+	/// <summary>
+	/// The same outcomes as the masked kid's punch: a counter stuns the enemy, an open hit goes
+	/// through ComplexDamageM, a block costs the shield, and a dodge gives the player stamina.
+	/// </summary>
+	private void AttackHitDetectM()
+	{
+		bool CanHit=false;
+		Explore_Movement Movester= Player.GetComponent<Explore_Movement>();
+
+		for(int i=0;i<Attacks[AttackNumber].AreasOfHit.Length;i++)
+		{
+			if(Movester.CurrBattleState==Attacks[AttackNumber].AreasOfHit[i])
+			{
+				CanHit=true;
+				break;
+			}
+		}
+
+		if(CanHit)
+		{
+			if(Movester.Countering)
+			{
+				ShieldCounterPartsM(Attacks[AttackNumber].StaminaRegenOnMiss);
+				Trackington.PlayOneShotOnSecondary(Movester.CharacterSounds[11].Clip);
+				StunTheEnemyM();
+			}
+			else if(!Movester.Defending)
+			{
+				ComplexDamageM();
+				Trackington.PlayOneShotOnSecondary(Attacks[AttackNumber].AttackSound);
+			}
+			else
+			{
+				ShieldDamagingM(Attacks[AttackNumber].Damage);
+			}
+		}
+		else
+		{
+			AttackMissPlayerStaminaRegenM(Attacks[AttackNumber].StaminaRegenOnMiss);
+		}
+	}
+
+	/// <summary>
+	/// Stunned clip facing the player. Mothys and the masked kid wait on the stun end kept in
+	/// Values[0]; the other types wait on StunnerWaiter.
+	/// </summary>
+	private void GeneralStunnedM()
+	{
+		if(PlayerLeft)
+		{
+			Trackington.MakeAnimPlay(EnemyAnimator, Anims[11].Text);
+		}
+		else if(PlayerRight)
+		{
+			Trackington.MakeAnimPlay(EnemyAnimator, Anims[10].Text);
+		}
+		// The attack that was cut short must not run its end handler while stunned.
+		EnemyAnimator.AnimationCompleted = null;
+
+		if(TypeOfEnemy==TypesOfEnemies.Mothys && Time.time>Values[0].ParamValue)
+		{
+			MakeEnemyCombatPrepM();
+		}
+	}
+
+	/// <summary>
+	/// Reassigned every frame like the other clip handlers: the enemy recovers when its hurt (or,
+	/// for the Poladroid, stun) clip completes.
+	/// </summary>
+	private void HurtingRecoveryM()
+	{
+		EnemyAnimator.AnimationCompleted = HurtingRecoveryDelgator;
+	}
+
+	private void HurtingRecoveryDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+	{
+		MakeEnemyCombatPrepM();
+	}
+
+	/// <summary>
+	/// Called after a hit has lowered HP (the player's strikes, El Duro's walls). Like the boss
+	/// health script, the difference to CompareHP is shown as damage numbers and fed to the
+	/// player's burst meter, then the enemy is put in Hurting. An enemy in ManualCOntrol is being
+	/// driven by a tutorial, which plays its reactions itself.
+	/// </summary>
+	public void MakeThemHurtM()
+	{
+		if(CompareHP!=HP)
+		{
+			if(CompareHP>HP)
+			{
+				Trackington.MakeDamageNumbers(gameObject, (CompareHP-HP).ToString());
+			}
+			Player.GetComponent<PlayerBurstEnergyManagerScr>().EnemyAddingStaminaM(CompareHP-HP, MaxHp);
+			CompareHP=HP;
+		}
+
+		if(CurrCombatState!=CombatStates.ManualCOntrol)
+		{
+			AttackLimiter=0;
+			StopCoroutine(AttackerRutine);
+			StopCoroutine(StunnerRutine);
+
+			// The masked kid and the Poladroid play their hurt clips from their own helpers.
+			if(TypeOfEnemy!=TypesOfEnemies.MaskedKid && TypeOfEnemy!=TypesOfEnemies.PolaDroid)
+			{
+				if(PlayerLeft)
+				{
+					EnemyAnimator.Play(Anims[15].Text);
+				}
+				else if(PlayerRight)
+				{
+					EnemyAnimator.Play(Anims[14].Text);
+				}
+			}
+
+			CurrCombatState=CombatStates.Hurting;
+		}
+	}
+
+	/// <summary>
+	/// Hammer stun and counter stun. Mothys and the masked kid keep the stun end in Values[0], as
+	/// their counter code does; the Poladroid recovers when its stun clip ends; the others wait on
+	/// StunnerWaiter.
+	/// </summary>
+	public void StunTheEnemyM()
+	{
+		if(CurrCombatState!=CombatStates.ManualCOntrol)
+		{
+			AttackLimiter=0;
+			StopCoroutine(AttackerRutine);
+
+			switch(TypeOfEnemy)
+			{
+				case TypesOfEnemies.MaskedKid:
+				case TypesOfEnemies.Mothys:
+					Values[1].ParamValue=Time.time;
+					Values[0].ParamValue=Values[1].ParamValue+Random.Range(StunTimes[0],StunTimes[1]);
+				break;
+				case TypesOfEnemies.PolaDroid:
+				break;
+				default:
+					StopCoroutine(StunnerRutine);
+					StunnerRutine=StunnerWaiter();
+					StartCoroutine(StunnerRutine);
+				break;
+			}
+
+			CurrCombatState=CombatStates.Stunned;
+		}
+	}
+
+	/// <summary>
+	/// An open hit on the player: the damage, the attack's status at StatusChance (an attack of
+	/// type Normal only deals damage), and the player's hurt state if not already damaged.
+	/// </summary>
+	private void ComplexDamageM()
+	{
+		Explore_Movement CurrentPlayer= Player.GetComponent<Explore_Movement>();
+		PlayerHeatlhScript CurrPlayersHealth= Player.GetComponent<PlayerHeatlhScript>();
+		CurrPlayersHealth.CurrentHealth-=Attacks[AttackNumber].Damage;
+
+		if(Attacks[AttackNumber].AttackType!=PlayerHeatlhScript.Statuses.Normal)
+		{
+			if(Random.Range(0,100)<=Attacks[AttackNumber].StatusChance)
+			{
+				CurrPlayersHealth.CurrStatus=Attacks[AttackNumber].AttackType;
+			}
+		}
+
+		if(CurrentPlayer.CurrBattleState!=Explore_Movement.PlayerBattleStates.Damaged)
+		{
+			CurrentPlayer.Fight_States=Explore_Movement.Fighting_States.Hurting;
+			CurrentPlayer.CurrBattleState=Explore_Movement.PlayerBattleStates.Damaged;
+		}
+	}
+
+	/// <summary>
+	/// A blocked attack wears the player's shield down by its damage.
+	/// </summary>
+	private void ShieldDamagingM(int Damager)
+	{
+		Explore_Movement CurrentPlayer= Player.GetComponent<Explore_Movement>();
+		CurrentPlayer.Shielder.ShieldDuability-=Damager;
+		Trackington.PlayOneShotOnSecondary(CurrentPlayer.CharacterSounds[8].Clip);
+	}
+
+	/// <summary>
+	/// A counter gives the player the attack's stamina back (whole points) and plays the
+	/// shield's counter effects.
+	/// </summary>
+	private void ShieldCounterPartsM(float StaminaRegenAmount)
+	{
+		float RegenAmount= Mathf.Floor(StaminaRegenAmount);
+		Player.GetComponent<PlayerStaminaManagerScr>().MakeChunkAddingNoLettersM(RegenAmount);
+		Player.GetComponent<Explore_Movement>().Shielder.MakeCounterEffects();
+	}
+
+	/// <summary>
+	/// A dodged attack gives the player stamina.
+	/// </summary>
+	private void AttackMissPlayerStaminaRegenM(float RegenAmount)
+	{
+		Player.GetComponent<PlayerStaminaManagerScr>().MakeChunkAddingM(RegenAmount);
+	}
+
+	/// <summary>
+	/// The attack and charge waits pass through AccelTimeReducerM. This enemy has no field that
+	/// gives an amount to shorten them by, so nothing is built here and the waits keep the length
+	/// set in AttackTimes and ChargeTime.
+	/// </summary>
+	private void AcceleratorsBuilderM()
+	{
+	}
+
+	private float AccelTimeReducerM(float Timer)
+	{
+		return Timer;
+	}
+
+	/// <summary>
+	/// A shielded enemy (rolled in Start from ShieldChance) gets its floating shield once per
+	/// fight.
+	/// </summary>
+	private void ShieldSpawnModesChecker()
+	{
+		if(InCombat && Shielded && !SpawnedShield)
+		{
+			ObjectPool.Spawn(ShieldPrefab, transform.position);
+			SpawnedShield=true;
+		}
+	}
+
+	/// <summary>
+	/// The Monitor's question was answered right (or rightly left unanswered): the attack misses
+	/// and the player gets its stamina. MovingIn shows the right-answer icon.
+	/// </summary>
+	public void ItormonMakeCorrectM()
+	{
+		AttackMissPlayerStaminaRegenM(Attacks[AttackNumber].StaminaRegenOnMiss);
+		CurrCombatState=CombatStates.MovingIn;
+	}
+
+	/// <summary>
+	/// A wrong or missing answer: the attack lands. MovingOut shows the wrong-answer icon.
+	/// </summary>
+	public void ItormonMakeErrorM()
+	{
+		ComplexDamageM();
+		Trackington.PlayOneShotOnSecondary(Attacks[AttackNumber].AttackSound);
+		CurrCombatState=CombatStates.MovingOut;
 	}
 
 	#endregion
@@ -1075,6 +1868,148 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 		else
 		{
 			NormalNonCombatSoundsM();
+		}
+	}
+
+
+	private void AminowanaLoopedSoundsM()
+	{
+		if(InCombat)
+		{
+			if(CurrCombatState==CombatStates.LookingAround || CurrCombatState==CombatStates.Prepping)
+			{
+				MakeIdleSoundPlayerM(IdleSound);
+			}
+			else if(CurrCombatState==CombatStates.Stunned)
+			{
+				MakeIdleSoundPlayerM(StunnedSound);
+			}
+			else if(CurrCombatState==CombatStates.Tired)
+			{
+				MakeIdleSoundPlayerM(TiredSound);
+			}
+			else
+			{
+				StopTheSourceIfPlaying(IdleSound);
+				StopTheSourceIfPlaying(ChaseSound);
+				StopTheSourceIfPlaying(TiredSound);
+				StopTheSourceIfPlaying(StunnedSound);
+			}
+		}
+		else
+		{
+			NormalNonCombatSoundsM();
+		}
+	}
+
+	private void MothyLoopedSoundsM()
+	{
+		if(InCombat)
+		{
+			if(CurrCombatState==CombatStates.LookingAround || CurrCombatState==CombatStates.Prepping || CurrCombatState==CombatStates.Responding)
+			{
+				MakeIdleSoundPlayerM(IdleSound);
+			}
+			else if(CurrCombatState==CombatStates.Stunned)
+			{
+				MakeIdleSoundPlayerM(StunnedSound);
+			}
+			else if(CurrCombatState==CombatStates.Tired)
+			{
+				MakeIdleSoundPlayerM(TiredSound);
+			}
+			else
+			{
+				StopTheSourceIfPlaying(IdleSound);
+				StopTheSourceIfPlaying(ChaseSound);
+				StopTheSourceIfPlaying(TiredSound);
+				StopTheSourceIfPlaying(StunnedSound);
+			}
+		}
+		else
+		{
+			NormalNonCombatSoundsM();
+		}
+	}
+
+	private void AntRoversLoopedSoundsM()
+	{
+		if(InCombat)
+		{
+			if(CurrCombatState==CombatStates.LookingAround || CurrCombatState==CombatStates.Prepping || CurrCombatState==CombatStates.OtherAttacking || CurrCombatState==CombatStates.MovingIn|| CurrCombatState==CombatStates.MovingOut)
+			{
+				MakeIdleSoundPlayerM(IdleSound);
+			}
+			else if(CurrCombatState==CombatStates.Stunned)
+			{
+				MakeIdleSoundPlayerM(StunnedSound);
+			}
+			else if(CurrCombatState==CombatStates.Tired)
+			{
+				MakeIdleSoundPlayerM(TiredSound);
+			}
+			else
+			{
+				StopTheSourceIfPlaying(IdleSound);
+				StopTheSourceIfPlaying(ChaseSound);
+				StopTheSourceIfPlaying(TiredSound);
+				StopTheSourceIfPlaying(StunnedSound);
+			}
+		}
+		else
+		{
+			NormalNonCombatSoundsM();
+		}
+	}
+
+	/// <summary>
+	/// Loops the clip on the enemy's own source; a clip already looping there is not restarted.
+	/// </summary>
+	private void MakeIdleSoundPlayerM(AudioClip Clipper)
+	{
+		Trackington.PlayLoopedOnSpecific(GetComponent<AudioSource>(), Clipper);
+	}
+
+	/// <summary>
+	/// Stops the enemy's source only when it is playing this clip, so other sounds go on.
+	/// </summary>
+	private void StopTheSourceIfPlaying(AudioClip Clipper)
+	{
+		AudioSource Sourcer= GetComponent<AudioSource>();
+		if(Sourcer.isPlaying && Sourcer.clip==Clipper)
+		{
+			Trackington.AuSourceStopper(Sourcer);
+		}
+	}
+
+	/// <summary>
+	/// Out of combat the chase loop plays while the enemy moves and stops when it halts, and the
+	/// combat loops left over from a fight are stopped.
+	/// </summary>
+	private void NormalNonCombatSoundsM()
+	{
+		if(MovementVector.x!=0)
+		{
+			MakeIdleSoundPlayerM(ChaseSound);
+		}
+		else
+		{
+			StopTheSourceIfPlaying(ChaseSound);
+		}
+		StopTheSourceIfPlaying(TiredSound);
+		StopTheSourceIfPlaying(StunnedSound);
+	}
+
+	/// <summary>
+	/// Plays one clip picked at random from Clips when the animation shows frame Framer. The
+	/// enemy's source keeps any loop it is playing; a busy source hands the clip to the secondary
+	/// sources.
+	/// </summary>
+	private void PlaySingleRandomSoundAt(int Framer, AudioClip[] Clips)
+	{
+		if(EnemyAnimator.CurrentFrame==Framer)
+		{
+			Trackington.TrySinglePlayOnObjtOrSecond(gameObject, Clips[Random.Range(0, Clips.Length)]);
 		}
 	}
 

@@ -173,7 +173,7 @@ public class EnterableDoorScript : MonoBehaviour {
 	{
 		// Input is accepted only while the player is exploring in the normal sub-state, so a
 		// second press during dialog or transition is ignored.
-		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Normal)
+		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
 		{
 			switch(Inputter.CurrentInput)
 			{
@@ -194,7 +194,7 @@ public class EnterableDoorScript : MonoBehaviour {
 	}
 	void TypeNeedsKeyDoorMethod()
 	{
-		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Normal)
+		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
 		{
 			switch(Inputter.CurrentInput)
 			{
@@ -215,7 +215,7 @@ public class EnterableDoorScript : MonoBehaviour {
 	}
 	void TypeLockedPressM()
 	{
-		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Normal)
+		if(PlayerHere == true && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
 		{
 			switch(Inputter.CurrentInput)
 			{

@@ -554,7 +554,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
     {
         // Any player state other than Normal, Fighting or Climbing hands the alpha to the shared
         // HUD manager.
-        if (Explorer.Over_State != Explore_Movement.Player_States.Normal && Explorer.Over_State != Explore_Movement.Player_States.Fighting && Explorer.Over_State != Explore_Movement.Player_States.Climbing)
+        if (Explorer.Over_State != Explore_Movement.Player_States.Exploring && Explorer.Over_State != Explore_Movement.Player_States.Fighting && Explorer.Over_State != Explore_Movement.Player_States.Climbing)
         {
             MakeControlStateM(ControlStates.MimickingAlpha);
         }
@@ -564,7 +564,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
             {
                 MakeControlStateM(ControlStates.Inactive);
             }
-            if (Explorer.Over_State == Explore_Movement.Player_States.Normal || Explorer.Over_State == Explore_Movement.Player_States.Climbing)
+            if (Explorer.Over_State == Explore_Movement.Player_States.Exploring || Explorer.Over_State == Explore_Movement.Player_States.Climbing)
             {
                 // While the low health script is enabled, the icon stays forced on.
                 if (Lowier.enabled)

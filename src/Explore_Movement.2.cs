@@ -39,6 +39,77 @@ public partial class Explore_Movement : MonoBehaviour {
 		CombattingPreStateMaker(PlayerBattleStates.Grounded);
 		Fight_States = Fighting_States.PreppingSling;
 	}
+	/// <summary>
+	/// The sword and the hammer are swung like the sling is thrown: a prep clip, then a held pose
+	/// until the button is let go (NonBurstOverCombatM), then the strike. The stamina was checked
+	/// by OverCheckIfCanAttack in CombatInputDetectM and is charged here.
+	/// </summary>
+	void CombatSwordUseM()
+	{
+		StartAttackRayDetectionM();
+		if(EnemyLeft)
+		{
+			Animatrix.Play(Anims[50].Text);
+		}
+		if(EnemyRight)
+		{
+			Animatrix.Play(Anims[53].Text);
+		}
+		Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject, CharacterSounds[16].Clip);
+		ThrewSlingStone=false;
+		HammerSound=false;
+		ChargedSword1=false;
+		ChargedSword2=false;
+		StaminaConsumeOnTypeM();
+		CombattingPreStateMaker(PlayerBattleStates.Grounded);
+		Fight_States = Fighting_States.PreppingSword;
+	}
+	void SwordPreppingDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+	{
+		if(EnemyLeft)
+		{
+			Trackingtong.MakeAnimPlay(Animatrix, Anims[51].Text);
+		}
+		if(EnemyRight)
+		{
+			Trackingtong.MakeAnimPlay(Animatrix, Anims[54].Text);
+		}
+		Fight_States = Fighting_States.HoldingSword;
+	}
+	/// <summary>
+	/// Same order of clips as FifthTutorialManagerScr's hammer lesson: prep 56, hold 57, strike 58
+	/// facing left, and 59 to 61 facing right.
+	/// </summary>
+	void CombatHammerUseM()
+	{
+		StartAttackRayDetectionM();
+		if(EnemyLeft)
+		{
+			Animatrix.Play(Anims[56].Text);
+		}
+		if(EnemyRight)
+		{
+			Animatrix.Play(Anims[59].Text);
+		}
+		Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject, CharacterSounds[16].Clip);
+		ThrewSlingStone=false;
+		HammerSound=false;
+		StaminaConsumeOnTypeM();
+		CombattingPreStateMaker(PlayerBattleStates.Grounded);
+		Fight_States = Fighting_States.PreppingHammer;
+	}
+	void HammerPreppingDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+	{
+		if(EnemyLeft)
+		{
+			Trackingtong.MakeAnimPlay(Animatrix, Anims[57].Text);
+		}
+		if(EnemyRight)
+		{
+			Trackingtong.MakeAnimPlay(Animatrix, Anims[60].Text);
+		}
+		Fight_States = Fighting_States.HoldingHammer;
+	}
 	void CombatInputDetectM()
 	{
 		if(CurrBattleState == PlayerBattleStates.Grounded)
@@ -182,6 +253,26 @@ public partial class Explore_Movement : MonoBehaviour {
 				break;
 			}
 		}
+	}
+	/// <summary>
+	/// Enters burst mode as SixthTutorialManagerScr shows it: the burst effects appear, the entry
+	/// clip (82 left, 83 right) and sound 22 play, and the full burst meter is spent.
+	/// BurstingOverCombatM runs the mode from here on.
+	/// </summary>
+	void BurstModePressM()
+	{
+		BurstFabSpawningM();
+		if(EnemyLeft)
+		{
+			Animatrix.Play(Anims[82].Text);
+		}
+		if(EnemyRight)
+		{
+			Animatrix.Play(Anims[83].Text);
+		}
+		Trackingtong.PlayOneShotOnSecondary(CharacterSounds[22].Clip);
+		CurrBurstEnergy = 0f;
+		CurrBattleState = PlayerBattleStates.Bursting;
 	}
 	void CombatBribeInputPressM()
 	{
@@ -391,6 +482,19 @@ public partial class Explore_Movement : MonoBehaviour {
 			transform.rotation		= Quaternion.Euler(0f, 0f, 0f);
 		}
 		
+	}
+	/// <summary>
+	/// Lava hurts a boarding player (LavaboardingPitfallScr, SlideSalserissimoScr): health drops by
+	/// Damage and the damage state lasts DamageTime. Values[17] and Values[18] hold its start and
+	/// end; Update plays the hurt clips until Values[18] and then resumes boarding. The callers push
+	/// the body up themselves.
+	/// </summary>
+	public void LavaBoardingDamageM(int Damage, float DamageTime)
+	{
+		Lifer.CurrentHealth -= Damage;
+		Values[17].ParamValue = Time.time;
+		Values[18].ParamValue = Values[17].ParamValue + DamageTime;
+		Over_State = Player_States.LavaBoardingDamage;
 	}
 	Vector3 SkatingAirSpeedM()
 	{
@@ -810,6 +914,15 @@ public partial class Explore_Movement : MonoBehaviour {
 		GetComponent<PauseMenuScript>().enabled = true;
 		PressedPause = true;
 		Trackingtong.DeactivateLizaReminder();
+	}
+	/// <summary>
+	/// Called by PauseMenuScript when the game resumes. For a short while afterwards Update keeps
+	/// the player from jumping or talking, so the press that closed the menu does not carry over.
+	/// </summary>
+	public void MakeAfterPause()
+	{
+		AfterPause = true;
+		AfterPauseTimeHolder = Time.time + 0.2f;
 	}
 	IEnumerator VibTime(float Timerrr)
 	{

@@ -255,7 +255,7 @@ public partial class Explore_Movement : MonoBehaviour
 					{
 						if (Over_State == Player_States.Exploring)
 						{
-							if (Exp_State == Exploring_States.Free)
+							if (Exp_State == Exploring_States.Grounded)
 							{
 								// Index map for looking: 13 is up-right, 12 is up-left, 15 is
 								// down-right and 14 is down-left.
@@ -297,7 +297,7 @@ public partial class Explore_Movement : MonoBehaviour
 					{
 						if (Over_State == Player_States.Exploring)
 						{
-							if (Exp_State == Exploring_States.Free)
+							if (Exp_State == Exploring_States.Grounded)
 							{
 								TopLeft = false;
                                 if (CheckSimpleForBelowY())
@@ -516,6 +516,13 @@ public partial class Explore_Movement : MonoBehaviour
 	private void ActivateBeatNumber (int NumberToAct, Vector3 ImpactPos) {
 	}
 
+	/// <summary>
+	/// Counterpart of ActivateBeatNumber, which is empty in this version of the game: there are no
+	/// beat number objects to switch off.
+	/// </summary>
+	void DeactivateNumbers () {
+	}
+
 	private void RaiseTheMultM (float Val, int ColorNumber) {
 		BeatMult = Val;
 		NotesColorSettingM (NoteColors[ColorNumber]);
@@ -593,6 +600,18 @@ public partial class Explore_Movement : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A faceplanted player stays down: any upward speed is cut, so only a recovery press gets the
+	/// player up (FacePlantingRecoveryMethod).
+	/// </summary>
+	void FacePlanterNoUppingM()
+	{
+		if (MovementVector.y > 0f)
+		{
+			MovementVector.y = 0f;
+		}
+	}
+
 	//Called anytime loop is met while
 	void FacePlantingRecoveryMethod()
 	{
@@ -621,6 +640,39 @@ public partial class Explore_Movement : MonoBehaviour
 			}
 		}
 	}
+	/// <summary>
+	/// A burst strike lands at once (SixthTutorialManagerScr calls it right after BurstSwordUseM).
+	/// The shared hit field is refreshed along the facing first, because the boss effects read
+	/// hit.point; the touched enemy or boss then takes the burst damage.
+	/// </summary>
+	public void BurstDamageProcessMethod () {
+		if (EnemyRight) {
+			CastHitM(transform.right);
+		} else if (EnemyLeft) {
+			CastHitM(-transform.right);
+		}
+		if (TouchedEnemy != null) {
+			if (TouchedEnemy.GetComponent<EnemyHealthPointsScript> ()) {
+				BurstEnemyHittingMethod (TouchedEnemy.GetComponent<EnemyHealthPointsScript> (), CharacterSounds[5].Clip, PlayerPower);
+			} else if (TouchedEnemy.GetComponent<BossHealthPointsScript> ()) {
+				BurstBossHittingMethod (TouchedEnemy.GetComponent<BossHealthPointsScript> (), CharacterSounds[5].Clip);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A burst strike's cost waits in AttackStaminaConsume (BurstSwordUseM). A strike off the beat
+	/// pays it; a strike on the beat clears it (BurstPenaltyResetM) and costs nothing.
+	/// </summary>
+	void BurstStaminaPenaltyM () {
+		CurrStamina -= AttackStaminaConsume;
+		AttackStaminaConsume = 0;
+	}
+
+	void BurstPenaltyResetM () {
+		AttackStaminaConsume = 0;
+	}
+
 	void BurstEnemyHittingMethod (EnemyHealthPointsScript Enemy, AudioClip HitSound, int Damager) {
 		//Setting damage on enemy
 		if (BeatBox.Beated == false && NotesCounter < 10) {

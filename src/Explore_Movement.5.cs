@@ -927,6 +927,62 @@ public partial class Explore_Movement : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// The strike frame's hit on a boss (MakeAttackOnFrameM), with the damage already worked out
+    /// for the weapon. As with the enemies and the older BossHittingMethod, a hit off the beat
+    /// deals Damager and resets the notes, and a hit on the beat goes through AttackRounderM and
+    /// plays the note effects. A defending GrayKid only blocks, with the block sound and its
+    /// sparks. The effects sit where the ray struck, or on the boss when it was found without a
+    /// ray (the TouchedEnemy fallback of NewMainFightCommandMethod).
+    /// </summary>
+    public void NewBossHittingMethod(BossHealthPointsScript Boss, AudioClip HitSound, int Damager)
+    {
+        Vector3 ImpactPoint = TouchedEnemy.transform.position;
+        if (CastedHit)
+        {
+            ImpactPoint = hit.point;
+        }
+
+        if (Boss.Boss == BossHealthPointsScript.TypesOfBosses.GrayKid && Boss.Defending == true)
+        {
+            AuSource1.PlayOneShot(CharacterSounds[6].Clip);
+            AttackEffectsMetho2(TouchedEnemy, ImpactPoint, Attack_HUD_Select, true);
+            NoteSoundsResetter();
+            if (Boss.Sparks != null)
+            {
+                Boss.Sparks.SetActive(true);
+            }
+        }
+        else if (UseBeat == true && (BeatBox.Beated == true || NotesCounter >= 10))
+        {
+            Boss.CurrentHp -= AttackRounderM(Damager);
+            Trackingtong.Testtem(AuSource1, HitSound);
+            NotesEffectsMethod(TouchedEnemy, ImpactPoint, Attack_HUD_Select, true);
+        }
+        else
+        {
+            Boss.CurrentHp -= Damager;
+            Trackingtong.Testtem(AuSource1, HitSound);
+            AttackEffectsMetho2(TouchedEnemy, ImpactPoint, Attack_HUD_Select, true);
+            NoteSoundsResetter();
+        }
+    }
+
+    /// <summary>
+    /// The strike frame's hit on an enemy's floating shield: it loses Damager Hp (ShieldScript
+    /// breaks at 0), the sparks fly with HitSound, and the notes reset as for any blocked hit.
+    /// </summary>
+    public void ShieldHittingMethod(GameObject Shield, AudioClip HitSound, int Damager)
+    {
+        if (Shield.GetComponent<ShieldScript>())
+        {
+            Shield.GetComponent<ShieldScript>().Hp -= Damager;
+        }
+        SparksHitsMethod(Shield, HitSound);
+        NoteSoundsResetter();
+    }
+
+
     //This method is used to cast hits into the scene 
     public void CastHitM(Vector3 Dir)
     {

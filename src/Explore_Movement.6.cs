@@ -684,6 +684,59 @@ public partial class Explore_Movement : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The escape started by CombatRunAwayMethod: after the same short wait PlayerResetter uses,
+    /// the player is back to exploring, which ends the fight for the enemy as well.
+    /// </summary>
+    private System.Collections.IEnumerator RunAwayTime()
+    {
+        yield return new WaitForSeconds(0.35f);
+        Over_State = Player_States.Exploring;
+    }
+
+    /// <summary>
+    /// Completion callback of a strike clip (set by NewMainFightCommandMethod and
+    /// MainFightCommandMethod): the swing is over, its latches clear, the sling goes away and the
+    /// player can choose again.
+    /// </summary>
+    private void AttackCompleteDelgate(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
+    {
+        Animatrix.AnimationCompleted = null;
+        ThrewSlingStone = false;
+        HammerSound = false;
+        CastedHit = false;
+        IsAttacking = false;
+        ChargedSword1 = false;
+        ChargedSword2 = false;
+        if (SlingObjts.activeInHierarchy)
+        {
+            SlingObjts.SetActive(false);
+        }
+        Fight_States = Fighting_States.Selecting;
+    }
+
+    /// <summary>
+    /// A projectile the shield sent back (AntRoverRockScr on a counter) hits an enemy: the enemy
+    /// takes Damage and the hit effects show at the impact point.
+    /// </summary>
+    public void DeflectedProjectileDamagerM(GameObject HittedEnemy, int Damage, Vector3 ImpactPoint)
+    {
+        EnemyHealthPointsScript EnemScr = HittedEnemy.GetComponent<EnemyHealthPointsScript>();
+        EnemScr.HP -= Damage;
+        EnemScr.MakeThemHurtM();
+        Trackingtong.PlayOneShotOnSecondary(CharacterSounds[5].Clip);
+        AttackEffectsMethod(HittedEnemy, ImpactPoint, Attack_HUD_Select, true);
+    }
+
+    /// <summary>
+    /// The same for a spit sent back by the shield (ItzySpitFabScr). The spit's type changes
+    /// nothing on an enemy: enemies carry no status.
+    /// </summary>
+    public void DeflectedItzyProjectileDamagerM(GameObject HittedEnemy, int Damage, ItzySpitFabScr.Typers SpitType, Vector3 ImpactPoint)
+    {
+        DeflectedProjectileDamagerM(HittedEnemy, Damage, ImpactPoint);
+    }
+
     public bool LifePickupM(int Restorer)
     {
         // Returns true only when health was raised, so a caller can tell whether the pickup was

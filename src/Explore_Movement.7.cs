@@ -7,7 +7,7 @@ public partial class Explore_Movement : MonoBehaviour {
 
 		// Braking runs whenever the player is grounded, even when no facing is set. The animation
 		// changes only when exactly one of right or left is set.
-		if (Exp_State == Exploring_States.OnGround) {
+		if (Exp_State == Exploring_States.Grounded) {
 			
 			if (Lifer.CurrentHealth < Lifer.MinLifeForTired) {
 				if (right && !left) {
@@ -281,6 +281,43 @@ public partial class Explore_Movement : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Casts Dir for Dist on GroundMask; a platform there becomes TouchedPlatform and the answer is
+	/// true. Solid ground is not a platform, so PlatformDroppingMethod leaves it alone.
+	/// </summary>
+	bool PlatformCastingM(float Dist, Vector3 Dir){
+		
+		bool Found = false;
+		
+		if (Physics.Raycast (transform.position, Dir, out Hitter, Dist, GroundMask.value)) {
+			if (Hitter.collider.gameObject.GetComponent<PlatformScript> ()) {
+				TouchedPlatform = Hitter.collider.gameObject;
+				Found = true;
+			}
+		}
+		
+		return Found;
+	}
+	
+	/// <summary>
+	/// Started just before the platform's collider is switched off, so its bounds are read while
+	/// they still count. From the next frame on, the platform stays passable until the player no
+	/// longer overlaps it, then its collider and PlatformScript come back.
+	/// </summary>
+	System.Collections.IEnumerator PlatformRestore(GameObject Plat){
+		
+		Bounds PlatBounds = Plat.GetComponent<Collider> ().bounds;
+		
+		do {
+			yield return null;
+		} while (GetComponent<Collider> ().bounds.Intersects (PlatBounds));
+		
+		if (Plat != null) {
+			Plat.GetComponent<Collider> ().enabled = true;
+			Plat.GetComponent<PlatformScript> ().enabled = true;
+		}
+	}
+	
 	//Start Swimming Movement
 	
 	void WaterDescendMovementRight(){
@@ -404,7 +441,7 @@ public partial class Explore_Movement : MonoBehaviour {
 	void WaterJumpingPressMethod(){
 		
 		
-		if(Exp_State == Exploring_States.OnGround)
+		if(Exp_State == Exploring_States.Grounded)
 		{
 			SpawnDustersM(Dusters.Both,false);
 			
@@ -929,6 +966,40 @@ public partial class Explore_Movement : MonoBehaviour {
 		
 		PlayRandomJumpSound ();
 		SpawnDustersM (Dusters.Both,false);
+		
+	}
+	
+	/// <summary>
+	/// One of the two jump voices, picked at random the way PlayerTrackingFunctions picks the hurt
+	/// voices (SoundPlayerDamageM).
+	/// </summary>
+	void PlayRandomJumpSound(){
+		
+		switch (Trackingtong.RandomizerMethod (2, 0, 2000, 0)) {
+		case 0:
+			Trackingtong.PlayOneShotOnSecondary (CharacterSounds [31].Clip);
+			break;
+		case 1:
+			Trackingtong.PlayOneShotOnSecondary (CharacterSounds [32].Clip);
+			break;
+		}
+		
+	}
+	
+	/// <summary>
+	/// Walking off a ledge without jumping stores a deadline in Values[94] (Update). Until it
+	/// passes, jump still works as if the player were on the ground; the jump uses up the
+	/// deadline and starts a fresh rise.
+	/// </summary>
+	void CoyoteJumpingM(){
+		
+		if (Time.time <= Values[94].ParamValue && Input.GetButtonDown ("joystick button 0")) {
+			Values[94].ParamValue = Time.time;
+			Falling = false;
+			CurAir = this.transform.position.y;
+			PreAir = CurAir;
+			GroundJumpingPressMethod ();
+		}
 		
 	}
 	

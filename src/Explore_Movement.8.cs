@@ -10,41 +10,6 @@ public partial class Explore_Movement : MonoBehaviour {
 
 	}
 
-	public enum Player_States {
-
-		Held,
-		Idling,
-		Moving,
-		Exploring,
-		Combat,
-		Fighting,
-		Acquiring,
-		Climbing,
-		Tossed,
-
-	}
-
-	public enum Exploring_States {
-
-		OnGround,
-		Airborne
-
-	}
-	
-	public enum ClimbingStates {
-		
-		UppingL,
-		DowningL,
-		IdlingL,
-
-		UppingR,
-		DowningR,
-		IdlingR,
-		
-		Switching
-		
-	}
-	
 	public enum FailsafeStates {
 
 		NoFailsafeInvoked,
@@ -53,65 +18,6 @@ public partial class Explore_Movement : MonoBehaviour {
 		StoppedFailSafe
 		
 	}
-	
-	public enum InteractingStates {
-
-		Normal, 
-		Scared, 
-		Shocked, 
-		Nodding, 
-		TalkingToLiza, 
-		FacePlanting, 
-		InmeaditeLiza, 
-		Yay, 
-		Greeting, 
-		Laughing, 
-		
-		NullHolding
-		
-	}
-	
-	public enum PlayerBattleStates {
-		
-		Normal, 
-		Bursting
-		
-	}
-	
-	public enum OtherCombatStates {
-		
-		HoldBlocked, 
-		Defeated, 
-		FightLost, 
-		Respown, 
-		CoveredInShit
-		
-	}
-	
-	public enum Fighting_States {
-
-		ZeroAct, 
-		Starting, 
-		Blocking, 
-		Dodging, 
-		Attacking, 
-		Swordless, 
-		OtherFigthing, 
-		Winning, 
-		Losing, 
-		Respawning, 
-		Healing, 
-		Hurting
-
-	}
-	
-	public enum InputType {
-		
-		MouseAndKey,
-		PcController
-		
-	}
-	
 	
 	void AirLeftMovementMethod () {
 
@@ -1063,7 +969,7 @@ public partial class Explore_Movement : MonoBehaviour {
 
 		} else {
 
-			if (LizaRetained == false && Exp_State == Exploring_States.OnGround ) {
+			if (LizaRetained == false && Exp_State == Exploring_States.Grounded ) {
 
 				// The companion talks only when the player is nearly still, with both velocity
 				// axes within ±0.1.
@@ -1427,7 +1333,7 @@ public partial class Explore_Movement : MonoBehaviour {
 				
 				// During a fight, stamina regenerates only in the non-action states listed here,
 				// or at any time while Bursting.
-				if (Fight_States == Fighting_States.Starting || Fight_States == Fighting_States.ZeroAct ||
+				if (Fight_States == Fighting_States.Starting || Fight_States == Fighting_States.Selecting ||
 				    Fight_States == Fighting_States.Hurting || Fight_States == Fighting_States.Healing) {
 					
 					RegenTheStaminaM();

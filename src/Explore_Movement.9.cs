@@ -10,13 +10,11 @@ public partial class Explore_Movement : MonoBehaviour {
     public enum InteractingStates {Normal,Scared,Shocked,Nodding,TalkingToLiza,FacePlanting,InmeaditeLiza,Yay,Greeting,Laughing,NullHolding}
     public enum PlayerRotts { Normal0, Left90, Back180, Right270 }
     public enum ClimbingStates { UppingL, DowningL, IdlingL, UppingR, DowningR, IdlingR, Switching }
-    public enum ClimbingSides { Left, Right }
-    public enum FailsafeStates { TakingFailsafe, StartedFailSafe, StoppedFailSafe }
     public enum SkatingDirections { GoingRight,GoingLeft}
     public enum PlayerBattleStates { Grounded, Airborne, Ducking, Damaged,Bursting,ManualControl }
-    public enum Attack_HUD_Objects { Slingshot, Sword, Hammer };
+    public enum Attack_HUD_Objects { Slingshot, Sword, Hammer, NoAttack };
     public enum Battle_HUD_Objects { Run, Attack, Potion };
-    public enum Player_States { Exploring, Fighting, Dying, Dead,Interacting,Paused,Tossed,Other,Spawning,LooseLess,FacePlanting,Climbing,Teleporting,LavaBoarding,LavaBoardingDamage};
+    public enum Player_States { Exploring, Fighting, Dying, Dead,Interacting,Paused,Tossed,Other,Spawning,LooseLess,FacePlanting,Climbing,Teleporting,LavaBoarding,LavaBoardingDamage,Held,Idling};
     public enum Dusters {LeftDust, RightDust,Both };
     public enum OtherCombatStates {SpitStuck,SpitReleasing,BloodSucked,BloodSuckRelease,WebStuck,WebReleasing,Fallen,CoveredInShit,HoldBlocked,HoldHurting,HoldBurnt}
     public enum LefterRighterter {Left,Right }
@@ -918,6 +916,254 @@ public partial class Explore_Movement : MonoBehaviour {
                     }
                 }
             }
+        }
+    }
+    /// <summary>
+    /// One frame of a fight outside burst mode, by Fight_States. Starting waits for the landing.
+    /// Selecting runs the battle movement (PlayerBattleStatesSetter), the commands
+    /// (CombatInputDetectM) and the shield (OverShieldFightingM, CounterAndDefenseM). A weapon is
+    /// prepped, held while its button stays down and struck when it is let go; the strike runs
+    /// NewMainFightCommandMethod every frame until AttackCompleteDelgate hands back to Selecting.
+    /// Hurting staggers, Healing and Bribing wait for their clip, and OtherFigthing waits out the
+    /// hold an enemy put on the player.
+    /// </summary>
+    private void NonBurstOverCombatM() {
+        NewCombatAttackDetectM();
+        switch (Fight_States) {
+            case Fighting_States.Starting:
+                if (GroundBelow) {
+                    Fight_States = Fighting_States.Selecting;
+                }
+                break;
+            case Fighting_States.Selecting:
+                PlayerBattleStatesSetter();
+                CombatInputDetectM();
+                OverShieldFightingM();
+                CounterAndDefenseM();
+                break;
+            case Fighting_States.PreppingSling:
+                Animatrix.AnimationCompleted = SlingPreppingDelgator;
+                break;
+            case Fighting_States.PreppingSword:
+                Animatrix.AnimationCompleted = SwordPreppingDelgator;
+                break;
+            case Fighting_States.PreppingHammer:
+                Animatrix.AnimationCompleted = HammerPreppingDelgator;
+                break;
+            case Fighting_States.HoldingSling:
+                CombatReleaseM("joystick button 3", Anims[46].Text, Anims[49].Text);
+                break;
+            case Fighting_States.HoldingSword:
+                CombatReleaseM("joystick button 2", Anims[52].Text, Anims[55].Text);
+                break;
+            case Fighting_States.HoldingHammer:
+                if (CombatReleaseM("joystick button 1", Anims[58].Text, Anims[61].Text)) {
+                    Trackingtong.PlayOneShotOnSecondary(CharacterSounds[38].Clip);
+                }
+                break;
+            case Fighting_States.Attacking:
+                NewMainFightCommandMethod();
+                break;
+            case Fighting_States.Hurting:
+                FightStaterHurtingM();
+                break;
+            case Fighting_States.Healing:
+                // Anims[16] and [17] are the cure clips CombatPotionMethod plays.
+                if (Animatrix.IsPlaying(Anims[16].Text) || Animatrix.IsPlaying(Anims[17].Text)) {
+                    Animatrix.AnimationCompleted = CombatHealDelgator;
+                }
+                else {
+                    Fight_States = Fighting_States.Selecting;
+                }
+                break;
+            case Fighting_States.Bribing:
+                // Anims[116] and [117] are the bribe clips CombatBribeInputPressM plays.
+                if (!Animatrix.IsPlaying(Anims[116].Text) && !Animatrix.IsPlaying(Anims[117].Text)) {
+                    Fight_States = Fighting_States.Selecting;
+                }
+                break;
+            case Fighting_States.OtherFigthing:
+                OtherFightingM();
+                break;
+        }
+    }
+    /// <summary>
+    /// Lets a held weapon go once its button is up: the strike clip facing the enemy starts and
+    /// the state turns to Attacking. Returns whether it struck.
+    /// </summary>
+    private bool CombatReleaseM(string Button, string LeftAnim, string RightAnim) {
+        bool Released = false;
+        if (!Input.GetButton(Button)) {
+            if (EnemyLeft) {
+                Animatrix.Play(LeftAnim);
+            }
+            else if (EnemyRight) {
+                Animatrix.Play(RightAnim);
+            }
+            Fight_States = Fighting_States.Attacking;
+            Released = true;
+        }
+        return Released;
+    }
+    /// <summary>
+    /// Enemy holds that take the player out of the fight for a while: a banana slip and being
+    /// soiled (MonkanProjectileScr), a web (ItzySpitFabScr), a Masked Kid's parry
+    /// (EnemyHealthPointsScript). Each sets its OtherCombatStates value, which StaminaChargeM and
+    /// PlayerShieldScr read, for the stagger time in Values[9].
+    /// </summary>
+    public void MakeCombatFallM() {
+        OtherCombatStateMakerM(OtherCombatStates.Fallen);
+    }
+    public void MakeShitCoveredM() {
+        OtherCombatStateMakerM(OtherCombatStates.CoveredInShit);
+    }
+    public void MakeWebStuckM() {
+        OtherCombatStateMakerM(OtherCombatStates.WebStuck);
+    }
+    public void MakeBloodSuckM() {
+        OtherCombatStateMakerM(OtherCombatStates.BloodSucked);
+    }
+    private void OtherCombatStateMakerM(OtherCombatStates ToState) {
+        // Values[10] is the same deadline the stagger methods use.
+        Values[10].ParamValue = Time.time + Values[9].ParamValue;
+        CurrOtherCombatState = ToState;
+        Fight_States = Fighting_States.OtherFigthing;
+    }
+    /// <summary>
+    /// While held, the player shows the hurt clip for the ground or the air and falls as when
+    /// hurt; once the deadline passes the player can choose again.
+    /// </summary>
+    private void OtherFightingM() {
+        if (GroundBelow) {
+            CombatLeftRightAnimer(Anims[38].Text, Anims[39].Text);
+        }
+        else {
+            CombatLeftRightAnimer(Anims[3].Text, Anims[4].Text);
+            if (MovementVector.y > Physics.gravity.y * AvityMult) {
+                MovementVector.y -= JumpReductor * Time.deltaTime;
+            }
+        }
+        if (Time.time > Values[10].ParamValue) {
+            Fight_States = Fighting_States.Selecting;
+        }
+    }
+    /// <summary>
+    /// One frame of burst mode. Stamina runs out at BurstStaminaConsumeSpeed a frame (what
+    /// StaminaChargeM gives back meanwhile is matched by PlayerStaminaManagerScr) and the mode
+    /// ends with it. The sword button strikes at once (BurstSwordUseM, BurstDamageProcessMethod);
+    /// between the entry and strike clips the burst idle plays (84 left, 85 right).
+    /// </summary>
+    private void BurstingOverCombatM() {
+        CurrStamina -= BurstStaminaConsumeSpeed;
+        if (CurrStamina <= 0f) {
+            CurrStamina = 0f;
+            EndBurstModeM();
+        }
+        else {
+            IsAttacking = Animatrix.IsPlaying(Anims[80].Text) || Animatrix.IsPlaying(Anims[81].Text);
+            bool Busy = IsAttacking || Animatrix.IsPlaying(Anims[82].Text) || Animatrix.IsPlaying(Anims[83].Text);
+            if (!Busy) {
+                if (Input.GetButtonDown("joystick button 2")) {
+                    BurstSwordUseM();
+                    BurstDamageProcessMethod();
+                }
+                else {
+                    CombatLeftRightAnimer(Anims[84].Text, Anims[85].Text);
+                }
+            }
+        }
+    }
+    /// <summary>
+    /// A burst strike: the burst sword clip (80 left, 81 right) with the sword's cost kept
+    /// pending, to be paid only if the strike misses the beat (BurstStaminaPenaltyM).
+    /// </summary>
+    public void BurstSwordUseM() {
+        Attack_HUD_Select = Attack_HUD_Objects.Sword;
+        AttackStaminaConsume = Mathf.RoundToInt(Values[20].ParamValue);
+        if (EnemyLeft) {
+            Animatrix.Play(Anims[80].Text);
+        }
+        else if (EnemyRight) {
+            Animatrix.Play(Anims[81].Text);
+        }
+    }
+    /// <summary>
+    /// Burst mode's effects around the player: the aura, light and particle fabs in BurstFabs
+    /// (NotesEffectsMethod finds the particle one by its clone name).
+    /// </summary>
+    public void BurstFabSpawningM() {
+        for (int i = 0; i < BurstFabs.Length; i++) {
+            ObjectPool.Spawn(BurstFabs[i], transform.position);
+        }
+    }
+    /// <summary>
+    /// Leaves burst mode, when stamina runs out or a boss phase ends it (MrStitchesSackFigthScr):
+    /// back on the ground or in the air, the burst notes start over and the player can choose
+    /// again.
+    /// </summary>
+    public void EndBurstModeM() {
+        if (GroundBelow) {
+            CurrBattleState = PlayerBattleStates.Grounded;
+        }
+        else {
+            CurrBattleState = PlayerBattleStates.Airborne;
+        }
+        NotesCounter = 0;
+        BeatMult = 1f;
+        IsAttacking = false;
+        Fight_States = Fighting_States.Selecting;
+    }
+    /// <summary>
+    /// The sling stays in hand only while it is held or thrown.
+    /// </summary>
+    private void CombatOtherObjtsManagerM() {
+        if (Fight_States != Fighting_States.HoldingSling && !(Fight_States == Fighting_States.Attacking && Attack_HUD_Select == Attack_HUD_Objects.Slingshot)) {
+            Trackingtong.ObjectCheckDisabler(SlingObjts);
+        }
+    }
+    /// <summary>
+    /// The battle HUD shows once the player stands in the fight, as TutorialScr does on landing;
+    /// CombatHudLockerUnlocker then pins its height.
+    /// </summary>
+    private void BattleHudPositionerM() {
+        if (GroundBelow) {
+            Trackingtong.ObjectCheckEnabler(Battle_HUD);
+        }
+    }
+    /// <summary>
+    /// The burst prompt shows only once burst is unlocked.
+    /// </summary>
+    private void BurstInputObjectAblerM() {
+        if (CanBurstUse) {
+            Trackingtong.ObjectCheckEnabler(BurstInputObjt);
+        }
+        else {
+            Trackingtong.ObjectCheckDisabler(BurstInputObjt);
+        }
+    }
+    /// <summary>
+    /// The fight is over once the touched enemy has no HP left: the player explores again, and
+    /// the enemy leaves combat when it sees that (EnemyHealthPointsScript.Update).
+    /// </summary>
+    private void BattleEndCheckM() {
+        if (TouchedEnemy != null && TouchedEnemy.GetComponent<EnemyHealthPointsScript>()) {
+            if (TouchedEnemy.GetComponent<EnemyHealthPointsScript>().HP <= 0) {
+                Over_State = Player_States.Exploring;
+            }
+        }
+    }
+    /// <summary>
+    /// One of the two hurt voices at random, as PlayerTrackingFunctions.SoundPlayerDamageM picks
+    /// them.
+    /// </summary>
+    public void PlayRandomDamageSound() {
+        switch (Trackingtong.RandomizerMethod(2, 0, 2000, 0)) {
+            case 0:
+                Trackingtong.PlayOneShotOnSecondary(CharacterSounds[10].Clip);
+                break;
+            case 1:
+                Trackingtong.PlayOneShotOnSecondary(CharacterSounds[29].Clip);
+                break;
         }
     }
 }

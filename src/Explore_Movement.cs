@@ -1,6 +1,163 @@
 using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
 
 public partial class Explore_Movement : MonoBehaviour {
+
+    // Overall, exploring, fighting and interaction states.
+    public Player_States Over_State, PrevState;
+    public Exploring_States Exp_State, PreExpState;
+    public Fighting_States Fight_States;
+    public PlayerBattleStates CurrBattleState;
+    public OtherCombatStates CurrOtherCombatState;
+    public InteractingStates InteractState;
+    public ClimbingStates ClimbState;
+    public ClimbingSides ClimbSide;
+    public InputType CurrentInput;
+    public Attack_HUD_Objects Attack_HUD_Select;
+    public Battle_HUD_Objects Battle_HUD_Select;
+    public PlayerRotts CurrRott;
+    public SkatingDirections SkateDirection;
+
+    // Inspector data: clip names, tuning values and sounds, read by index.
+    public List<StringsBuilder> Anims = new List<StringsBuilder>();
+    public List<FloatsBuilder> Values = new List<FloatsBuilder>();
+    public List<AudioClipsBuilder> CharacterSounds = new List<AudioClipsBuilder>();
+    public AudioClip[] NoteSounds;
+    public Color[] NoteColors;
+    public AudioClip Pause;
+    public AnimationCurve CombatDamageCurve;
+
+    // Components and helpers, found in Start.
+    public tk2dSpriteAnimator Animatrix;
+    public tk2dSprite Spritter;
+    public PlayerTrackingFunctions Trackingtong = new PlayerTrackingFunctions();
+    public PlayerInventory PInventory;
+    public PlayerShieldScr Shielder;
+    public PlayerHeatlhScript Lifer;
+    public PlayerDialogHolder ElizabethTalks;
+    public SpectrumDetektor BeatBox;
+    public AudioSource AuSource1, AuSource2;
+
+    // Movement tuning.
+    public float Movement_Speed, StartMoveMult, MoveFracAddMult, RepiqueBooster, AirPiqueBooster;
+    public float Jump_Speed, Jump_Time, JumpReductor, JumpDragger, AvityMult, FuerzaSuspension;
+    public float GroundBrakes, AirBrakes, GroundZeroBrakeOffset, IceBraker, IceOffset;
+    public float GroundDiff, WaterDiff, WaterTop, recoverDiff;
+    public float PlatWallTime, FailSafeTime, NonIdleHoldTime, CombatJumpTime, CounterTimeWindow;
+    public LayerMask GroundMask, EnemMask;
+    public Vector3 ShieldOffset, GroundParticlersOffsit;
+
+    // Movement state.
+    public Vector3 MovementVector;
+    public float CurAir, PreAir, CurWater;
+    public int ButtonPresses;
+    public bool left, right, Lefty, Righty, IsHero, ForcedWalk, Moving3D;
+    public bool GroundBelow, Falling, Jumped, Jump_Enabler, ChuteRelease, OnRamp, OnIce;
+    public bool DoGroundChecks, InWater, InRapidWater, WaterRestrict, WaterBottom, WaterAscend, WaterDescend;
+    public bool CantSwitchVine, AfterPause, PressedPause, ControlsCaseM;
+    public bool NonIntroScenes, LizaRetained, VibrationOn, ActivateAll, DelegateOtherToInteract;
+    public GameObject TouchedPlatform, TouchedVine;
+
+    // Combat tuning and state.
+    public int PlayerPower, AttackStaminaConsume, NotesCounter;
+    public float CurrStamina, MaxStamina, StaminaRegenSpeed, BurstStaminaConsumeSpeed, CurrBurstEnergy, MaxBurstEnergy;
+    public float BeatMult, HammerRays, SparksXoff, SparksLightIntent;
+    public bool CanSwordUse, CanHammerUse, CanSlingUse, CanShieldUse, CanPotionUse, CanTalkUse, CanBribeUse, CanBurstUse, CanDuckUse, CanJumpUse;
+    public bool CanBribe, Incorruptible, CanDialog, UseBeat, CanStunner, HammerCanStun, CanChargeSword2, ChargedSword1, ChargedSword2;
+    public bool IsAttacking, Countering, Defending, EnemyLeft, EnemyRight;
+    public GameObject TouchedEnemy;
+
+    // Scene objects the player carries: HUD pieces, shield, effects.
+    public GameObject Battle_HUD, Battle_Attack_HUD, BurstInputObjt, Dialog, Poisontier, PlayerShield, SlingObjts;
+    public GameObject StickedTapPresser, TiredBalloon, LeftDust, RightDust, TrailerRenderer;
+    public GameObject LightObject, SparksEffect, Notes1Objt, Notes2Objt;
+    public GameObject SwordParticleObjt, SwordBlueParticleObjt, SwordRedParticleObjt, HammerParticleObjt, SlingParticleObjt;
+    public Light LightComp, SparkEffectLight;
+    public Light[] LightObjts;
+    public ParticleSystem Notes1Particles, Notes2Particles, SparksParticles;
+    public Color SparksColor1, SparksColor2;
+    public Text RunnersText;
+
+    // Prefabs spawned through ObjectPool.
+    public Component LeftDuster, RightDuster, LeftSnower, RightSnower, LeftSander, RightSander;
+    public Component MissObjt, SlingStones, BribeCoins, HealingParticles, AntidoteParticles;
+    public Component[] BurstFabs;
+
+    // Runtime bookkeeping: previous states, latches, deadlines and the last casts.
+    private Player_States PrevOverState, FailSafeState;
+    private FailsafeStates FailSafeStateMode;
+    private PlayerBattleStates PreBatttleState;
+    private InteractingStates PreInterState;
+    private float XInputter, YInputter, PreWater, MaximunWater;
+    private float Max_Jump_Time, AfterPauseTimeHolder, PlatWallStuckTimeHolder, FailSafeRestoreTime, NonIdleTimeHolder, MaxDustRunTimer;
+    private float StartCounterTime, EndCounterTime;
+    private int JumpHelper, HammerFramer, PotionCounter, RunnersCounter, RunCunt;
+    private bool NoJump, ChuteSounded, DroppedPlatform, TopLeft, Faceplanted, recovering, TossedSounder;
+    private bool CheckedIdleAnim, PlaySittingIdle, PressedInventory, XButtonLimitter;
+    private bool CastedHit, ThrewSlingStone, HammerSound, CombatAxisLimiter, LimitedPadD, CombatJumped, CombatLocked, Seiked, SoundedSHieldBadPress, Spent;
+    private GameObject FoundOther;
+    private RaycastHit hit, Hitter;
+
+    /// <summary>
+    /// Caches the player's own components that Update uses, then reads the scene (intro scenes
+    /// mute the companion) and the combat abilities the prefs allow. ScenePlayerSpawner does the
+    /// last two itself for a player carried over from the previous scene.
+    /// </summary>
+    void Start () {
+        Animatrix = GetComponent<tk2dSpriteAnimator>();
+        Spritter = GetComponent<tk2dSprite>();
+        Lifer = GetComponent<PlayerHeatlhScript>();
+        PInventory = GetComponent<PlayerInventory>();
+        ElizabethTalks = GetComponent<PlayerDialogHolder>();
+        Shielder = PlayerShield.GetComponent<PlayerShieldScr>();
+        CheckIfNotIntroSceneM();
+        CombatUseRefreshM();
+    }
+
+    /// <summary>
+    /// Moves the body with MovementVector, the velocity Update works out. While tossed or hurt on
+    /// the lava board the body keeps its own velocity, because those states push it with a force
+    /// (PlayerTrackingFunctions.PlayerDamageAndToss, LavaboardingPitfallScr) and read the velocity
+    /// back. With Moving3D set (PlayerTriPosHandler) TestMove3D turns the vector to the facing.
+    /// </summary>
+    void FixedUpdate () {
+        if (Over_State != Player_States.Tossed && Over_State != Player_States.LavaBoardingDamage) {
+            if (Moving3D) {
+                TestMove3D();
+            } else {
+                GetComponent<Rigidbody>().velocity = MovementVector;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Touching an enemy or a boss while exploring starts a fight with it: it becomes
+    /// TouchedEnemy, the side flags say where it stands and the state turns to Fighting, starting
+    /// in Starting so that a fight begun in the air lands first. The enemy joins once it sees the
+    /// player fighting it (EnemyHealthPointsScript.OnCollisionStay).
+    /// </summary>
+    void OnCollisionEnter (Collision Bollision) {
+        if (Over_State == Player_States.Exploring && Bollision.gameObject.tag == "Enemy") {
+            if (Bollision.gameObject.GetComponent<EnemyHealthPointsScript>() || Bollision.gameObject.GetComponent<BossHealthPointsScript>()) {
+                TouchedEnemy = Bollision.gameObject;
+                if (TouchedEnemy.transform.position.x < transform.position.x) {
+                    EnemyLeft = true;
+                    EnemyRight = false;
+                } else {
+                    EnemyLeft = false;
+                    EnemyRight = true;
+                }
+                // The footstep loop would otherwise keep playing through the fight.
+                Trackingtong.AuSourceStopper(AuSource1);
+                MovementVector.x = 0;
+                Fight_States = Fighting_States.Starting;
+                Over_State = Player_States.Fighting;
+            }
+        }
+    }
+
     void Update () {
         // Only the first connected joystick name is checked. With no joystick at all, input falls
         // back to keyboard.
@@ -1034,6 +1191,152 @@ public partial class Explore_Movement : MonoBehaviour {
                 Animatrix.AnimationCompleted = null;
                 base.GetComponent<Explore_Movement>().enabled = false;
                 break;
+        }
+    }
+    /// <summary>
+    /// Keeps the player, and so its HUD pieces and companions, alive across scene loads
+    /// (PlayerTrackingFunctions.ActivatePlayerDontDestroy, called by ScenePlayerSpawner).
+    /// </summary>
+    public void ActivateNonDestroyer () {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// Casts down GroundDiff on GroundMask, the same ray the dust and lava-board tilt use.
+    /// GroundBelow says whether ground was found; standing on a platform makes it TouchedPlatform
+    /// (read by pitfalls and bosses), on other ground or in the air TouchedPlatform is cleared so
+    /// the airborne probe in Update can look for the one beside the player. Ground also ends a
+    /// platform drop, and a sloped normal sets OnRamp.
+    /// </summary>
+    void GroundChecker () {
+        if (Physics.Raycast(transform.position, -transform.up, out Hitter, GroundDiff, GroundMask.value)) {
+            GroundBelow = true;
+            DroppedPlatform = false;
+            OnRamp = Hitter.normal != Vector3.up;
+            if (Hitter.collider.gameObject.GetComponent<PlatformScript>()) {
+                TouchedPlatform = Hitter.collider.gameObject;
+            } else {
+                TouchedPlatform = null;
+            }
+        } else {
+            GroundBelow = false;
+            OnRamp = false;
+            TouchedPlatform = null;
+        }
+    }
+
+    /// <summary>
+    /// Sets the exploring state. Update records the previous one in PreExpState itself; landing
+    /// re-arms the one suspension push a fall may get (AirHoldForceMethod).
+    /// </summary>
+    void MakeExpStateM (Exploring_States ToState) {
+        if (Exp_State != ToState) {
+            Exp_State = ToState;
+            if (ToState == Exploring_States.Grounded) {
+                JumpHelper = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Up or down on the Y axis past 0.5, whatever the X axis does (looking up and down, and the
+    /// vine's "no input" test in VineToClimbScript).
+    /// </summary>
+    public bool CheckSimpleForAboveY () {
+        return Input.GetAxis("Y axis") > 0.5f;
+    }
+
+    public bool CheckSimpleForBelowY () {
+        return Input.GetAxis("Y axis") < -0.5f;
+    }
+
+    /// <summary>
+    /// Down past 0.5 and further down than sideways, so a diagonal run does not count: dropping
+    /// through platforms, ducking, diving and falling faster.
+    /// </summary>
+    public bool CheckCompareForBelowY () {
+        float YAxis = Input.GetAxis("Y axis");
+        float XAxis = Input.GetAxis("X axis");
+        return YAxis < -0.5f && -YAxis > XAxis && -YAxis > -XAxis;
+    }
+
+    /// <summary>
+    /// The easy variants take the walking dead zone, 0.25, as the threshold; the axis still has to
+    /// beat the X axis (grabbing vines, combat jump and duck on a pad, sinking in water).
+    /// </summary>
+    public bool EasyCheckCompareForAboveY () {
+        float YAxis = Input.GetAxis("Y axis");
+        float XAxis = Input.GetAxis("X axis");
+        return YAxis > 0.25f && YAxis > XAxis && YAxis > -XAxis;
+    }
+
+    public bool EasyCheckCompareForBelowY () {
+        float YAxis = Input.GetAxis("Y axis");
+        float XAxis = Input.GetAxis("X axis");
+        return YAxis < -0.25f && -YAxis > XAxis && -YAxis > -XAxis;
+    }
+
+    /// <summary>
+    /// The platform whose collider holds Pos, or null. Update probes 0.2 to each side of the
+    /// player in the air, so a platform the player is stuck against can be dropped.
+    /// </summary>
+    GameObject CheckIfPlatAtM (Vector3 Pos) {
+        GameObject Found = null;
+        Collider[] Colls = Physics.OverlapSphere(Pos, 0f);
+        for (int i = 0; i < Colls.Length; i++) {
+            if (Colls[i].gameObject.GetComponent<PlatformScript>()) {
+                Found = Colls[i].gameObject;
+                break;
+            }
+        }
+        return Found;
+    }
+
+    /// <summary>
+    /// Reads the combat abilities the prefs unlock (the tutorials set "CanUseBribe" and
+    /// "CanUseBurst" before calling this). ActivateAll, set by
+    /// PlayerTrackingFunctions.PlayerActivateAllFailsafeM, turns every ability on once.
+    /// </summary>
+    public void CombatUseRefreshM () {
+        CanBribeUse = PlayerPrefs.GetInt("CanUseBribe") == 1;
+        CanBurstUse = PlayerPrefs.GetInt("CanUseBurst") == 1;
+        if (ActivateAll) {
+            CanSwordUse = true;
+            CanHammerUse = true;
+            CanSlingUse = true;
+            CanShieldUse = true;
+            CanPotionUse = true;
+            CanTalkUse = true;
+            CanBribeUse = true;
+            CanBurstUse = true;
+            CanDuckUse = true;
+            CanJumpUse = true;
+            ActivateAll = false;
+        }
+    }
+
+    /// <summary>
+    /// Completion callback while in Other or Spawning. A fight talk (CombatInputDetectM) sets
+    /// DelegateOtherToInteract, so when its clip ends the player is handed to Interacting for the
+    /// dialog.
+    /// </summary>
+    void OtherCompleteDelegate (tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper) {
+        if (DelegateOtherToInteract) {
+            DelegateOtherToInteract = false;
+            Over_State = Player_States.Interacting;
+        }
+    }
+
+    /// <summary>
+    /// The player's trail shows only while being tossed.
+    /// </summary>
+    public void TrailerAblerM () {
+        if (TrailerRenderer != null) {
+            if (Over_State == Player_States.Tossed) {
+                Trackingtong.ObjectCheckEnabler(TrailerRenderer);
+            } else {
+                Trackingtong.ObjectCheckDisabler(TrailerRenderer);
+            }
         }
     }
 }

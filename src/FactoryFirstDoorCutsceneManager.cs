@@ -147,7 +147,7 @@ public class FactoryFirstDoorCutsceneManager : MonoBehaviour {
     void DoneM() {
         if (Finished) {
             // Any state other than Normal is set to Exploring when control returns.
-            if (Explorer.Over_State != Explore_Movement.Player_States.Normal) {
+            if (Explorer.Over_State != Explore_Movement.Player_States.Exploring) {
                 Explorer.Over_State = Explore_Movement.Player_States.Exploring;
             }
             CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;

@@ -28,7 +28,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour {
                 if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
                     // A press counts when the player is falling while airborne, walking, or
                     // swimming downward.
-                    if (Explorer1.Over_State == Explore_Movement.Player_States.Normal && (Explorer1.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer1.Falling || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Exploring || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer1.WaterDescend)))) {
+                    if (Explorer1.Over_State == Explore_Movement.Player_States.Exploring && (Explorer1.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer1.Falling || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Grounded || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer1.WaterDescend)))) {
                         if (!Used) {
                             switch (PressType) {
                                 case PressesType.SimpleLevel:
@@ -76,7 +76,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour {
             Explore_Movement Explorer1 = Detektor.gameObject.GetComponent<Explore_Movement>();
             if (Detektor.gameObject.transform.position.y > GetComponent<Collider>().bounds.max.y) {
                 if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
-                    if (Explorer1.Over_State == Explore_Movement.Player_States.Normal && (Explorer1.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer1.Falling || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Exploring || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer1.WaterDescend) || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Exploring && Explorer1.WaterBottom)))) {
+                    if (Explorer1.Over_State == Explore_Movement.Player_States.Exploring && (Explorer1.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer1.Falling || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Grounded || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer1.WaterDescend) || (Explorer1.Exp_State == Explore_Movement.Exploring_States.Grounded && Explorer1.WaterBottom)))) {
                         if (!Used) {
                             switch (PressType) {
                                 case PressesType.SimpleLevel:

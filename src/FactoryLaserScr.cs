@@ -51,7 +51,7 @@ public class FactoryLaserScr : MonoBehaviour {
     void PlayerHittingM(GameObject Detektor) {
         switch (CollsMode) {
             case CollisionModes.Normal:
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Normal) {
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring) {
                     // The player is always pushed, but only takes damage in the Normal state.
                     Trackingtong.PlayerDamageAndToss(Detektor, Damage, GetComponent<Rigidbody>().velocity.normalized, PushForce);
                 } else {
@@ -59,7 +59,7 @@ public class FactoryLaserScr : MonoBehaviour {
                 }
                 break;
             case CollisionModes.JettingEvades:
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Normal) {
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring) {
                     // In this mode, swimming in rapid water avoids both damage and the push.
                     if (Detektor.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Swinming && Detektor.GetComponent<Explore_Movement>().InRapidWater) {
 
@@ -71,7 +71,7 @@ public class FactoryLaserScr : MonoBehaviour {
                 }
                 break;
             case CollisionModes.JettingNoHinder:
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Normal) {
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring) {
                     if (Detektor.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Swinming && Detektor.GetComponent<Explore_Movement>().InRapidWater) {
                         // In this mode, rapid water removes health directly, with no push.
                         Detektor.GetComponent<PlayerHeatlhScript>().CurrentHealth -= Damage;

@@ -338,7 +338,7 @@ public class FifthTutorialManagerScr : MonoBehaviour
 
         EnemMinator.Play(EnemScr.Anims[0].Text);
 
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.ManualControl)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
         {
             Trackingtong.RestorePlayerDialogAndLizaM();
             Explorer.CastHitM(Vector3.left);

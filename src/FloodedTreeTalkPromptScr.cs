@@ -80,7 +80,7 @@ public string AblingPref;
    {FoundDowned = true;}
   }
   else {
-   if (Explorer.Over_State == Explore_Movement.Player_States.General){
+   if (Explorer.Over_State == Explore_Movement.Player_States.Exploring){
     Explorer.Over_State = Explore_Movement.Player_States.Interacting;
     DialogObjt.transform.position = PlayerS.transform.position;
     // Uses only the first chooser entry.

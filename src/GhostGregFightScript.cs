@@ -1087,7 +1087,7 @@ public class GhostGregFightScript : MonoBehaviour {
             {
                 // Damage shows only when the boss was approached from behind (the Anims[6] pose)
                 // and the player is mid-attack with an attack selected.
-                if (Explorer.IsAttacking && TempCAnim == Anims[6].Text && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Selection.None)
+                if (Explorer.IsAttacking && TempCAnim == Anims[6].Text && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
                 {
                     DamageMaker();
                 }
@@ -1741,7 +1741,7 @@ public class GhostGregFightScript : MonoBehaviour {
             {
                 MakeAnimPlay(Anims[3].Text);
             }
-            if(Explorer.Fight_States == Explore_Movement.Fighting_States.None)
+            if(Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
             {
                 Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                 CurrGregState = ZombieGregStates.Tired;

@@ -198,7 +198,7 @@ public class GranGregHead : MonoBehaviour
         {
             // The hurt animation plays only while the player is in an active attack that is not a
             // dodge.
-            if (Explorer.IsAttacking == true && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD.Dodge)
+            if (Explorer.IsAttacking == true && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
             {
                 MakeDamageM();
             }

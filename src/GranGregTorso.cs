@@ -344,7 +344,7 @@ public class GranGregTorso : MonoBehaviour
             GrandGreg.CollsManagerMethod(TiredBox, false, false);
                 // Damage shows only while the player is touching the piece and is in an active
                 // attack with a chosen attack type.
-                if (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.AttackTypes.None)
+                if (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
                 {
                     MakeDamageM();
                 }

@@ -1304,14 +1304,14 @@ public class GrayKidFightScript : MonoBehaviour {
     {
         // A blocking clip is only played for a real player attack and only once per swing.
         // LimitedAnim is cleared when the player is idle again. Range(1, 4) picks Anims 1–3.
-        if (this.Explorer.IsAttacking && !this.LimitedAnim && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && this.Explorer.Attack_HUD_Select != Explore_Movement.Attacking_Selection.None && !this.Amminator.IsPlaying(this.Anims[1].Text) && !this.Amminator.IsPlaying(this.Anims[2].Text) && !this.Amminator.IsPlaying(this.Anims[3].Text) && !this.Amminator.IsPlaying(this.Anims[4].Text))
+        if (this.Explorer.IsAttacking && !this.LimitedAnim && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && this.Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack && !this.Amminator.IsPlaying(this.Anims[1].Text) && !this.Amminator.IsPlaying(this.Anims[2].Text) && !this.Amminator.IsPlaying(this.Anims[3].Text) && !this.Amminator.IsPlaying(this.Anims[4].Text))
         {
             this.LimitedAnim = true;
             int num = Random.Range(1, 4);
             this.Amminator.Play(this.Anims[num].Text);
             this.EffectsParticlesMethod();
         }
-        else if (!this.Explorer.IsAttacking && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Idling)
+        else if (!this.Explorer.IsAttacking && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
         {
             this.LimitedAnim = false;
         }
@@ -1400,7 +1400,7 @@ public class GrayKidFightScript : MonoBehaviour {
             // (Anims[13]) when it finishes.
             if (!this.Amminator.IsPlaying(this.Anims[5].Text))
             {
-                if (this.Explorer.IsAttacking && !this.LimitedAnim && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && this.Explorer.Attack_HUD_Select != Explore_Movement.Attacking_Selection.None)
+                if (this.Explorer.IsAttacking && !this.LimitedAnim && this.Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && this.Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
                 {
                     this.LimitedAnim = true;
                     this.Amminator.Play(this.Anims[5].Text);
@@ -1489,7 +1489,7 @@ public class GrayKidFightScript : MonoBehaviour {
                 // and HUD selection checks.
                 if (Explorer.CurrBattleState != Explore_Movement.PlayerBattleStates.Bursting)
                 {
-                    if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attacking_Selection.None)
+                    if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
                     {
                         DoBlockingAnimsM();
                     }
@@ -1594,7 +1594,7 @@ public class GrayKidFightScript : MonoBehaviour {
                     Amminator.Play(Anims[AnimVal].Text);
                     EffectsParticlesMethod();
                 }
-                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Idling)
+                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     LimitedAnim = false;
                 }
@@ -1607,7 +1607,7 @@ public class GrayKidFightScript : MonoBehaviour {
                     LimitedAnim = true;
                     Amminator.Play(Anims[5].Text);
                 }
-                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Idling)
+                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     LimitedAnim = false;
                 }

@@ -216,7 +216,7 @@ public class ItormonHelperScr : MonoBehaviour
                 Values[11].ParamValue = Random.Range(Values[12].ParamValue, Values[13].ParamValue);
 
                 // And the randomizer
-                switch (Trackingtong.RandomizerMethod(2))
+                switch (Trackingtong.RandomizerMethod(2, 0, 2000, 0))
                 {
                     case 0:
                         Goer = GoingDirs.Left;

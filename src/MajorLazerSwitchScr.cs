@@ -53,7 +53,7 @@ public class MajorLazerSwitchScr : MonoBehaviour
             {
                 if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y)
                 {
-                    if (PhysP.Over_State == Explore_Movement.Player_States.Normal)
+                    if (PhysP.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         if (PhysP.Exp_State == Explore_Movement.Exploring_States.Airborne && PhysP.Falling || PhysP.Exp_State == Explore_Movement.Exploring_States.Swinming && PhysP.WaterDescend || PhysP.Exp_State == Explore_Movement.Exploring_States.Grounded)
                         {
@@ -80,7 +80,7 @@ public class MajorLazerSwitchScr : MonoBehaviour
             {
                 if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y)
                 {
-                    if (PhysP.Over_State == Explore_Movement.Player_States.Normal)
+                    if (PhysP.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         // Unlike OnCollisionEnter, a resting contact does not accept the swimming
                         // descent state.

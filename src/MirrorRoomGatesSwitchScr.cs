@@ -29,7 +29,7 @@ public class MirrorRoomGatesSwitchScr : MonoBehaviour
                 if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y)
                 {
                     // The player has to be free of any overriding state such as Interacting.
-                    if (ExpMoveScr.Over_State == Explore_Movement.Player_States.NONE)
+                    if (ExpMoveScr.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         // This accepts falling, grounded, or sinking in water; the last Grounded
                         // test is already covered by the plain Grounded one.

@@ -274,7 +274,7 @@ using UnityEngine.SceneManagement;
 			{
 				// While the player's explore state is disabled the flag is kept, so scripted moves
 				// do not drop the player.
-				if(Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Disabled)
+				if(Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Grounded)
 				{
 					return;
 				}
@@ -332,7 +332,7 @@ using UnityEngine.SceneManagement;
 							{
 								Player = GameObject.FindWithTag("Player");
 							}
-							else if(Subtype==SubTypes.ChallengePlat && Player.GetComponent<Explore_Movement>().Over_State!=Explore_Movement.Player_States.OnTop)
+							else if(Subtype==SubTypes.ChallengePlat && Player.GetComponent<Explore_Movement>().Over_State!=Explore_Movement.Player_States.Exploring)
 							{
 								GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX|
  								RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
@@ -428,7 +428,7 @@ using UnityEngine.SceneManagement;
 						switch (Player.GetComponent<Explore_Movement>().CurrentInput)
 						{
 							case Explore_Movement.InputType.MouseAndKey:
-								if (PlayerOn && Input.GetButtonDown ("joystick button 0") 	&& Player.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.OnTop &&
+								if (PlayerOn && Input.GetButtonDown ("joystick button 0") 	&& Player.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.Exploring &&
 								   Input.GetAxis ("Y axis") > -0.75)
 								{
 									StopTime =  Time.time +0.16f;
@@ -437,7 +437,7 @@ using UnityEngine.SceneManagement;
 							break;
 							case Explore_Movement.InputType.PcController:
 								if (PlayerOn && Input.GetButtonDown ("joystick button 0") && 
-								    Player.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.OnTop &&
+								    Player.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.Exploring &&
 								   Input.GetAxis ("Y axis") > -0.75)
 								{
 									StopTime =  Time.time +0.12f;
@@ -538,7 +538,7 @@ using UnityEngine.SceneManagement;
 									else if(Player!=null)
 									{
 
-										if (Player.GetComponent<Explore_Movement> ().Exp_State == Explore_Movement.Exploring_States.Disabled) 
+										if (Player.GetComponent<Explore_Movement> ().Exp_State == Explore_Movement.Exploring_States.Grounded) 
 										{
 											if (Player.transform.position.y > transform.position.y) 
 											{
@@ -601,7 +601,7 @@ using UnityEngine.SceneManagement;
 								case(SubTypes.ChallengePlat):
 									#region Challenge Platform Logic 
 									if((Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Tossed || 
-									    Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.OnTop))
+									    Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Exploring))
 									{
 										if(MoveUp)
 										{
@@ -684,7 +684,7 @@ using UnityEngine.SceneManagement;
 							{
 								if(Player!=null)
 								{
-									if(Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Disabled)
+									if(Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Grounded)
 									{
 										if(Player.transform.position.y >transform.position.y)
 										{
@@ -753,14 +753,14 @@ using UnityEngine.SceneManagement;
 				switch(Player.GetComponent<Explore_Movement>().CurrentInput)
 				{
 					case Explore_Movement.InputType.MouseAndKey:
-						if(PlayerOn && Input.GetButtonDown("joystick button 0") && Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.OnTop)
+						if(PlayerOn && Input.GetButtonDown("joystick button 0") && Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Exploring)
 						{
 							PlayerLock=false;
 						}
 					break;
 		
 					case Explore_Movement.InputType.PcController:
-						if(PlayerOn && Input.GetButtonDown("joystick button 0") && Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.OnTop)
+						if(PlayerOn && Input.GetButtonDown("joystick button 0") && Player.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Exploring)
 						{
 							PlayerLock=false;
 						}

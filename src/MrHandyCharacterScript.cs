@@ -301,7 +301,7 @@ public class MrHandyCharacterScript : MonoBehaviour {
 		// exceeds the life left.
 		if (Consuming == true && MinusTimer < Time.time && CandleLifeTime > 0)
 		{
-            if (Inputter.Over_State == Explore_Movement.Player_States.Normal || Inputter.Over_State == Explore_Movement.Player_States.Fighting)
+            if (Inputter.Over_State == Explore_Movement.Player_States.Exploring || Inputter.Over_State == Explore_Movement.Player_States.Fighting)
             {
                 CandleLifeTime -= ConsumeRate;
                 MinusTimer = Time.time + TimeDiff;

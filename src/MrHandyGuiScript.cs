@@ -57,7 +57,7 @@ public class MrHandyGuiScript : MonoBehaviour {
 			ShakerM ();
 			if(HandyScript.Inputter != null)
 			{
-                if (HandyScript.Inputter.Over_State == Explore_Movement.Player_States.Normal)
+                if (HandyScript.Inputter.Over_State == Explore_Movement.Player_States.Exploring)
                 {
                     // While consuming in Normal state or while fighting, the gauge fades in by
                     // ReAlphaColor per frame; otherwise it follows the player HUD alpha.

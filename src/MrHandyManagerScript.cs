@@ -70,8 +70,8 @@ public class MrHandyManagerScript : MonoBehaviour {
 				// when it is switched on.
 				InactiveMrHandyFollow();
 				//This will turn and activate the mr Handy//
-				if(Input.GetButtonDown("joystick button 4") && Explorer.Over_State == Explore_Movement.OverStates.NORMAL && PlayerPrefs.GetInt("CanUseMrHandy") == 1) {
-					if(Explorer.Over_State == Explore_Movement.OverStates.NORMAL && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Following) {
+				if(Input.GetButtonDown("joystick button 4") && Explorer.Over_State == Explore_Movement.Player_States.Exploring && PlayerPrefs.GetInt("CanUseMrHandy") == 1) {
+					if(Explorer.Over_State == Explore_Movement.Player_States.Exploring && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Following) {
 						HandyManScript.CurrHandyState = MrHandyCharacterScript.MrHandyStates.Following;
 					}
 					//This ones just reinitialize the var//
@@ -90,7 +90,7 @@ public class MrHandyManagerScript : MonoBehaviour {
 
 			}else if(a == b) { // Is true //
 				//This only disable's the mr handy , after pressing the button//
-				if(Input.GetButtonDown("joystick button 4") && Explorer.Over_State == Explore_Movement.OverStates.NORMAL && PlayerPrefs.GetInt("CanUseMrHandy") == 1 && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Still) {
+				if(Input.GetButtonDown("joystick button 4") && Explorer.Over_State == Explore_Movement.Player_States.Exploring && PlayerPrefs.GetInt("CanUseMrHandy") == 1 && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Still) {
 					//This ones just reinitialize the var//
 					HandyManScript.CandleLifeTime = 0;
 					HandyManScript.KillTheFireMethod();

@@ -105,7 +105,7 @@ public class MrProjectileScr : MonoBehaviour {
 		Explore_Movement Explorer = Detektor.GetComponent<Explore_Movement>();
 		// The push is always applied; only the damage is dropped to zero when the player isn't in
 		// the NORMAL state.
-		if(Explorer.Over_State == Explore_Movement.OverStates.NORMAL) {
+		if(Explorer.Over_State == Explore_Movement.Player_States.Exploring) {
 			Trackintong.PlayerDamageAndToss (Detektor , Damage , (Detektor.transform.position - transform.position).normalized , PushForce);
 		}else {
 			Trackintong.PlayerDamageAndToss(Detektor , 0 				, (Detektor.transform.position - transform.position).normalized , PushForce);

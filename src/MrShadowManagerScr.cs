@@ -400,7 +400,7 @@ public class MrShadowManagerScr : MonoBehaviour
             // A counted jump triggers a single stalk on landing, when the player is back to
             // Walking, not while airborne.
             if (Explorer.Over_State == Explore_Movement.Player_States.Exploring &&
-            Explorer.Exp_State == Explore_Movement.Exploring_States.Walking)
+            Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 MakeSingleStalkM();
                 Jumped = false;
@@ -414,7 +414,7 @@ public class MrShadowManagerScr : MonoBehaviour
     void RunningDetectionM()
     {
         if (Explorer.Over_State == Explore_Movement.Player_States.Exploring &&
-            Explorer.Exp_State == Explore_Movement.Exploring_States.Walking)
+            Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             if(Explorer.Animatrix.IsPlaying(Explorer.Anims[18].Text) ||
             Explorer.Animatrix.IsPlaying(Explorer.Anims[19].Text))

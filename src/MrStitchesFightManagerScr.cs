@@ -299,7 +299,7 @@ public class MrStitchesFightManagerScr : MonoBehaviour {
 	
 	void AwaitingFirstAttackM()
 	{
-		if(Explorer.Fight_States == Explore_Movement.FightStates.Default)
+		if(Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
 		{
 			Dialogger.Dialogs = Dialogs[1].Dialogs;
 			

@@ -2155,7 +2155,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 
 		// This returns 0, 1 or 2, and 2 is the punch combo. LastComoEd stops two combos coming in
 		// a row, so a second 2 builds a mixed series instead.
-		int RandomAttack = Trackingtong.RandomizerMethod(3, 0, 9000);
+		int RandomAttack = Trackingtong.RandomizerMethod(3, 0, 9000, 0);
 
 		switch (Phase)
 		{
@@ -2274,7 +2274,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 		int BuilderHowMuch = Mathf.RoundToInt(Random.Range(Values[17].ParamValue, Values[18].ParamValue));
 		AttackSeries.Clear();
 
-		int DominantHand = Trackingtong.RandomizerMethod(2, 0, 4000);
+		int DominantHand = Trackingtong.RandomizerMethod(2, 0, 4000, 0);
 
 		// j starts at 1, so the first punch is the odd-numbered hand and the two hands then take
 		// turns, which gives for example R, L, R for 3 punches when DominantHand is 0.
@@ -2367,7 +2367,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 			else
 			{
 				// The last attack is always a high punch or a high kick.
-				AttackSeries.Add(new StitchesAttacksBuilder(AttackAdderM(Trackingtong.RandomizerMethod(2, 0, 4000))));
+				AttackSeries.Add(new StitchesAttacksBuilder(AttackAdderM(Trackingtong.RandomizerMethod(2, 0, 4000, 0))));
 			}
 
 			AttackSeries[j].Hitted = false;
@@ -2584,7 +2584,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 	{
 		// This returns 0, 1 or 2. In the first phase a rocket is picked one time in three and
 		// shooting two times in three.
-		int RandomAttack = Trackingtong.RandomizerMethod(3, 0, 6000);
+		int RandomAttack = Trackingtong.RandomizerMethod(3, 0, 6000, 0);
 		switch (Phase)
 		{
 			case Phases.FirstPhase:
@@ -2613,7 +2613,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 
 	public void MakeZigZaggingM()
 	{
-		int RandomAttack = Trackingtong.RandomizerMethod(2, 0, 2000);
+		int RandomAttack = Trackingtong.RandomizerMethod(2, 0, 2000, 0);
 
 		// Unflipped, the two zig-zags go out at about ±45° with ±15° of jitter. Flipped, they are
 		// mirrored to 135° and 225°, and the random pick swaps which anchor gets which angle.
@@ -2688,7 +2688,7 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 		Values[1].ParamValue = TempMath;
 
 		Values[0].ParamValue = Values[1].ParamValue + Random.Range(Values[5].ParamValue, Values[6].ParamValue);
-		int RandomAttack = Trackingtong.RandomizerMethod(2, 0, 8000);
+		int RandomAttack = Trackingtong.RandomizerMethod(2, 0, 8000, 0);
 
 		switch (RandomAttack)
 		{

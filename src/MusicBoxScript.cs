@@ -393,7 +393,7 @@ public class MusicBoxScript : MonoBehaviour {
         void StatesSettingM(){
             if(Explorer.Over_State == Explore_Movement.Player_States.Fighting){
                 CurrState = BoxesState.Fighting;
-            }else if((Explorer.Over_State == Explore_Movement.Player_States.Climbing || Explorer.Over_State == Explore_Movement.Player_States.Normal 
+            }else if((Explorer.Over_State == Explore_Movement.Player_States.Climbing || Explorer.Over_State == Explore_Movement.Player_States.Exploring 
             || Explorer.Over_State == Explore_Movement.Player_States.FacePlanting|| Explorer.Over_State == Explore_Movement.Player_States.Spawning 
             || Explorer.Over_State == Explore_Movement.Player_States.LooseLess || Explorer.Over_State == Explore_Movement.Player_States.Tossed)){
                 CurrState = BoxesState.Exploring;
@@ -639,7 +639,7 @@ public class MusicBoxScript : MonoBehaviour {
                         if(GetComponent<AudioSource>().volume != 0){//only goes to fuck this when actually relevant
                             if(Application.loadedLevelName == "The Ends Hallway"){
                                 if(Trackingtong.PlayerFindingMethod3() != null){
-                                    if(Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Normal){
+                                    if(Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring){
                                         GetComponent<AudioSource>().volume = 0f;
                                         BattleSoul.volume = 0f;
                                     }

@@ -305,7 +305,7 @@ public class PicaMeatBallScr : MonoBehaviour
         {
             // Deals contact damage only while the player is in its normal state, so in any other
             // state the ball passes through without effect.
-            if(Detektor.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Over_States.Normal)
+            if(Detektor.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
             {
                 DamagePloded = true;
                 switch (CurrState)

@@ -257,7 +257,7 @@ public class PitfallScript : MonoBehaviour {
                         // only when grounded and not face-planting.
                         if (Time.time > TimerTorter) {
                                 
-                            if (PlayerExp.Exp_State == Explore_Movement.Exploring_States.Freemode && PlayerExp.GroundBelow && PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting)
+                            if (PlayerExp.Exp_State == Explore_Movement.Exploring_States.Grounded && PlayerExp.GroundBelow && PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting)
                             {
                                 LastPos = PlayerOne.transform.position;
                                 TimerTorter = Time.time + TimeOffset;
@@ -276,7 +276,7 @@ public class PitfallScript : MonoBehaviour {
 
                         // Standing on the water floor also counts as a safe spot when no platform
                         // is touched.
-                        if ((PlayerExp.Exp_State == Explore_Movement.Exploring_States.Freemode && PlayerExp.GroundBelow) || (PlayerExp.WaterBottom && PlayerExp.InWater)) {
+                        if ((PlayerExp.Exp_State == Explore_Movement.Exploring_States.Grounded && PlayerExp.GroundBelow) || (PlayerExp.WaterBottom && PlayerExp.InWater)) {
                             
                             if (PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting){
                                 LastPos = PlayerOne.transform.position;

@@ -58,7 +58,7 @@ public class PlatformGeistScript : MonoBehaviour {
         else if(bored == haswalker) {
             // Only starts when the player is in free movement, and the Angry flag stops a second
             // coroutine from starting.
-            if(!Angry && PlatScript.Checker != null && PlatScript.Checker.Over_State == Explore_Movement.Player_States.Freemode){
+            if(!Angry && PlatScript.Checker != null && PlatScript.Checker.Over_State == Explore_Movement.Player_States.Exploring){
                 StartCoroutine(WaitToDisp());
                 Angry = true;
             }

@@ -158,7 +158,7 @@ public class PlayerShieldScr : MonoBehaviour
 				if(Amminator.CurrentFrame >=1)
 				{
 					CoverSprite.FlipX = GetComponent<tk2dSprite>().FlipX;
-					if(Explorer.CurrOtherCombatState == Explore_Movement.OtherCombatStates.WebHolding)
+					if(Explorer.CurrOtherCombatState == Explore_Movement.OtherCombatStates.WebStuck)
 					{
 						CoverAblerM(true);
 						CoverSpriteMakerM(0);

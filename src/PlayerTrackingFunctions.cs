@@ -2788,7 +2788,7 @@ public class PlayerTrackingFunctions
             {
 
                 //check if its playing other things
-                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Walking)
+                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                 {
                     //if its not in the inventory
                     if (Explorer.gameObject.GetComponent<PlayerInventory>().DisplayInventory != true && Explorer.gameObject.GetComponent<PauseMenuScript>().enabled == false && Explorer.AfterPause == false)

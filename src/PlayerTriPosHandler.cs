@@ -408,7 +408,7 @@ public class PlayerTriPosHandler : MonoBehaviour
     bool CheckIfExploringM()
     {
         bool Yesner = false;
-        if (Explorer.Over_State == Explore_Movement.Player_States.Ready)
+        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring)
         {
             Yesner = true;
         }

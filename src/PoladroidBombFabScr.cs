@@ -111,7 +111,7 @@ public class PoladroidBombFabScr : MonoBehaviour
         transform.rotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(0f, 360f));
         // Picks one of five layouts; the index also selects BaseAnims[RandIndex + 1], so BaseAnims
         // needs the spawn clip at 0, five bomb clips at 1 to 5, and the explosion clip last.
-        int RandIndex = Trackingtong.RandomizerMethod(5, 0, 25000);
+        int RandIndex = Trackingtong.RandomizerMethod(5, 0, 25000, 0);
         switch (RandIndex)
         {
             case 0:
@@ -351,11 +351,11 @@ public class PoladroidBombFabScr : MonoBehaviour
     /// </summary>
     private void RottMeIfAttackM()
     {
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.None)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
         {
             CanRott = true;
         }
-        else if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None && Explorer.IsAttacking)
+        else if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack && Explorer.IsAttacking)
         {
             if (Explorer.Attack_HUD_Select == Explore_Movement.Attack_HUD_Objects.Sword)
             {

@@ -196,7 +196,7 @@ public class SalserisimoEnterDoorScr : MonoBehaviour
         switch (CurrState)
         {
             case TeleporterStates.Idling:
-                if (PlayerHere && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Exploring)
+                if (PlayerHere && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
                 {
                     // The door only opens while the player stands still horizontally and the
                     // button is pressed on this frame.

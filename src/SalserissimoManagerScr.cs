@@ -622,7 +622,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     {
         if (PlayerS.transform.position.x < FinalConvoMeasureObjt.transform.position.x)
         {
-            if (Explorer.Over_State== Explore_Movement.Player_States.Exploring && Explorer.Exp_State== Explore_Movement.Exploring_States.Running)
+            if (Explorer.Over_State== Explore_Movement.Player_States.Exploring && Explorer.Exp_State== Explore_Movement.Exploring_States.Grounded)
             {
                 Explorer.GetComponent<DialogScript>().EndItM();
                 GateScr.CurrState = SalseroGateScr.Staters.Upping;

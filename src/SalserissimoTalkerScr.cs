@@ -93,7 +93,7 @@ public class SalserissimoTalkerScr : MonoBehaviour {
     {
         // Talk is accepted only when the player is exploring on the ground, not airborne or in
         // another player state.
-        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Ground)
+        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
 
             PlayerInventory Tong = Explorer.GetComponent<PlayerInventory>();

@@ -484,7 +484,7 @@ public class SalseroFinalSceneManager : MonoBehaviour {
             }
             else
             {
-                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Ground)
+                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                 {
                     Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 

@@ -47,7 +47,7 @@ public class SameSceneDoorScript : MonoBehaviour
                     PlayerHere = true;
                     break;
                 case SameSceneTransitioners.ContactDoor:
-                    if (Inputter.Over_State == Explore_Movement.Player_States.Grounded || Inputter.Over_State == Explore_Movement.Player_States.LavaBoarding)
+                    if (Inputter.Over_State == Explore_Movement.Player_States.Exploring || Inputter.Over_State == Explore_Movement.Player_States.LavaBoarding)
                     {
                         // With SpecialStater set, the player's state is neither paused here nor
                         // restored to Exploring after the fade, so another system must own it.
@@ -136,7 +136,7 @@ public class SameSceneDoorScript : MonoBehaviour
             case TeleporterStates.Idling:
                 if (PlayerHere)
                 {
-                    if (Inputter.Over_State == Explore_Movement.Player_States.Grounded && Inputter.Exp_State == Explore_Movement.Normals.Normal)
+                    if (Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
                     {
                         // A button door opens only when the player is grounded, in the Normal
                         // explore state and fully still horizontally; any drift above zero blocks

@@ -104,13 +104,13 @@ public class SceneItemPickUp : MonoBehaviour {
 			switch (TypeStater)
 			{
 			case TypesAndStates.PressAndPick:
-				if (PlayerHere && Input.GetButtonDown("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Neutral)
+				if (PlayerHere && Input.GetButtonDown("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Grounded)
 				{
 					PickUpMethod ();
 				}
 				break;
 			case TypesAndStates.PressAndTalk:
-				if (PlayerHere && Input.GetButtonDown("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Neutral)
+				if (PlayerHere && Input.GetButtonDown("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Grounded)
 				{
 					// Locks the player while the dialog runs; the Talking case waits for
 					// DialogScript to disable itself.

@@ -299,7 +299,7 @@ public AudioClip ClosingSound;
 			// other player states is ignored.
 			if(PlayerState.Over_State == Explore_Movement.Player_States.Exploring)
 			{
-				if(PlayerState.Exp_State == Explore_Movement.Exploring_States.Locomotion)
+				if(PlayerState.Exp_State == Explore_Movement.Exploring_States.Grounded)
 				{
 					if(Input.GetButtonDown("joystick button 2"))
 					{

@@ -236,7 +236,7 @@ public class VolcanoElevatorManagerScr : MonoBehaviour {
     void EnterVator() {
         // The elevator can be entered only while exploring on the ground. Velocity is zeroed so
         // the player doesn't slide during the animation.
-        if (Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.OnGround) {
+        if (Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded) {
             LimitedAccept = true;
             Inputter.Over_State = Explore_Movement.Player_States.Other;
             Explore_Movement PlayerExp = PlayerS.GetComponent<Explore_Movement>();

@@ -217,7 +217,7 @@ public class VolcanoPlatScr : MonoBehaviour
                     }
                 }
             }
-            if (Checker.Exp_State == Explore_Movement.Exploring_States.Walking)
+            if (Checker.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 if (!PlayerOnThis)
                 {

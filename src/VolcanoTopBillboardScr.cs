@@ -81,7 +81,7 @@ public class VolcanoTopBillboardScr : MonoBehaviour
 
             // Only a roaming, walking player inside the trigger can start the ride. Both input
             // types read the same button.
-            if (PlayerHere && Explorer.Over_State == Explore_Movement.Player_States.Roaming && Explorer.Exp_State == Explore_Movement.Exploring_States.Walking)
+            if (PlayerHere && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 switch (Explorer.CurrentInput)
                 {

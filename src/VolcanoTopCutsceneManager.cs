@@ -77,7 +77,7 @@ public class VolcanoTopCutsceneManager : MonoBehaviour
 		{
 			Explorer = PlayerS.GetComponent<Explore_Movement>();
 		}
-		else if (PlayerS.transform.position.x < base.transform.position.x && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Player_States.Exploring)
+		else if (PlayerS.transform.position.x < base.transform.position.x && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
 		{
 			Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 			// Moving the manager onto the player anchors the dialog at the player's position.

@@ -29,7 +29,7 @@ public class WaterSplashScript : MonoBehaviour
 				case SplasherTypes.Standard:
 					// Standard splashes only when the player enters in the Land state; Always
 					// ignores the state.
-					if (Torigger.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Land)
+					if (Torigger.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
 					{
 						SplashM();
 					}

@@ -85,7 +85,7 @@ public class ZombGregFightScript : MonoBehaviour
     {
         if (Detektor.gameObject == PlayerS && Explorer.TouchedPlatform == null)
         {
-            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Normal)
+            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 StopAllCoroutines();
                 if (!Spritter.FlipX)
@@ -199,7 +199,7 @@ public class ZombGregFightScript : MonoBehaviour
     {
         // Contact that continues only starts combat while walking, so holding contact during
         // combat or a slash does not restart the stance timer every physics step.
-        if (Detektor.gameObject == PlayerS && CurrGregState == ZombieGregStates.Walking && Explorer.TouchedPlatform == null && Explorer.Exp_State == Explore_Movement.Exploring_States.Normal)
+        if (Detektor.gameObject == PlayerS && CurrGregState == ZombieGregStates.Walking && Explorer.TouchedPlatform == null && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             StopAllCoroutines();
             if (!Spritter.FlipX)
@@ -645,7 +645,7 @@ public class ZombGregFightScript : MonoBehaviour
             {
                 // Outside a burst, only an attack on the exposed back with a selected HUD attack
                 // plays the hurt clip. Front hits leave the block animation running.
-                if (Explorer.IsAttacking && TempCAnim == Anims[6].Text && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_States.Blank)
+                if (Explorer.IsAttacking && TempCAnim == Anims[6].Text && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.NoAttack)
                 {
                     DamageMaker();
                 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// One-way platform: the collider is only on while the player is falling from above it.
 /// </summary>
-public class PlatformsScript : MonoBehaviour
+public class PlatformScript : MonoBehaviour
 {
     public Explore_Movement Checker;
     public bool PlayerOnThis;
@@ -40,7 +40,7 @@ public class PlatformsScript : MonoBehaviour
 
 
         // Turns the collider off on the ground unless the player is on this platform.
-        if(Checker.Exp_State == Explore_Movement.Exploring_States.Freemode && !PlayerOnThis){
+        if(Checker.Exp_State == Explore_Movement.Exploring_States.Grounded && !PlayerOnThis){
             GetComponent<BoxCollider>().enabled = false;
         }
 
