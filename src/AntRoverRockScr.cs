@@ -90,7 +90,7 @@ public class AntRoverRockScr : MonoBehaviour {
 		if (Explorer == null) {
 			ObjectPool.CreatePool<Component>(BreakingParticler);
 			Spritter = GetComponent<tk2dSprite>();
-			Trackingtong.PlayerFindingMethod2(out PlayerS);
+			Trackingtong.PlayerFindingMethod2(ref PlayerS);
 			Explorer = PlayerS.GetComponent<Explore_Movement>();
 		}
 		

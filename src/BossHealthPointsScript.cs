@@ -341,7 +341,7 @@ public class BossHealthPointsScript : MonoBehaviour
 					if (Boss != TypesOfBosses.TheBoss) 
 					{
 						Trackingtong.MakeDamageNumbers (this.gameObject, (CompareHp - CurrentHp).ToString ());
-					} else if (Defending && this.GetComponent <MrStitchesSackFigthScr> ().Phase == MrStitchesSackFigthScr.BossPhases.Introduction) {
+					} else if (Defending && this.GetComponent <MrStitchesSackFigthScr> ().Phase == MrStitchesSackFigthScr.Phases.FirstPhase) {
 						Trackingtong.MakeShieldNumbers (this.gameObject, (CompareHp - CurrentHp).ToString ());
 					} else {
 						Trackingtong.MakeDamageNumbers (this.gameObject, (CompareHp - CurrentHp).ToString ());
@@ -375,7 +375,7 @@ public class BossHealthPointsScript : MonoBehaviour
 				if (this.GetComponent<MrStitchesSackFigthScr> ()) 
 				{
 					MrStitchesSackFigthScr Straster = this.GetComponent<MrStitchesSackFigthScr> ();
-					if (Straster.Phase == MrStitchesSackFigthScr.BossPhases.Introduction &&
+					if (Straster.Phase == MrStitchesSackFigthScr.Phases.FirstPhase &&
 					    Straster.CurrAttackState == MrStitchesSackFigthScr.AttackStaters.Vulnerable) {
 						Straster.PlayDamageDroppingSoundM ();
 						Straster.CurrAttackState = MrStitchesSackFigthScr.AttackStaters.Damaged;

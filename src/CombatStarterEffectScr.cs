@@ -222,4 +222,18 @@ public partial class CombatStarterEffectScr : MonoBehaviour {
 			}
 		}
 	}
+	
+	/// <summary>
+	/// Moves a rect along x by the given pixels.
+	/// </summary>
+	void RectXAdderM(ref Rect Recter, float Adder){
+		Recter = new Rect(Recter.x + Adder, Recter.y, Recter.width, Recter.height);
+	}
+	
+	/// <summary>
+	/// Puts a rect's x at the given place.
+	/// </summary>
+	void RectXMakerM(ref Rect Recter, float Xer){
+		Recter = new Rect(Xer, Recter.y, Recter.width, Recter.height);
+	}
 }

@@ -309,7 +309,7 @@ public class FifthTutorialManagerScr : MonoBehaviour
 
     void HammerAppearingM ()
     {
-        if (LimitersManager.CurrState == CombatLimitersManagerScr.LimitStates.OnACD)
+        if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.FullyColapsed)
         {
             Trackingtong.TutArrowPointAtM(LimitersManager.HammerAbler.TargetObjt, ArrowPosOffset);
             Dialogger.Dialogs = Dialogs[1].Dialogs;

@@ -50,7 +50,7 @@ public class FiltersChangerScr : MonoBehaviour
                 {
                     // Only doors in the Waiting state take the new filter; the others keep their
                     // current texture.
-                    if (Scripters[i].CurrState == SameSceneDoorScript.Staters.Waiting)
+                    if (Scripters[i].CurrState == SameSceneDoorScript.TeleporterStates.Waiting)
                     {
                         Scripters[i].BlackFilter = FIltor;
                     }

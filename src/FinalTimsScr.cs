@@ -45,7 +45,7 @@ public class FinalTimsScr : MonoBehaviour
     {
         // Only chooses a personality while neither is in charge, so a takeover already in progress
         // is left alone.
-        if(TimsScr.CurrOverState == TheTimsAnimsScr.Personalities.NotInCharge)
+        if(TimsScr.TakingOver == TheTimsAnimsScr.Personalities.NotInCharge)
         {
             // The puzzle foe takes priority as the thing to face while it is active; otherwise the
             // boss is used.

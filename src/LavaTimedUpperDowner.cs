@@ -88,7 +88,7 @@ public class LavaTimedUpperDowner : MonoBehaviour {
 			}
 			break;
 		case Staters.Moving:
-			if(Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Paused)
+			if(Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle)
 			{
 				TargetTime = Time.time + WaitTime;
 				CurrState = Staters.Choosing;

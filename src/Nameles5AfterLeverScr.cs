@@ -112,9 +112,9 @@ public class Nameles5AfterLeverScr : MonoBehaviour
         if (MachacaScrs.Length > 0) {
             for (int i = 0; i < MachacaScrs.Length; i++) {
                 if (MachacaScrs[i] != null) {
-                    // Only traps that are appearing and still enabled are stopped; others are left
+                    // Only traps that are waiting and still enabled are stopped; others are left
                     // to finish on their own.
-                    if (MachacaScrs[i].CurrState == MachacabolaScr.Staters.Appearing && MachacaScrs[i].enabled) {
+                    if (MachacaScrs[i].CurrState == MachacabolaScr.Staters.Waiting && MachacaScrs[i].enabled) {
                         MachacaScrs[i].WaterException = false;
                         MachacaScrs[i].StopAllCoroutines();
                         MachacaScrs[i].enabled = false;

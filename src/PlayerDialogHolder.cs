@@ -326,7 +326,7 @@ public class PlayerDialogHolder : MonoBehaviour {
 						// phase and slot 1 after that, whatever its place in BossDialogs.
 						if(Explorer.TouchedEnemy.GetComponent<BossHealthPointsScript>().Boss == BossHealthPointsScript.TypesOfBosses.TheBoss)
 						{
-							if(Explorer.TouchedEnemy.GetComponent<MrStitchesSackFigthScr>().Phase == MrStitchesSackFigthScr.BossPhases.First)
+							if(Explorer.TouchedEnemy.GetComponent<MrStitchesSackFigthScr>().Phase == MrStitchesSackFigthScr.Phases.FirstPhase)
 							{
 								Counter = 0;
 							}

@@ -2848,8 +2848,8 @@ public class PlayerTrackingFunctions
         {
 
             TimeManagerObjtScr Targeter = GameObject.Find("Time Manager").GetComponent<TimeManagerObjtScr>();
-            // A spasm starts only from the Normal state, so spasms do not overlap.
-            if (Targeter.CurrState == TimeManagerObjtScr.Staters.Normal)
+            // A spasm starts only from the Idle state, so spasms do not overlap.
+            if (Targeter.CurrState == TimeManagerObjtScr.Staters.Idle)
             {
 
                 Targeter.StartCombatSpasm();
@@ -2862,7 +2862,7 @@ public class PlayerTrackingFunctions
     public bool MakeCombatSpasmPlayerM()
     {
 
-        // Returns true when the time is Normal, which means a spasm could start. It does not start
+        // Returns true when the time is Idle, which means a spasm could start. It does not start
         // one.
         bool Spasmed = false;
 
@@ -2870,7 +2870,7 @@ public class PlayerTrackingFunctions
         {
 
             TimeManagerObjtScr Targeter = GameObject.Find("Time Manager").GetComponent<TimeManagerObjtScr>();
-            if (Targeter.CurrState == TimeManagerObjtScr.Staters.Normal)
+            if (Targeter.CurrState == TimeManagerObjtScr.Staters.Idle)
             {
 
                 Spasmed = true;

@@ -877,7 +877,7 @@ public class PlayerTriPosHandler : MonoBehaviour
     /// </summary>
     void CheckVisualManagerState()
     {
-        if (GetComponent<GlitchGuiScr>() && GetComponent<GlitchGuiScr>().VisualState == GlitchGuiScr.VisualStates.Glitched)
+        if (GetComponent<GlitchGuiScr>() && GetComponent<GlitchGuiScr>().VisualState == GlitchGuiScr.VisualStates.Faded)
         {
             if (FirstTurnDialogger != null)
             {

@@ -685,17 +685,17 @@ public class SalserissimoManagerScr : MonoBehaviour
         bool Downs = false;
         if (CanLower)
         {
-            if (LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Maxed)
+            if (LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Idle)
             {
                 switch (LavaManager.CurrSalsaLevel)
                 {
                     case 2:
-                        LavaManager.DownSwitchPressM(0);
+                        LavaManager.DownSwitchPressM(0, false, false);
                         break;
                     case 1:
                         if (PlayerS.transform.position.x <= WinLeftMeausreObjt.transform.position.x)
                         {
-                            LavaManager.DownSwitchPressM(0);
+                            LavaManager.DownSwitchPressM(0, false, false);
                             CameraMode = CameraStates.Normal;
                         }
                         break;
@@ -703,7 +703,7 @@ public class SalserissimoManagerScr : MonoBehaviour
                 }
             }
         }
-        if (LavaManager.CurrSalsaLevel <= 0 && LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Maxed)
+        if (LavaManager.CurrSalsaLevel <= 0 && LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Idle)
         {
             Downs = true;
         }
@@ -719,10 +719,10 @@ public class SalserissimoManagerScr : MonoBehaviour
             switch (LavaManager.CurrSalsaLevel)
             {
                 case 2:
-                    LavaManager.DownSwitchPressM(0);
+                    LavaManager.DownSwitchPressM(0, false, false);
                     break;
                 case 1:
-                    LavaManager.UpSwitchPressM(0);
+                    LavaManager.UpSwitchPressM(0, false, false);
                     break;
             }
         }
@@ -951,7 +951,7 @@ public class SalserissimoManagerScr : MonoBehaviour
         }
         // Once the door has faded in, the visit is scored. Reaching the phase threshold while
         // inside raises FightDamageLevel. Then the back body resumes choosing.
-        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.InFadingOut)
+        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.FadingOut)
         {
             if (SalserissimoHealth > 0)
             {
@@ -2405,7 +2405,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     private void AwaitingCombatStartM()
     {
         // The fight starts once the lava has finished rising to level 1.
-        if (LavaManager.CurrSalsaLevel==1 && LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Maxed)
+        if (LavaManager.CurrSalsaLevel==1 && LavaManager.CurrSalsaState== LocalLavaManager.SalsaStates.Idle)
         {
             Dialogger.ProgressType = DialogScript.DialogProgressTypes.AutoDialog;
             Dialogger.Dialogs = Dialogs[5].Dialogs;
@@ -2463,7 +2463,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     private IEnumerator WaitToRiseSalsa()
     {
         yield return new WaitForSeconds(Values[9].ParamValue);
-        LavaManager.UpSwitchPressM(0);
+        LavaManager.UpSwitchPressM(0, false, false);
     }
     private void SinkingM()
     {

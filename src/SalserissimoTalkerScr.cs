@@ -55,9 +55,9 @@ public class SalserissimoTalkerScr : MonoBehaviour {
 
     void Update () {
 
-        // Talking is possible only while the manager is in the Entering non-combat state; in any
+        // Talking is possible only while the manager is in the NonCombatIdle state; in any
         // other state the icon is hidden.
-        if (Manager.CurrNonCombatState == SalserissimoManagerScr.NonCombatStates.Entering)
+        if (Manager.CurrNonCombatState == SalserissimoManagerScr.NonCombatStates.NonCombatIdle)
         {
             Trackingtong.ActionIconEnabler(TalkIcon, PlayerHere);
 

@@ -206,7 +206,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour
     {
         if (Input.GetButtonDown("joystick button 0") || Input.GetButtonDown("joystick button 2"))
         {
-            if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.CassetteStates.Locked)
+            if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.TextStates.Inactive)
             {
                 PlaySoundM(Sounds[3].Clip);
             }
@@ -442,7 +442,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour
     public void MakeHighlightM(GameObject BaseObjt, Vector3 Offset, SaveAlbumPerTapeManagerScr TaperScr, MusicAlbumSelectionsBuilder Builder)
     {
         HighLightObjt.transform.position = BaseObjt.transform.position + Offset;
-        if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.CassetteStates.Locked)
+        if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.TextStates.Inactive)
         {
             MakeHighSPrite(PauseSprite);
         }

@@ -93,7 +93,7 @@ public class TBurWaterOverWhirlsScr : MonoBehaviour
 						// The active whirl is dropped early and a fresh faded period starts while
 						// the fluid level is below 3, the water is changing state, any electric
 						// ray is on, or the boss damage level is None or FirstPhase2.
-						if (WaterManager.CurrFluidLevel < 3 || WaterManager.CurrFluidState != FactoryWorldWaterManager.FluidStates.None || CheckElecRaysM () == true || FightScr.CurrDamageLevel == TBurFightManager.DamageLevels.None || FightScr.CurrDamageLevel == TBurFightManager.DamageLevels.FirstPhase2)
+						if (WaterManager.CurrFluidLevel < 3 || WaterManager.CurrFluidState != FactoryWorldWaterManager.SalsaStates.Idle || CheckElecRaysM () == true || FightScr.CurrDamageLevel == TBurFightManager.DamageLevels.None || FightScr.CurrDamageLevel == TBurFightManager.DamageLevels.FirstPhase2)
 						{
 							MakeAlWhirlsM (TBurWaterWhirlsAnchorScr.Staters.Inactive);
 							Values [1].ParamValue = Values [2].ParamValue;

@@ -230,7 +230,7 @@ public class TutSkipGuiScr : MonoBehaviour
     void SixthTutM()
     {
         SixthTutorialManagerScr Tutter = TutObjt.GetComponent<SixthTutorialManagerScr>();
-        if((Tutter.CurrState != SixthTutorialManagerScr.Staters.Prepping)
+        if((Tutter.CurrState != SixthTutorialManagerScr.Staters.FindingPlayer)
             &&(Tutter.CurrState != SixthTutorialManagerScr.Staters.AwaitingCombat)
             &&(Tutter.CurrState != SixthTutorialManagerScr.Staters.AwaitingInCombat))
         {
@@ -243,7 +243,7 @@ public class TutSkipGuiScr : MonoBehaviour
     void FifthTutM()
     {
         FifthTutorialManagerScr Tutter = TutObjt.GetComponent<FifthTutorialManagerScr>();
-        if ((Tutter.CurrState != FifthTutorialManagerScr.Staters.Prepping)
+        if ((Tutter.CurrState != FifthTutorialManagerScr.Staters.FindingPlayer)
             && (Tutter.CurrState != FifthTutorialManagerScr.Staters.AwaitingCombat)
             && (Tutter.CurrState != FifthTutorialManagerScr.Staters.AwaitingInCombat))
         {
@@ -282,7 +282,7 @@ public class TutSkipGuiScr : MonoBehaviour
     void SecondTutM()
     {
         SecondTutorialManagerScr Tutter = TutObjt.GetComponent<SecondTutorialManagerScr>();
-        if ((Tutter.CurrState != SecondTutorialManagerScr.Staters.Prepping)
+        if ((Tutter.CurrState != SecondTutorialManagerScr.Staters.FindingPlayer)
             && (Tutter.CurrState != SecondTutorialManagerScr.Staters.AwaitingCombat)
             && (Tutter.CurrState != SecondTutorialManagerScr.Staters.AwaitingInCombat))
         {
