@@ -1,0 +1,236 @@
+// The host's part of the Unity player for the boot path: the scenes and prefabs are not in the repository, so each
+// builder creates only the objects and inspector values its scripts read. Art and sounds are blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static class Scenes
+{
+	public const string Splash = "Splash Scene", ControlsSplash = "Controls Splash", MainMenu = "Main Menu", Play = "Castle Intro Main Room";
+
+	/// <summary>Registers the scenes (in build order) and the prefabs that Resources gives.</summary>
+	public static void Register()
+	{
+		Host.RegisterScene(Splash, BuildSplash);
+		Host.RegisterScene(ControlsSplash, BuildControlsSplash);
+		Host.RegisterScene(MainMenu, BuildMainMenu);
+		Host.RegisterScene(Play, BuildPlay);
+		Host.Build(() =>
+		{
+			Host.RegisterResource("Prefabs/Data Manager", Host.MakePrefab(DataManager()));
+			Host.RegisterResource("Prefabs/Main Character(Clone)", Host.MakePrefab(Player()));
+		});
+	}
+
+	// ---- small helpers ----
+
+	public static GameObject Obj(string name, string tag = null, Vector3 position = default, GameObject parent = null)
+	{
+		var go = new GameObject(name);
+		if (tag != null) go.tag = tag;
+		if (parent != null) go.transform.SetParent(parent.transform, false);
+		go.transform.position = position;
+		return go;
+	}
+
+	static Texture2D Blank => Resources.Load<Texture2D>("Blank");
+
+	static AudioClip Silence => Resources.Load<AudioClip>("Silence");
+
+	/// <summary>A clip library with blank frames: each name a clip of the given frames at 10 fps.</summary>
+	public static tk2dSpriteAnimation Library(IEnumerable<string> names, tk2dSpriteAnimationClip.WrapMode mode, int frames = 4)
+	{
+		var lib = new tk2dSpriteAnimation();
+		lib.clips = names.Distinct().Select(n => new tk2dSpriteAnimationClip
+		{
+			name = n,
+			fps = 10,
+			wrapMode = mode,
+			frames = Enumerable.Range(0, frames).Select(_ => new tk2dSpriteAnimationFrame()).ToArray(),
+		}).ToArray();
+		return lib;
+	}
+
+	static tk2dSpriteAnimator Animated(GameObject go, tk2dSpriteAnimation library)
+	{
+		go.AddComponent<tk2dSprite>();
+		var anim = go.AddComponent<tk2dSpriteAnimator>();
+		anim.Library = library;
+		return anim;
+	}
+
+	static GameObject MainCamera()
+	{
+		GameObject cam = Obj("Main Camera", "MainCamera", new Vector3(0, 0, -10));
+		cam.AddComponent<Camera>();
+		cam.AddComponent<AudioListener>();
+		return cam;
+	}
+
+	// ---- boot path ----
+
+	static void BuildSplash()
+	{
+		MainCamera();
+		GameObject man = Obj("Splash Manager");
+		man.AddComponent<AudioSource>();
+		var splash = man.AddComponent<SplashManager>();
+		splash.NextScene = ControlsSplash;
+		splash.WaitTimes = new[] { 0.2f, 0.4f, 0.5f };
+		splash.FadeSpeed = 0.05f;
+		splash.Filter = Blank;
+		splash.BackSprite = Obj("Back Sprite");
+		splash.FrontCastle = Obj("Front Castle");
+		Animated(splash.FrontCastle, Library(new[] { "Castle Logo" }, tk2dSpriteAnimationClip.WrapMode.Once, 6));
+		splash.BackCastle = Obj("Back Castle");
+		splash.BackCastle.AddComponent<tk2dSprite>();
+		splash.TargetVol = 1f;
+		splash.VolSpeed = 0.05f;
+		splash.SingleSource = Obj("Logo Sound").AddComponent<AudioSource>();
+		splash.SingleSource.clip = Silence;
+		splash.AmbianceSource = Obj("Ambiance").AddComponent<AudioSource>();
+		splash.PreLogoTime = 0.2f;
+		splash.CurrState = SplashManager.Staters.IniFadingIn;
+	}
+
+	static void BuildControlsSplash()
+	{
+		MainCamera();
+		var splasher = Obj("Controls Splash Manager").AddComponent<ControlsSplasher>();
+		splasher.Filter = Blank;
+		splasher.FadeSpeed = 0.05f;
+		splasher.Spritters = new[] { Obj("Controls Picture").AddComponent<tk2dSprite>() };
+		splasher.WaitTime = 0.5f;
+		var loader = Obj("File Loader").AddComponent<FileGameLoaderFabScr>();
+		loader.FinalScene = ControlsSplash;
+		loader.NextScene = MainMenu;
+		loader.DoBlocksEveryFrames = 1;
+		loader.PrefAmountPerFrame = loader.SlowerPrefAmountPerFrame = loader.FasterPrefAmountPerFrame = 20;
+	}
+
+	static void BuildMainMenu()
+	{
+		MainCamera();
+		var menu = Obj("Main Menu").AddComponent<MainMenuScript>();
+		menu.LettersStyle = new GUIStyle();
+		menu.CursorArrow = Blank;
+		menu.CursorSizeX = menu.CursorSizeY = 32;
+		menu.CursorOffsetX = 40;
+		for (int i = 0; i < 3; i++)
+		{
+			menu.OptionRects[i] = new Rect(450, 400 + 50 * i, 200, 40);
+			menu.SlotRects[i] = new Rect(400, 300 + 60 * i, 300, 40);
+		}
+		GameObject login = Obj("GameJolt Login");
+		login.SetActive(false);
+		menu.GameJoltLogger = login.AddComponent<GameJoltLoggingScr>();
+		menu.GameJoltLogger.MenuScr = menu;
+	}
+
+	/// <summary>The "Data Manager" prefab: the saved prefs with their new-game values.</summary>
+	static GameObject DataManager()
+	{
+		GameObject go = Obj("Data Manager", "Data Manager");
+		var data = go.AddComponent<GamePlayerPrefList>();
+		data.NewGameScene = Play;
+		foreach (var (name, value) in new[] { ("PlayerMoney", 0), ("UnbrokenShield", 1), ("DialogsLetterSpeed", 1) })
+		{
+			data.PrefList.Add(new PrefsBuilderScript(name, value));
+		}
+		data.StringsList.Add(new StringsBuilder("FileName", "Masked Kid"));
+		data.StringsList.Add(new StringsBuilder("SaveScene", ""));
+		data.FloatsList.Add(new FloatsBuilder("TempMaxBurstEnergy", 24));
+		data.FloatsList.Add(new FloatsBuilder("TempCurrBurstEnergy", 0));
+		data.FloatsList.Add(new FloatsBuilder("CameraCountdownVal", 0));
+		return go;
+	}
+
+	// ---- the playable scene ----
+
+	/// <summary>The things every playable scene holds: camera, item database, draw manager, and a floor.</summary>
+	static void BuildPlay()
+	{
+		GameObject cam = MainCamera();
+		var follow = cam.AddComponent<Character_Follow>();
+		follow.Explore_Distance = follow.OtherDistance = 5;
+		follow.spped = follow.ZoomSpeed = 5;
+
+		GameObject databases = Obj("Databases");
+		GameObject items = Obj("Item Database", "Item Database", default, databases);
+		items.AddComponent<ItemDatabase>();
+		items.AddComponent<NumberersSpawnerScr>();
+		items.AddComponent<DialogPitchHoldersScr>();
+		var savers = items.AddComponent<SaveObjtsFabsScr>();
+		savers.FileSaverFab = Host.MakePrefab(FileSaver()).transform;
+		Obj("Draw Manager").AddComponent<DrawManagerScr>();
+
+		Box(Obj("Floor", null, new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
+
+		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
+		spawner.HandyComp = Host.MakePrefab(Obj("Mr Handy Spot")).transform;
+		spawner.JournalMinder = Host.MakePrefab(Obj("Journal Minder")).transform;
+		spawner.SpawnPosition6 = spawner.ElseSpawn = new Vector3(0, 1, 0);
+		spawner.SpawnPoint6Right = true;
+		spawner.AdditionalSceneAlternatives = new string[0];
+		spawner.Filter = spawner.WhiteFilter = Blank;
+	}
+
+	static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
+	{
+		var box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		return box;
+	}
+
+	/// <summary>The file saver that SaveObjtsFabsScr spawns: it writes SaveFile.dat a block of prefs a frame.</summary>
+	static GameObject FileSaver()
+	{
+		var saver = Obj("File Saver").AddComponent<FileGameSaverFabScr>();
+		saver.DoBlocksEveryFrames = 1;
+		saver.PrefAmountPerFrame = saver.SlowerPrefAmountPerFrame = saver.FasterPrefAmountPerFrame = 20;
+		saver.ListSplitterAmount = 1;
+		return saver.gameObject;
+	}
+
+	/// <summary>The player prefab, "Prefabs/Main Character(Clone)".</summary>
+	static GameObject Player()
+	{
+		GameObject go = Obj("Main Character", "Player");
+		var body = go.AddComponent<Rigidbody>();
+		body.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		Box(go, new Vector3(0.5f, 1f, 0.5f), false);
+		go.AddComponent<AudioSource>();
+		var moves = go.AddComponent<Explore_Movement>();
+		Animated(go, Library(Enumerable.Range(0, 138).Select(i => "Player Clip " + i), tk2dSpriteAnimationClip.WrapMode.Once));
+		for (int i = 0; i < 138; i++) moves.Anims.Add(new StringsBuilder("Anim " + i, "Player Clip " + i));
+		for (int i = 0; i < 108; i++) moves.Values.Add(new FloatsBuilder("Value " + i, 1));
+		for (int i = 0; i < 57; i++) moves.CharacterSounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
+		moves.Movement_Speed = 4;
+		moves.Values[54].ParamValue = 6;
+		moves.Values[57].ParamValue = 0.5f;
+		moves.GroundDiff = 0.6f;
+		moves.GroundMask = ~0;
+		moves.EnemMask = ~0;
+		moves.MaxStamina = moves.CurrStamina = 10;
+		moves.AuSource1 = go.AddComponent<AudioSource>();
+		moves.AuSource2 = go.AddComponent<AudioSource>();
+		moves.Battle_HUD = Obj("Battle HUD", null, default, go);
+		moves.Battle_Attack_HUD = Obj("Battle Attack HUD", null, default, go);
+		moves.PlayerShield = Obj("Shield", null, default, go);
+		moves.PlayerShield.AddComponent<PlayerShieldScr>().CoverSpriteObjt = Obj("Shield Cover", null, default, moves.PlayerShield);
+		moves.PlayerShield.GetComponent<PlayerShieldScr>().CoverSpriteObjt.AddComponent<tk2dSprite>();
+		var life = go.AddComponent<PlayerHeatlhScript>();
+		life.CurrentHealth = life.MaxHealth = 10;
+		go.AddComponent<PlayerPurseScript>();
+		go.AddComponent<PlayerInventory>();
+		go.AddComponent<PlayerDialogHolder>();
+		go.AddComponent<DialogIconScript>();
+		go.AddComponent<DialogBoxScript>();
+		var talk = go.AddComponent<DialogScript>();
+		talk.enabled = false;
+		for (int i = 0; i < 7; i++) talk.Offsets.Add(new GuiXYoffsets());
+		return go;
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a reset engine with its own data folder, and the boot path's scenes and prefabs registered
+/// the way the start (run/) registers them.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+	protected readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	/// <summary>Application.persistentDataPath; the game writes SaveFile.dat beside it (path + "SaveFile.dat").</summary>
+	protected string DataPath => Path.Combine(Root, "data");
+
+	protected EngineTest()
+	{
+		Directory.CreateDirectory(DataPath);
+		Host.Reset(DataPath);
+		Scenes.Register();
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(Root, true);
+	}
+
+	/// <summary>Steps frames until the condition holds; fails after the given seconds.</summary>
+	protected static void StepUntil(Func<bool> condition, float seconds = 10f)
+	{
+		for (int i = 0; i < seconds / Host.FrameDelta; i++)
+		{
+			if (condition()) return;
+			Host.Step();
+		}
+		Assert.True(condition(), "the condition did not hold within " + seconds + " s");
+	}
+}
