@@ -17,22 +17,72 @@ public static partial class Scenes
 		GameObject databases = Obj("Databases");
 		GameObject items = Obj("Item Database", "Item Database", default, databases);
 		items.AddComponent<ItemDatabase>();
-		items.AddComponent<NumberersSpawnerScr>();
-		items.AddComponent<DialogPitchHoldersScr>();
+		var words = items.AddComponent<NumberersSpawnerScr>();
+		words.LettersFabs = System.Enum.GetNames(typeof(NumberersSpawnerScr.AdditActs)).Select(Word).ToArray();
+		items.AddComponent<PickUpLinersHolderScr>();
+		items.AddComponent<DialogPitchHoldersScr>().PitchHolders.Add(new DialogPitchShiftBuilder());
 		var savers = items.AddComponent<SaveObjtsFabsScr>();
 		savers.FileSaverFab = Host.MakePrefab(FileSaver()).transform;
+		savers.LaggedLoaderFab = Fab("Lagged Loader");
+		savers.SaverFab = Fab("Saver");
+		savers.VisualSavingFab = Fab("Saving Visual");
+		savers.JournalFab = Fab("Journal");
+		savers.RunningCommiterFab = Fab("Running Commiter");
 		Obj("Draw Manager").AddComponent<DrawManagerScr>();
 
 		Box(Obj("Floor", null, new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
 
+		GameObject npc = Obj("Npc", null, new Vector3(4, 0.5f, 0));
+		Box(npc, new Vector3(2, 1, 2), true);
+		npc.AddComponent<AudioSource>();
+		Talker(npc).BounceTime = 0.3f;
+		var talk = npc.AddComponent<NpcConversationScript>();
+		talk.TalkIcon = Obj("Talk Icon", null, new Vector3(4, 1.5f, 0), npc);
+		talk.DialogsArray.Add(new DialogPrefChooserScript { Dialog = "GuardNpcDialog1" });
+		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Guard", Line1 = "Welcome to the castle.", Line2 = "Mind the stairs." });
+		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Guard", Line1 = "The save station is to the right." });
+
+		GameObject station = Obj("Save Station", null, new Vector3(8, 0.5f, 0));
+		Box(station, new Vector3(2, 1, 2), true);
+		station.AddComponent<AudioSource>();
+		tk2dSpriteAnimation clips = Library(new[] { "Save Station Save", "Save Station Idle" }, tk2dSpriteAnimationClip.WrapMode.Once, 10);
+		clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(station, clips);
+		var saving = station.AddComponent<SaveStationScript>();
+		saving.Tiling = saving.BatuqueoCaja = Silence;
+		saving.LettersPrefab = words.LettersFabs[(int)NumberersSpawnerScr.AdditActs.Saved];
+		saving.ActionIcon = Obj("Save Icon", null, new Vector3(8, 1.5f, 0), station);
+
+		// an enemy standing away from the path, facing the player
+		GameObject enemy = Obj("Aminowana", "Enemy", new Vector3(-15, 0.5f, 0));
+		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
+		enemy.AddComponent<AudioSource>();
+		var foe = enemy.AddComponent<EnemyHealthPointsScript>();
+		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
+		foe.HP = 5;
+		foe.MaxStamina = 5;
+		for (int i = 0; i < 20; i++) foe.Anims.Add(new StringsBuilder("Anim " + i, "Aminowana Clip " + i));
+		for (int i = 0; i < 26; i++) foe.Values.Add(new FloatsBuilder("Value " + i, 0));
+		for (int i = 0; i < 7; i++) foe.Sounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
+		Animated(enemy, Library(foe.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Loop));
+		foe.ShieldPrefab = Fab("Enemy Shield");
+
 		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
-		spawner.HandyComp = Host.MakePrefab(Obj("Mr Handy Spot")).transform;
-		spawner.JournalMinder = Host.MakePrefab(Obj("Journal Minder")).transform;
+		spawner.HandyComp = Fab("Mr Handy Spot");
+		spawner.JournalMinder = Fab("Journal Minder");
+		// entries: from the main menu (6) at the left end, from a load (1) at the save station
 		spawner.SpawnPosition6 = spawner.ElseSpawn = new Vector3(0, 1, 0);
 		spawner.SpawnPoint6Right = true;
+		spawner.Scene1Alternative = "Load Scene";
+		spawner.SpawnPosition1 = new Vector3(8, 1, 0);
+		spawner.SpawnPoint1Right = true;
 		spawner.AdditionalSceneAlternatives = new string[0];
 		spawner.Filter = spawner.WhiteFilter = Blank;
 	}
+
+	/// <summary>An empty prefab for a pool the session never spawns from.</summary>
+	static Transform Fab(string name) => Host.MakePrefab(Obj(name)).transform;
 
 	static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
 	{
@@ -52,6 +102,49 @@ public static partial class Scenes
 		return saver.gameObject;
 	}
 
+	/// <summary>A dialog bubble (switched off until a talk enables it) with its box and portrait.</summary>
+	static DialogScript Talker(GameObject go)
+	{
+		go.AddComponent<DialogIconScript>().enabled = false;
+		go.AddComponent<DialogBoxScript>().enabled = false;
+		var dialog = go.AddComponent<DialogScript>();
+		dialog.enabled = false;
+		for (int i = 0; i < 7; i++) dialog.Offsets.Add(new GuiXYoffsets());
+		return dialog;
+	}
+
+	/// <summary>A floating word ("Saved", "Gold" ...) that grows, floats and shrinks back into its pool.</summary>
+	static Component Word(string name)
+	{
+		GameObject go = Obj(name + " Word");
+		go.AddComponent<tk2dSprite>();
+		var word = go.AddComponent<AnimatedNumbererScr>();
+		word.MaxSizer = Vector3.one;
+		word.MinStartTime = word.MaxStartTime = word.MinShrinkTime = word.MaxShrinkTime = 0.2f;
+		word.MinFloatTime = word.MaxFloatTime = 0.5f;
+		word.FloatSpeed = 1;
+		word.TypeOfObjt = AnimatedNumbererScr.ObjtTypes.RecycleObjt;
+		return Host.MakePrefab(go).transform;
+	}
+
+	/// <summary>A pooled particle puff that recycles itself after half a second.</summary>
+	static Component Puff(string name)
+	{
+		GameObject go = Obj(name);
+		go.AddComponent<ParticleSystem>();
+		go.AddComponent<ParticlerRecicleScr>().LifeTimer = 0.5f;
+		return Host.MakePrefab(go).transform;
+	}
+
+	/// <summary>A child with a light and particles, as the shield's block and counter effects.</summary>
+	static GameObject Effects(string name, GameObject parent)
+	{
+		GameObject go = Obj(name, null, default, parent);
+		go.AddComponent<Light>();
+		go.AddComponent<ParticleSystem>();
+		return go;
+	}
+
 	/// <summary>The player prefab, "Prefabs/Main Character(Clone)".</summary>
 	static GameObject Player()
 	{
@@ -61,13 +154,27 @@ public static partial class Scenes
 		Box(go, new Vector3(0.5f, 1f, 0.5f), false);
 		go.AddComponent<AudioSource>();
 		var moves = go.AddComponent<Explore_Movement>();
+		go.AddComponent<MeshRenderer>();
 		Animated(go, Library(Enumerable.Range(0, 138).Select(i => "Player Clip " + i), tk2dSpriteAnimationClip.WrapMode.Once));
 		for (int i = 0; i < 138; i++) moves.Anims.Add(new StringsBuilder("Anim " + i, "Player Clip " + i));
 		for (int i = 0; i < 108; i++) moves.Values.Add(new FloatsBuilder("Value " + i, 1));
 		for (int i = 0; i < 57; i++) moves.CharacterSounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
+		// walking: top speed, start step, acceleration (speed / MoveFracAddMult a second), turning, braking
 		moves.Movement_Speed = 4;
+		moves.StartMoveMult = moves.JumpDragger = moves.AvityMult = 1;
+		moves.MoveFracAddMult = 0.5f;
+		moves.RepiqueBooster = moves.AirPiqueBooster = 2;
+		moves.GroundBrakes = 20;
+		moves.AirBrakes = 10;
+		moves.GroundZeroBrakeOffset = 0.5f;
+		// jumping: take-off speed [54], release cut [57], spent at [58], fall slowing JumpReductor; air start speed / [101]
 		moves.Values[54].ParamValue = 6;
 		moves.Values[57].ParamValue = 0.5f;
+		moves.Values[58].ParamValue = 0;
+		moves.Values[101].ParamValue = 4;
+		moves.JumpReductor = 20;
+		moves.Values[19].ParamValue = 0.3f;
+		moves.DoGroundChecks = moves.Jump_Enabler = true;
 		moves.GroundDiff = 0.6f;
 		moves.GroundMask = ~0;
 		moves.EnemMask = ~0;
@@ -77,18 +184,46 @@ public static partial class Scenes
 		moves.Battle_HUD = Obj("Battle HUD", null, default, go);
 		moves.Battle_Attack_HUD = Obj("Battle Attack HUD", null, default, go);
 		moves.PlayerShield = Obj("Shield", null, default, go);
-		moves.PlayerShield.AddComponent<PlayerShieldScr>().CoverSpriteObjt = Obj("Shield Cover", null, default, moves.PlayerShield);
-		moves.PlayerShield.GetComponent<PlayerShieldScr>().CoverSpriteObjt.AddComponent<tk2dSprite>();
+		moves.LeftDust = Obj("Left Dust", null, new Vector3(-0.3f, -0.5f, 0), go);
+		moves.RightDust = Obj("Right Dust", null, new Vector3(0.3f, -0.5f, 0), go);
+		moves.LeftDuster = moves.RightDuster = Puff("Dust");
+		moves.SlingObjts = Obj("Sling", null, default, go);
+		moves.Poisontier = Obj("Potions Count", null, default, moves.Battle_HUD);
+		moves.Poisontier.AddComponent<TextMesh>();
+		moves.Poisontier.AddComponent<AmountOfPotionsGetter>().enabled = false;
+		var shield = moves.PlayerShield.AddComponent<PlayerShieldScr>();
+		shield.Explorer = moves;
+		shield.CoverSpriteObjt = Obj("Shield Cover", null, default, moves.PlayerShield);
+		shield.CoverSpriteObjt.AddComponent<tk2dSprite>();
+		GameObject shieldButton = Obj("Shield Button", null, default, moves.Battle_HUD);
+		shieldButton.AddComponent<tk2dSprite>();
+		shield.ShieldHudScr = shieldButton.AddComponent<BattleHudButtonManagerScr>();
+		shield.ShieldHudScr.PerCase = BattleHudButtonManagerScr.SpecialCases.ShieldNormal;
+		shield.ShieldLevelsDarability.Add(new FloatsBuilder("Basic", 10));
+		shield.Anims.Add(new StringListBuilderSCr { Listt = Enumerable.Range(0, 5).Select(i => new StringsBuilder("Shield " + i, "Shield Clip " + i)).ToList() });
+		Animated(moves.PlayerShield, Library(shield.Anims[0].Listt.Select(c => c.Text), tk2dSpriteAnimationClip.WrapMode.Loop));
+		shield.BlockEffects = Effects("Block Effects", moves.PlayerShield);
+		shield.CounterEffects = Effects("Counter Effects", moves.PlayerShield);
+		go.AddComponent<MultiVolumeSetter>();
+		go.AddComponent<PauseMenuScript>().enabled = false;
+		var screen = go.AddComponent<MenuBlackScreenScript>();
+		screen.BlackScreen = Blank;
+		screen.enabled = false;
+		go.AddComponent<PlayerCardScript>();
+		var exp = go.AddComponent<PlayerExperienceTracker>();
+		exp.PlayerLevel = 1;
+		exp.RequiredEXP = 100;
 		var life = go.AddComponent<PlayerHeatlhScript>();
 		life.CurrentHealth = life.MaxHealth = 10;
 		go.AddComponent<PlayerPurseScript>();
-		go.AddComponent<PlayerInventory>();
+		var potions = go.AddComponent<PotionHandlerScript>();
+		potions.MaxPotions = potions.MaxRunners = 3;
+		var inventory = go.AddComponent<PlayerInventory>();
+		for (int i = 0; i < 14; i++) inventory.BounceVals.Add(new FloatsBuilder("Bounce " + i, 0));
+		inventory.WhiteScreen = screen;
+		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
-		go.AddComponent<DialogIconScript>();
-		go.AddComponent<DialogBoxScript>();
-		var talk = go.AddComponent<DialogScript>();
-		talk.enabled = false;
-		for (int i = 0; i < 7; i++) talk.Offsets.Add(new GuiXYoffsets());
+		Talker(go);
 		return go;
 	}
 }

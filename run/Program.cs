@@ -5,7 +5,7 @@
 // Commands (a value comes before a name, so names may hold spaces):
 //   step N             step N frames (50 frames a second)
 //   wait S             step S seconds
-//   press NAME         press a key or button for one frame ("joystick button 2", "escape", "i")
+//   press NAME         press a key or button for one frame and release it ("joystick button 2", "escape", "i")
 //   hold N NAME        hold it for N frames (-1: until released)
 //   release NAME
 //   axis V NAME        set an axis ("X axis", "Y axis") to V until set again
@@ -64,7 +64,7 @@ public static class Program
 		{
 			case "step": Step(int.Parse(arg)); break;
 			case "wait": Step(Mathf.CeilToInt(float.Parse(arg, CultureInfo.InvariantCulture) / Host.FrameDelta)); break;
-			case "press": Host.Press(arg); Step(1); break;
+			case "press": Host.Press(arg); Step(2); break;
 			case "hold": Host.Hold(name, int.Parse(valueAndName[0])); break;
 			case "release": Host.Release(arg); break;
 			case "axis": Host.SetAxis(name, float.Parse(valueAndName[0], CultureInfo.InvariantCulture)); break;

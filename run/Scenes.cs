@@ -122,21 +122,44 @@ public static partial class Scenes
 			menu.OptionRects[i] = new Rect(450, 400 + 50 * i, 200, 40);
 			menu.SlotRects[i] = new Rect(400, 300 + 60 * i, 300, 40);
 		}
+		// The GameJolt sign-in screen: the menu turns it on, and it only shows on a GameJolt build with a network
 		GameObject login = Obj("GameJolt Login");
 		login.SetActive(false);
-		menu.GameJoltLogger = login.AddComponent<GameJoltLoggingScr>();
-		menu.GameJoltLogger.MenuScr = menu;
+		var logger = menu.GameJoltLogger = login.AddComponent<GameJoltLoggingScr>();
+		logger.MenuScr = menu;
+		logger.LoggingUser = logger.LoggingKey = "";
+		logger.MaxVisualChars = 16;
+		logger.FadeSpeed = 0.05f;
+		logger.BgOppacity = 0.8f;
+		logger.InputBlinkTime = 0.5f;
+		logger.Filtert = logger.PcLogScreen = logger.ControlLogScreen = Blank;
+		logger.InputBgRect = new Rect(1024, 768, 500, 300);
+		logger.OverScreenStyle = logger.PerSlateScreenStyle = logger.MessageStyle = new GUIStyle();
+		logger.UserButtonRect = new Rect(1024, 668, 300, 40);
+		logger.KeyButtonRect = new Rect(1024, 788, 300, 40);
+		logger.WrongMessageText = "Wrong user name or token";
+		logger.WrongMessageRect = new Rect(1024, 908, 400, 40);
 	}
 
-	/// <summary>The "Data Manager" prefab: the saved prefs with their new-game values.</summary>
+	/// <summary>
+	/// The "Data Manager" prefab: the saved prefs with their new-game values. Callers read the int list by index:
+	/// [13] is the LevelEXP kept for PlayerTrackingFunctions.PlayerExperienceFailsafeM, [69] the slot's checkpoint
+	/// mark that GameOverPlayerScript offers Continue on.
+	/// </summary>
 	static GameObject DataManager()
 	{
 		GameObject go = Obj("Data Manager", "Data Manager");
 		var data = go.AddComponent<GamePlayerPrefList>();
 		data.NewGameScene = Play;
-		foreach (var (name, value) in new[] { ("PlayerMoney", 0), ("UnbrokenShield", 1), ("DialogsLetterSpeed", 1) })
+		foreach (string name in SavedInts)
 		{
-			data.PrefList.Add(new PrefsBuilderScript(name, value));
+			data.PrefList.Add(new PrefsBuilderScript(name, name == "UnbrokenShield" || name == "PlayerLevel" ? 1 : 0));
+		}
+		// The world's enemies (1 alive, 0 beaten) and whether each was bribed, as SalserissimoManagerScr keys them
+		for (int i = 1; i <= 4; i++)
+		{
+			data.EnemiesList.Add(new PrefsBuilderScript("WorldEnemy" + i, 1));
+			data.EnemiesBribeList.Add(new PrefsBuilderScript("WorldEnemy" + i + "Bribed", 0));
 		}
 		data.StringsList.Add(new StringsBuilder("FileName", "Masked Kid"));
 		data.StringsList.Add(new StringsBuilder("SaveScene", ""));
@@ -145,4 +168,22 @@ public static partial class Scenes
 		data.FloatsList.Add(new FloatsBuilder("CameraCountdownVal", 0));
 		return go;
 	}
+
+	/// <summary>The int prefs a save keeps: the game's own keys for the player's progress.</summary>
+	static readonly string[] SavedInts =
+	{
+		"UnbrokenShield", "TempMaxHealth", "TempMaxPotions", "TempMaxRunners", "TempShieldDurability", "CanUsePotion",
+		"CanUseShield1", "CanUseShield4", "CanUseBribe", "CanUseBurst", "CanUseMrHandy", "ActiveMrHandy", "PlayerLevel",
+		"LevelEXP", "TotalEXP", "MrHandyLife", "VidaUpgrade", "HammerStaminaUpgrade1", "HammerStaminaUpgrade2",
+		"HammerStunUpgrade", "SlingshotReticuleUpgrade", "SlingshotSizeUpgrade1", "SlingshotSizeUpgrade2",
+		"SlingshotSizeUpgrade3", "StaminaRegenUpgrade1", "StaminaRegenUpgrade2", "StaminaRegenUpgrade3",
+		"SwordChargeUpgrade1", "SwordChargeUpgrade2", "SwordStaminaUpgrade1", "SoldAllHealth", "SoldAllPotions",
+		"SoldColor", "SoldHammerUpgrade", "SoldSlingUpgrade", "SoldSwordUpgrade", "CombatTutorial", "BlockedAccessDialog",
+		"Boss1Dialog1", "Boss1Dialog2", "Boss2Dialog1", "Boss2Dialog2", "ClerkAminoDialog1", "ClerkAminoDialog2",
+		"CookyDialog1", "CookyDialog2", "SpeechGuyDialog1", "SpeechGuyDialog2", "World2MobDialog1", "World2MobDialog2",
+		"World2MobDialog3", "CameraCountdownDone", "DefeatedMothQueen", "FloodedForestTree", "ForestScene4ShieldGate",
+		"ForestScene4SlingGate", "ForestScene9GoldChest", "FrontScene3GoldChest", "SecretRoom1Chest", "SlingSceneChest1",
+		"FactoryChest3", "T.BurDefeated", "SalserissimoDefeated", "SalserissimoDefeatedSequence", "SalseroLeftDefeated",
+		"CastleNightTimeOn", "NightTimeCutSceneOn", "TakenByGhost", "PlayerGlitchedOnce", "CheckpointMade",
+	};
 }

@@ -26,6 +26,7 @@ namespace UnityEngine
 			loadedLevelName = "";
 			loadedLevel = 0;
 			targetFrameRate = -1;
+			internetReachability = NetworkReachability.NotReachable;
 			persistentDataPath = dataPath ?? Environment.GetEnvironmentVariable(DataPathVariable)
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Assembly-CSharp");
 			Directory.CreateDirectory(persistentDataPath);

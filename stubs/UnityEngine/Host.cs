@@ -45,6 +45,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene builder, input, pref and time; PlayerPrefs are read again from dataPath.</summary>
 		public static void Reset(string dataPath = null)
 		{
+			// A new start has none of the last run's objects: what still points at them sees them as destroyed.
+			foreach (GameObject go in s_Objects) go.m_Destroyed = true;
 			s_Objects.Clear();
 			s_Coroutines.Clear();
 			s_Destroys.Clear();

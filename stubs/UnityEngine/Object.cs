@@ -92,7 +92,10 @@ namespace UnityEngine
 					found.Add(c);
 				}
 			}
-			return found.ToArray();
+			// The array is of the asked type, so `FindObjectsOfType(typeof(GameObject)) as GameObject[]` works.
+			var result = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(result);
+			return result;
 		}
 
 		// ---- instantiation ----

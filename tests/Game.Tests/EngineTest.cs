@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using Galaxy.Api;
+using GameJolt.API;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +23,20 @@ public abstract class EngineTest : IDisposable
 	{
 		Directory.CreateDirectory(DataPath);
 		Host.Reset(DataPath);
+		SignOutAll();
 		Scenes.Register();
+	}
+
+	/// <summary>The sign-in services keep their state in statics that the engine reset does not reach.</summary>
+	static void SignOutAll()
+	{
+		SteamManager.Initialized = false;
+		SteamUserStats.Achievements.Clear();
+		GogGalaxyManager.Initialized = false;
+		GogGalaxyManager.SignedIn = false;
+		GalaxyStats.Achievements.Clear();
+		GameJoltAPI.Instance.CurrentUser = null;
+		Trophies.Unlocked.Clear();
 	}
 
 	public void Dispose()
