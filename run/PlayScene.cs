@@ -25,10 +25,12 @@ public static partial class Scenes
 		savers.FileSaverFab = Host.MakePrefab(FileSaver()).transform;
 		savers.LaggedLoaderFab = Fab("Lagged Loader");
 		savers.SaverFab = Fab("Saver");
-		savers.VisualSavingFab = Fab("Saving Visual");
+		savers.VisualSavingFab = Host.MakePrefab(SavingVisual()).transform;
 		savers.JournalFab = Fab("Journal");
 		savers.RunningCommiterFab = Fab("Running Commiter");
 		Obj("Draw Manager").AddComponent<DrawManagerScr>();
+		// the game-over menu parents the dead player here, so it leaves with the scene when the menu loads another
+		Obj("Mr Handy Manager");
 
 		Box(Obj("Floor", null, new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
 
@@ -102,6 +104,61 @@ public static partial class Scenes
 		return saver.gameObject;
 	}
 
+	/// <summary>The saving icon the file saver spawns: it fades in, holds until the file is written, and fades out.</summary>
+	static GameObject SavingVisual()
+	{
+		var icon = Obj("Saving Visual").AddComponent<SavingGameVisualFabScr>();
+		icon.GuiDepth = 1;
+		icon.CheckEveryFrames = 5;
+		icon.PerFrameTime = 0.1f;
+		icon.Colort = Color.white;
+		icon.FadeSpeed = 4;
+		for (int i = 0; i < 3; i++) icon.Textures.Add(new IconAndRectBuild { Recter = new Rect(1900, 1400, 64, 64), Texturer = Blank });
+		icon.BorderOffsetX = icon.BorderOffsetY = 2;
+		return icon.gameObject;
+	}
+
+	/// <summary>
+	/// The game-over menu on the player, off until the health script turns it on: Continue, Load and Quit? laid out
+	/// on the 1024x768 base screen, its cursor and the help lines for each choice ([3] is Continue's while a
+	/// "Player Pos Handler" exists).
+	/// </summary>
+	static void GameOver(GameObject go)
+	{
+		go.AddComponent<AudioListener>();
+		var over = go.AddComponent<GameOverPlayerScript>();
+		over.enabled = false;
+		over.Elizabetha = Fab("Elizabetha Mourning");
+		over.GuiDepth = -1;
+		over.CursorArrow = Blank;
+		over.CursorSizeX = over.CursorSizeY = 32;
+		over.ContinueX = over.LoadX = over.QuitX = over.LoadX2 = over.QuitX2 = over.NoX = over.YesX = 512;
+		over.ContinueY = 380;
+		over.LoadY = 430;
+		over.QuitY = 480;
+		over.LoadY2 = over.NoY = 405;
+		over.QuitY2 = over.YesY = 455;
+		over.CursorContinueX = over.CursorLoadX = over.CursorQuitX = over.CursorLoadX2 = over.CursorQuitX2 = over.CursorNoX = over.CursorYesX = 440;
+		over.CursorY1 = 364;
+		over.CursorY3 = 414;
+		over.CursorY2 = 464;
+		over.CursorY5 = over.CursorY6 = 389;
+		over.CursorY4 = over.CursorY7 = 439;
+		over.AuSource = go.GetComponent<AudioSource>();
+		over.LinesDiff = 20;
+		over.HelpStyler = new GUIStyle();
+		string[][] lines =
+		{
+			new[] { "Start again from the last checkpoint" },
+			new[] { "Back to the main menu" },
+			new[] { "Load the last save" },
+			new[] { "Start again from the last checkpoint", "in this room" },
+		};
+		foreach (string[] help in lines)
+			over.Helpers.Add(new PauseGUiBuilderScr { IconRect = new Rect(300, 600, 48, 48), DrawIcon = Blank, Lines = help, LinesBaseRect = new Rect(512, 624, 0, 0) });
+		over.JustReloadScenes = new string[0];
+	}
+
 	/// <summary>A dialog bubble (switched off until a talk enables it) with its box and portrait.</summary>
 	static DialogScript Talker(GameObject go)
 	{
@@ -145,13 +202,81 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>
+	/// The pause menu on the player, off until Explore_Movement turns it on: Resume, Controls, Options and Quit laid out
+	/// on the 1024x768 base screen, the options rows (SFX, music, resolution, brightness, V-Sync) and the quit question.
+	/// The time keeper slows the game to FrezzeTime while the menu is on: below the 0.95 at which Explore_Movement stops
+	/// taking the pause key (so only the menu's own Escape closes it) and above 0, as the brightness row moves by
+	/// Time.deltaTime. The menu spawns the brightness overlay from Resources whenever there is none.
+	/// </summary>
+	static void PauseMenu(GameObject go)
+	{
+		var pause = go.AddComponent<PauseMenuScript>();
+		pause.enabled = false;
+		pause.LettersStyle = new GUIStyle();
+		pause.MaskCursor = Blank;
+		pause.CursorSizeX = pause.CursorSizeY = 32;
+		pause.ResumeX = pause.ControlsX = pause.OptionsX = pause.QuitX = 480;
+		pause.CursorX = pause.CursorX2 = pause.CursorX3 = pause.CursorX4 = 440;
+		pause.ResumeY = pause.CursorResumeY = 300;
+		pause.ControlsY = pause.CursorControlsY = 350;
+		pause.OptionsY = pause.CursorOptionsY = 400;
+		pause.QuitY = pause.CursorQuitY = 450;
+		pause.SureYouWantRect = new Rect(400, 220, 300, 40);
+		pause.InputDrawRect = new Rect(1024, 768, 800, 600);
+		pause.KeyInputText = Resources.Load<Texture2D>("Keyboard Controls");
+		pause.ContInputText = Resources.Load<Texture2D>("Controller Controls");
+		pause.SfxTitleRect = new Rect(300, 200, 200, 40);
+		pause.MusicTitleRect = new Rect(300, 260, 200, 40);
+		pause.OtherTitleRect2 = new Rect(300, 320, 200, 40);
+		pause.OtherTitleRect = new Rect(300, 380, 200, 40);
+		pause.VSyncTitleRect = new Rect(300, 440, 200, 40);
+		pause.SfxValueRect = new Rect(620, 200, 60, 40);
+		pause.MusicValueRect = new Rect(620, 260, 60, 40);
+		pause.OtherValueRect2 = new Rect(620, 320, 200, 40);
+		pause.OtherValueRect = new Rect(620, 380, 60, 40);
+		pause.VSyncSquareRect = new Rect(620, 440, 32, 32);
+		pause.LeftOptionArrowX = pause.LeftOptionArrowX2 = 600;
+		pause.RightOptionArrowX = 680;
+		pause.RightOptionArrowX2 = 840;
+		pause.SfxArrowY = 200;
+		pause.MusicArrowY = 260;
+		pause.ResArrowY = 320;
+		pause.BrightnessArrowY = 380;
+		pause.CheckBox = Resources.Load<Texture2D>("Check Box");
+		pause.UnCheckBox = Resources.Load<Texture2D>("Uncheck Box");
+		pause.OptionsKeys = pause.OptionsKeysV = Resources.Load<Texture2D>("Options Keys");
+		pause.OptionsButtons = pause.OptionsButtonsV = Resources.Load<Texture2D>("Options Buttons");
+		pause.ButtonsRect = new Rect(200, 620, 300, 60);
+		pause.ButtonsRectV = new Rect(540, 620, 300, 60);
+		pause.AuSource = go.GetComponent<AudioSource>();
+		pause.Pause = pause.Back = pause.Accept = pause.Selectioner = Silence;
+		var time = go.AddComponent<GamePausewrScr>();
+		time.StandarTime = 1;
+		time.FrezzeTime = 0.01f;
+		time.ExceptionScenes = new string[0];
+
+		GameObject overlay = Obj("Screen Overlayer Fab");
+		overlay.AddComponent<tk2dSprite>();
+		var filter = overlay.AddComponent<ScreenBlackOvlFab>();
+		filter.CameraOffset = 1;
+		// ScreenFilterGamma is the overlay's alpha: 0 is full brightness (shown as 10), 0.5 the darkest (0);
+		// at FrezzeTime the stick moves it 0.25 a second
+		filter.MinOpp = 0;
+		filter.MaxOpp = 0.5f;
+		filter.ModSpeed = 25;
+		Host.RegisterResource("Prefabs/Misc Prefabs/Screen Overlayer Fab", Host.MakePrefab(overlay));
+	}
+
 	/// <summary>The player prefab, "Prefabs/Main Character(Clone)".</summary>
 	static GameObject Player()
 	{
 		GameObject go = Obj("Main Character", "Player");
 		var body = go.AddComponent<Rigidbody>();
 		body.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
-		Box(go, new Vector3(0.5f, 1f, 0.5f), false);
+		var capsule = go.AddComponent<CapsuleCollider>();
+		capsule.radius = 0.25f;
+		capsule.height = 1f;
 		go.AddComponent<AudioSource>();
 		var moves = go.AddComponent<Explore_Movement>();
 		go.AddComponent<MeshRenderer>();
@@ -205,7 +330,7 @@ public static partial class Scenes
 		shield.BlockEffects = Effects("Block Effects", moves.PlayerShield);
 		shield.CounterEffects = Effects("Counter Effects", moves.PlayerShield);
 		go.AddComponent<MultiVolumeSetter>();
-		go.AddComponent<PauseMenuScript>().enabled = false;
+		PauseMenu(go);
 		var screen = go.AddComponent<MenuBlackScreenScript>();
 		screen.BlackScreen = Blank;
 		screen.enabled = false;
@@ -215,6 +340,7 @@ public static partial class Scenes
 		exp.RequiredEXP = 100;
 		var life = go.AddComponent<PlayerHeatlhScript>();
 		life.CurrentHealth = life.MaxHealth = 10;
+		GameOver(go);
 		go.AddComponent<PlayerPurseScript>();
 		var potions = go.AddComponent<PotionHandlerScript>();
 		potions.MaxPotions = potions.MaxRunners = 3;
