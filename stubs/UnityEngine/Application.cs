@@ -41,7 +41,6 @@ namespace UnityEngine
 		{
 			loadedLevelName = name;
 			loadedLevel = Host.Scenes.IndexOf(name);
-			Time.timeSinceLevelLoad = 0f;
 		}
 
 		public static void LoadLevel(string name) => Host.RequestScene(name);

@@ -24,10 +24,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
-
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
@@ -40,19 +36,6 @@ namespace UnityEngine
 
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 
-		public T[] GetComponentsInParent<T>() => gameObject.GetComponentsInParent<T>();
-
-		public T[] GetComponentsInParent<T>(bool includeInactive) => gameObject.GetComponentsInParent<T>(includeInactive);
-
-		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-
-		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
-
-		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
-
-		public void BroadcastMessage(string methodName, object parameter) => gameObject.BroadcastMessage(methodName, parameter);
 	}
 
 	public class MissingReferenceException : Exception
@@ -74,18 +57,12 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb) Host.EnabledChanged(mb);
 			}
 		}
-
-		public bool isActiveAndEnabled => IsAlive && m_Enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool m_Awoken, m_Started, m_OnEnableCalled;
 		[NonSerialized] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
-
-		public bool useGUILayout = true;
-
-		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
 

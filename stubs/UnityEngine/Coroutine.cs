@@ -1,6 +1,6 @@
 // Stand-in for Unity's coroutines and yield instructions: a coroutine resumes the frame after a null (or any
-// other plain value), when its WaitForSeconds has passed in scaled time, after the next fixed step, at the end of
-// the frame, or when a nested IEnumerator / Coroutine it yielded has finished.
+// other plain value), when its WaitForSeconds has passed in scaled time, after the next fixed step, or when a
+// nested IEnumerator / Coroutine it yielded has finished.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,20 +16,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal readonly float m_Seconds;
-
-		public WaitForSecondsRealtime(float time) { m_Seconds = time; }
-	}
-
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Waits { Frame, ScaledTime, RealTime, FixedStep, EndOfFrame, Other }
+		internal enum Waits { Frame, ScaledTime, FixedStep, Other }
 
 		readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal readonly MonoBehaviour Owner;
@@ -63,9 +54,7 @@ namespace UnityEngine
 			{
 				case Waits.Frame: return phase == Waits.Frame && Time.frameCount > FrameAfter;
 				case Waits.ScaledTime: return phase == Waits.Frame && Time.time >= Until && Time.frameCount > FrameAfter;
-				case Waits.RealTime: return phase == Waits.Frame && Time.realtimeSinceStartup >= Until && Time.frameCount > FrameAfter;
 				case Waits.FixedStep: return phase == Waits.FixedStep;
-				case Waits.EndOfFrame: return phase == Waits.EndOfFrame;
 				default: return phase == Waits.Frame && m_Other.Done;
 			}
 		}
@@ -110,15 +99,8 @@ namespace UnityEngine
 						Wait = Waits.ScaledTime;
 						Until = Time.time + w.m_Seconds;
 						break;
-					case WaitForSecondsRealtime w:
-						Wait = Waits.RealTime;
-						Until = Time.realtimeSinceStartup + w.m_Seconds;
-						break;
 					case WaitForFixedUpdate _:
 						Wait = Waits.FixedStep;
-						break;
-					case WaitForEndOfFrame _:
-						Wait = Waits.EndOfFrame;
 						break;
 					case Coroutine other:
 						Wait = Waits.Other;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Debug: messages go to the host's log (Host.Log), and to the console when Host.EchoLog is set.
+// Stand-in for Unity's Debug: messages go to the host's log (Host.Log).
 using System;
 
 namespace UnityEngine
@@ -9,7 +9,6 @@ namespace UnityEngine
 		{
 			string line = kind + (message == null ? "Null" : message.ToString());
 			Host.Log.Add(line);
-			if (Host.EchoLog) Console.WriteLine(line);
 		}
 
 		public static void Log(object message) => Write("", message);

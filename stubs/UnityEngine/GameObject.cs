@@ -1,5 +1,4 @@
-// Stand-in for Unity's GameObject: name, tag, layer, active state, components, Find by name, path or tag,
-// and SendMessage/BroadcastMessage by reflection.
+// Stand-in for Unity's GameObject: name, tag, layer, active state, components, Find by name, path or tag.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
 	public sealed class GameObject : Object
 	{
 		[NonSerialized] internal readonly List<Component> m_Components = new List<Component>();
@@ -80,17 +77,11 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && c.IsAlive);
 
-		public Component GetComponent(string type) => m_Components.FirstOrDefault(c => c.GetType().Name == type && c.IsAlive);
-
 		public T[] GetComponents<T>() => m_Components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray();
-
-		public Component[] GetComponents(Type type) => m_Components.Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToArray();
 
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
 		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-		public Component GetComponentInChildren(Type type) => (Component)GetComponentsInChildren(type, false).FirstOrDefault();
 
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
@@ -102,19 +93,17 @@ namespace UnityEngine
 				.SelectMany(g => g.m_Components).Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToList();
 		}
 
-		public T GetComponentInParent<T>() => GetComponentsInParent<T>().FirstOrDefault();
-
-		public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
+		public T GetComponentInParent<T>()
 		{
-			var found = new List<T>();
 			for (Transform t = m_Transform; t != null; t = t.parent)
 			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-				found.AddRange(t.gameObject.m_Components.Where(c => c is T && c.IsAlive).Cast<T>());
+				if (!t.gameObject.activeInHierarchy) continue;
+				foreach (Component c in t.gameObject.m_Components)
+				{
+					if (c is T found && c.IsAlive) return found;
+				}
 			}
-			return found.ToArray();
+			return default;
 		}
 
 		internal IEnumerable<GameObject> SelfAndDescendants()
@@ -123,41 +112,6 @@ namespace UnityEngine
 			foreach (Transform child in m_Transform.m_Children.ToArray())
 			{
 				foreach (GameObject g in child.gameObject.SelfAndDescendants()) yield return g;
-			}
-		}
-
-		// ---- messages ----
-
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-
-		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in m_Components.ToArray())
-			{
-				if (c is MonoBehaviour mb && c.IsAlive) received |= Messages.Call(mb, methodName, value);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-
-		public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			foreach (GameObject g in SelfAndDescendants().Where(g => g.activeInHierarchy).ToList())
-			{
-				g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
@@ -186,7 +140,7 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Host.LiveObjects().Where(g => g.m_Tag == tag && g.activeInHierarchy).ToArray();
 	}
 
-	/// <summary>Calls a MonoBehaviour's message (Awake, Update, OnTriggerEnter, SendMessage targets ...) by name.</summary>
+	/// <summary>Calls a MonoBehaviour's message (Awake, Update, OnTriggerEnter ...) by name.</summary>
 	static class Messages
 	{
 		static readonly Dictionary<(Type, string), MethodInfo> Cache = new Dictionary<(Type, string), MethodInfo>();

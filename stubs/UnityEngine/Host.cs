@@ -20,7 +20,7 @@ namespace UnityEngine
 		static float s_FixedAccumulator;
 
 		/// <summary>Scene names in build order (Application.LoadLevel(int) and SceneManager use the index).</summary>
-		public static readonly List<string> Scenes = new List<string>();
+		internal static readonly List<string> Scenes = new List<string>();
 
 		/// <summary>Seconds each stepped frame lasts before Time.timeScale.</summary>
 		public static float FrameDelta = 0.02f;
@@ -36,9 +36,6 @@ namespace UnityEngine
 
 		/// <summary>Exceptions thrown by the game's code while the host ran it.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-
-		/// <summary>Echo Debug.Log to the console.</summary>
-		public static bool EchoLog;
 
 		public static bool QuitRequested { get; internal set; }
 
@@ -129,7 +126,6 @@ namespace UnityEngine
 				RunStarts();
 				float dt = Time.deltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Time.fixedTime += Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
 				Physics.Simulate(Time.fixedDeltaTime);
 				Resume(Coroutine.Waits.FixedStep);
@@ -141,7 +137,6 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			GUI.BeginFrame();
 			Broadcast("OnGUI");
-			Resume(Coroutine.Waits.EndOfFrame);
 			ProcessDestroys();
 			ProcessSceneLoad();
 		}
@@ -190,7 +185,7 @@ namespace UnityEngine
 		internal static void Register(GameObject go) => s_Objects.Add(go);
 
 		/// <summary>Every GameObject not destroyed, in creation order.</summary>
-		public static IEnumerable<GameObject> LiveObjects() => s_Objects.Where(g => !g.m_Destroyed).ToList();
+		internal static IEnumerable<GameObject> LiveObjects() => s_Objects.Where(g => !g.m_Destroyed).ToList();
 
 		static IEnumerable<MonoBehaviour> Behaviours()
 		{

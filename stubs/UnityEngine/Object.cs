@@ -8,16 +8,12 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int s_NextId;
 		internal readonly int m_Id = ++s_NextId;
 		internal bool m_Destroyed;
 		string m_Name = "";
-
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
 

@@ -5,18 +5,13 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float unscaledTime;
-		public static float unscaledDeltaTime;
-		public static float fixedTime;
-		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup;
-		public static float timeSinceLevelLoad;
 		public static int frameCount;
+		internal static float fixedDeltaTime = 0.02f;
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			time = deltaTime = 0f;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;
 			frameCount = 0;
@@ -25,12 +20,8 @@ namespace UnityEngine
 		internal static void BeginFrame(float delta)
 		{
 			frameCount++;
-			unscaledDeltaTime = delta;
-			unscaledTime += delta;
-			realtimeSinceStartup += delta;
 			deltaTime = delta * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 		}
 	}
 }

@@ -51,26 +51,6 @@ namespace UnityEngine
 
 		public Transform root => m_Parent == null ? this : m_Parent.root;
 
-		public int childCount => m_Children.Count;
-
-		public Transform GetChild(int index) => m_Children[index];
-
-		public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (t == p) return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_Children.ToArray()) c.SetParent(null, true);
-		}
-
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -91,8 +71,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n) => Find(n);
-
 		public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
 		// ---- world space ----
@@ -109,7 +87,7 @@ namespace UnityEngine
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 lossyScale => m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale);
+		internal Vector3 lossyScale => m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale);
 
 		public Vector3 eulerAngles
 		{
@@ -141,24 +119,20 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 q = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return m_Parent == null ? q : m_Parent.TransformPoint(q);
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
-
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
 			q = Quaternion.Inverse(localRotation) * (q - localPosition);
 			return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+		internal Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		// ---- moving ----
 
