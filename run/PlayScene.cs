@@ -13,12 +13,19 @@ public static partial class Scenes
 		var follow = cam.AddComponent<Character_Follow>();
 		follow.Explore_Distance = follow.OtherDistance = 5;
 		follow.spped = follow.ZoomSpeed = 5;
+		// the victory effect a won fight turns on; the inventory waits for it to end
+		var victory = cam.AddComponent<CombatEnderEffectScr>();
+		victory.enabled = false;
+		victory.EffectTime = 1;
 
 		GameObject databases = Obj("Databases");
 		GameObject items = Obj("Item Database", "Item Database", default, databases);
 		items.AddComponent<ItemDatabase>();
 		var words = items.AddComponent<NumberersSpawnerScr>();
 		words.LettersFabs = System.Enum.GetNames(typeof(NumberersSpawnerScr.AdditActs)).Select(Word).ToArray();
+		// damage and experience digits; the coins a beaten enemy drops (no script of the game's picks them up)
+		words.NumbererFab = Word("Numberer");
+		words.CoinDropFab = Fab("Coin Drop");
 		items.AddComponent<PickUpLinersHolderScr>();
 		items.AddComponent<DialogPitchHoldersScr>().PitchHolders.Add(new DialogPitchShiftBuilder());
 		var savers = items.AddComponent<SaveObjtsFabsScr>();
@@ -58,8 +65,14 @@ public static partial class Scenes
 		// an enemy standing away from the path, facing the player
 		GameObject enemy = Obj("Aminowana", "Enemy", new Vector3(-15, 0.5f, 0));
 		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		// the box is the contact that starts a fight, and the fight switches it off; the capsule is the body the
+		// floor holds and the sword's ray hits
 		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
+		var body = enemy.AddComponent<CapsuleCollider>();
+		body.radius = 0.3f;
+		body.height = 1;
 		enemy.AddComponent<AudioSource>();
+		Talker(enemy);
 		var foe = enemy.AddComponent<EnemyHealthPointsScript>();
 		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
 		foe.HP = 5;
@@ -67,8 +80,38 @@ public static partial class Scenes
 		for (int i = 0; i < 20; i++) foe.Anims.Add(new StringsBuilder("Anim " + i, "Aminowana Clip " + i));
 		for (int i = 0; i < 26; i++) foe.Values.Add(new FloatsBuilder("Value " + i, 0));
 		for (int i = 0; i < 7; i++) foe.Sounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
-		Animated(enemy, Library(foe.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Loop));
+		// idles [0] [1] loop; hints, strikes, hurts and stuns play once, and their end moves the fight on
+		string[] bite = { "Aminowana Bite Hint Left", "Aminowana Bite Hint Right", "Aminowana Bite Left", "Aminowana Bite Right" };
+		tk2dSpriteAnimation foeClips = Library(foe.Anims.Select(a => a.Text).Concat(bite).Append("Death Boom"), tk2dSpriteAnimationClip.WrapMode.Once);
+		foeClips.clips[0].wrapMode = foeClips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(enemy, foeClips);
 		foe.ShieldPrefab = Fab("Enemy Shield");
+		// a bite every 1 to 2 seconds: hint clip, then the strike, which lands on its frame 2 on a player standing
+		// or airborne (ducking dodges it)
+		foe.AttackTimes = new[] { 1f, 2f };
+		foe.StunTimes = new[] { 1f, 2f };
+		foe.Attacks.Add(new EnemyAttacksBuilder
+		{
+			AttackName = "Bite",
+			PreAttackAnimLeft = bite[0], PreAttackAnimRight = bite[1],
+			AttackAnimLeft = bite[2], AttackAnimRight = bite[3],
+			HintSound = Silence, AttackSound = Silence,
+			AnimDamageFrame = 2,
+			Damage = 2,
+			StaminaConsume = 1,
+			StaminaRegenOnMiss = 1,
+			AttackType = PlayerHeatlhScript.Statuses.Normal,
+			AreasOfHit = new[] { Explore_Movement.PlayerBattleStates.Grounded, Explore_Movement.PlayerBattleStates.Airborne },
+			CancellingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
+			NegatingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
+		});
+		// off until the fight that beats it turns it on; it loads its boom from Resources
+		Host.RegisterResource("Sounds/Enemy Sounds/Otros/BOOM Dead", Silence);
+		var dead = enemy.AddComponent<DeadEnemyScript>();
+		dead.enabled = false;
+		dead.GivenEXP = 10;
+		dead.CoinMoneyYield = 3;
+		dead.MoneyChance = 100;
 
 		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
 		spawner.HandyComp = Fab("Mr Handy Spot");
@@ -280,7 +323,11 @@ public static partial class Scenes
 		go.AddComponent<AudioSource>();
 		var moves = go.AddComponent<Explore_Movement>();
 		go.AddComponent<MeshRenderer>();
-		Animated(go, Library(Enumerable.Range(0, 138).Select(i => "Player Clip " + i), tk2dSpriteAnimationClip.WrapMode.Once));
+		tk2dSpriteAnimation clips = Library(Enumerable.Range(0, 138).Select(i => "Player Clip " + i), tk2dSpriteAnimationClip.WrapMode.Once);
+		// the idles ([0] [1], tired in a fight [132] [133]) and the hurt poses in a fight (ground [38] [39], air [3] [4])
+		// loop until something else plays; standing idle 10 to 15 s ([104] [105]) turns to the sitting idle
+		foreach (int i in new[] { 0, 1, 132, 133, 3, 4, 38, 39 }) clips.clips[i].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(go, clips);
 		for (int i = 0; i < 138; i++) moves.Anims.Add(new StringsBuilder("Anim " + i, "Player Clip " + i));
 		for (int i = 0; i < 108; i++) moves.Values.Add(new FloatsBuilder("Value " + i, 1));
 		for (int i = 0; i < 57; i++) moves.CharacterSounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
@@ -297,6 +344,8 @@ public static partial class Scenes
 		moves.Values[57].ParamValue = 0.5f;
 		moves.Values[58].ParamValue = 0;
 		moves.Values[101].ParamValue = 4;
+		moves.Values[104].ParamValue = 10;
+		moves.Values[105].ParamValue = 15;
 		moves.JumpReductor = 20;
 		moves.Values[19].ParamValue = 0.3f;
 		moves.DoGroundChecks = moves.Jump_Enabler = true;
@@ -307,6 +356,20 @@ public static partial class Scenes
 		moves.AuSource1 = go.AddComponent<AudioSource>();
 		moves.AuSource2 = go.AddComponent<AudioSource>();
 		moves.Battle_HUD = Obj("Battle HUD", null, default, go);
+		moves.Battle_HUD.AddComponent<FixInY>();
+		moves.RunnersText = Obj("Runners Count", null, default, moves.Battle_HUD).AddComponent<UnityEngine.UI.Text>();
+		moves.Dialog = Obj("Talk Button", null, default, moves.Battle_HUD);
+		// the sword from the start: a swing costs [20] stamina, lands on frame [24] of the strike clip and reaches
+		// [41] ahead; PlayerPower is its damage; stamina comes back StaminaRegenSpeed a frame
+		moves.CanSwordUse = true;
+		moves.PlayerPower = 2;
+		moves.Values[20].ParamValue = 3;
+		moves.Values[24].ParamValue = 2;
+		moves.StaminaRegenSpeed = 0.05f;
+		// a hit flashes a light and the sword's particles at the enemy
+		moves.LightObject = Effects("Hit Light", go);
+		moves.LightComp = moves.LightObject.GetComponent<Light>();
+		moves.SwordParticleObjt = Effects("Sword Particles", go);
 		moves.Battle_Attack_HUD = Obj("Battle Attack HUD", null, default, go);
 		moves.PlayerShield = Obj("Shield", null, default, go);
 		moves.LeftDust = Obj("Left Dust", null, new Vector3(-0.3f, -0.5f, 0), go);
@@ -330,6 +393,7 @@ public static partial class Scenes
 		shield.BlockEffects = Effects("Block Effects", moves.PlayerShield);
 		shield.CounterEffects = Effects("Counter Effects", moves.PlayerShield);
 		go.AddComponent<MultiVolumeSetter>();
+		go.AddComponent<PlayerBurstEnergyManagerScr>();
 		PauseMenu(go);
 		var screen = go.AddComponent<MenuBlackScreenScript>();
 		screen.BlackScreen = Blank;

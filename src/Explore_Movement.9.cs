@@ -1142,12 +1142,20 @@ public partial class Explore_Movement : MonoBehaviour {
         }
     }
     /// <summary>
-    /// The fight is over once the touched enemy has no HP left: the player explores again, and
-    /// the enemy leaves combat when it sees that (EnemyHealthPointsScript.Update).
+    /// The fight is over once the touched enemy has no HP left: its DeadEnemyScript (the battle's
+    /// end, kept off until now) plays the death and gives the drops and, as Defeated, the
+    /// experience; the camera's victory effect runs, as ItormonHelperScr starts it, and the
+    /// player explores again. The enemy leaves combat when it sees that (EnemyHealthPointsScript.Update).
     /// </summary>
     private void BattleEndCheckM() {
         if (TouchedEnemy != null && TouchedEnemy.GetComponent<EnemyHealthPointsScript>()) {
             if (TouchedEnemy.GetComponent<EnemyHealthPointsScript>().HP <= 0) {
+                // A factory enemy's ItormonHelperScr ends its own defeat (experience, drops, effect).
+                if (!TouchedEnemy.GetComponent<ItormonHelperScr>()) {
+                    TouchedEnemy.GetComponent<DeadEnemyScript>().Defeated = true;
+                    TouchedEnemy.GetComponent<DeadEnemyScript>().enabled = true;
+                    GameObject.FindWithTag("MainCamera").GetComponent<CombatEnderEffectScr>().enabled = true;
+                }
                 Over_State = Player_States.Exploring;
             }
         }

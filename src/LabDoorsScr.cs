@@ -60,8 +60,8 @@ public class LabDoorsScr : MonoBehaviour
         switch (CurrDoorState)
         {
             case DoorStaters.Locked:
-                // The console or the cutscene writes DoorPref; the door powers up on the next
-                // frame.
+                // The cutscene writes DoorPref and enables this script again; the door powers up
+                // on the next frame. (The console sets StandBy itself.)
                 if (PlayerPrefs.GetInt(DoorPref) == 1)
                 {
                     Bulb.color = GreenColor;

@@ -39,12 +39,6 @@ public class NumberersSpawnerScr : MonoBehaviour {
 
 	public StoreBoughtUpgradeScr.TypesOfUpgrades UpgradeTypeHolder;
 	public int TrophyIdHolder;
-	/// <summary>
-	/// The amount of the life drop and the value of the coin drop being spawned now, kept like the
-	/// other holders for the drop prefabs to take when they are enabled.
-	/// </summary>
-	public int LifeDropHolder;
-	public int CoinValueHolder;
 
 	/// <summary>
 	/// One numberer (AnimatedNumbererScr on a tk2dSprite) is spawned per character of the string, its
@@ -179,18 +173,18 @@ public class NumberersSpawnerScr : MonoBehaviour {
 		return GameObject.FindGameObjectsWithTag("Potion").Length;
 	}
 
+	/// <summary>
+	/// ResAmount (and CoinValue below) is not kept: nothing in the code reads a drop's amount.
+	/// </summary>
 	public void SpawnLifeDropFabM (Vector3 Pooser, int ResAmount) {
-		LifeDropHolder = ResAmount;
 		ObjectPool.Spawn(LifeDropFab, Pooser);
 	}
 
 	public void SpawnPuzzleLifeDropFabM (Vector3 Pooser, int ResAmount) {
-		LifeDropHolder = ResAmount;
 		ObjectPool.Spawn(PuzzleLifeDropFab, Pooser);
 	}
 
 	public void SpawnCoinDropM (Vector3 Pooser, int CoinValue) {
-		CoinValueHolder = CoinValue;
 		ObjectPool.Spawn(CoinDropFab, Pooser);
 	}
 

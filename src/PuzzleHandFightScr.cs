@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// One hand of the Ends man (Hand says which). PuzzleFightManagerScr starts its attacks and sets
+/// One hand of the Ends man. PuzzleFightManagerScr starts its attacks and sets
 /// Idle, Glitched and Ending; every attack ends in Idle, which the manager waits for. Out of an
 /// attack the hand goes back to its place at Values[12] speed and puts its spheres away. Values:
 /// rocket [0] aiming time, [1] speed, [2] longest flight; smash [3] height above the player, [4]
@@ -10,12 +10,13 @@ using System.Collections.Generic;
 /// MakeShootersM, [9] time between shots; beam [10] speed to BeamOffset, [11] beaming time.
 /// Shots leave from ShootSphere (a ShootingPointSphere child) once it has grown; the beam comes
 /// from BeamSphere (a BeamSpherePosHandler child, on one hand only). Anims holds one clip per
-/// state, in the order of Staters.
+/// state, in the order of Staters. Hand goes to the manager's ShootingMakeFacingM, which does not
+/// read it; no code names a value of Hands.
 /// </summary>
 public class PuzzleHandFightScr : MonoBehaviour {
 
 	public enum Staters {Idle, Glitched, Ending, RocketPrepping, Rocketting, SmashPrepping, Smashing, SmashRising, ShootPrepping, Shooting, AfterShoot, MovingToBeam, BeamPrepping, Beaming}
-	public enum Hands {Left, Right}
+	public enum Hands {}
 	public Staters CurrState;
 	public Hands Hand;
 	public PuzzleFightManagerScr.FacingDirections FacingDirection;

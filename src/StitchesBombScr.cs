@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// A bomb in the dark second phase. The player lights it with the action button while touching it
-/// (Idle to IdleOn); Cereza counts the lit ones and MrShadowManagerScr stalks harder once half are
-/// lit. ExplodeM, called through Cereza at the end, spawns ExplosionFab and hides it.
+/// (Idle to IdleOn); Cereza waits for all of them to be lit, and MrShadowManagerScr keeps its patrol
+/// near the player once half are lit. ExplodeM, called through Cereza at the end, spawns ExplosionFab
+/// and hides it.
 /// </summary>
 public class StitchesBombScr : MonoBehaviour
 {

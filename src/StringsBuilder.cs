@@ -15,9 +15,4 @@ public class StringsBuilder {
 		Text = Value;
 	}
 
-	public StringsBuilder () {
-		Title = string.Empty;
-		Text = string.Empty;
-	}
-
 }
