@@ -6,8 +6,12 @@ public static partial class Scenes
 {
 	// ---- the playable scene ----
 
-	/// <summary>The things every playable scene holds: camera, item database, draw manager, and a floor.</summary>
-	static void BuildPlay()
+	/// <summary>
+	/// The things every playable scene of the start holds: a camera that follows the player, the item database with its
+	/// pools, the draw manager, a floor 60 wide under y = 0, and the player spawner, whose ElseSpawn is where a player
+	/// arrives from a scene it has no entry for (the console's `scene NAME` from elsewhere).
+	/// </summary>
+	public static ScenePlayerSpawner Room(Vector3 arrival)
 	{
 		GameObject cam = MainCamera();
 		var follow = cam.AddComponent<Character_Follow>();
@@ -40,6 +44,21 @@ public static partial class Scenes
 		Obj("Mr Handy Manager");
 
 		Box(Obj("Floor", null, new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
+
+		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
+		spawner.HandyComp = Fab("Mr Handy Spot");
+		spawner.JournalMinder = Fab("Journal Minder");
+		spawner.ElseSpawn = arrival;
+		spawner.AdditionalSceneAlternatives = new string[0];
+		spawner.Filter = spawner.WhiteFilter = Blank;
+		return spawner;
+	}
+
+	/// <summary>The start's playable scene: a guard to talk to, a save station, and an enemy away to the left.</summary>
+	static void BuildPlay()
+	{
+		ScenePlayerSpawner spawner = Room(new Vector3(0, 1, 0));
+		NumberersSpawnerScr words = GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>();
 
 		GameObject npc = Obj("Npc", null, new Vector3(4, 0.5f, 0));
 		Box(npc, new Vector3(2, 1, 2), true);
@@ -113,17 +132,12 @@ public static partial class Scenes
 		dead.CoinMoneyYield = 3;
 		dead.MoneyChance = 100;
 
-		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
-		spawner.HandyComp = Fab("Mr Handy Spot");
-		spawner.JournalMinder = Fab("Journal Minder");
 		// entries: from the main menu (6) at the left end, from a load (1) at the save station
-		spawner.SpawnPosition6 = spawner.ElseSpawn = new Vector3(0, 1, 0);
+		spawner.SpawnPosition6 = new Vector3(0, 1, 0);
 		spawner.SpawnPoint6Right = true;
 		spawner.Scene1Alternative = "Load Scene";
 		spawner.SpawnPosition1 = new Vector3(8, 1, 0);
 		spawner.SpawnPoint1Right = true;
-		spawner.AdditionalSceneAlternatives = new string[0];
-		spawner.Filter = spawner.WhiteFilter = Blank;
 	}
 
 	/// <summary>An empty prefab for a pool the session never spawns from.</summary>

@@ -10,7 +10,9 @@
 //   release NAME
 //   axis V NAME        set an axis ("X axis", "Y axis") to V until set again
 //   type TEXT          typed text for the next frame
-//   state              print the scene, the player's position and states
+//   state              print the scene, the player's position, states, health, stamina and money (and the enemy's HP
+//                      in a fight)
+//   scene NAME         enter a scene as the game's doors do: PastScene = the scene left, then the load; `scene` lists them
 //   quit
 using System;
 using System.Collections.Generic;
@@ -25,6 +27,7 @@ public static class Program
 	static string LastDrawn = "";
 	static int ExceptionsShown;
 	static readonly HashSet<string> ExceptionsSeen = new HashSet<string>();
+	static readonly Dictionary<Func<string>, string> Watched = new Dictionary<Func<string>, string>();
 
 	public static int Main(string[] args)
 	{
@@ -70,6 +73,7 @@ public static class Program
 			case "axis": Host.SetAxis(name, float.Parse(valueAndName[0], CultureInfo.InvariantCulture)); break;
 			case "type": Host.Type(arg); break;
 			case "state": PrintState(); break;
+			case "scene": EnterScene(arg); break;
 			case "quit": return false;
 			default: Console.WriteLine("unknown command: " + parts[0]); break;
 		}
@@ -91,7 +95,31 @@ public static class Program
 			string drawn = string.Join(" | ", Host.Drawn.Where(d => !string.IsNullOrEmpty(d.Text)).Select(d => d.Text.Replace("\n", " ")));
 			if (drawn != LastDrawn) Console.WriteLine("[gui] " + drawn);
 			LastDrawn = drawn;
+			foreach (Func<string> watch in Scenes.Watches)
+			{
+				string now;
+				try { now = watch(); } catch (Exception) { now = null; }
+				if (now != null && (!Watched.TryGetValue(watch, out string before) || before != now)) Console.WriteLine("[watch] " + now);
+				Watched[watch] = now;
+			}
 		}
+	}
+
+	/// <summary>Leaves the scene the way EnterableDoorScript does once its fade is over.</summary>
+	static void EnterScene(string name)
+	{
+		if (!Host.SceneNames.Contains(name))
+		{
+			Console.WriteLine("[scenes] " + string.Join(" | ", Host.SceneNames));
+			return;
+		}
+		if (GameObject.FindGameObjectWithTag("Player") != null) PlayerTempprefSaver.PrefSaver();
+		PlayerPrefs.SetString("PastScene", Application.loadedLevelName);
+		if (!new PlayerTrackingFunctions().CheckIfCanLoadM(name, LaggedSceneLoaderScr.FiltertModes.Black))
+		{
+			Console.WriteLine("[scene] waiting: CanLoadScenes is " + PlayerPrefs.GetInt("CanLoadScenes"));
+		}
+		Step(1);
 	}
 
 	static void PrintState()
@@ -102,5 +130,13 @@ public static class Program
 		var moves = player.GetComponent<Explore_Movement>();
 		Vector3 p = player.transform.position;
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[player] at ({0:0.00}, {1:0.00}) {2} {3} {4}", p.x, p.y, moves.Over_State, moves.Exp_State, moves.Fight_States));
+		var life = player.GetComponent<PlayerHeatlhScript>();
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[player] health {0}/{1}, stamina {2:0.0}/{3:0.0}, money {4}",
+			life.CurrentHealth, life.MaxHealth, moves.CurrStamina, moves.MaxStamina, player.GetComponent<PlayerPurseScript>().PlayerMoney));
+		EnemyHealthPointsScript enemy = moves.TouchedEnemy != null ? moves.TouchedEnemy.GetComponent<EnemyHealthPointsScript>() : null;
+		if (moves.Over_State == Explore_Movement.Player_States.Fighting && enemy != null)
+		{
+			Console.WriteLine("[enemy] " + enemy.name + " HP " + enemy.HP + ", " + enemy.CurrEnemyState);
+		}
 	}
 }

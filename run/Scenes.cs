@@ -9,13 +9,25 @@ public static partial class Scenes
 {
 	public const string Splash = "Splash Scene", ControlsSplash = "Controls Splash", MainMenu = "Main Menu", Play = "Castle Intro Main Room";
 
+	/// <summary>What the start prints ("[watch] ...") whenever it changes: a job's state the console shows no other way; null while absent.</summary>
+	public static readonly List<Func<string>> Watches = new List<Func<string>>();
+
 	/// <summary>Registers the scenes (in build order) and the prefabs that Resources gives.</summary>
 	public static void Register()
 	{
+		Watches.Clear();
 		Host.RegisterScene(Splash, BuildSplash);
 		Host.RegisterScene(ControlsSplash, BuildControlsSplash);
 		Host.RegisterScene(MainMenu, BuildMainMenu);
 		Host.RegisterScene(Play, BuildPlay);
+		RegisterDoorScenes();
+		RegisterPlayerScenes();
+		RegisterItemScenes();
+		RegisterTalkScenes();
+		RegisterCombatScenes();
+		RegisterBossScenes();
+		RegisterSetPieceScenes();
+		RegisterStoryScenes();
 		Host.Build(() =>
 		{
 			Host.RegisterResource("Prefabs/Data Manager", Host.MakePrefab(DataManager()));

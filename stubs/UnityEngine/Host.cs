@@ -22,6 +22,9 @@ namespace UnityEngine
 		/// <summary>Scene names in build order (Application.LoadLevel(int) and SceneManager use the index).</summary>
 		internal static readonly List<string> Scenes = new List<string>();
 
+		/// <summary>The registered scene names, in build order.</summary>
+		public static IReadOnlyList<string> SceneNames => Scenes;
+
 		/// <summary>Seconds each stepped frame lasts before Time.timeScale.</summary>
 		public static float FrameDelta = 0.02f;
 

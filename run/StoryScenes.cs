@@ -1,0 +1,9 @@
+// The start's scenes for J38-J41 stores, level puzzles, cutscenes, localization: only the objects and inspector values their scripts read.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterStoryScenes()
+	{
+	}
+}
