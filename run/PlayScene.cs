@@ -30,11 +30,15 @@ public static partial class Scenes
 		// damage and experience digits; the coins a beaten enemy drops (no script of the game's picks them up)
 		words.NumbererFab = Word("Numberer");
 		words.CoinDropFab = Fab("Coin Drop");
+		words.GameJoltTrophyFab = Host.MakePrefab(TrophyPopUp()).GetComponent<GameJoltTrophyUnlockFabScr>();
 		items.AddComponent<PickUpLinersHolderScr>();
 		items.AddComponent<DialogPitchHoldersScr>().PitchHolders.Add(new DialogPitchShiftBuilder());
 		var savers = items.AddComponent<SaveObjtsFabsScr>();
 		savers.FileSaverFab = Host.MakePrefab(FileSaver()).transform;
-		savers.LaggedLoaderFab = Fab("Lagged Loader");
+		// a door taken while the save file is still being written loads its scene through this once the file is done
+		var lagged = Obj("Lagged Loader").AddComponent<LaggedSceneLoaderScr>();
+		lagged.Filter = Blank;
+		savers.LaggedLoaderFab = Host.MakePrefab(lagged.gameObject).transform;
 		savers.SaverFab = Fab("Saver");
 		savers.VisualSavingFab = Host.MakePrefab(SavingVisual()).transform;
 		savers.JournalFab = Fab("Journal");
@@ -138,6 +142,27 @@ public static partial class Scenes
 		spawner.Scene1Alternative = "Load Scene";
 		spawner.SpawnPosition1 = new Vector3(8, 1, 0);
 		spawner.SpawnPoint1Right = true;
+		MainRoomDoors(spawner);
+	}
+
+	/// <summary>The GameJolt trophy pop-up: slides in from the top right, holds, slides out; trophies named as the Steam build names them.</summary>
+	static GameObject TrophyPopUp()
+	{
+		var fab = Obj("GameJolt Trophy").AddComponent<GameJoltTrophyUnlockFabScr>();
+		fab.TransistSpeed = 0.1f;
+		fab.HoldTime = 1f;
+		fab.BgBox = Blank;
+		fab.BgBoxRect = new Rect(1400, -300, 600, 150);
+		fab.PreAppearRect = new Vector2(1400, -300);
+		fab.HoldRect = new Vector2(1400, 150);
+		fab.LeavingRect = new Vector2(1400, -300);
+		fab.TrophyNameRect = new Rect(120, 0, -200, -100);
+		fab.TrophyIconRect = new Rect(-200, 0, -500, -50);
+		var names = new PlayerTrackingFunctions();
+		fab.TrophyNames = Enumerable.Range(0, 44).Select(names.SteamNamesGetterM).ToArray();
+		fab.TrophyIcons = Enumerable.Range(0, 44).Select(_ => Blank).ToArray();
+		fab.LettersStyle = new GUIStyle();
+		return fab.gameObject;
 	}
 
 	/// <summary>An empty prefab for a pool the session never spawns from.</summary>
@@ -422,6 +447,10 @@ public static partial class Scenes
 		go.AddComponent<PlayerPurseScript>();
 		var potions = go.AddComponent<PotionHandlerScript>();
 		potions.MaxPotions = potions.MaxRunners = 3;
+		// what was picked up shows over the player's head
+		potions.OverheadSprite = Obj("Overhead Sprite", null, new Vector3(0, 1, 0), go);
+		potions.OverheadSprite.AddComponent<tk2dSprite>();
+		potions.OverheadSprite.SetActive(false);
 		var inventory = go.AddComponent<PlayerInventory>();
 		for (int i = 0; i < 14; i++) inventory.BounceVals.Add(new FloatsBuilder("Bounce " + i, 0));
 		inventory.WhiteScreen = screen;

@@ -12,10 +12,24 @@ public static partial class Scenes
 	/// <summary>What the start prints ("[watch] ...") whenever it changes: a job's state the console shows no other way; null while absent.</summary>
 	public static readonly List<Func<string>> Watches = new List<Func<string>>();
 
+	/// <summary>The environment variable that names the build, as Unity's build settings fix it: editor, steam, gog or gamejolt.</summary>
+	public const string BuildVariable = "GAME_BUILD";
+
+	/// <summary>The build the splash's ApiSelektorScr is set to (editor unless GAME_BUILD names another).</summary>
+	public static ApiSelektorScr.Platforms Build;
+
 	/// <summary>Registers the scenes (in build order) and the prefabs that Resources gives.</summary>
 	public static void Register()
 	{
 		Watches.Clear();
+		switch ((Environment.GetEnvironmentVariable(BuildVariable) ?? "").ToLowerInvariant())
+		{
+			case "steam": Build = ApiSelektorScr.Platforms.SteamBuild; break;
+			case "gog": Build = ApiSelektorScr.Platforms.GOG_Build; break;
+			case "gamejolt": Build = ApiSelektorScr.Platforms.GamejoltBuild; break;
+			default: Build = ApiSelektorScr.Platforms.EditorBuild; break;
+		}
+		Watches.Add(() => GameJolt.API.GameJoltAPI.Instance.CurrentUser != null ? "GameJolt: signed in as " + GameJolt.API.GameJoltAPI.Instance.CurrentUser.Name : null);
 		Host.RegisterScene(Splash, BuildSplash);
 		Host.RegisterScene(ControlsSplash, BuildControlsSplash);
 		Host.RegisterScene(MainMenu, BuildMainMenu);
@@ -85,6 +99,15 @@ public static partial class Scenes
 	static void BuildSplash()
 	{
 		MainCamera();
+		// the build's service objects (those of other builds are destroyed); Steam and GOG have no client here, so their
+		// stand-ins stay signed out, while GameJolt's stand-in answers on this machine
+		var selector = Obj("Api Selektor").AddComponent<ApiSelektorScr>();
+		selector.TargetPlatform = Build;
+		foreach (var platform in new[] { ApiSelektorScr.Platforms.SteamBuild, ApiSelektorScr.Platforms.GamejoltBuild, ApiSelektorScr.Platforms.GOG_Build })
+		{
+			selector.ApiObjects.Add(new PlatformAndObjectBuilder { ObjectPlatform = platform, ApiObject = Obj(platform + " Api") });
+		}
+		if (Build == ApiSelektorScr.Platforms.GamejoltBuild) Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		GameObject man = Obj("Splash Manager");
 		man.AddComponent<AudioSource>();
 		var splash = man.AddComponent<SplashManager>();
@@ -167,6 +190,7 @@ public static partial class Scenes
 		{
 			data.PrefList.Add(new PrefsBuilderScript(name, name == "UnbrokenShield" || name == "PlayerLevel" ? 1 : 0));
 		}
+		foreach (string name in DoorPrefsOnAtStart) data.PrefList.Add(new PrefsBuilderScript(name, 1));
 		// The world's enemies (1 alive, 0 beaten) and whether each was bribed, as SalserissimoManagerScr keys them
 		for (int i = 1; i <= 4; i++)
 		{

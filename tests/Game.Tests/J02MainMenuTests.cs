@@ -122,13 +122,9 @@ public class J02MainMenuTests : EngineTest
 	[Fact]
 	public void OnAGameJoltBuildAnEmptyLoginShowsItsErrorAndANameAndTokenSignIn()
 	{
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Host.Build(() =>
-		{
-			var selector = Scenes.Obj("Api Selektor").AddComponent<ApiSelektorScr>();
-			selector.TargetPlatform = ApiSelektorScr.Platforms.GamejoltBuild;
-			selector.ApiObjects.Add(new PlatformAndObjectBuilder { ObjectPlatform = ApiSelektorScr.Platforms.GamejoltBuild, ApiObject = Scenes.Obj("GameJolt API") });
-		});
+		// the start's splash holds the Api Selektor, set to the build GAME_BUILD names
+		Scenes.Build = ApiSelektorScr.Platforms.GamejoltBuild;
+		Host.LoadScene(Scenes.Splash);
 		Host.LoadScene(Scenes.MainMenu);
 		var login = Object.FindObjectOfType<MainMenuScript>().GameJoltLogger;
 		StepUntil(() => login.OverState == GameJoltLoggingScr.OverStaters.AtUsing);

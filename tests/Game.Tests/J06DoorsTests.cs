@@ -2,9 +2,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// J6 in the start's scenes: the main room's doors (plain at x = 12, locked by the Silver Key at x = 16; the key lies at
+/// x = -6) lead to the hallway, whose elevator at x = 20 leads back and whose cellar door at x = 0 stays in the scene.
+/// </summary>
 public class J06DoorsTests : EngineTest
 {
-	const string Hallway = "Castle Intro Hallway";
+	const string Hallway = Scenes.Hallway;
 
 	static Texture2D Blank => Resources.Load<Texture2D>("Blank");
 
@@ -12,82 +16,38 @@ public class J06DoorsTests : EngineTest
 
 	public J06DoorsTests()
 	{
-		Host.RegisterScene(Hallway, BuildHallway);
 		Host.SceneLoaded += Loaded.Add;
 	}
 
-	/// <summary>The scene behind the doors: who comes from the main room arrives at its entry 2, at x = 20 facing left.</summary>
-	static void BuildHallway()
-	{
-		GameObject cam = Scenes.Obj("Main Camera", "MainCamera", new Vector3(0, 0, -10));
-		cam.AddComponent<Camera>();
-		var follow = cam.AddComponent<Character_Follow>();
-		follow.Explore_Distance = follow.OtherDistance = 5;
-		follow.spped = follow.ZoomSpeed = 5;
-		Scenes.Obj("Floor", null, new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(60, 1, 4);
-		var spawner = Scenes.Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
-		spawner.HandyComp = Host.MakePrefab(Scenes.Obj("Mr Handy Spot")).transform;
-		spawner.JournalMinder = Host.MakePrefab(Scenes.Obj("Journal Minder")).transform;
-		spawner.Scene2Alternative = Scenes.Play;
-		spawner.SpawnPosition2 = new Vector3(20, 1, 0);
-		spawner.SpawnPoint2Right = false;
-		spawner.ElseSpawn = new Vector3(0, 1, 0);
-		spawner.AdditionalSceneAlternatives = new string[0];
-		spawner.Filter = spawner.WhiteFilter = Blank;
-	}
-
-	/// <summary>Arrives in the main room from the main menu (x = 0) and waits for the fade-in.</summary>
-	static Explore_Movement Arrive()
+	/// <summary>Arrives in a scene from another (the main room from the main menu is at x = 0) and waits for the fade-in.</summary>
+	static Explore_Movement Arrive(string scene = Scenes.Play, string from = "Main Menu")
 	{
 		PlayerPrefs.SetInt("CanLoadScenes", 1);
-		PlayerPrefs.SetString("PastScene", "Main Menu");
-		Host.LoadScene(Scenes.Play);
+		PlayerPrefs.SetString("PastScene", from);
+		Host.LoadScene(scene);
 		Host.StepSeconds(1.5f);
 		return GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
 	}
 
-	/// <summary>A door to the hallway where the player stands, its sprite open or locked, with its dialog.</summary>
-	static EnterableDoorScript Door(EnterableDoorScript.DoorTypes type, string lockPref = "", int keyId = 0)
+	/// <summary>Walks with the stick until the player passes x, then lets go and lets him stop.</summary>
+	static void WalkTo(Explore_Movement moves, float x)
 	{
-		EnterableDoorScript door = null;
-		Host.Build(() =>
-		{
-			GameObject go = Scenes.Obj("Hall Door", null, new Vector3(0, 1, 0));
-			var box = go.AddComponent<BoxCollider>();
-			box.size = new Vector3(2, 2, 2);
-			box.isTrigger = true;
-			go.AddComponent<AudioSource>();
-			go.AddComponent<DialogIconScript>().enabled = false;
-			go.AddComponent<DialogBoxScript>().enabled = false;
-			var dialog = go.AddComponent<DialogScript>();
-			dialog.enabled = false;
-			dialog.BounceTime = 0.3f;
-			for (int i = 0; i < 7; i++) dialog.Offsets.Add(new GuiXYoffsets());
-			dialog.Dialogs.Add(new DialogBuilder { Name = "Door", Line1 = "It's locked." });
-			door = go.AddComponent<EnterableDoorScript>();
-			door.TypeOfDoor = type;
-			door.LoadScene = Hallway;
-			door.PrefOnUse = new PrefsBuilderScript("", 0);
-			door.LockPref = lockPref;
-			door.KeyID = keyId;
-			door.ActionIcon = Scenes.Obj("Door Icon", null, new Vector3(0, 2, 0), go);
-			door.HandledDoor = Scenes.Obj("Door Sprite", null, default, go);
-			door.HandledDoor.AddComponent<tk2dSprite>();
-			door.DoorSprites = new[] { "Door Open", "Door Locked" };
-			door.TransistingObjects = new GameObject[0];
-			door.Filter = Blank;
-		});
-		Host.Step();
-		return door;
+		float side = x > moves.transform.position.x ? 1 : -1;
+		Host.SetAxis("X axis", side);
+		StepUntil(() => (moves.transform.position.x - x) * side >= 0, 10);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(0.5f);
 	}
+
+	static EnterableDoorScript Door(string name) => GameObject.Find(name).GetComponent<EnterableDoorScript>();
 
 	[Fact]
 	public void EnteringAnUnlockedDoorFadesOutAndThePlayerArrivesAtTheMatchingEntryOfItsScene()
 	{
 		Explore_Movement moves = Arrive();
 		moves.GetComponent<PlayerHeatlhScript>().MaxHealth = 14;
-		EnterableDoorScript door = Door(EnterableDoorScript.DoorTypes.PressAndEnter);
-		door.PrefOnUse = new PrefsBuilderScript("CastleHallwayVisited", 1);
+		EnterableDoorScript door = Door("Hall Door");
+		WalkTo(moves, 12);
 		Assert.True(door.ActionIcon.activeSelf);
 
 		Host.Press("joystick button 2");
@@ -115,8 +75,9 @@ public class J06DoorsTests : EngineTest
 	{
 		PlayerPrefs.SetInt("CastleHallDoorLocked", 1);
 		Explore_Movement moves = Arrive();
-		EnterableDoorScript door = Door(EnterableDoorScript.DoorTypes.NeedsKey, "CastleHallDoorLocked", 1);
+		EnterableDoorScript door = Door("Locked Door");
 		Assert.Equal("Door Locked", door.HandledDoor.GetComponent<tk2dSprite>().CurrentSprite.name);
+		WalkTo(moves, 16);
 
 		Host.Press("joystick button 2");
 		Host.StepSeconds(2);
@@ -138,10 +99,19 @@ public class J06DoorsTests : EngineTest
 	public void WithItsKeyTheLockedDoorUsesUpTheKeyClearsTheLockAndThenLeadsOn()
 	{
 		PlayerPrefs.SetInt("CastleHallDoorLocked", 1);
+		PlayerPrefs.SetInt("CastleSilverKeyPickUp", 1);
+		PlayerPrefs.SetInt("CastleSilverKeyObject", 1);
 		Explore_Movement moves = Arrive();
 		var inventory = moves.GetComponent<PlayerInventory>();
-		inventory.InventoryAdderNoLetterMethod(1);
-		EnterableDoorScript door = Door(EnterableDoorScript.DoorTypes.NeedsKey, "CastleHallDoorLocked", 1);
+		GameObject key = GameObject.Find("Silver Key Sprite");
+		WalkTo(moves, -6);
+		Host.Press("joystick button 2");
+		Host.Step();
+		Assert.True(inventory.CheckIfInventoryContains(1));
+		Assert.Equal(0, PlayerPrefs.GetInt("CastleSilverKeyPickUp"));
+		Assert.False(key.activeSelf);
+		EnterableDoorScript door = Door("Locked Door");
+		WalkTo(moves, 16);
 
 		Host.Press("joystick button 2");
 		Host.Step();
@@ -166,7 +136,10 @@ public class J06DoorsTests : EngineTest
 		Explore_Movement moves = Arrive();
 		var inventory = moves.GetComponent<PlayerInventory>();
 		inventory.InventoryAdderNoLetterMethod(61);
-		EnterableDoorScript door = Door(EnterableDoorScript.DoorTypes.NeedsKey, "Apartment3CLocked", 61);
+		EnterableDoorScript door = Door("Locked Door");
+		door.LockPref = "Apartment3CLocked";
+		door.KeyID = 61;
+		WalkTo(moves, 16);
 
 		Host.Press("joystick button 2");
 		Host.Step();
@@ -184,16 +157,11 @@ public class J06DoorsTests : EngineTest
 	{
 		Explore_Movement moves = Arrive();
 		var savers = GameObject.FindWithTag("Item Database").GetComponent<SaveObjtsFabsScr>();
-		Host.Build(() =>
-		{
-			var lagged = Scenes.Obj("Lagged Loader").AddComponent<LaggedSceneLoaderScr>();
-			lagged.Filter = Blank;
-			savers.LaggedLoaderFab = Host.MakePrefab(lagged.gameObject).transform;
-		});
+		EnterableDoorScript door = Door("Hall Door");
+		WalkTo(moves, 12);
 		// a save in progress on a slow machine: a block of prefs every 10 frames
 		savers.FileSaverFab.GetComponent<FileGameSaverFabScr>().DoBlocksEveryFrames = 10;
 		GamePlayerPrefList.Database.GameFileSavingM();
-		EnterableDoorScript door = Door(EnterableDoorScript.DoorTypes.PressAndEnter);
 
 		Host.Press("joystick button 2");
 		StepUntil(() => Object.FindObjectOfType<LaggedSceneLoaderScr>() != null, 1);
@@ -219,28 +187,10 @@ public class J06DoorsTests : EngineTest
 	[Fact]
 	public void ASameSceneDoorFadesMovesThePlayerInsideTheSceneAndFadesBack()
 	{
-		Explore_Movement moves = Arrive();
-		SameSceneDoorScript door = null;
-		GameObject cellarLights = null;
-		Host.Build(() =>
-		{
-			GameObject go = Scenes.Obj("Cellar Door", null, new Vector3(0, 1, 0));
-			var box = go.AddComponent<BoxCollider>();
-			box.size = new Vector3(2, 2, 2);
-			box.isTrigger = true;
-			door = go.AddComponent<SameSceneDoorScript>();
-			door.Type = SameSceneDoorScript.SameSceneTransitioners.ButtonDoor;
-			door.TargetPosition = new Vector2(-10, 1);
-			door.ActionIcon = Scenes.Obj("Door Icon", null, new Vector3(0, 2, 0), go);
-			door.BlackFilter = Blank;
-			door.FadeFraction = 10;
-			door.WaitTimeFade = 0.2f;
-			cellarLights = Scenes.Obj("Cellar Lights", null, new Vector3(-10, 3, 0));
-			cellarLights.SetActive(false);
-			door.EnableOnUse = new[] { cellarLights };
-			door.DisableOnUse = new GameObject[0];
-		});
-		Host.Step(2);
+		Explore_Movement moves = Arrive(Hallway, Scenes.Play);
+		var door = GameObject.Find("Cellar Door").GetComponent<SameSceneDoorScript>();
+		GameObject cellarLights = door.EnableOnUse[0];
+		WalkTo(moves, 0);
 		Assert.True(door.ActionIcon.activeSelf);
 
 		Host.Press("joystick button 2");
@@ -258,40 +208,16 @@ public class J06DoorsTests : EngineTest
 		Host.Step();
 		Assert.DoesNotContain(Host.Drawn, d => d.Kind == "Texture" && d.Position.width == Screen.width);
 		Assert.False(door.ActionIcon.activeSelf);
-		Assert.Equal(new[] { Scenes.Play }, Loaded);
+		Assert.Equal(new[] { Hallway }, Loaded);
 		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
-	public void TheElevatorOpensTakesThePlayerInClosesAndFadesIntoItsScene()
+	public void TheHallwayElevatorOpensTakesThePlayerInClosesAndFadesBackToTheMainRoomsDoors()
 	{
-		Explore_Movement moves = Arrive();
+		Explore_Movement moves = Arrive(Hallway, Scenes.Play);
 		moves.GetComponent<PotionHandlerScript>().MaxPotions = 5;
-		VolcanoElevatorManagerScr elevator = null;
-		Host.Build(() =>
-		{
-			GameObject go = Scenes.Obj("Volcano Elevator", null, new Vector3(0.5f, 1, 0));
-			var box = go.AddComponent<BoxCollider>();
-			box.size = new Vector3(2, 2, 2);
-			box.isTrigger = true;
-			go.AddComponent<AudioSource>();
-			var sounds = go.AddComponent<CastleElevatorManagerScript>();
-			for (int i = 0; i < 4; i++) sounds.AuClips.Add(new AudioClipsBuilder { ClipName = "Elevator " + i, Clip = Resources.Load<AudioClip>("Silence") });
-			var black = go.AddComponent<MenuBlackScreenScript>();
-			black.BlackScreen = Blank;
-			black.enabled = false;
-			elevator = go.AddComponent<VolcanoElevatorManagerScr>();
-			elevator.ActionIcon = Scenes.Obj("Elevator Icon", null, new Vector3(0.5f, 2.5f, 0), go);
-			elevator.LeftDoor = Scenes.Obj("Left Door", null, new Vector3(-0.5f, 1, -0.5f), go);
-			elevator.RightDoor = Scenes.Obj("Right Door", null, new Vector3(1.5f, 1, -0.5f), go);
-			elevator.ReSizeSpeed = 0.1f;
-			elevator.DoorsMinScale = 0.2f;
-			elevator.ShinkerOffset = 0.8f;
-			elevator.FadeFraction = 10;
-			elevator.BlackFilter = Blank;
-			elevator.SceneToLoad = Hallway;
-		});
-		Host.Step(2);
+		var elevator = GameObject.Find("Hallway Elevator").GetComponent<VolcanoElevatorManagerScr>();
 		Assert.True(elevator.ActionIcon.activeSelf);
 
 		Host.Press("joystick button 2");
@@ -299,19 +225,21 @@ public class J06DoorsTests : EngineTest
 		Assert.Equal(Explore_Movement.Player_States.Other, moves.Over_State);
 		Assert.False(elevator.ActionIcon.activeSelf);
 		StepUntil(() => elevator.CurrChangingState == VolcanoElevatorManagerScr.ChangingStates.Normalizing, 2);
-		Assert.Equal(0.5f, moves.transform.position.x, 3);
+		Assert.Equal(20.5f, moves.transform.position.x, 3);
 		Assert.True(elevator.LeftDoor.transform.localScale.x < 0.3f);
-		Assert.Equal(-1.3f, elevator.LeftDoor.transform.position.x, 1);
+		Assert.Equal(18.7f, elevator.LeftDoor.transform.position.x, 1);
 		StepUntil(() => elevator.CurrChangingState == VolcanoElevatorManagerScr.ChangingStates.Fading, 2);
-		Assert.Equal(-0.5f, elevator.LeftDoor.transform.position.x, 1);
-		Assert.Equal(Scenes.Play, Application.loadedLevelName);
+		Assert.Equal(19.5f, elevator.LeftDoor.transform.position.x, 1);
+		Assert.Equal(Hallway, Application.loadedLevelName);
 
-		StepUntil(() => Application.loadedLevelName == Hallway, 1);
-		Assert.Equal(Scenes.Play, PlayerPrefs.GetString("PastScene"));
+		StepUntil(() => Application.loadedLevelName == Scenes.Play, 1);
+		Assert.Equal(Hallway, PlayerPrefs.GetString("PastScene"));
 		Assert.Equal(5, PlayerPrefs.GetInt("TempMaxPotions"));
 		Host.Step();
-		Assert.Equal(20f, moves.transform.position.x);
+		Assert.Equal(12f, moves.transform.position.x);
+		Assert.False(moves.right);
 		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+		Assert.Equal(new[] { Hallway, Scenes.Play }, Loaded);
 		Assert.Empty(Host.Exceptions);
 	}
 }

@@ -57,26 +57,6 @@ public class J09AchievementTests : EngineTest
 		return moves;
 	}
 
-	/// <summary>The "Item Database" object with the trophy pop-up prefab; the pop-up names trophy i "Trophy i".</summary>
-	static void ItemDatabase()
-	{
-		var fab = new GameObject("GameJolt Trophy").AddComponent<GameJoltTrophyUnlockFabScr>();
-		fab.TransistSpeed = 0.1f;
-		fab.HoldTime = 1f;
-		fab.BgBox = Resources.Load<Texture2D>("Blank");
-		fab.BgBoxRect = new Rect(1400, -300, 600, 150);
-		fab.PreAppearRect = new Vector2(1400, -300);
-		fab.HoldRect = new Vector2(1400, 150);
-		fab.LeavingRect = new Vector2(1400, -300);
-		fab.TrophyNameRect = new Rect(120, 0, -200, -100);
-		fab.TrophyIconRect = new Rect(-200, 0, -500, -50);
-		fab.TrophyNames = Enumerable.Range(0, 44).Select(i => "Trophy " + i).ToArray();
-		fab.TrophyIcons = Enumerable.Range(0, 44).Select(i => Resources.Load<Texture2D>("Blank")).ToArray();
-		fab.LettersStyle = new GUIStyle();
-		var items = new GameObject("Item Database") { tag = "Item Database" };
-		items.AddComponent<NumberersSpawnerScr>().GameJoltTrophyFab = Host.MakePrefab(fab.gameObject).GetComponent<GameJoltTrophyUnlockFabScr>();
-	}
-
 	static bool Recorded(ApiSelektorScr.Platforms build, int number)
 	{
 		var names = new PlayerTrackingFunctions();
@@ -90,29 +70,44 @@ public class J09AchievementTests : EngineTest
 
 	static bool NothingRecorded => SteamUserStats.Achievements.Count == 0 && GalaxyStats.Achievements.Count == 0 && Trophies.Unlocked.Count == 0;
 
+	/// <summary>Starts the build as the start does (its splash holds the Api Selektor), then arrives in the main room at x = 0.</summary>
+	static Explore_Movement Arrive(ApiSelektorScr.Platforms? build)
+	{
+		if (build != null)
+		{
+			Scenes.Build = build.Value;
+			Host.LoadScene(Scenes.Splash);
+		}
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", "Main Menu");
+		Host.LoadScene(Scenes.Play);
+		Host.StepSeconds(1.5f);
+		return GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+	}
+
+	/// <summary>Walks right into the main room's achievement zone (x = 14, Arrived at The Ends Zone) and waits a second there.</summary>
+	static GameObject WalkIntoTheZone(Explore_Movement moves)
+	{
+		GameObject zone = GameObject.Find("Achievement Zone");
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => moves.transform.position.x > 14, 6);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(0.2f);
+		return zone;
+	}
+
 	[Theory]
 	[InlineData(ApiSelektorScr.Platforms.SteamBuild)]
 	[InlineData(ApiSelektorScr.Platforms.GOG_Build)]
-	[InlineData(ApiSelektorScr.Platforms.GamejoltBuild)]
-	public void WalkingIntoTheTriggerRecordsTheAchievementOnTheRunningBuildsServiceOnly(ApiSelektorScr.Platforms build)
+	public void WalkingIntoTheZoneRecordsTheAchievementOnTheRunningBuildsServiceOnly(ApiSelektorScr.Platforms build)
 	{
 		SignIn(ApiSelektorScr.Platforms.SteamBuild);
 		SignIn(ApiSelektorScr.Platforms.GOG_Build);
 		SignIn(ApiSelektorScr.Platforms.GamejoltBuild);
-		AchievementTriggerScr trigger = null;
-		Explore_Movement player = null;
-		Host.Build(() =>
-		{
-			Selector(build);
-			trigger = Trigger(40);
-			player = Player(new Vector3(-3, 0, 0));
-		});
-		player.GetComponent<Rigidbody>().velocity = new Vector3(5, 0, 0);
+		GameObject zone = WalkIntoTheZone(Arrive(build));
 
-		StepUntil(() => !trigger.gameObject.activeSelf, 2f);
-
+		Assert.False(zone.activeSelf);
 		Assert.True(Recorded(build, 40));
-		if (build == ApiSelektorScr.Platforms.GamejoltBuild) Assert.Equal(new[] { 93620 }, Trophies.Unlocked);
 		Assert.Equal(1, SteamUserStats.Achievements.Count + GalaxyStats.Achievements.Count + Trophies.Unlocked.Count);
 		Assert.Equal(1, PlayerPrefs.GetInt("AchievementZoneSeen"));
 		Assert.Empty(Host.Exceptions);
@@ -122,23 +117,20 @@ public class J09AchievementTests : EngineTest
 	public void OnGameJoltTheUnlockedTrophyPopsUpSlidesInHoldsAndLeaves()
 	{
 		SignIn(ApiSelektorScr.Platforms.GamejoltBuild);
-		Host.Build(() =>
-		{
-			Selector(ApiSelektorScr.Platforms.GamejoltBuild);
-			ItemDatabase();
-		});
-
-		// as the Moth Queen fight's end calls it
-		Assert.True(new PlayerTrackingFunctions().UnlockTrophyM(20));
+		Explore_Movement moves = Arrive(ApiSelektorScr.Platforms.GamejoltBuild);
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => Trophies.Unlocked.Count > 0, 6);
+		Host.SetAxis("X axis", 0);
 		Host.Step();
 
-		Assert.Equal(new[] { 93600 }, Trophies.Unlocked);
+		Assert.Equal(new[] { 93620 }, Trophies.Unlocked);
 		var popUp = UnityEngine.Object.FindObjectOfType<GameJoltTrophyUnlockFabScr>();
 		Assert.Equal(GameJoltTrophyUnlockFabScr.Staters.SlidingIn, popUp.CurrState);
-		Assert.Contains(Host.Drawn, d => d.Kind == "Label" && d.Text == "Trophy 20");
+		Assert.Contains(Host.Drawn, d => d.Kind == "Label" && d.Text == "Arrived at The Ends Zone");
 		StepUntil(() => popUp.CurrState == GameJoltTrophyUnlockFabScr.Staters.Holding, 3f);
 		Assert.InRange(popUp.BgBoxRect.y, 149f, 151f);
 		StepUntil(() => popUp.CurrState == GameJoltTrophyUnlockFabScr.Staters.SlidingOut, 3f);
+		Assert.Equal(1, PlayerPrefs.GetInt("AchievementZoneSeen"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -149,35 +141,22 @@ public class J09AchievementTests : EngineTest
 	public void NothingIsRecordedWhileTheServiceIsNotSignedIn(ApiSelektorScr.Platforms build)
 	{
 		GogGalaxyManager.Initialized = true; // GOG up but nobody signed in; Steam not initialized; no GameJolt user
-		Host.Build(() =>
-		{
-			Selector(build);
-			ItemDatabase();
-		});
+		GameObject zone = WalkIntoTheZone(Arrive(build));
 
-		// the trophy's conditions hold, so the unlock counts as done for the caller
-		Assert.True(new PlayerTrackingFunctions().UnlockTrophyM(20));
-		Host.Step();
-
+		// the trophy's conditions hold, so the unlock counts as done for the trigger
+		Assert.False(zone.activeSelf);
 		Assert.True(NothingRecorded);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<GameJoltTrophyUnlockFabScr>());
 		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
-	public void WithoutAnApiSelektorTheTriggerUnlocksNothingAndStaysOn()
+	public void WithoutAnApiSelektorTheZoneUnlocksNothingAndStaysOn()
 	{
 		SignIn(ApiSelektorScr.Platforms.SteamBuild);
-		AchievementTriggerScr trigger = null;
-		Host.Build(() =>
-		{
-			trigger = Trigger(40);
-			Player(Vector3.zero);
-		});
+		GameObject zone = WalkIntoTheZone(Arrive(null));
 
-		Host.Step(5);
-
-		Assert.True(trigger.gameObject.activeSelf);
+		Assert.True(zone.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("AchievementZoneSeen"));
 		Assert.True(NothingRecorded);
 		Assert.Empty(Host.Exceptions);
@@ -187,16 +166,10 @@ public class J09AchievementTests : EngineTest
 	public void ABuildWithoutItsApiObjectFallsBackToTheEditorBuildAndRecordsNothing()
 	{
 		SignIn(ApiSelektorScr.Platforms.SteamBuild);
-		AchievementTriggerScr trigger = null;
-		Host.Build(() =>
-		{
-			Selector(ApiSelektorScr.Platforms.SteamBuild, withItsApiObject: false);
-			trigger = Trigger(40);
-			Player(Vector3.zero);
-		});
+		Host.Build(() => Selector(ApiSelektorScr.Platforms.SteamBuild, withItsApiObject: false));
+		GameObject zone = WalkIntoTheZone(Arrive(null));
 
-		StepUntil(() => !trigger.gameObject.activeSelf, 1f);
-
+		Assert.False(zone.activeSelf);
 		Assert.Equal(ApiSelektorScr.Platforms.EditorBuild, UnityEngine.Object.FindObjectOfType<ApiSelektorScr>().TargetPlatform);
 		Assert.Equal(1, PlayerPrefs.GetInt("AchievementZoneSeen"));
 		Assert.True(NothingRecorded);
