@@ -58,6 +58,7 @@ public static partial class Scenes
 	static void BuildPlay()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(0, 1, 0));
+		ItemFabs();
 		NumberersSpawnerScr words = GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>();
 
 		GameObject npc = Obj("Npc", null, new Vector3(4, 0.5f, 0));
@@ -428,6 +429,78 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J14-J17: the inventory on the 1024x768 screen (a 5x4 grid, tabs, item text, the spinning coin and money),
+		// sliding in over 0.4 s of the paused game's time; the item a pickup shows over the player; the key items kept;
+		// the HUD potion icon with the HUD layers it reads (the low-health mark off); the character card; the
+		// potion's particles
+		inventory.SlotsX = 5;
+		inventory.SlotsY = 4;
+		inventory.WindowX = inventory.WindowY = 84;
+		inventory.WindowSizeX = 856;
+		inventory.WindowSizeY = 600;
+		inventory.BoxesAnchorX = inventory.BoxesAnchorY = 160;
+		inventory.BoxSizesX = inventory.BoxSizesY = 64;
+		inventory.BoxOffsetX = inventory.BoxOffsetY = 80;
+		inventory.ItemNameRect = new Rect(600, 160, 300, 30);
+		inventory.ItemTypeRect = new Rect(600, 200, 300, 30);
+		inventory.ItemDescRect = new Rect(600, 250, 300, 30);
+		inventory.ItemDescriptionOffsetY = 25;
+		inventory.CharactersPerLine = 30;
+		inventory.ButtonsGuideRect = new Rect(160, 520, 300, 40);
+		inventory.TabKeysGuideRect = new Rect(110, 160, 32, 32);
+		inventory.KeysOffsetX = 8;
+		inventory.KeysOffsetY = 40;
+		inventory.TabButtGuideRect = new Rect(110, 120, 64, 32);
+		inventory.ButtOffsetX = 700;
+		inventory.CoinRect = new Rect(600, 460, 32, 32);
+		inventory.MoneyRect = new Rect(640, 460, 200, 32);
+		inventory.BoxesSkin = new GUISkin { customStyles = new[] { "Slot", "SelectedSlot", "Inv Tab 1", "Inv Tab 2", "Inv Tab 3" }.Select(n => new GUIStyle { name = n }).ToArray() };
+		inventory.LettersStyle = new GUIStyle();
+		inventory.WhiteFilter = inventory.Coin1 = inventory.Coin2 = inventory.Coin3 = inventory.Coin4 = Blank;
+		inventory.FilterColor = new Color(0, 0, 0, 0.5f);
+		inventory.ShieldTextures = Enumerable.Range(0, 4).Select(_ => Blank).ToList();
+		inventory.InventorySounds = new[] { Silence };
+		inventory.BounceCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		inventory.BounceVals[4].ParamValue = 0.004f;
+		inventory.BounceVals[5].ParamValue = -400;
+		potions.OverheadSprite = Obj("Overhead Item", null, new Vector3(0, 1, 0), go);
+		potions.OverheadSprite.AddComponent<tk2dSprite>();
+		var overhead = potions.OverheadSprite.AddComponent<OverheadspriteDisabler>();
+		overhead.StartSize = Vector3.zero;
+		overhead.MaxSize = Vector3.one;
+		// grows and shrinks in 0.2 to 0.3 s, held 1 to 1.5 s
+		float[] overheadValues = { 0, 0, 0, 0, 0.2f, 0.3f, 1, 1.5f };
+		overhead.Values = overheadValues.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+		potions.OverheadSprite.SetActive(false);
+		potions.PickUpSound = Silence;
+		potions.SecondaryAudio = moves.AuSource2;
+		potions.MoneyForPotions = 5;
+		go.AddComponent<KeyItemsHandler>().KeyItems = new GameObject[0];
+		go.AddComponent<GuiCharacterElements>().GuiLayerDepth = 3;
+		var hud = go.AddComponent<HudAlphaManager>();
+		hud.FadeSpeed = 2;
+		hud.HoldTime = 2;
+		go.AddComponent<LowHealthScript>().enabled = false;
+		var icon = go.AddComponent<ExplorePotionManagerScr>();
+		icon.GuiColort = new Color(1, 1, 1, 0);
+		icon.BaseIconUnpressed = new IconAndRectBuild { Recter = new Rect(160, 1400, 96, 96), Texturer = Blank };
+		icon.KeyboardIconUnpressed = new IconAndRectBuild { Recter = new Rect(240, 1440, 48, 48), Texturer = Blank };
+		icon.ControllerIconUnpressed = new IconAndRectBuild { Recter = new Rect(240, 1440, 48, 48), Texturer = Blank };
+		icon.BaseIconPressed = icon.KeyboardIconPressed = icon.ControllerIconPressed = Blank;
+		icon.NumbersRect = new Rect(160, 1400, 40, 30);
+		icon.LettersStyle = new GUIStyle();
+		// fade 4 alpha a second, held 3 s after a press, a second press within 0.5 s drinks
+		float[] iconValues = { 4, 0, 3, 0, 0.5f };
+		icon.Values = iconValues.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+		var card = go.GetComponent<PlayerCardScript>();
+		card.Filter = Blank;
+		card.Style1 = card.Style2 = new GUIStyle();
+		Rect[] cardRects = { new Rect(262, 234, 500, 300), new Rect(520, 280, 200, 30), new Rect(520, 320, 60, 30), new Rect(520, 360, 60, 30), new Rect(520, 400, 60, 30), new Rect(400, 460, 300, 30) };
+		card.Texters = cardRects.Select(r => new IconAndRectBuild { Recter = r, Texturer = Blank }).ToList();
+		card.ScenePossibilities.Add(new StringsBuilder(Play, "Castle Main Room"));
+		card.ScenePossibilities.Add(new StringsBuilder(CardJournalMap, "Castle Map Room"));
+		moves.HealingParticles = Puff("Healing Particles");
+		moves.AntidoteParticles = Puff("Antidote Particles");
 		return go;
 	}
 }

@@ -7,7 +7,8 @@ using UnityEngine;
 /// potions, life and coin drops, the upgrade screen and the trophy pop-up.
 /// A spawned prefab reads what it needs from the holders here in its OnEnable, so each holder is set
 /// before the spawn: CurrColor (AnimatedNumbererScr), UpgradeTypeHolder (StoreBoughtUpgradeScr through
-/// PlayerTrackingFunctions.UpgradeFinderM), TrophyIdHolder (GameJoltTrophyUnlockFabScr).
+/// PlayerTrackingFunctions.UpgradeFinderM), TrophyIdHolder (GameJoltTrophyUnlockFabScr), CoinValueHolder
+/// (CoinDropFabScr).
 /// </summary>
 public class NumberersSpawnerScr : MonoBehaviour {
 
@@ -39,6 +40,10 @@ public class NumberersSpawnerScr : MonoBehaviour {
 
 	public StoreBoughtUpgradeScr.TypesOfUpgrades UpgradeTypeHolder;
 	public int TrophyIdHolder;
+	/// <summary>
+	/// The value of the coin being dropped now, which the coin (CoinDropFabScr) takes in its OnEnable.
+	/// </summary>
+	public int CoinValueHolder;
 
 	/// <summary>
 	/// One numberer (AnimatedNumbererScr on a tk2dSprite) is spawned per character of the string, its
@@ -174,7 +179,7 @@ public class NumberersSpawnerScr : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// ResAmount (and CoinValue below) is not kept: nothing in the code reads a drop's amount.
+	/// ResAmount is not kept: nothing in the code reads a life drop's amount.
 	/// </summary>
 	public void SpawnLifeDropFabM (Vector3 Pooser, int ResAmount) {
 		ObjectPool.Spawn(LifeDropFab, Pooser);
@@ -185,6 +190,7 @@ public class NumberersSpawnerScr : MonoBehaviour {
 	}
 
 	public void SpawnCoinDropM (Vector3 Pooser, int CoinValue) {
+		CoinValueHolder = CoinValue;
 		ObjectPool.Spawn(CoinDropFab, Pooser);
 	}
 
