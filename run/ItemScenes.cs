@@ -22,6 +22,7 @@ public static partial class Scenes
 			foreach (string item in new[] { "Soft Rum And Cola", "Red Pepper", "Normal Salsa" }) Host.RegisterResource("Item Prefabs/" + item, Host.MakePrefab(Thrown(item)));
 		});
 		Watches.Add(ItemsWatch);
+		Watches.Add(PickUpWatch);
 		Watches.Add(InventoryWatch);
 		Watches.Add(PotionIconWatch);
 		Watches.Add(JournalWatch);
@@ -32,7 +33,7 @@ public static partial class Scenes
 
 	static PlayerInventory Bag => GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerInventory>();
 
-	/// <summary>The items held (name x count), the one shown over the player, the key items kept, health, status, money and the shield.</summary>
+	/// <summary>The items held (name x count), health, status, money and the shield.</summary>
 	static string ItemsWatch()
 	{
 		PlayerInventory bag = Bag;
@@ -40,11 +41,19 @@ public static partial class Scenes
 		string items = string.Join(", ", bag.Inventory.GroupBy(i => i.ItemName).Select(g => g.Key + " x" + g.Count()));
 		var life = bag.GetComponent<PlayerHeatlhScript>();
 		PlayerShieldScr shield = bag.GetComponent<Explore_Movement>().Shielder;
-		GameObject overhead = bag.GetComponent<PotionHandlerScript>().OverheadSprite;
-		GameObject[] kept = bag.GetComponent<KeyItemsHandler>().KeyItems;
-		return "items: " + (items == "" ? "none" : items) + (overhead.activeSelf ? "; over head " + overhead.GetComponent<tk2dSprite>().CurrentSprite.name : "")
-			+ (kept.Length > 0 ? "; key items kept: " + string.Join(", ", kept.Select(k => k.name)) : "") + "; health " + life.CurrentHealth + "/" + life.MaxHealth + " " + life.CurrStatus
+		return "items: " + (items == "" ? "none" : items) + "; health " + life.CurrentHealth + "/" + life.MaxHealth + " " + life.CurrStatus
 			+ ", money " + bag.GetComponent<PlayerPurseScript>().PlayerMoney + ", shield " + shield.ShieldDuability + "/" + shield.ShieldMaxDura;
+	}
+
+	/// <summary>The item a pickup shows over the player, and the key items kept.</summary>
+	static string PickUpWatch()
+	{
+		PlayerInventory bag = Bag;
+		if (bag == null) return null;
+		GameObject overhead = bag.GetComponent<PotionHandlerScript>().OverheadSprite;
+		GameObject[] kept = bag.GetComponent<KeyItemsHandler>().KeyItems.Where(k => k != null).ToArray();
+		if (!overhead.activeSelf && kept.Length == 0) return null;
+		return (overhead.activeSelf ? "over head: " + overhead.GetComponent<tk2dSprite>().CurrentSprite.name + "; " : "") + "key items kept: " + kept.Length;
 	}
 
 	/// <summary>The open inventory's tab and selected slot.</summary>
@@ -77,7 +86,7 @@ public static partial class Scenes
 			string entries = string.Join(", ", page.GetComponentsInChildren<JournalPerItemManagerScr>().Where(e => e.CurrTextState != JournalPerItemManagerScr.TextStates.Inactive)
 				.Select(e => e.ObjectText.text + " (" + e.CurrTextState + ")"));
 			var zoom = book.GetComponent<JournalResizerScr>();
-			parts.Add(zoom.ObjtType + " page " + book.CurrPage + " " + book.CurrState + ": " + entries + ", " + zoom.ZoomState + " x" + book.transform.localScale.x.ToString("0.00")
+			parts.Add(zoom.ObjtType + " page " + book.CurrPage + " " + book.CurrState + ": " + entries + ", " + zoom.ZoomState
 				+ (book.IconsLegend != null && book.IconsLegend.activeSelf ? ", legend shown" : ""));
 		}
 		JournalReminderFab minder = Object.FindObjectOfType<JournalReminderFab>();
@@ -178,8 +187,8 @@ public static partial class Scenes
 		zoom.MaxSizer = 2;
 		zoom.ZoomInSizerMult = 2;
 		zoom.ZoomInSizerMult3D = 1;
-		zoom.ZoomInSpeed = 2;
-		zoom.AutoZoomOutSpeed = 2;
+		zoom.ZoomInSpeed = 20;
+		zoom.AutoZoomOutSpeed = 20;
 		zoom.MaxOffsetY = zoom.MaxOffsetX = 2;
 		zoom.OffsetDetectY = zoom.OffsetDetectX = 0.1f;
 		zoom.OffsetModdingSpeed = 2;
