@@ -115,6 +115,8 @@ public static partial class Scenes
 		var database = items.GetComponent<ItemDatabase>();
 		if (database.LinersFab != null) return;
 		database.LinersFab = Host.MakePrefab(PickUpLiner()).transform;
+		// the Run Away (2) has none: its line is also what a potion picked up with the potions full shows
+		// (PlayerInventory.CallFullPotions)
 		var lines = new Dictionary<int, string[]>
 		{
 			[0] = new[] { "You got a Potion!", "It heals half your health." },
