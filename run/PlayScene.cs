@@ -428,6 +428,14 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J38 stores: a potion picked up with the potions full turns into coins; the stores hide the three HUD layers
+		potions.SecondaryAudio = moves.AuSource2;
+		potions.OverheadSprite = Obj("Overhead Item", null, new Vector3(0, 1, 0), go);
+		potions.OverheadSprite.AddComponent<tk2dSprite>();
+		potions.MoneyForPotions = 5;
+		go.AddComponent<GuiCharacterElements>();
+		go.AddComponent<GuiCharacterElements2>();
+		go.AddComponent<GuiCharacterElements3>();
 		return go;
 	}
 }

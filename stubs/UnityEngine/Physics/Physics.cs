@@ -250,7 +250,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Finds the touching pairs with a Rigidbody on at least one side (a non-kinematic one for collisions) and sends
-		/// Enter for new pairs, Stay for kept ones and Exit for those that ended while both colliders still exist.
+		/// Enter for new pairs, Stay for kept ones and Exit for those that ended while both colliders are still on.
 		/// </summary>
 		static void Contacts(List<Shape> shapes)
 		{
@@ -284,9 +284,10 @@ namespace UnityEngine
 			{
 				SendBoth(entry.Value, before.ContainsKey(entry.Key) ? "Stay" : "Enter");
 			}
+			// a contact ended by switching a collider off (object deactivated, collider disabled) sends no Exit
 			foreach (var entry in before)
 			{
-				if (!now.ContainsKey(entry.Key)) SendBoth(entry.Value, "Exit");
+				if (!now.ContainsKey(entry.Key) && entry.Value.A.Live && entry.Value.B.Live) SendBoth(entry.Value, "Exit");
 			}
 		}
 
