@@ -7,5 +7,6 @@ public static partial class Scenes
 	static void RegisterStoryScenes()
 	{
 		RegisterStoreScenes();
+		RegisterLocalizationScenes();
 	}
 }

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Reflection;
+using System.IO;
+using UnityEditor;
 using Galaxy.Api;
 using Steamworks;
 using GameJolt;
@@ -8591,6 +8593,24 @@ public class PlayerTrackingFunctions
     public void CommitAssetLocalizationAssetM(string BuildLanguage, string CurrentScene, int ObjectInstance, GameObject BuildFromObjt,bool ClearEmptyInstances)
     {
 
+        //the folder of the language and the scene
+        string AssetDir = "Assets/Language Objects/" + BuildLanguage + "/" + CurrentScene;
+
+        //builds the text holder from the dialogs the object carries
+        TextDialogScriptableBuilder Instancer = new TextDialogScriptableBuilder(BuildLanguage, CurrentScene, ObjectInstance, BuildFromObjt);
+
+        //an asset per object, unless its texts are there already
+        if (CheckIfNotRecurrentInstanceM(AssetDir, Instancer))
+        {
+            Directory.CreateDirectory(AssetDir);
+            AssetDatabase.CreateAsset(Instancer, AssetDir + "/" + ClearSpecialCharactersFromStringM(BuildFromObjt.name) + " " + ObjectInstance + ".asset");
+        }
+
+        //the last object of the scene clears the ones without dialogs
+        if (ClearEmptyInstances)
+        {
+            ClearBlankMinnedTextIntancesM(BuildLanguage, CurrentScene);
+        }
     }
 
     //clears special characters from a string
@@ -8618,6 +8638,22 @@ public class PlayerTrackingFunctions
     public void ClearBlankMinnedTextIntancesM(string BuildLanguage, string CurrentScene)
     {
 
+        string AssetDir = "Assets/Language Objects/" + BuildLanguage + "/" + CurrentScene;
+
+        if (Directory.Exists(AssetDir))
+        {
+            List<string> Assets = ClearOfMetasM(new List<string>(Directory.GetFiles(AssetDir)));
+
+            for (int i = 0; i < Assets.Count; i++)
+            {
+                //an object with no dialogs to translate leaves no asset
+                TextDialogScriptableBuilder Stored = AssetDatabase.LoadAssetAtPath<TextDialogScriptableBuilder>(Assets[i]);
+                if (Stored != null && Stored.InstanceDialogs.Count <= 0)
+                {
+                    AssetDatabase.DeleteAsset(Assets[i]);
+                }
+            }
+        }
     }
 
     //check if a value is not recurrent
@@ -8625,6 +8661,33 @@ public class PlayerTrackingFunctions
     {
 
         bool NoDublicates = true;
+
+        //an asset in the folder that already holds the same texts (the scene entered again, the same npc placed twice)
+        //makes this instance a duplicate
+        if (Directory.Exists(CheckDir))
+        {
+            List<string> Assets = ClearOfMetasM(new List<string>(Directory.GetFiles(CheckDir)));
+
+            for (int i = 0; i < Assets.Count && NoDublicates; i++)
+            {
+                TextDialogScriptableBuilder Stored = AssetDatabase.LoadAssetAtPath<TextDialogScriptableBuilder>(Assets[i]);
+                if (Stored != null && Stored.SceneName == Instancer.SceneName && Stored.InstanceDialogs.Count == Instancer.InstanceDialogs.Count)
+                {
+                    bool Same = true;
+                    for (int j = 0; j < Stored.InstanceDialogs.Count && Same; j++)
+                    {
+                        List<DialogActorLocalizationHolder> Olds = Stored.InstanceDialogs[j].Dialogs;
+                        List<DialogActorLocalizationHolder> News = Instancer.InstanceDialogs[j].Dialogs;
+                        Same = Olds.Count == News.Count;
+                        for (int k = 0; k < Olds.Count && Same; k++)
+                        {
+                            Same = Olds[k].Name == News[k].Name && Olds[k].StringWithSets == News[k].StringWithSets;
+                        }
+                    }
+                    NoDublicates = !Same;
+                }
+            }
+        }
 
         return NoDublicates;
     }
