@@ -7,6 +7,7 @@ public static partial class Scenes
 	static void RegisterStoryScenes()
 	{
 		RegisterStoreScenes();
+		RegisterPuzzleScenes();
 		RegisterLocalizationScenes();
 	}
 }

@@ -1,0 +1,95 @@
+// J39 level puzzles, a scene each: the lava level switches ("Local Lava Level"), the lever that lowers a vine with a
+// chest beside it ("Nameless Vine Lever"); only the objects and inspector values their scripts read.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever";
+
+	static void RegisterPuzzleScenes()
+	{
+		Host.RegisterScene(LavaLevel, BuildLavaLevel);
+		Host.RegisterScene(VineLever, BuildVineLever);
+		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
+			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
+		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);
+		Watches.Add(() => Object.FindObjectOfType<NeoChestScr>() is NeoChestScr c ? "chest " + c.CurrState : null);
+	}
+
+	/// <summary>A switch on the floor: a tk2d sprite with the big collider (ready) and the small one (pressed).</summary>
+	static GameObject FloorSwitch(string name, float x)
+	{
+		GameObject go = Obj(name, null, new Vector3(x, 0.1f, 0));
+		go.AddComponent<tk2dSprite>();
+		Box(go, new Vector3(1.5f, 0.2f, 2), false);
+		Box(go, new Vector3(1.5f, 0.1f, 2), false).enabled = false;
+		return go;
+	}
+
+	/// <summary>
+	/// A lava pool at x = 12 with three levels (y -3, -1.5, 0); its up switch lies at x = 3, its down switch at x = 6:
+	/// landing on one moves the lava a level after a second, carrying the player back to the height it pressed from.
+	/// </summary>
+	static void BuildLavaLevel()
+	{
+		Room(new Vector3(3, 2, 0));
+		var lava = Obj("Lava Manager").AddComponent<LocalLavaManager>();
+		lava.LavaObject = Obj("Lava", null, new Vector3(12, -3, 0));
+		lava.SalsaLevels = new[] { -3f, -1.5f, 0f }.Select((y, i) => new FloatsBuilder("Level " + i, y)).ToList();
+		lava.Platforms = new GameObject[0];
+		// [0] seconds before it moves, [1] speed, [2] shake force, [3] shake time
+		lava.Vals = new[] { 1f, 1.5f, 0.1f, 0.1f }.Select((v, i) => new FloatsBuilder("Val " + i, v)).ToList();
+		lava.SoundClips = Clips(3);
+		lava.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		lava.UpperSwitch = FloorSwitch("Lava Up Switch", 3);
+		lava.UpperSwitch.AddComponent<LocalLavaSwitchScr>().Direction = LocalLavaSwitchScr.Directions.Upper;
+		lava.DownerSwitch = FloorSwitch("Lava Down Switch", 6);
+		lava.DownerSwitch.AddComponent<LocalLavaSwitchScr>().Direction = LocalLavaSwitchScr.Directions.Downer;
+		foreach (var s in new[] { lava.UpperSwitch, lava.DownerSwitch }) typeof(LocalLavaSwitchScr).GetField("Manager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(s.GetComponent<LocalLavaSwitchScr>(), lava);
+	}
+
+	/// <summary>
+	/// A lever at x = 4 that lowers the vine at x = 8 (raised out of reach until it is pulled; NamelessVineLever keeps
+	/// it), and a chest at x = -4 (NamelessChest: 1 closed, 0 opened).
+	/// </summary>
+	static void BuildVineLever()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject lever = Obj("Vine Lever", null, new Vector3(4, 0.5f, 0));
+		lever.AddComponent<tk2dSprite>();
+		Box(lever, new Vector3(1, 1, 2), true);
+		var pull = lever.AddComponent<Nameles4VineLeverScr>();
+		pull.UsedPref = new PrefsBuilderScript("NamelessVineLever", 1);
+		pull.UseIcon = Obj("Lever Icon", null, new Vector3(4, 1.5f, 0), lever);
+		pull.IdleSprite = "Lever Up";
+		pull.UsedSprite = "Lever Down";
+		pull.UseSound = Silence;
+
+		GameObject holder = Obj("Vine Holder", null, new Vector3(8, 3, 0));
+		GameObject vine = Obj("Vine", null, new Vector3(8, 3, 0), holder);
+		Box(vine, new Vector3(0.5f, 4, 2), true);
+		var climb = vine.AddComponent<VineToClimbScript>();
+		climb.Values = new[] { 0.3f, 0.2f, 0, 0, 0, 0, 1, 2, 0 }.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+		climb.ClimbSound = Silence;
+		var lowering = holder.AddComponent<Nameless4VineScr>();
+		lowering.UsedPref = pull.UsedPref;
+		lowering.VineObjt = vine;
+		// [0] lowered height, [1] raised height, [2] speed, [3] hide time, [4] delay before it hides
+		lowering.Values = new[] { 2f, 8f, 4f, 0f, 0.1f }.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+		pull.VineScr = lowering;
+
+		GameObject chest = Obj("Chest", null, new Vector3(-4, 0.5f, 0));
+		Box(chest, new Vector3(1.5f, 1, 2), true);
+		chest.AddComponent<AudioSource>();
+		var box = chest.AddComponent<NeoChestScr>();
+		box.ChestUsePref = "NamelessChest";
+		box.ActionIcon = Obj("Chest Icon", null, new Vector3(-4, 1.5f, 0), chest);
+		box.Anims = new[] { "Chest Closed", "Chest Opening", "Chest Open" }.Select(n => new StringsBuilder(n, n)).ToList();
+		box.OpeningSound = Silence;
+		tk2dSpriteAnimation clips = Library(box.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Once);
+		clips.clips[0].wrapMode = clips.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(chest, clips);
+		UpgradeScreenPool();
+	}
+}

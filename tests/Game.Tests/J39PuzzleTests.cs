@@ -1,0 +1,139 @@
+using UnityEngine;
+using Xunit;
+
+public class J39PuzzleTests : EngineTest
+{
+	static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+	static Explore_Movement Moves => Player.GetComponent<Explore_Movement>();
+
+	/// <summary>Enters the start's scene from the playable room, as `scene NAME` does.</summary>
+	static void Enter(string scene)
+	{
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(scene);
+	}
+
+	static void Walk(float axis, float seconds)
+	{
+		Host.SetAxis("X axis", axis);
+		Host.StepSeconds(seconds);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(0.5f);
+	}
+
+	static void Jump()
+	{
+		Host.Hold("joystick button 0", 15);
+		Host.StepSeconds(1.5f);
+	}
+
+	static string Sprite(string name) => GameObject.Find(name).GetComponent<tk2dSprite>().CurrentSprite.name;
+
+	[Fact]
+	public void LandingOnTheLavaSwitchesMovesTheLavaALevelUpThenDownAfterTheirDelay()
+	{
+		Enter(Scenes.LavaLevel);
+		var lava = Object.FindObjectOfType<LocalLavaManager>();
+		// the player arrives above the up switch and lands on it
+		StepUntil(() => lava.Counting, 2);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		Assert.Equal("Local lava switch 2", Sprite("Lava Up Switch"));
+		Host.StepSeconds(0.5f);
+		Assert.Equal(0, lava.CurrSalsaLevel);
+		StepUntil(() => lava.CurrSalsaState == LocalLavaManager.SalsaStates.Ascending, 1);
+		Assert.Equal(1, lava.CurrSalsaLevel);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		StepUntil(() => lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 2);
+		Assert.Equal(-1.5f, lava.LavaObject.transform.position.y, 1);
+		// between the ends both switches are ready again
+		Assert.Equal("Local lava switch 1", Sprite("Lava Up Switch"));
+		Assert.Equal("Local lava switch 1", Sprite("Lava Down Switch"));
+
+		Walk(1, 0.4f);
+		Host.Hold("joystick button 0", 15);
+		Walk(1, 0.3f);
+		StepUntil(() => lava.CurrSalsaState == LocalLavaManager.SalsaStates.Descending, 2);
+		StepUntil(() => lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 2);
+		Assert.Equal(0, lava.CurrSalsaLevel);
+		Assert.Equal(-3f, lava.LavaObject.transform.position.y, 1);
+		Assert.Equal("Local lava switch 2", Sprite("Lava Down Switch"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AtTheTopLevelTheUpSwitchStaysPressedAndLandingOnItAgainDoesNothing()
+	{
+		Enter(Scenes.LavaLevel);
+		var lava = Object.FindObjectOfType<LocalLavaManager>();
+		StepUntil(() => lava.CurrSalsaLevel == 1 && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+		Jump();
+		StepUntil(() => lava.CurrSalsaLevel == 2 && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+		Assert.Equal(0f, lava.LavaObject.transform.position.y, 1);
+		Assert.Equal("Local lava switch 2", Sprite("Lava Up Switch"));
+		BoxCollider[] colliders = GameObject.Find("Lava Up Switch").GetComponents<BoxCollider>();
+		Assert.False(colliders[0].enabled);
+		Assert.True(colliders[1].enabled);
+
+		Jump();
+		Host.StepSeconds(2);
+		Assert.False(lava.Counting);
+		Assert.Equal(2, lava.CurrSalsaLevel);
+		Assert.Equal(LocalLavaManager.SalsaStates.Idle, lava.CurrSalsaState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void PullingTheLeverLowersTheVineWhichThenCanBeClimbedAndTheLeverStaysPulledOnReturn()
+	{
+		Enter(Scenes.VineLever);
+		Host.StepSeconds(1.5f);
+		var vine = GameObject.Find("Vine Holder").GetComponent<Nameless4VineScr>();
+		Assert.Equal(Nameless4VineScr.Staters.Away, vine.CurrState);
+		Assert.Equal(8f, vine.transform.position.y);
+		Assert.False(vine.VineObjt.GetComponent<VineToClimbScript>().enabled);
+
+		Walk(1, 0.9f);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("NamelessVineLever"));
+		Assert.Equal("Lever Down", Sprite("Vine Lever"));
+		StepUntil(() => vine.CurrState == Nameless4VineScr.Staters.AtPos, 3);
+		Assert.Equal(2f, vine.transform.position.y);
+		Assert.True(vine.VineObjt.GetComponent<VineToClimbScript>().enabled);
+		Assert.True(vine.VineObjt.GetComponent<BoxCollider>().enabled);
+
+		Enter(Scenes.VineLever);
+		Host.StepSeconds(1);
+		vine = GameObject.Find("Vine Holder").GetComponent<Nameless4VineScr>();
+		Assert.Equal(Nameless4VineScr.Staters.AtPos, vine.CurrState);
+		Assert.Equal(3f, vine.transform.position.y);
+		Assert.False(GameObject.Find("Vine Lever").GetComponent<Nameles4VineLeverScr>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AClosedChestOpensOnceGivingALifeUpgradeAndLoadsOpenAfterwards()
+	{
+		// 1 is a chest still closed; new games seed it
+		PlayerPrefs.SetInt("NamelessChest", 1);
+		Enter(Scenes.VineLever);
+		Host.StepSeconds(1.5f);
+		var chest = GameObject.Find("Chest").GetComponent<NeoChestScr>();
+		Assert.Equal(NeoChestScr.Staters.ClosedIdle, chest.CurrState);
+		Walk(-1, 1.2f);
+		Assert.True(chest.ActionIcon.activeSelf);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal(NeoChestScr.Staters.Opening, chest.CurrState);
+		Assert.Equal(0, PlayerPrefs.GetInt("NamelessChest"));
+		Assert.Equal(15, Player.GetComponent<PlayerHeatlhScript>().MaxHealth);
+		StepUntil(() => chest.CurrState == NeoChestScr.Staters.OpenIdle, 2);
+		Assert.Equal("Chest Open", chest.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+
+		Enter(Scenes.VineLever);
+		Host.StepSeconds(1.5f);
+		Assert.Equal(NeoChestScr.Staters.OpenIdle, GameObject.Find("Chest").GetComponent<NeoChestScr>().CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
+}
