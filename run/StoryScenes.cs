@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		RegisterStoreScenes();
 		RegisterPuzzleScenes();
+		RegisterCutsceneScenes();
 		RegisterLocalizationScenes();
 	}
 }

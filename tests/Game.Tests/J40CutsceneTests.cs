@@ -1,0 +1,89 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J40CutsceneTests : EngineTest
+{
+	static EndDemoScr End => Object.FindObjectOfType<EndDemoScr>();
+
+	/// <summary>Enters the end of the demo from the playable room and waits for Mr Stitches to start talking.</summary>
+	static void EnterAndListen()
+	{
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(Scenes.EndDemo);
+		StepUntil(() => End.CurrState == EndDemoScr.States.Talking, 3);
+		Host.StepSeconds(0.5f);
+	}
+
+	/// <summary>Completes and closes each of the two lines.</summary>
+	static void TalkThrough()
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.2f);
+		}
+		StepUntil(() => End.CurrState == EndDemoScr.States.WaitingCredits, 1);
+	}
+
+	[Fact]
+	public void TheEndOfTheDemoBringsMrStitchesInRollsTheCreditsShowsThePanelsAndEscapeFadesToTheMainMenu()
+	{
+		EnterAndListen();
+		Assert.Equal(new Vector3(-2, 0.5f, 0), End.Stitches.transform.position, new Vector3Comparer());
+		Assert.Equal(MusicBoxScript.BoxesState.Exploring, GameObject.FindWithTag("MusicBox").GetComponent<MusicBoxScript>().CurrState);
+		Assert.Contains(Host.Drawn, d => d.Text == "Mr Stitches");
+		TalkThrough();
+
+		var credits = End.DemoCreditsScr;
+		StepUntil(() => credits.ObjtsScr.All(c => c.CurrState == CreditsObjtsManagerScr.Staters.Fading || c.CurrState == CreditsObjtsManagerScr.Staters.Done), 8);
+		Assert.True(credits.Continue.color.a > 0.5f);
+		StepUntil(() => End.CurrState == EndDemoScr.States.Done, 8);
+		Assert.Equal(DemoCreditsManagerScr.Staters.Inactive, credits.CurrState);
+		Assert.All(new[] { End.TankYou, End.ArmyText, End.MinionText }, t => Assert.True(t.color.a >= 1));
+		Assert.True(End.PressEndObjt.GetComponent<tk2dSprite>().color.a >= 1);
+
+		// only Escape (or the pad's start button) leaves
+		Host.Press("joystick button 0");
+		Host.Step(2);
+		Assert.Equal(EndDemoScr.States.Done, End.CurrState);
+		Host.Press("escape");
+		Host.Step(2);
+		Assert.Equal(EndDemoScr.States.Fading, End.CurrState);
+		StepUntil(() => Application.loadedLevelName == Scenes.MainMenu, 2);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void PressingDuringTheCreditsFadesThemAllOutAtOnceButAButtonStillHeldFromTheTalkDoesNot()
+	{
+		EnterAndListen();
+		for (int i = 0; i < 3; i++)
+		{
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.2f);
+		}
+		// the last line closed with the jump button, kept down
+		Host.Hold("joystick button 0", -1);
+		StepUntil(() => End.CurrState == EndDemoScr.States.WaitingCredits, 1);
+		Assert.True(End.Restict);
+		Host.StepSeconds(0.2f);
+		Assert.All(End.DemoCreditsScr.ObjtsScr, c => Assert.Equal(CreditsObjtsManagerScr.Staters.Rising, c.CurrState));
+
+		Host.Release("joystick button 0");
+		Host.Step(2);
+		Assert.False(End.Restict);
+		Host.Press("joystick button 2");
+		Host.Step();
+		Assert.All(End.DemoCreditsScr.ObjtsScr, c => Assert.Equal(CreditsObjtsManagerScr.Staters.Fading, c.CurrState));
+		StepUntil(() => End.CurrState == EndDemoScr.States.Displaying, 1);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
+	{
+		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
+		public int GetHashCode(Vector3 v) => 0;
+	}
+}
