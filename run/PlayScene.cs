@@ -524,6 +524,9 @@ public static partial class Scenes
 		card.ScenePossibilities.Add(new StringsBuilder(CardJournalMap, "Castle Map Room"));
 		moves.HealingParticles = Puff("Healing Particles");
 		moves.AntidoteParticles = Puff("Antidote Particles");
+		// J38 stores: the stores hide the HUD's three layers
+		go.AddComponent<GuiCharacterElements2>();
+		go.AddComponent<GuiCharacterElements3>();
 		return go;
 	}
 }
