@@ -428,6 +428,55 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J22-J26: the fight's pools (bribe coins, sling stones, the miss word, healing puffs, burst effects), the
+		// combat jump [68], the potion pickups (the one past MaxPotions at full health turns into MoneyForPotions)
+		moves.BribeCoins = Puff("Bribe Coins");
+		moves.SlingStones = Puff("Sling Stone");
+		moves.MissObjt = Puff("Miss");
+		moves.HealingParticles = Puff("Healing Particles");
+		moves.AntidoteParticles = Puff("Antidote Particles");
+		moves.BurstFabs = new[] { Puff("Burst Aura") };
+		moves.BurstInputObjt = Obj("Burst Prompt", null, default, moves.Battle_HUD);
+		moves.SwordBlueParticleObjt = Effects("Sword Blue Particles", go);
+		moves.SwordRedParticleObjt = Effects("Sword Red Particles", go);
+		moves.HammerParticleObjt = Effects("Hammer Particles", go);
+		moves.SlingParticleObjt = Effects("Sling Particles", go);
+		moves.CombatDamageCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		moves.BurstStaminaConsumeSpeed = 0.05f;
+		moves.Values[68].ParamValue = 6;
+		potions.PInventory = inventory;
+		potions.SecondaryAudio = moves.AuSource2;
+		potions.OverheadSprite = Obj("Overhead Sprite", null, new Vector3(0, 1, 0), go);
+		potions.OverheadSprite.AddComponent<tk2dSprite>();
+		potions.MoneyForPotions = 5;
+		// stamina given back by a dodge or a counter flies to the bar on the HUD, then feeds in AddSpeed a frame; the
+		// upgrade prefs lower the sword [20] (to 3) and hammer [22] (to 6) costs and raise the regain
+		var stamina = go.AddComponent<PlayerStaminaManagerScr>();
+		stamina.StaminaRegenUpgradePref = "StaminaRegenUpgrade";
+		stamina.AdditRegenSpeed = new[] { 0.01f, 0.01f, 0.01f };
+		stamina.SwordStaminaUpgradePref = "SwordStaminaUpgrade";
+		stamina.SwordStaminaUpgradesAmount = 1;
+		stamina.SwordStaminaReduceVal = 20;
+		stamina.HammerStaminaUpgradePref = "HammerStaminaUpgrade";
+		stamina.HammerStaminaUpgradesAmount = 2;
+		stamina.HammerStaminaReduceVal = 22;
+		stamina.AddSpeed = 0.1f;
+		stamina.LetterFabs = new[] { Puff("Dodged Word") };
+		stamina.BlockFab = Puff("Block Flash");
+		stamina.ParryFab = Puff("Parry Flash");
+		Obj("Stamina Bar", "Stamina Bar", new Vector3(-2, 2, 0), moves.Battle_HUD);
+		var feed = Obj("Stamina Feed", null, new Vector3(-2, 2, 0), moves.Battle_HUD).AddComponent<StaminaBarAnimScr>();
+		feed.GrowTime = feed.ShrinkTime = 0.2f;
+		stamina.BarAnimer = feed;
+		GameObject flashy = Obj("Flashy Stamina", "Stamina Counter");
+		flashy.AddComponent<Light>();
+		var flash = flashy.AddComponent<FlashyStaminaFabScr>();
+		for (int i = 0; i < 10; i++) flash.Values.Add(new FloatsBuilder("Value " + i, i == 0 ? 10 : 5));
+		flash.MinScale = flash.MaxScale = Vector3.one;
+		flash.Pieces = new[] { Obj("Piece", null, default, flashy) };
+		flash.Pieces[0].AddComponent<FlashyStaminaFabPieceScr>();
+		flash.Pieces[0].SetActive(false);
+		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
 		return go;
 	}
 }

@@ -272,15 +272,17 @@ public class DialogScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A player sent to Other by the combat talk (DelegateOtherToInteract) goes back to Fighting; a
-	/// player left Interacting by a dialog outside combat goes back to Exploring. Any other state
-	/// was set by the caller and is kept.
+	/// A player sent to Other by the combat talk (DelegateOtherToInteract), or handed on to
+	/// Interacting when its talk clip ended (OtherCompleteDelegate), goes back to Fighting after a
+	/// combat dialog; a player left Interacting by a dialog outside combat goes back to Exploring.
+	/// Any other state was set by the caller and is kept.
 	/// </summary>
 	void ReturnPlayerM () {
 		GameObject PlayerS = Trackingtong.PlayerFindingMethod3();
 		if (PlayerS != null) {
 			Explore_Movement Explorer = PlayerS.GetComponent<Explore_Movement>();
-			if (Explorer.DelegateOtherToInteract && Explorer.Over_State == Explore_Movement.Player_States.Other) {
+			if (Explorer.DelegateOtherToInteract && Explorer.Over_State == Explore_Movement.Player_States.Other
+				|| CombatDialog && Explorer.Over_State == Explore_Movement.Player_States.Interacting) {
 				Explorer.DelegateOtherToInteract = false;
 				Explorer.Over_State = Explore_Movement.Player_States.Fighting;
 			}

@@ -151,6 +151,8 @@ public partial class Explore_Movement : MonoBehaviour {
                 }
                 // The footstep loop would otherwise keep playing through the fight.
                 Trackingtong.AuSourceStopper(AuSource1);
+                // An enemy that keeps count of bribes (EnemyBribeScr) takes them.
+                CanBribe = TouchedEnemy.GetComponent<EnemyBribeScr>();
                 MovementVector.x = 0;
                 Fight_States = Fighting_States.Starting;
                 Over_State = Player_States.Fighting;
@@ -170,6 +172,10 @@ public partial class Explore_Movement : MonoBehaviour {
         }
         XInputter = Input.GetAxis("X axis");
         YInputter = Input.GetAxis("Y axis");
+        // The spawner's failsafe sets ActivateAll after it refreshed a carried-over player.
+        if (ActivateAll) {
+            CombatUseRefreshM ();
+        }
         if (BeatBox == null && GameObject.FindGameObjectWithTag("BeatBox")) {
             BeatBox = GameObject.FindGameObjectWithTag("BeatBox").GetComponent<SpectrumDetektor>();
         }

@@ -250,7 +250,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Finds the touching pairs with a Rigidbody on at least one side (a non-kinematic one for collisions) and sends
-		/// Enter for new pairs, Stay for kept ones and Exit for those that ended while both colliders still exist.
+		/// Enter for new pairs, Stay for kept ones and Exit for those that ended while both colliders are still on (one
+		/// switched off or deactivated ends its pairs without an Exit).
 		/// </summary>
 		static void Contacts(List<Shape> shapes)
 		{
@@ -286,7 +287,7 @@ namespace UnityEngine
 			}
 			foreach (var entry in before)
 			{
-				if (!now.ContainsKey(entry.Key)) SendBoth(entry.Value, "Exit");
+				if (!now.ContainsKey(entry.Key) && entry.Value.A.Live && entry.Value.B.Live) SendBoth(entry.Value, "Exit");
 			}
 		}
 
