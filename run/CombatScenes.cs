@@ -11,9 +11,13 @@ public static partial class Scenes
 	/// </summary>
 	public const string FightRoom = "Forest Scene Throne Room";
 
+	/// <summary>J26: no scene of the game's code names one, so it is named after the job.</summary>
+	public const string HazardsRoom = "Hazards Room";
+
 	static void RegisterCombatScenes()
 	{
 		Host.RegisterScene(FightRoom, BuildFightRoom);
+		Host.RegisterScene(HazardsRoom, BuildHazardsRoom);
 	}
 
 	/// <summary>
@@ -108,5 +112,80 @@ public static partial class Scenes
 		dead.enabled = false;
 		dead.GivenEXP = 10;
 		return foe;
+	}
+
+	/// <summary>
+	/// J26, walking right from x = 0: spikes that prick every half second while stood in, a pit that costs
+	/// MaxHealth / 11 and puts the player back at x = 4.5, a falling hazard that tosses once, a spawner dropping
+	/// meatballs from above at x = 13, and a hot plate at x = 17 that hurts and tosses back whoever touches it.
+	/// </summary>
+	static void BuildHazardsRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject spikes = Obj("Spikes", null, new Vector3(3, 0.25f, 0));
+		Box(spikes, new Vector3(1, 0.5f, 1), true);
+		var prick = spikes.AddComponent<SpikeTimedHazard>();
+		prick.Damage = 1;
+		prick.Timer = 0.5f;
+
+		GameObject block = Obj("Hot Plate", null, new Vector3(17, 0.05f, 0));
+		Box(block, new Vector3(1, 0.1f, 1), false);
+		var hot = block.AddComponent<ContinousDamageHazard>();
+		hot.Damage = 1;
+		hot.WaitTime = 1;
+		hot.Pushes = true;
+		hot.PushVect = new Vector2(1, 2);
+		hot.PushForce = 4;
+
+		GameObject pit = Obj("Pit", null, new Vector3(6, 0.25f, 0));
+		Box(pit, new Vector3(1, 0.5f, 1), true);
+		var fall = pit.AddComponent<PitfallScript>();
+		fall.Type = PitfallScript.TypesOfPitfalls.OneSided;
+		fall.LastPos = new Vector3(4.5f, 1, 0);
+
+		GameObject falling = Obj("Falling Hazard", null, new Vector3(10, 0.5f, 0));
+		Box(falling, new Vector3(0.5f, 1, 1), true);
+		var thorn = falling.AddComponent<FallingSceneHazardsScript>();
+		thorn.TypeOfSpike = FallingSceneHazardsScript.HazardTypes.Static;
+		thorn.Damage = 1;
+		thorn.SingleUse = true;
+		thorn.PushForceX = thorn.PushForceY = 4;
+
+		GameObject ball = Obj("Pica Meat Ball");
+		ball.AddComponent<Rigidbody>();
+		var round = ball.AddComponent<SphereCollider>();
+		round.radius = 0.2f;
+		// the body that bounces (BallColl), inside the trigger that hurts
+		var reach = ball.AddComponent<SphereCollider>();
+		reach.radius = 0.3f;
+		reach.isTrigger = true;
+		ball.AddComponent<AudioSource>();
+		ball.AddComponent<ParticleSystem>();
+		Animated(ball, Library(new[] { "Meat Ball", "Meat Ball Burning", "Meat Ball Boom" }, tk2dSpriteAnimationClip.WrapMode.Once));
+		var meat = ball.AddComponent<PicaMeatBallScr>();
+		meat.NormalAnim = "Meat Ball";
+		meat.BurningAnim = "Meat Ball Burning";
+		meat.ExplosionAnim = "Meat Ball Boom";
+		meat.NormalDamage = meat.BurningDamage = 1;
+		meat.PushForce = 3;
+		meat.MinBounces = 1;
+		meat.MaxBounces = 3;
+		meat.StuckTime = 1;
+		meat.MoveType = PicaMeatBallScr.MoveTyper.RigidbodyAndBounce;
+		meat.Particler = ball.GetComponent<ParticleSystem>();
+		meat.BounceSound = meat.ExplosionSound = Silence;
+		typeof(PicaMeatBallScr).GetField("BallColl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(meat, round);
+		var drops = Obj("Meat Balls Spawner", null, new Vector3(13, 4, 0)).AddComponent<MeatBallsSpawner>();
+		drops.MeatBaulls = Host.MakePrefab(ball).transform;
+		drops.MinWaitTime = drops.MaxWaitTime = 1.5f;
+		drops.SpecialZ = 0.001f;
+		Watches.Add(() =>
+		{
+			GameObject player = GameObject.FindGameObjectWithTag("Player");
+			if (player == null) return null;
+			Vector3 p = player.transform.position;
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} health {1} at ({2:0}, {3:0})",
+				player.GetComponent<Explore_Movement>().Over_State, player.GetComponent<PlayerHeatlhScript>().CurrentHealth, p.x, p.y);
+		});
 	}
 }

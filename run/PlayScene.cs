@@ -441,6 +441,9 @@ public static partial class Scenes
 		moves.SwordRedParticleObjt = Effects("Sword Red Particles", go);
 		moves.HammerParticleObjt = Effects("Hammer Particles", go);
 		moves.SlingParticleObjt = Effects("Sling Particles", go);
+		// the prompt to tap jump shown while down after a pit
+		moves.StickedTapPresser = Obj("Tap Presser", null, new Vector3(0, 1, 0), go);
+		moves.StickedTapPresser.SetActive(false);
 		moves.CombatDamageCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
 		moves.BurstStaminaConsumeSpeed = 0.05f;
 		moves.Values[68].ParamValue = 6;
