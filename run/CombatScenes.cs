@@ -32,7 +32,14 @@ public static partial class Scenes
 		foreach (var (pref, value) in new[] { ("CanUseShield1", "1"), ("UnbrokenShield", "1"), ("TempShieldDurability", "10") })
 			stand.ListOfPref.Add(new PrefTestSetterBuilder { Pref = pref, Value = value, Typer = PrefTestSetterBuilder.Typers.Int });
 		for (int i = 0; i < 4; i++) Box(Obj("Potion " + i, "Potion", new Vector3(1 + 0.6f * i, 0.25f, 0)), new Vector3(0.3f, 0.5f, 1), false);
-		Foe("Small Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(6, 0.5f, 0), 4);
+		// J24: the small one is world enemy 1, gone on arrival once that pref says beaten (0); it drops 3 coins
+		EnemyHealthPointsScript small = Foe("Small Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(6, 0.5f, 0), 4);
+		var kept = small.gameObject.AddComponent<PrefEnabler>();
+		kept.PrefToCheck = "WorldEnemy1";
+		kept.CheckForActive = true;
+		var drops = small.GetComponent<DeadEnemyScript>();
+		drops.CoinMoneyYield = 3;
+		drops.MoneyChance = 100;
 		EnemyHealthPointsScript foe = Foe("Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(10, 0.5f, 0), 30);
 		foe.CanTalk = true;
 		foe.gameObject.AddComponent<EnemyBribeScr>();

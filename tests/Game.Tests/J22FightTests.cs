@@ -14,6 +14,8 @@ public class J22FightTests : EngineTest
 	Explore_Movement WalkIn()
 	{
 		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		// as a new game leaves it: world enemy 1 not yet beaten
+		PlayerPrefs.SetInt("WorldEnemy1", PlayerPrefs.GetInt("WorldEnemy1", 1));
 		Host.LoadScene(Scenes.FightRoom);
 		Host.StepSeconds(1.5f);
 		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
