@@ -14,10 +14,14 @@ public static partial class Scenes
 	/// <summary>J26: no scene of the game's code names one, so it is named after the job.</summary>
 	public const string HazardsRoom = "Hazards Room";
 
+	/// <summary>J23: named after the job.</summary>
+	public const string EnemiesRoom = "Enemies Room";
+
 	static void RegisterCombatScenes()
 	{
 		Host.RegisterScene(FightRoom, BuildFightRoom);
 		Host.RegisterScene(HazardsRoom, BuildHazardsRoom);
+		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
 	}
 
 	/// <summary>
@@ -66,7 +70,7 @@ public static partial class Scenes
 		Watches.Add(() =>
 		{
 			var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>();
-			return foes.Length == 0 ? null : string.Join(" | ", foes.Select(f => f.name + " HP " + f.HP + " " + f.CurrCombatState + (f.InCombat ? " in combat" : "")));
+			return foes.Length == 0 ? null : string.Join(" | ", foes.Select(f => f.name + " HP " + f.HP + " " + f.CurrCombatState + (f.InCombat ? " in combat" : " at " + f.transform.position.x.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture))));
 		});
 	}
 
@@ -194,5 +198,32 @@ public static partial class Scenes
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} health {1} at ({2:0}, {3:0})",
 				player.GetComponent<Explore_Movement>().Over_State, player.GetComponent<PlayerHeatlhScript>().CurrentHealth, p.x, p.y);
 		});
+	}
+
+	/// <summary>The enemy types whose code runs the shared roam, chase and attack cycle with what Foe gives them.</summary>
+	public static readonly EnemyHealthPointsScript.TypesOfEnemies[] Roster =
+	{
+		EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, EnemyHealthPointsScript.TypesOfEnemies.Mothys,
+		EnemyHealthPointsScript.TypesOfEnemies.AntRovers, EnemyHealthPointsScript.TypesOfEnemies.Larvies,
+		EnemyHealthPointsScript.TypesOfEnemies.PvtSalty,
+	};
+
+	/// <summary>
+	/// J23: one enemy of each roster type, 6 apart to the right of the arrival, each chasing a player who comes within
+	/// 3 either side of where it stands (and 1 up or down), then fighting on contact.
+	/// </summary>
+	static void BuildEnemiesRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		for (int i = 0; i < Roster.Length; i++)
+		{
+			EnemyHealthPointsScript foe = Foe(Roster[i].ToString(), Roster[i], new Vector3(6 + 6 * i, 0.5f, 0), 4);
+			foe.CanChase = true;
+			foe.DistanceDiff = 3;
+			foe.HeighDiff = 1;
+			foe.ChaseSpeed = 1.5f;
+			foe.RowDistance = 2;
+		}
+		FightWatches();
 	}
 }
