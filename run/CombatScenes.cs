@@ -22,6 +22,8 @@ public static partial class Scenes
 		Host.RegisterScene(FightRoom, BuildFightRoom);
 		Host.RegisterScene(HazardsRoom, BuildHazardsRoom);
 		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
+		FightWatches();
+		HazardWatch();
 	}
 
 	/// <summary>
@@ -50,14 +52,18 @@ public static partial class Scenes
 		DialogScript talk = foe.GetComponent<DialogScript>();
 		talk.CombatDialog = true;
 		talk.Dialogs.Add(new DialogBuilder { Name = "Aminowana", Line1 = "Grr... a coin, maybe?" });
-		FightWatches();
 	}
 
-	/// <summary>What a fight shows: the player's fight and battle states, stamina, burst, money and potions, the foe's HP and state.</summary>
+	/// <summary>
+	/// What the fight and enemies rooms show: the player's fight and battle states, stamina, burst, money and potions,
+	/// each foe's HP and state.
+	/// </summary>
 	static void FightWatches()
 	{
+		System.Func<bool> here = () => Application.loadedLevelName == FightRoom || Application.loadedLevelName == EnemiesRoom;
 		Watches.Add(() =>
 		{
+			if (!here()) return null;
 			GameObject player = GameObject.FindGameObjectWithTag("Player");
 			if (player == null) return null;
 			var moves = player.GetComponent<Explore_Movement>();
@@ -69,6 +75,7 @@ public static partial class Scenes
 		});
 		Watches.Add(() =>
 		{
+			if (!here()) return null;
 			var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>();
 			return foes.Length == 0 ? null : string.Join(" | ", foes.Select(f => f.name + " HP " + f.HP + " " + f.CurrCombatState + (f.InCombat ? " in combat" : " at " + f.transform.position.x.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture))));
 		});
@@ -190,8 +197,14 @@ public static partial class Scenes
 		drops.MeatBaulls = Host.MakePrefab(ball).transform;
 		drops.MinWaitTime = drops.MaxWaitTime = 1.5f;
 		drops.SpecialZ = 0.001f;
+	}
+
+	/// <summary>What the hazards room shows: the player's state, health and place.</summary>
+	static void HazardWatch()
+	{
 		Watches.Add(() =>
 		{
+			if (Application.loadedLevelName != HazardsRoom) return null;
 			GameObject player = GameObject.FindGameObjectWithTag("Player");
 			if (player == null) return null;
 			Vector3 p = player.transform.position;
@@ -224,6 +237,5 @@ public static partial class Scenes
 			foe.ChaseSpeed = 1.5f;
 			foe.RowDistance = 2;
 		}
-		FightWatches();
 	}
 }
