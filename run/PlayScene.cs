@@ -428,6 +428,8 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J18-J21: the HUD alpha Mr Handy's gauge follows out of the dark
+		go.AddComponent<HudAlphaManager>().FadeSpeed = 2;
 		return go;
 	}
 }

@@ -1,9 +1,146 @@
 // The start's scenes for J18-J21 Mr Handy, talk, camera, music: only the objects and inspector values their scripts read.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
+	public const string HandyRoom = "Mr Handy Room";
+
 	static void RegisterTalkScenes()
 	{
+		Host.RegisterScene(HandyRoom, BuildHandyRoom);
+		Watches.Add(() =>
+		{
+			GameObject man = GameObject.Find("Mr Handy Manager");
+			MrHandyManagerScript handy = man != null ? man.GetComponent<MrHandyManagerScript>() : null;
+			if (handy == null || handy.HandyManScript == null) return null;
+			MrHandyCharacterScript hand = handy.HandyManScript;
+			GuiDraw gauge = Host.Drawn.FirstOrDefault(d => d.Kind == "Texture" && d.Position.height == 20);
+			return "Mr Handy " + (handy.MrHandy.activeSelf ? "on, " + hand.CurrHandyState + (hand.Consuming ? " in the dark" : "") : "off")
+				+ ", candle " + hand.CandleLifeTime + "/" + hand.MaxCandleLife
+				+ (gauge != null && gauge.Color.a > 0 ? ", gauge " + gauge.Position.width.ToString("0") + "/200" : "");
+		});
+		Watches.Add(() =>
+		{
+			GameObject chased = GameObject.Find("Chase Mr Handy");
+			if (chased == null) return null;
+			var hand = chased.GetComponent<MrHandyCharacterScript>();
+			return "chased Mr Handy at x " + Mathf.Round(chased.transform.position.x) + (hand.RunningAway ? ", fleeing to x " + Mathf.Round(hand.LittinVector.x) : ", waiting");
+		});
+	}
+
+	// ---- J18 Mr Handy ----
+
+	/// <summary>
+	/// Mr Handy's room: where the player arrives Bella's candle is given (CanUseMrHandy); a lit lamp to the left
+	/// relights a burnt-out candle, the dark to the right burns it down, a drip beyond puts it out, and further on the
+	/// chased hand flees from the player to a trigger that sends it back to the far left.
+	/// </summary>
+	static void BuildHandyRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject gift = Obj("Bella's Candle", null, new Vector3(0, 1, 0));
+		Box(gift, new Vector3(1, 2, 2), true);
+		gift.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUseMrHandy", 1));
+
+		GameObject man = GameObject.Find("Mr Handy Manager");
+		var manager = man.AddComponent<MrHandyManagerScript>();
+		for (int i = 0; i < 2; i++) manager.AuClips.Add(new AudioClipsBuilder { ClipName = i == 0 ? "Handy On" : "Handy Off", Clip = Silence });
+		manager.MrHandy = HandyHand("Mr Handy", new Vector3(0, 1.2f, 0), man).gameObject;
+		var gauge = manager.MrHandy.AddComponent<MrHandyGuiScript>();
+		gauge.Guage = gauge.GuageBorder = Blank;
+		gauge.GuageRect = new Rect(40, 40, 200, 20);
+		gauge.GuageBorderRect = new Rect(36, 36, 208, 28);
+		gauge.GuageMinX = -60;
+		gauge.GuageMaxX = 40;
+		gauge.GuiColor = new Color(1, 1, 1, 0);
+		gauge.ReAlphaColor = 0.05f;
+		gauge.ShakeTime = 0.2f;
+		gauge.ShakeOffset = 2;
+		gauge.CurveX = gauge.CurveY = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+
+		GameObject lamp = Obj("Ghost Lamp", null, new Vector3(-5, 1, 0));
+		Box(lamp, new Vector3(1, 3, 2), true);
+		lamp.AddComponent<AudioSource>();
+		var lit = lamp.AddComponent<GhostLampScript>();
+		lit.CurrLampState = GhostLampScript.LampStates.On;
+		lit.FireObjt = Obj("Lamp Fire", null, new Vector3(-5, 1.5f, 0), lamp);
+		lit.SmokeParticles = Obj("Lamp Smoke", null, new Vector3(-5, 1.5f, 0), lamp).AddComponent<ParticleSystem>();
+		lit.LittingSound = Silence;
+
+		GameObject dark = Obj("Deeper Dark", null, new Vector3(9, 1, 0));
+		Box(dark, new Vector3(8, 4, 2), true);
+		dark.AddComponent<DeeperKindOfDark>().ConsumeRate = 10;
+		GameObject drip = Obj("Drip", null, new Vector3(16, 1, 0));
+		Box(drip, new Vector3(1, 4, 2), true);
+		drip.AddComponent<MrHandyKillerTrigger>();
+
+		// the chase: the hand runs from the player toward x = 27, where the trigger sends it to x = -20 and on to x = -14
+		MrHandyCharacterScript chased = HandyHand("Chase Mr Handy", new Vector3(22, 1.2f, 0), null);
+		chased.gameObject.AddComponent<MrHandyChaseScript>();
+		chased.CurrHandyState = MrHandyCharacterScript.MrHandyStates.Chase;
+		chased.CandleLifeTime = chased.MaxCandleLife;
+		chased.LittinVector = new Vector3(28, 1.2f, 0);
+		chased.MoveSpeed = 8;
+		GameObject door = Obj("Chase Room Switcher", null, new Vector3(27, 1, 0));
+		Box(door, new Vector3(1, 4, 2), true);
+		door.AddComponent<AudioSource>();
+		var switcher = door.AddComponent<MrHandyChaseTriggersScript>();
+		switcher.Type = MrHandyChaseTriggersScript.TypeOfTrigger.RoomSwitcher;
+		switcher.TransportSound = Silence;
+		switcher.TransportVector = Obj("Chase Arrival", null, new Vector3(-20, 1.2f, 0));
+		switcher.Enables = Obj("Chase Next Goal", null, new Vector3(-14, 1.2f, 0));
+		switcher.Enables.SetActive(false);
+		var puffs = Obj("Chase Puffs").AddComponent<HandyChasePartsHolder>();
+		puffs.Parts = new[] { puffs.gameObject.AddComponent<ParticleSystem>() };
+		switcher.ParticlerScr = puffs;
+	}
+
+	/// <summary>
+	/// Mr Handy (or the chased hand): the hand and Bella's candle with its flame, blowout puff and two lights that
+	/// flicker by Values (ends [0] [1], now [2], duration [3]-[4], progress [5], amplitudes [6] [9] from [7]-[8] and
+	/// [10]-[11]); a candle of 100 that burns ConsumeRate every 0.5 s in the dark.
+	/// </summary>
+	static MrHandyCharacterScript HandyHand(string name, Vector3 at, GameObject parent)
+	{
+		GameObject go = Obj(name, null, at, parent);
+		var body = go.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
+		var touch = go.AddComponent<SphereCollider>();
+		touch.radius = 0.3f;
+		touch.isTrigger = true;
+		go.AddComponent<AudioSource>();
+		Animated(go, Library(new[] { "Mr Handy L", "Mr Handy R" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		var hand = go.AddComponent<MrHandyCharacterScript>();
+		hand.HandSprite = go.GetComponent<tk2dSprite>();
+		hand.Bella = Obj("Bella", null, at, go);
+		hand.CandleSprite = Obj("Candle", null, at, go).AddComponent<tk2dSprite>();
+		hand.ParticleSystemObject = Obj("Candle Fire", null, at, go);
+		hand.ParticleSystemObject.AddComponent<ParticleSystem>();
+		hand.BlowoutParticles = Obj("Blowout", null, at, go).AddComponent<ParticleSystem>();
+		hand.PrimaryLightObject = Obj("Candle Light", null, at, go);
+		hand.PrimaryLightObject.AddComponent<Light>().intensity = 2;
+		hand.SecondaryLightObject = Obj("Back Light", null, at + Vector3.forward, go);
+		hand.SecondaryLightObject.AddComponent<Light>().intensity = 1;
+		hand.LightMinFraction = 4;
+		hand.MinDampeningValue = 10;
+		hand.WaneCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		float[] flicker = { 0, 0, 0, 0.2f, 0.5f, 0, 0, 0.1f, 0.3f, 0, 0.05f, 0.15f };
+		foreach (float v in flicker) hand.Values.Add(new FloatsBuilder("Flicker", v));
+		hand.MaxCandleLife = 100;
+		hand.TimeDiff = 0.5f;
+		hand.ConsumeRate = 10;
+		hand.MoveSpeed = 0.15f;
+		hand.ChaseSpeed = 0.3f;
+		hand.PlayerOffsetX = 0.6f;
+		hand.PlayerOffsetY = 0.6f;
+		hand.FloaterSpeed = 0.005f;
+		hand.FloatDiff = 0.1f;
+		hand.ParticlesYOffset = 0.3f;
+		hand.ParticlesXOffset = 0.1f;
+		hand.BackgroundOffsetZ = 0.1f;
+		hand.LittingSound = hand.BlowingSound = hand.ConsumingSound = Silence;
+		return hand;
 	}
 }

@@ -7,6 +7,7 @@ using UnityEngine;
 /// a load. TempMaxHealth and TempMaxPotions are also written by the upgrades themselves
 /// (PlayerTrackingFunctions.UpgradePlayerHpM, EvilStoreManagerScript), TempMaxRunners is what the
 /// store refills up to, and the two burst energy floats are the ones FileGameSaverFabScr saves.
+/// Mr Handy's candle goes in "MrHandyLife", which MrHandyManagerScript lights him with on arrival.
 /// </summary>
 public static class PlayerTempprefSaver {
 
@@ -20,6 +21,10 @@ public static class PlayerTempprefSaver {
 		PlayerPrefs.SetInt("TempMaxRunners", PlayerS.GetComponent<PotionHandlerScript>().MaxRunners);
 		PlayerPrefs.SetFloat("TempMaxBurstEnergy", PlayerS.GetComponent<Explore_Movement>().MaxBurstEnergy);
 		PlayerPrefs.SetFloat("TempCurrBurstEnergy", PlayerS.GetComponent<Explore_Movement>().CurrBurstEnergy);
+		GameObject Handier = Trackingtong.FindHandyManager();
+		if (Handier != null && Handier.GetComponent<MrHandyManagerScript>() != null) {
+			PlayerPrefs.SetInt("MrHandyLife", Handier.GetComponent<MrHandyManagerScript>().HandyManScript.CandleLifeTime);
+		}
 	}
 
 	/// <summary>
