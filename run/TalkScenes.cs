@@ -4,11 +4,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string HandyRoom = "Mr Handy Room";
+	public const string HandyRoom = "Mr Handy Room", CameraRoom = "Camera Room";
 
 	static void RegisterTalkScenes()
 	{
 		Host.RegisterScene(HandyRoom, BuildHandyRoom);
+		Host.RegisterScene(CameraRoom, BuildCameraRoom);
 		Watches.Add(() =>
 		{
 			GameObject man = GameObject.Find("Mr Handy Manager");
@@ -27,6 +28,106 @@ public static partial class Scenes
 			var hand = chased.GetComponent<MrHandyCharacterScript>();
 			return "chased Mr Handy at x " + Mathf.Round(chased.transform.position.x) + (hand.RunningAway ? ", fleeing to x " + Mathf.Round(hand.LittinVector.x) : ", waiting");
 		});
+		Watches.Add(CameraWatch);
+	}
+
+	static Vector3 CameraLast;
+	static string CameraSettled;
+
+	/// <summary>
+	/// The follow camera: its mode, zoom, height and limits as they change, and where it comes to rest (in tenths),
+	/// with the sky that follows it; not each frame of its easing.
+	/// </summary>
+	static string CameraWatch()
+	{
+		GameObject cam = GameObject.FindWithTag("MainCamera");
+		var follow = cam != null ? cam.GetComponent<Character_Follow>() : null;
+		if (follow == null || Application.loadedLevelName != CameraRoom) return null;
+		Vector3 p = cam.transform.position;
+		if ((p - CameraLast).sqrMagnitude < 1e-6f)
+		{
+			GameObject sky = GameObject.Find("Sky");
+			CameraSettled = string.Format(System.Globalization.CultureInfo.InvariantCulture, "camera rests at ({0:0.0}, {1:0.0}) size {2:0.0}, sky at x {3:0.0}",
+				p.x, p.y, cam.GetComponent<Camera>().orthographicSize, sky.transform.position.x);
+		}
+		CameraLast = p;
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "camera {0}{1}, zoom {2}, height {3:0}, limits x {4}..{5} y {6}..{7}{8}; {9}",
+			follow.CurrentStates, follow.CurrentStates == Character_Follow.CameraStates.FollowingOther && follow.OtherToFollow != null ? " " + follow.OtherToFollow.name : "",
+			follow.Explore_Distance, (int)Mathf.Round(follow.Heigh_for_Explore), follow.MinX, follow.MaxX, follow.MinY, follow.MaxY, Time.time < follow.MaxTime ? ", shaking" : "", CameraSettled);
+	}
+
+	// ---- J20 the camera ----
+
+	/// <summary>
+	/// The camera's room: a west room whose limiter clamps and zooms the camera, the hall's limiter that gives the
+	/// zoom back, a low ceiling that zooms in and lowers the view while the player is under it, a lever that shakes
+	/// the camera, a sky and far hills that follow the camera, and a lookout whose lines move the camera to the
+	/// watchtower and back to the player.
+	/// </summary>
+	static void BuildCameraRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		Limiter("West Room Limits", new Vector3(-15, 3, 0), new Vector3(20, 10, 4), -18, -12, 2, 4, CameraRoomLimiterScript.SizerModes.ForcedSpecific).ForcedSize = 4;
+		Limiter("Hall Limits", new Vector3(10, 3, 0), new Vector3(30, 10, 4), -5, 25, 0, 6, CameraRoomLimiterScript.SizerModes.WorksWithHold);
+
+		GameObject ceiling = Obj("Low Ceiling", null, new Vector3(6, 1, 0));
+		Box(ceiling, new Vector3(4, 4, 4), true);
+		var low = ceiling.AddComponent<AreaCameraModderScr>();
+		low.ExpSize = 3;
+		low.ExpHeigh = -1;
+
+		GameObject levers = Obj("Levers");
+		GameObject lever = Obj("Gate Lever", null, new Vector3(9.5f, 1, 0), levers);
+		Box(lever, new Vector3(2, 2, 2), true);
+		lever.AddComponent<AudioSource>();
+		lever.AddComponent<tk2dSprite>();
+		var pull = lever.AddComponent<BandY_LeversScr>();
+		pull.GatesParent = Obj("Gates");
+		pull.Icon = Obj("Lever Icon", null, new Vector3(9.5f, 2.5f, 0), lever);
+		pull.YellowSprite = "Lever Yellow";
+		pull.BlueSprite = "Lever Blue";
+		pull.ShakeOffset = 0.5f;
+		pull.ShakeTime = 1;
+		pull.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		pull.UsingSound = pull.UnUsingSound = pull.ShakingSound = pull.GatesMovingSound = pull.GatesStoppingSound = Silence;
+
+		var sky = Obj("Sky", null, new Vector3(0, 0, 20)).AddComponent<CameraFollowScr>();
+		sky.Type = CameraFollowScr.FolowTypes.Instant;
+		sky.Follow = CameraFollowScr.FollowTyper.Both;
+		sky.Addit = CameraFollowScr.Addits.Offset;
+		sky.Offset = new Vector3(0, 0, 20);
+		Obj("Far Hills", null, new Vector3(0, 4, 15)).AddComponent<CameraXFollowScript>();
+
+		GameObject lookout = Obj("Lookout", null, new Vector3(15, 0.5f, 0));
+		Box(lookout, new Vector3(2, 1, 2), true);
+		lookout.AddComponent<AudioSource>();
+		DialogScript dialog = Talker(lookout);
+		dialog.BounceTime = 0.3f;
+		var talk = lookout.AddComponent<NpcConversationScript>();
+		talk.TalkIcon = Obj("Lookout Icon", null, new Vector3(15, 1.5f, 0), lookout);
+		talk.DialogsArray.Add(new DialogPrefChooserScript { Dialog = "LookoutDialog1" });
+		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Lookout", Line1 = "See the tower up there?" });
+		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Masked Kid", Line1 = "..." });
+		var mover = lookout.AddComponent<DialogCameraMoverScr>();
+		mover.Dialogger = dialog;
+		mover.SwitchType = DialogCameraMoverScr.SwitcherTyper.NameBased;
+		mover.UseType = DialogCameraMoverScr.Typers.MultiUse;
+		mover.Characters.Add(new DialogCameraNamesBldr { Name = "Lookout", MovesTo = true, SwitchObjt = Obj("Watchtower", null, new Vector3(17, 6, 0)) });
+		mover.Characters.Add(new DialogCameraNamesBldr { Name = "Masked Kid", MovesTo = true });
+	}
+
+	/// <summary>A room's camera limits: while the player is inside the box they hold, with its way of setting the zoom.</summary>
+	static CameraRoomLimiterScript Limiter(string name, Vector3 at, Vector3 size, float minX, float maxX, float minY, float maxY, CameraRoomLimiterScript.SizerModes mode)
+	{
+		GameObject go = Obj(name, null, at);
+		Box(go, size, true);
+		var limits = go.AddComponent<CameraRoomLimiterScript>();
+		limits.CameraMinX = minX;
+		limits.CameraMaxX = maxX;
+		limits.CameraMinY = minY;
+		limits.CameraMaxY = maxY;
+		limits.SizerMode = mode;
+		return limits;
 	}
 
 	// ---- J18 Mr Handy ----
