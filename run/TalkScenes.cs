@@ -4,12 +4,14 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string HandyRoom = "Mr Handy Room", CameraRoom = "Camera Room";
+	public const string HandyRoom = "Mr Handy Room", CameraRoom = "Camera Room", MusicRoom = "Music Room", JukeboxRoom = "Jukebox Room";
 
 	static void RegisterTalkScenes()
 	{
 		Host.RegisterScene(HandyRoom, BuildHandyRoom);
 		Host.RegisterScene(CameraRoom, BuildCameraRoom);
+		Host.RegisterScene(MusicRoom, BuildMusicRoom);
+		Host.RegisterScene(JukeboxRoom, BuildJukeboxRoom);
 		Watches.Add(() =>
 		{
 			GameObject man = GameObject.Find("Mr Handy Manager");
@@ -29,6 +31,7 @@ public static partial class Scenes
 			return "chased Mr Handy at x " + Mathf.Round(chased.transform.position.x) + (hand.RunningAway ? ", fleeing to x " + Mathf.Round(hand.LittinVector.x) : ", waiting");
 		});
 		Watches.Add(CameraWatch);
+		Watches.Add(MusicWatch);
 	}
 
 	static Vector3 CameraLast;
@@ -54,6 +57,170 @@ public static partial class Scenes
 		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "camera {0}{1}, zoom {2}, height {3:0}, limits x {4}..{5} y {6}..{7}{8}; {9}",
 			follow.CurrentStates, follow.CurrentStates == Character_Follow.CameraStates.FollowingOther && follow.OtherToFollow != null ? " " + follow.OtherToFollow.name : "",
 			follow.Explore_Distance, (int)Mathf.Round(follow.Heigh_for_Explore), follow.MinX, follow.MaxX, follow.MinY, follow.MaxY, Time.time < follow.MaxTime ? ", shaking" : "", CameraSettled);
+	}
+
+	static string MusicHeard, MusicLast;
+
+	/// <summary>
+	/// The music box: its scene type, what it plays and at what volume and pitch (main and battle track), printed once
+	/// the volumes have eased to where they go; the album's page and selection while it is open.
+	/// </summary>
+	static string MusicWatch()
+	{
+		GameObject go = GameObject.FindWithTag("MusicBox");
+		var box = go != null ? go.GetComponent<MusicBoxScript>() : null;
+		if (box == null) return MusicHeard = MusicLast = null;
+		AudioSource main = go.GetComponent<AudioSource>();
+		string now = string.Format(System.Globalization.CultureInfo.InvariantCulture, "music {0} {1}: {2} {3} at volume {4:0.00} pitch {5:0.0}, battle track at {6:0.00}",
+			box.SceneType, box.CurrState, main.clip != null ? main.clip.name : "no clip", main.isPlaying ? "playing" : "paused", main.volume, main.pitch, box.BattleSoul.volume);
+		if (now == MusicLast) MusicHeard = now;
+		MusicLast = now;
+		var album = Object.FindObjectOfType<SaveAlbumManagerSCr>();
+		var page = Object.FindObjectOfType<AlbumPageSelectorScr>();
+		return MusicHeard == null ? null : MusicHeard + (album != null && page != null ? "; album page " + (album.CurrPage + 1) + ", tape " + page.Selections[page.CurrentSelection].SelectionObjt.name
+			+ " " + page.Selections[page.CurrentSelection].SelectionObjt.GetComponent<SaveAlbumPerTapeManagerScr>().CasetteMode : "");
+	}
+
+	// ---- J21 music ----
+
+	/// <summary>
+	/// The scene's music box (tag MusicBox): the main track, the battle track it fades to in a fight and the beat track
+	/// (tag BeatBox) a burst brings in, clips "Music/(song) - main" and so on; it fades in with the arrival's fade.
+	/// </summary>
+	static MusicBoxScript MusicBox(string song, MusicBoxScript.SceneTypes type)
+	{
+		// the spawner as the music box and the repositioner find it: "Character Spawner", tag "Player Spawner"
+		var spawner = Object.FindObjectOfType<ScenePlayerSpawner>();
+		spawner.name = "Character Spawner";
+		spawner.tag = "Player Spawner";
+		GameObject go = Obj("Music Box", "MusicBox");
+		go.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("Music/" + song + " - main");
+		var box = go.AddComponent<MusicBoxScript>();
+		box.SceneType = type;
+		box.PitchLerper = 0.1f;
+		box.BattleSoul = Obj("Battle Track", null, default, go).AddComponent<AudioSource>();
+		box.BattleSoul.clip = Resources.Load<AudioClip>("Music/" + song + " - battle");
+		GameObject beat = Obj("Beat Track", "BeatBox", default, go);
+		box.BeatSoul = beat.AddComponent<AudioSource>();
+		box.BeatSoul.clip = Resources.Load<AudioClip>("Music/" + song + " - beat");
+		beat.AddComponent<SpectrumDetektor>();
+		return box;
+	}
+
+	/// <summary>
+	/// The playable room with its music: the castle theme (lower when the player comes from the camera's room), the
+	/// battle track in the fight with the enemy to the left, a fountain whose sound fades in to the SFX volume, wind at
+	/// the music volume, and past the save station a stretch where the music is pitched up
+	/// until its end.
+	/// </summary>
+	static void BuildMusicRoom()
+	{
+		BuildPlay();
+		MusicBoxScript box = MusicBox("Castle Theme", MusicBoxScript.SceneTypes.Normal);
+		box.gameObject.AddComponent<MusicSceneStterOnPast>().Setters.Add(new PastSceneMusicTypesBuilder { PastSceneOption = CameraRoom, Typer = MusicBoxScript.SceneTypes.LowerNormal });
+		GameObject fountain = Obj("Fountain", null, new Vector3(11, 0.5f, 0));
+		fountain.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sounds/Fountain");
+		fountain.AddComponent<SfxVolumeSetter>();
+		GameObject wind = Obj("Wind", null, new Vector3(0, 4, 0));
+		wind.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("Music/Wind");
+		wind.AddComponent<MusicVolumeSetter>();
+
+		// the stretch's two triggers report to its body: the first pitches the music up, the second back down
+		GameObject stretch = Obj("Pitch Stretch", null, new Vector3(17, 1, 0));
+		stretch.AddComponent<Rigidbody>().isKinematic = true;
+		var pitch = stretch.AddComponent<ScenePitchIncreaser>();
+		pitch.StartTrigger = Obj("Pitch Start", null, new Vector3(15, 1, 0), stretch);
+		Box(pitch.StartTrigger, new Vector3(1, 3, 2), true);
+		pitch.EndTrigger = Obj("Pitch End", null, new Vector3(20, 1, 0), stretch);
+		Box(pitch.EndTrigger, new Vector3(1, 3, 2), true);
+		pitch.Sources = new[] { wind.GetComponent<AudioSource>() };
+		pitch.TargetPitch = 1.5f;
+		pitch.LerpSpeed = 0.1f;
+		pitch.DetectOffset = 0.01f;
+	}
+
+	/// <summary>
+	/// The save room's jukebox ("Save Scene Jukebox") and its album of tapes: page 1 holds the castle tape (owned from
+	/// the start) and the forest tape (owned once the Moth Queen is beaten), page 2 the lava tape. A tape's song is
+	/// "Music/Juke Box Songs/(n)- (name)", chosen by the pref SaveRoomTape = n + 1.
+	/// </summary>
+	static void BuildJukeboxRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		MusicBox("Save Room Theme", MusicBoxScript.SceneTypes.Normal);
+		GameObject juke = Obj("Save Scene Jukebox", null, new Vector3(4, 1, 0));
+		Box(juke, new Vector3(2, 2, 2), true);
+		Animated(juke, Library(new[] { "Jukebox On", "Jukebox Off" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		var changer = juke.AddComponent<SaveSceneMusicChangerScr>();
+		changer.OnAnim = "Jukebox On";
+		changer.OffAnim = "Jukebox Off";
+		changer.InteractIcon = Obj("Jukebox Icon", null, new Vector3(4, 2.5f, 0), juke);
+		changer.Noters = new[] { Obj("Notes", null, new Vector3(4, 2, 0), juke).AddComponent<ParticleSystem>() };
+
+		GameObject albumGo = Obj("Save Album");
+		var album = albumGo.AddComponent<SaveAlbumManagerSCr>();
+		changer.SelectingObjt = albumGo;
+		album.Manager = changer;
+		album.BgObjt = Obj("Album Bg", null, default, albumGo);
+		album.BgSprite = album.BgObjt.AddComponent<tk2dSprite>();
+		album.ControllerSprite = "Album Buttons";
+		album.KeyboardSprite = "Album Keys";
+		album.CanvasObjt = Obj("Album Canvas", null, default, albumGo);
+		album.HighLightObjt = Obj("Highlight", null, default, albumGo);
+		album.HighLightObjt.AddComponent<tk2dSprite>();
+		album.PlaySprite = "Highlight Play";
+		album.PauseSprite = "Highlight Pause";
+		album.CameraOffset = new Vector3(0, 0, 10);
+		album.DoneTextAlpha = 0.5f;
+		album.ActiveMusicPref = new PrefsBuilderScript("SaveRoomMusicOn", 1);
+		album.DefaultMusicPref = new PrefsBuilderScript("SaveRoomDefaultMusic", 1);
+		album.CustomMusicPref = new PrefsBuilderScript("SaveRoomTape", 0);
+		string[] sounds = { "Page", "Move", "Play", "Locked", "Pause", "Open", "Close" };
+		foreach (string sound in sounds) album.Sounds.Add(new AudioClipsBuilder { ClipName = sound, Clip = Silence });
+		string[] songs = { "0- Castle Lullaby", "1- Forest Groove", "2- Lava Mambo" };
+		album.SongNamesArray.AddRange(songs);
+		GameObject page1 = Obj("Page 1", null, default, albumGo), page2 = Obj("Page 2", null, default, albumGo);
+		album.Pages = new[] { page1, page2 };
+		var first = page1.AddComponent<AlbumPageSelectorScr>();
+		first.Selections.Add(Tape(page1, songs[0], new PrefsBuilderScript("PlayerLevel", 1), -2));
+		first.Selections.Add(Tape(page1, songs[1], new PrefsBuilderScript("DefeatedMothQueen", 1), 2));
+		first.Selections[0].RightSwitch = 1;
+		first.Selections[1].LeftSwitch = 0;
+		first.Selections[1].UpSwitch = first.Selections[1].DownSwitch = 1;
+		first.Selections[1].SwitchAtRight = true;
+		var second = page2.AddComponent<AlbumPageSelectorScr>();
+		second.Selections.Add(Tape(page2, songs[2], new PrefsBuilderScript("CheckpointMade", 0), 0));
+		second.Selections[0].SwitchAtLeft = true;
+		albumGo.SetActive(false);
+	}
+
+	/// <summary>An album tape: owned while its pref holds, its cassette art, labels, new icon and decor; its song and pref.</summary>
+	static MusicAlbumSelectionsBuilder Tape(GameObject page, string song, PrefsBuilderScript owned, float x)
+	{
+		GameObject go = Obj("Tape " + song, null, new Vector3(x, 0, 0), page);
+		var tape = go.AddComponent<SaveAlbumPerTapeManagerScr>();
+		tape.ActivePrefs.Add(owned);
+		tape.NewIconPref = new PrefsBuilderScript("Heard Tape " + song, 1);
+		tape.TextObjt = Obj("Label", null, default, go);
+		tape.TextObjt.AddComponent<UnityEngine.UI.Text>().text = song.Substring(3);
+		tape.MisteryTextObjt = Obj("Mystery Label", null, default, go);
+		tape.MisteryTextObjt.AddComponent<UnityEngine.UI.Text>().text = "???";
+		tape.CasetteObjt = Obj("Cassette", null, default, go);
+		tape.CasetteObjt.AddComponent<tk2dSprite>();
+		tape.ActiveSpriteName = "Cassette";
+		tape.InactiveSpriteName = "Cassette Locked";
+		tape.NewIconObjt = Obj("New", null, default, go);
+		tape.SpriteObjtsAnchor = Obj("Decor", null, default, go);
+		Obj("Sticker", null, default, tape.SpriteObjtsAnchor).AddComponent<tk2dSprite>();
+		int number = int.Parse(song.Substring(0, 1));
+		return new MusicAlbumSelectionsBuilder
+		{
+			SelectionObjt = go,
+			HiglightOffset = new Vector3(0, 1, 0),
+			LeftSwitch = 0, RightSwitch = 0, UpSwitch = 0, DownSwitch = 0,
+			CasettePref = new PrefsBuilderScript("SaveRoomTape", number + 1),
+			CasetteSong = Resources.Load<AudioClip>("Music/Juke Box Songs/" + song),
+		};
 	}
 
 	// ---- J20 the camera ----

@@ -761,11 +761,9 @@ public class MusicBoxScript : MonoBehaviour {
                         StartingVolMakerM();
                         if(TargetType == SceneTypes.LowerNormal){
                             // The Starting state hands over to TargetType once the fade-in gets
-                            // within IncrVoler (0.005) of the level that type will use.
-                            // LowerNormal plays at half volume, so its finish line is TargetVolum
-                            // * 0.5 - 0.005. Without this the fade would wait for a volume it
-                            // never reaches.
-                            if(MuscVol >= TargetVolum * LowerNormalVol - IncrVoler){
+                            // within IncrVoler (0.005) of TargetVolum. MuscVol is the level before
+                            // LowerNormal halves it, so LowerNormal waits for the full level too.
+                            if(MuscVol >= TargetVolum - IncrVoler){
                                 SceneType = TargetType;
                             }
                         }else{
