@@ -428,8 +428,14 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
-		// J18-J21: the HUD alpha Mr Handy's gauge follows out of the dark
+		// J18-J21: the HUD alpha Mr Handy's gauge follows out of the dark; the talk's own lines hold an entry before
+		// Elizabeth is first asked (PlayerDialogHolder talks only then), the zone's lines replace it
 		go.AddComponent<HudAlphaManager>().FadeSpeed = 2;
+		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." });
+		go.GetComponent<DialogScript>().BounceTime = 0.3f;
+		// the "tap the button" sign shown while the player gets up after the ghost dropped it
+		moves.StickedTapPresser = Obj("Tap Presser", null, new Vector3(0, 1, 0), go);
+		moves.StickedTapPresser.SetActive(false);
 		return go;
 	}
 }

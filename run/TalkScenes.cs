@@ -4,7 +4,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string HandyRoom = "Mr Handy Room", CameraRoom = "Camera Room", MusicRoom = "Music Room", JukeboxRoom = "Jukebox Room";
+	public const string HandyRoom = "Mr Handy Room", CameraRoom = "Camera Room", MusicRoom = "Music Room", JukeboxRoom = "Jukebox Room",
+		TalkRoom = "Talk Room", Shrine = "Bella's Shrine";
 
 	static void RegisterTalkScenes()
 	{
@@ -12,6 +13,8 @@ public static partial class Scenes
 		Host.RegisterScene(CameraRoom, BuildCameraRoom);
 		Host.RegisterScene(MusicRoom, BuildMusicRoom);
 		Host.RegisterScene(JukeboxRoom, BuildJukeboxRoom);
+		Host.RegisterScene(TalkRoom, BuildTalkRoom);
+		Host.RegisterScene(Shrine, BuildShrine);
 		Watches.Add(() =>
 		{
 			GameObject man = GameObject.Find("Mr Handy Manager");
@@ -32,6 +35,16 @@ public static partial class Scenes
 		});
 		Watches.Add(CameraWatch);
 		Watches.Add(MusicWatch);
+		Watches.Add(() =>
+		{
+			GameObject reminder = GameObject.Find("Elizabeth Reminder");
+			return reminder == null ? null : "Elizabeth's reminder " + reminder.GetComponent<ElizabethReminderScr>().CurrState;
+		});
+		Watches.Add(() =>
+		{
+			DialogScript talking = Object.FindObjectsOfType<DialogScript>().FirstOrDefault(d => d.enabled);
+			return talking == null ? null : talking.name + " talks, a letter every " + talking.LettersTime + " s";
+		});
 	}
 
 	static Vector3 CameraLast;
@@ -79,6 +92,151 @@ public static partial class Scenes
 		var page = Object.FindObjectOfType<AlbumPageSelectorScr>();
 		return MusicHeard == null ? null : MusicHeard + (album != null && page != null ? "; album page " + (album.CurrPage + 1) + ", tape " + page.Selections[page.CurrentSelection].SelectionObjt.name
 			+ " " + page.Selections[page.CurrentSelection].SelectionObjt.GetComponent<SaveAlbumPerTapeManagerScr>().CasetteMode : "");
+	}
+
+	// ---- J19 talk ----
+
+	/// <summary>
+	/// The talk room: the keeper, whose first talk sets BellaShrineDialog so that his second one plays after it; an
+	/// extra who says something by himself every two seconds (AutoDialogScript); Elizabeth's lines for the player's
+	/// "joystick button 3" in this room (PlayerDialogSwitcher) and her reminder; the door to Bella's shrine; and to the
+	/// far left the ghost's hands, which leave the player face down at the next arrival.
+	/// </summary>
+	static void BuildTalkRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		Reminder();
+		Voice(Obj("Elizabeth's Room Lines", null, new Vector3(0, 2, 0)), new Vector3(40, 6, 4), "Elizabeth", "Bella's shrine is through the door.");
+
+		GameObject keeper = Obj("Keeper", null, new Vector3(4, 0.5f, 0));
+		Box(keeper, new Vector3(2, 1, 2), true);
+		keeper.AddComponent<AudioSource>();
+		Talker(keeper).BounceTime = 0.3f;
+		var talk = keeper.AddComponent<NpcConversationScript>();
+		talk.TalkIcon = Obj("Keeper Icon", null, new Vector3(4, 1.5f, 0), keeper);
+		talk.DialogsArray.Add(new DialogPrefChooserScript { Dialog = "KeeperDialog1", SetsPref = true, PrefToSet = "BellaShrineDialog", PrefValue = 1 });
+		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Keeper", Line1 = "Bella waits at her shrine.", Line2 = "Take the door to the right." });
+		talk.DialogsArray.Add(new DialogPrefChooserScript { Dialog = "BellaShrineDialog" });
+		talk.DialogsArray[1].Dialogs.Add(new DialogBuilder { Name = "Keeper", Line1 = "Have you been to the shrine?" });
+
+		GameObject extra = Obj("Chatty Extra", null, new Vector3(-4, 0.5f, 0));
+		extra.AddComponent<AudioSource>();
+		Talker(extra);
+		var auto = extra.AddComponent<AutoDialogScript>();
+		auto.enabled = false;
+		for (int i = 0; i < 7; i++) auto.Offsets.Add(new GuiXYoffsets());
+		auto.MinBaseOffsetX = auto.MaxBaseOffsetX = 300;
+		auto.MinBaseOffsetY = auto.MaxBaseOffsetY = 100;
+		auto.OffScreenOffset = 100;
+		auto.DialogWaitTime = 0.5f;
+		auto.LettersStyle = auto.NameStyle = new GUIStyle();
+		var chatter = extra.AddComponent<ElTerrybleSalseroScr>();
+		chatter.DiagObjt = extra;
+		chatter.Anchors = new[] { extra };
+		foreach (float v in new[] { 2f, 2f, 0f }) chatter.Vals.Add(new FloatsBuilder("Wait", v));
+		chatter.Dialogs.Add(new DialogPrefChooserScript());
+		chatter.Dialogs[0].Dialogs.Add(new DialogBuilder { Name = "Extra", Line1 = "Lovely weather." });
+		var curves = GameObject.FindWithTag("Item Database").AddComponent<DialogCurveHolder>();
+		curves.BounceTime = 0.3f;
+		curves.BounceCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+
+		GameObject door = Obj("Shrine Door", null, new Vector3(10, 1, 0));
+		Box(door, new Vector3(2, 2, 2), true);
+		door.AddComponent<AudioSource>();
+		Talker(door);
+		var enter = door.AddComponent<EnterableDoorScript>();
+		enter.TypeOfDoor = EnterableDoorScript.DoorTypes.PressAndEnter;
+		enter.LoadScene = Shrine;
+		enter.PrefOnUse = new PrefsBuilderScript("", 0);
+		enter.ActionIcon = Obj("Door Icon", null, new Vector3(10, 2, 0), door);
+		enter.HandledDoor = Obj("Door Sprite", null, default, door);
+		enter.HandledDoor.AddComponent<tk2dSprite>();
+		enter.DoorSprites = new[] { "Door Open", "Door Locked" };
+		enter.TransistingObjects = new GameObject[0];
+		enter.Filter = Blank;
+
+		GameObject hands = Obj("Ghost Hands", null, new Vector3(-12, 1, 0));
+		Box(hands, new Vector3(1, 2, 2), true);
+		hands.AddComponent<AppearOnFloorTrigger>();
+	}
+
+	/// <summary>
+	/// Bella's shrine, behind the talk room's door (the player arrives at its left, or face down at x = 2 when the
+	/// ghost took it): Elizabeth asks whether it is alright once it is up again (FloodedTreeTalkPromptScr); by the
+	/// altar, once the keeper has sent the player, her reminder shows and "joystick button 3" plays the story, after
+	/// which Bella joins (CanUseMrHandy, BellaJoined) and leaves the altar, and Elizabeth's lines change with it.
+	/// </summary>
+	static void BuildShrine()
+	{
+		ScenePlayerSpawner spawner = Room(new Vector3(0, 1, 0));
+		spawner.Scene1Alternative = TalkRoom;
+		spawner.SpawnPosition1 = new Vector3(-2, 1, 0);
+		spawner.SpawnPoint1Right = true;
+		spawner.PlantingSpawn = new Vector3(2, 1, 0);
+		Reminder();
+		GameObject bella = Obj("Bella on the Altar", null, new Vector3(8, 1.5f, 0));
+		var gone = bella.AddComponent<PrefEnabler>();
+		gone.PrefToCheck = "BellaJoined";
+		gone.CheckForInactive = true;
+		var swap = Obj("Elizabeth's Shrine Lines").AddComponent<ElizabethHandyDialogSwitcher>();
+		swap.HandyNpc = bella;
+		swap.PreHandyObjt = Voice(Obj("Before Bella", null, new Vector3(0, 2, 0)), new Vector3(40, 6, 4), "Elizabeth", "A candle on the altar...");
+		swap.PostHandyObjt = Voice(Obj("After Bella", null, new Vector3(0, 2, 0)), new Vector3(40, 6, 4), "Elizabeth", "Bella's light will guide us.");
+
+		GameObject altar = Obj("Altar Prompt", null, new Vector3(7, 1, 0));
+		Box(altar, new Vector3(3, 2, 2), true);
+		altar.AddComponent<AudioSource>();
+		Talker(altar).BounceTime = 0.3f;
+		altar.GetComponent<DialogScript>().Dialogs.AddRange(new[]
+		{
+			new DialogBuilder { Name = "Elizabeth", Line1 = "Is that... a hand holding a candle?" },
+			new DialogBuilder { Name = "Bella", Line1 = "I will light your way.", Line2 = "Call me with button 4." },
+		});
+		var story = altar.AddComponent<StoryDialogPromptScript>();
+		story.PrompType = StoryDialogPromptScript.Typerst.OptionalTrigger;
+		story.DialogPref = "BellaShrineDialog";
+		story.DialogEnderPref = new PrefsBuilderScript("BellaJoined", 1);
+		story.Values.Add(new FloatsBuilder("Other Distance", 0));
+		story.Values.Add(new FloatsBuilder("Other Height", 0));
+		story.SetsPref = true;
+		story.Preffers.Add(new PrefTestSetterBuilder { Pref = "CanUseMrHandy", Value = "1", Typer = PrefTestSetterBuilder.Typers.Int });
+		story.Preffers.Add(new PrefTestSetterBuilder { Pref = "BellaJoined", Value = "1", Typer = PrefTestSetterBuilder.Typers.Int });
+		story.Disables = true;
+		story.DisableObjects = new[] { bella };
+		story.EnableAtStartObjects = story.EnableObjects = new GameObject[0];
+
+		GameObject voice = Obj("Elizabeth Asks");
+		voice.AddComponent<AudioSource>();
+		Talker(voice).BounceTime = 0.3f;
+		var fallen = Obj("Fallen Prompt").AddComponent<FloodedTreeTalkPromptScr>();
+		fallen.AblingPref = "ShrineFallTalk";
+		fallen.DialogObjt = voice;
+		fallen.ToEnable = new GameObject[0];
+		fallen.Dialogs.Add(new DialogPrefChooserScript());
+		fallen.Dialogs[0].Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Are you alright?", Line2 = "That ghost dropped you here." });
+	}
+
+	/// <summary>"Elizabeth Reminder": the button to talk to her, fading in while a story prompt waits for it.</summary>
+	static void Reminder()
+	{
+		var reminder = Obj("Elizabeth Reminder").AddComponent<ElizabethReminderScr>();
+		reminder.IconRect = new Rect(512, 600, 64, 64);
+		reminder.ControllerTextures = reminder.KeyboardTextures = new[] { Blank, Blank };
+		reminder.FadeSpeed = 4;
+		reminder.PerIconTime = 0.5f;
+		reminder.StartingSound = Silence;
+	}
+
+	/// <summary>A zone where Elizabeth's lines for the player's talk button are these (an entry each).</summary>
+	static GameObject Voice(GameObject go, Vector3 size, string name, params string[] lines)
+	{
+		Box(go, size, true);
+		var zone = go.AddComponent<PlayerDialogSwitcher>();
+		zone.Progresst = DialogScript.DialogProgressTypes.NormalPress;
+		zone.DialoggersPref.Add(new StringsBuilder("Elizabeth", go.name + "Dialog"));
+		zone.Dialoggers.Add(new DialogPrefChooserScript());
+		foreach (string line in lines) zone.Dialoggers[0].Dialogs.Add(new DialogBuilder { Name = name, Line1 = line });
+		return go;
 	}
 
 	// ---- J21 music ----
