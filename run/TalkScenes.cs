@@ -58,7 +58,7 @@ public static partial class Scenes
 	{
 		GameObject cam = GameObject.FindWithTag("MainCamera");
 		var follow = cam != null ? cam.GetComponent<Character_Follow>() : null;
-		if (follow == null || Application.loadedLevelName != CameraRoom) return null;
+		if (follow == null || Application.loadedLevelName != CameraRoom) return CameraSettled = null;
 		Vector3 p = cam.transform.position;
 		if ((p - CameraLast).sqrMagnitude < 1e-6f)
 		{
@@ -69,7 +69,7 @@ public static partial class Scenes
 		CameraLast = p;
 		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "camera {0}{1}, zoom {2}, height {3:0}, limits x {4}..{5} y {6}..{7}{8}; {9}",
 			follow.CurrentStates, follow.CurrentStates == Character_Follow.CameraStates.FollowingOther && follow.OtherToFollow != null ? " " + follow.OtherToFollow.name : "",
-			follow.Explore_Distance, (int)Mathf.Round(follow.Heigh_for_Explore), follow.MinX, follow.MaxX, follow.MinY, follow.MaxY, Time.time < follow.MaxTime ? ", shaking" : "", CameraSettled);
+			follow.Explore_Distance, (int)Mathf.Round(follow.Heigh_for_Explore), follow.MinX, follow.MaxX, follow.MinY, follow.MaxY, Time.time < follow.MaxTime ? ", shaking" : "", CameraSettled ?? "moving");
 	}
 
 	static string MusicHeard, MusicLast;
