@@ -48,7 +48,8 @@ public static partial class Scenes
 
 		Box(Obj("Floor", null, new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
 
-		var spawner = Obj("Player Spawner").AddComponent<ScenePlayerSpawner>();
+		// named and tagged as the music box and the out-of-bounds repositioner find it
+		var spawner = Obj("Character Spawner", "Player Spawner").AddComponent<ScenePlayerSpawner>();
 		spawner.HandyComp = Fab("Mr Handy Spot");
 		spawner.JournalMinder = Fab("Journal Minder");
 		spawner.ElseSpawn = arrival;
@@ -573,6 +574,10 @@ public static partial class Scenes
 		flash.Pieces[0].AddComponent<FlashyStaminaFabPieceScr>();
 		flash.Pieces[0].SetActive(false);
 		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
+		// J18-J21: the talk's own lines hold an entry before Elizabeth is first asked (PlayerDialogHolder talks only
+		// then), the zone's lines replace it
+		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." });
+		go.GetComponent<DialogScript>().BounceTime = 0.3f;
 		return go;
 	}
 }

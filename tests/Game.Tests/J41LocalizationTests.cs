@@ -47,12 +47,13 @@ public class J41LocalizationTests : EngineTest, IDisposable
 	public void TheRipperKeptAcrossLoadsCommitsTheDialogsOfEachSceneItEntersOneAssetPerTalkingObject()
 	{
 		EnterRipper();
-		Assert.Empty(Directory.GetFiles(Folder(Scenes.TextRipper)));
+		// the only talker there is the player, with Elizabeth's line
+		Assert.StartsWith("Main Character", Assert.Single(Assets(Scenes.TextRipper)).name);
 
 		Visit(Scenes.Play);
-		// the guard and the first door: the locked door's "It's locked." is held already
+		// the guard, the first door and the player: the locked door's "It's locked." is held already
 		TextDialogScriptableBuilder[] room = Assets(Scenes.Play);
-		Assert.Equal(new[] { "Hall", "Npc" }, room.Select(a => a.name.Split(' ')[0]).OrderBy(n => n));
+		Assert.Equal(new[] { "Hall", "Main", "Npc" }, room.Select(a => a.name.Split(' ')[0]).OrderBy(n => n));
 		TextDialogScriptableBuilder guard = room.Single(a => a.name.StartsWith("Npc "));
 		GameObject npc = GameObject.Find("Npc");
 		Assert.Equal("Npc " + npc.GetInstanceID(), guard.name);
@@ -64,11 +65,10 @@ public class J41LocalizationTests : EngineTest, IDisposable
 		Assert.All(lines.Dialogs, d => Assert.Equal("Guard", d.Name));
 
 		Visit(Scenes.BachaqueroStore);
-		TextDialogScriptableBuilder shop = Assert.Single(Assets(Scenes.BachaqueroStore));
-		Assert.StartsWith("Bachaquero ", shop.name);
+		TextDialogScriptableBuilder shop = Assets(Scenes.BachaqueroStore).Single(a => a.name.StartsWith("Bachaquero "));
 		Assert.Equal(new[] { "Psst. Bachaquero goods, cheap.", "Back again?", "Pleasure doing business." },
 			shop.InstanceDialogs.Single().Dialogs.Select(d => d.ActualString.Trim()));
-		Assert.Equal(2, Assets(Scenes.Play).Length);
+		Assert.Equal(3, Assets(Scenes.Play).Length);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -89,13 +89,13 @@ public class J41LocalizationTests : EngineTest, IDisposable
 			blank.Dialogs.Add(new DialogBuilder { Name = "Sign", Line1 = "", Line2 = "", Line3 = "" });
 		});
 		new PlayerTrackingFunctions().HarvestTextFromObjtsInSceneM();
-		Assert.Empty(Directory.GetFiles(Folder(Scenes.TextRipper)));
+		Assert.Single(Directory.GetFiles(Folder(Scenes.TextRipper))); // the player's own line only
 
 		// the guard's room entered twice: its new instances hold the texts already kept
 		Visit(Scenes.Play);
 		Visit(Scenes.TextRipper);
 		Visit(Scenes.Play);
-		Assert.Equal(2, Directory.GetFiles(Folder(Scenes.Play)).Length);
+		Assert.Equal(3, Directory.GetFiles(Folder(Scenes.Play)).Length);
 		Assert.Empty(Host.Exceptions);
 	}
 
