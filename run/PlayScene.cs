@@ -428,6 +428,8 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J32-J37 (the arena's cage): the "press to get up" prompt a face-down player shows
+		moves.StickedTapPresser = Obj("Sticked Tap Presser", null, default, go);
 		return go;
 	}
 }

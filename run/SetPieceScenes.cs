@@ -1,9 +1,145 @@
 // The start's scenes for J32-J37 The Ends, T-Bur, El Duro, skating, race, arena: only the objects and inspector values their scripts read.
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
+	public const string Arena = "Island Arena Scene";
+
 	static void RegisterSetPieceScenes()
 	{
+		Host.RegisterScene(Arena, BuildArena);
+	}
+
+	// ---- helpers of the set pieces ----
+
+	static List<FloatsBuilder> Vals(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+
+	static List<AudioClipsBuilder> Clips(int count) => Enumerable.Range(0, count).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }).ToList();
+
+	static List<StringsBuilder> Names(string prefix, int count) => Enumerable.Range(0, count).Select(i => new StringsBuilder("Anim " + i, prefix + " " + i)).ToList();
+
+	/// <summary>A talk: one dialog line a speaker says per string.</summary>
+	static DialogPrefChooserScript Say(string name, params string[] lines)
+	{
+		var talk = new DialogPrefChooserScript();
+		foreach (string line in lines) talk.Dialogs.Add(new DialogBuilder { Name = name, Line1 = line });
+		return talk;
+	}
+
+	/// <summary>
+	/// An Aminowana as the playable scene's: walking into it starts the fight, a bite of 2 every 1 to 2 s, its
+	/// DeadEnemyScript off until the fight that beats it.
+	/// </summary>
+	static GameObject Foe(string name, Vector3 position, GameObject parent, int hp)
+	{
+		GameObject enemy = Obj(name, "Enemy", position, parent);
+		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
+		var body = enemy.AddComponent<CapsuleCollider>();
+		body.radius = 0.3f;
+		body.height = 1;
+		enemy.AddComponent<AudioSource>();
+		Talker(enemy);
+		var foe = enemy.AddComponent<EnemyHealthPointsScript>();
+		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
+		foe.HP = hp;
+		foe.MaxStamina = 5;
+		foe.Anims = Names(name + " Clip", 20);
+		foe.Values = Vals(new float[26]);
+		foe.Sounds = Clips(7);
+		string[] bite = { name + " Bite Hint Left", name + " Bite Hint Right", name + " Bite Left", name + " Bite Right" };
+		tk2dSpriteAnimation clips = Library(foe.Anims.Select(a => a.Text).Concat(bite).Append("Death Boom"), tk2dSpriteAnimationClip.WrapMode.Once);
+		clips.clips[0].wrapMode = clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(enemy, clips);
+		foe.ShieldPrefab = Fab("Enemy Shield");
+		foe.AttackTimes = new[] { 1f, 2f };
+		foe.StunTimes = new[] { 1f, 2f };
+		foe.Attacks.Add(new EnemyAttacksBuilder
+		{
+			AttackName = "Bite",
+			PreAttackAnimLeft = bite[0], PreAttackAnimRight = bite[1],
+			AttackAnimLeft = bite[2], AttackAnimRight = bite[3],
+			HintSound = Silence, AttackSound = Silence,
+			AnimDamageFrame = 2,
+			Damage = 2,
+			StaminaConsume = 1,
+			StaminaRegenOnMiss = 1,
+			AttackType = PlayerHeatlhScript.Statuses.Normal,
+			AreasOfHit = new[] { Explore_Movement.PlayerBattleStates.Grounded, Explore_Movement.PlayerBattleStates.Airborne },
+			CancellingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
+			NegatingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
+		});
+		Host.RegisterResource("Sounds/Enemy Sounds/Otros/BOOM Dead", Silence);
+		var dead = enemy.AddComponent<DeadEnemyScript>();
+		dead.enabled = false;
+		dead.GivenEXP = 10;
+		return enemy;
+	}
+
+	// ---- J37 the arena ----
+
+	/// <summary>
+	/// The island arena: the player arrives at x = -8 inside the cage's trigger (its first talk, then the player lies
+	/// face down until the jump button is pressed enough); stepping into the arena (x = 0) starts round 1: a talk, the
+	/// platform at x = 3 sinks to y = -3, brings an Aminowana up and the fight is on. Once it is beaten and the player
+	/// has walked more than 4 from the centre, round 2 comes the same way. After the last round the final talk, the
+	/// arena's pref and the exit open; the cage, seeing the last round gone, counts 3 s, announces and raises its gate
+	/// at x = 10.
+	/// </summary>
+	static void BuildArena()
+	{
+		Room(new Vector3(-8, 1, 0));
+		// the rounds wait under the floor, their healths and colliders off until the platform has brought them up
+
+		GameObject arena = Obj("Arena", null, new Vector3(0, 1, 0));
+		Box(arena, new Vector3(2, 2, 2), true);
+		Talker(arena);
+		var first = arena.AddComponent<ArenaFirstScript>();
+		first.Platform = Obj("Arena Platform", null, new Vector3(3, 0, 0));
+		first.PlatAuSource = first.Platform.AddComponent<AudioSource>();
+		first.TransObjects = new[] { Obj("Arena Exit") };
+		first.FinalDialogCameraMover = Obj("Final Dialog Camera");
+		first.FinalDialogCameraMover.SetActive(false);
+		first.YanoPapiTalker = Obj("Yano Papi");
+		first.LeavingCastle = Obj("Leaving Castle", null, new Vector3(14, 1, 0));
+		first.LeavingCastle.AddComponent<tk2dSprite>();
+		first.ClosedSprite = "Arena Castle Closed";
+		first.OpenedSprite = "Arena Castle Open";
+		first.Prefers.Add(new PrefsBuilderScript("IslandArenaCleared", 1));
+		first.AuClips = Clips(4);
+		// top and bottom of the platform, its speed, how far from the centre the player goes between rounds; [4] the
+		// round's y at the bottom and [6] the platform's x, both kept by the script
+		first.Values = Vals(0, -3, 3, 4, 0, 0, 0);
+		first.Enemies = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject round = Obj("Round " + (i + 1), null, new Vector3(3, -2.5f, 0));
+			var rounder = round.AddComponent<ArenaRoundScript>();
+			rounder.ArenaScr = first;
+			rounder.ExtraFoes = new GameObject[0];
+			Foe("Arena Aminowana " + (i + 1), new Vector3(3, -2.5f, 0), round, 3 + 2 * i).GetComponent<Rigidbody>().useGravity = false;
+			first.Enemies[i] = round;
+		}
+		first.Dialogs.Add(Say("Announcer", "Round one!"));
+		first.Dialogs.Add(Say("Announcer", "Round two!"));
+		first.Dialogs.Add(Say("Announcer", "The champion of the arena!"));
+
+		GameObject cage = Obj("Arena Cage", null, new Vector3(-8, 1, 0));
+		Box(cage, new Vector3(3, 2, 2), true);
+		Talker(cage);
+		var caged = cage.AddComponent<ArenaCageManager>();
+		caged.Gate = Obj("Cage Gate", null, new Vector3(10, 2, 0));
+		Box(caged.Gate, new Vector3(1, 4, 2), false);
+		caged.GateSource = caged.Gate.AddComponent<AudioSource>();
+		caged.AuClips = Clips(2);
+		// [0] the deadline it keeps, [1] the count, [2] the gate's top, [3] its speed
+		caged.Values = Vals(0, 3, 5, 3);
+		caged.OtherToCheck = first.Enemies[1];
+		caged.Dialogs.Add(Say("Guard", "In you go. Fight!"));
+		caged.Dialogs.Add(Say("Guard", "The gate is open."));
+
+		Watches.Add(() => first != null ? "arena " + first.CurrState + " round " + first.RoundCounter + ", platform y " + Mathf.RoundToInt(first.Platform.transform.position.y) + ", cage " + caged.CurrState + ", gate y " + Mathf.RoundToInt(caged.Gate.transform.position.y) : null);
 	}
 }
