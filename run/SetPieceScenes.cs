@@ -5,11 +5,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string Arena = "Island Arena Scene";
+	public const string Arena = "Island Arena Scene", Race = "Graveyard Race";
 
 	static void RegisterSetPieceScenes()
 	{
 		Host.RegisterScene(Arena, BuildArena);
+		Host.RegisterScene(Race, BuildRace);
 	}
 
 	// ---- helpers of the set pieces ----
@@ -78,6 +79,94 @@ public static partial class Scenes
 		return enemy;
 	}
 
+	/// <summary>The music box (tag "MusicBox"): the music, the battle track and the beat track with its beat detector (tag "BeatBox").</summary>
+	static MusicBoxScript MusicBox()
+	{
+		GameObject go = Obj("Music Box", "MusicBox");
+		go.AddComponent<AudioSource>().clip = Silence;
+		var box = go.AddComponent<MusicBoxScript>();
+		box.BattleSoul = Obj("Battle Soul", null, default, go).AddComponent<AudioSource>();
+		GameObject beat = Obj("Beat Soul", "BeatBox", default, go);
+		box.BeatSoul = beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		return box;
+	}
+
+	/// <summary>A point of a course as the inspector gives it (the class has only its copy constructor).</summary>
+	static OffsetVectorOnSpriteBuilder Point(Vector3 at)
+	{
+		var point = (OffsetVectorOnSpriteBuilder)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(OffsetVectorOnSpriteBuilder));
+		point.SpriteName = "";
+		point.OffsetForSprite = at;
+		return point;
+	}
+
+	static IconAndRectBuild Icon(float x, float y, float w, float h) => new IconAndRectBuild { Recter = new Rect(x, y, w, h), Texturer = Blank };
+
+	// ---- J36 the graveyard race ----
+
+	/// <summary>
+	/// The race against Blowie: the player arrives at x = 12 beside him (x = 10). The first talk sets the raced-once
+	/// pref, the second is the challenge: a 4 s count, then Blowie runs 7 legs of 1.5 s through the course to the goal
+	/// at x = -20 (the legs go on for [10] + [11] more seconds after he is there); the player wins by reaching it first.
+	/// A fade brings both back beside the last point, and the result talk follows (a win gives the reward and sets the
+	/// won pref). After a loss, the second talk after it offers the rematch: a fade and the scene again.
+	/// </summary>
+	static void BuildRace()
+	{
+		// entries from the playable scene and from the race itself (the rematch), facing Blowie
+		ScenePlayerSpawner spawner = Room(new Vector3(12, 1, 0));
+		spawner.Scene1Alternative = Play;
+		spawner.Scene2Alternative = Race;
+		spawner.SpawnPosition1 = spawner.SpawnPosition2 = new Vector3(12, 1, 0);
+		MusicBox();
+		// the racer holds the race and its talk trigger, which goes along with him
+		GameObject blowie = Obj("Racer Blowie", null, new Vector3(10, 0.5f, 0));
+		Box(blowie, new Vector3(6, 2, 2), true);
+		blowie.AddComponent<tk2dSprite>();
+		var race = blowie.AddComponent<GraveyardRaceManagerScr>();
+		race.RacedOncePref = new PrefsBuilderScript("RacedBlowieOnce", 1);
+		race.RaceWonPref = new PrefsBuilderScript("WonBlowieRace", 1);
+		race.RacerBlowie = blowie;
+		race.TalkIcon = Obj("Talk Icon", null, new Vector3(10, 2, 0));
+		race.TransTalkObjt = Obj("Far Talk Icon", null, new Vector3(10, 2, 0));
+		race.DiagAnchorObjt = Obj("Dialog Anchor");
+		race.DialogObjt = Obj("Race Dialog");
+		Talker(race.DialogObjt);
+		race.CurversX = race.CurversY = Enumerable.Range(0, 7).Select(_ => new AnimationCurve()).ToArray();
+		race.OffsetsX = race.OffsetsY = Enumerable.Repeat(1f, 7).ToList();
+		GameObject sliders = Obj("Race Sliders");
+		var drawer = race.SlidersScr = sliders.AddComponent<RaceSlidersDrawerScr>();
+		drawer.enabled = false;
+		drawer.StartX = 10;
+		drawer.GoalX = -20;
+		drawer.FadeSpeed = 2;
+		drawer.Bar = Icon(312, 40, 400, 16);
+		drawer.PlayerMarker = Icon(0, 30, 24, 24);
+		drawer.RacerMarker = Icon(0, 50, 24, 24);
+		race.GoalObjt = Obj("Goal", null, new Vector3(-20, 1, 0));
+		race.GoalObjt.SetActive(false);
+		race.Filter = Blank;
+		race.GuiColort = new Color(0, 0, 0, 0);
+		race.RaceSong = Silence;
+		race.RewardFab = Fab("Race Reward");
+		string[] talks =
+		{
+			"Race me to the graves' end some day.", "Ready? Run to the left!", "Too slow!", "You won! Take this.",
+			"Better luck next time.", "You are the fastest.", "Again? Let's go back to the start.",
+		};
+		foreach (string line in talks) race.Dialogs.Add(Say("Blowie", line));
+		// the start, the goal, then the points of the legs between them
+		float[] xs = { 10, -20, 6, 1, -4, -9, -14, -17 };
+		race.Positions = xs.Select(x => Point(new Vector3(x, 0.5f, 0))).ToList();
+		// [0]-[2] timing the script keeps, [3]-[9] the legs, [10] the fade speed, [11] [12] the player beside the
+		// racer after the fade, [13] the hold in black
+		race.Values = Vals(0, 0, 0, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1, 1, 0, 0.5f);
+		race.AuClips = Clips(5);
+		race.SceneToLoadOnReset = Race;
+		Watches.Add(() => race != null ? "race " + race.CurrState + ", sliders " + (drawer.enabled ? drawer.CurrState.ToString() : "off") : null);
+	}
+
 	// ---- J37 the arena ----
 
 	/// <summary>
@@ -90,7 +179,11 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildArena()
 	{
-		Room(new Vector3(-8, 1, 0));
+		// the entry from the playable scene, facing the arena
+		ScenePlayerSpawner spawner = Room(new Vector3(-8, 1, 0));
+		spawner.Scene1Alternative = Play;
+		spawner.SpawnPosition1 = new Vector3(-8, 1, 0);
+		spawner.SpawnPoint1Right = true;
 		// the rounds wait under the floor, their healths and colliders off until the platform has brought them up
 
 		GameObject arena = Obj("Arena", null, new Vector3(0, 1, 0));
