@@ -5,12 +5,13 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string Arena = "Island Arena Scene", Race = "Graveyard Race";
+	public const string Arena = "Island Arena Scene", Race = "Graveyard Race", Skating = "Ice Skating";
 
 	static void RegisterSetPieceScenes()
 	{
 		Host.RegisterScene(Arena, BuildArena);
 		Host.RegisterScene(Race, BuildRace);
+		Host.RegisterScene(Skating, BuildSkating);
 	}
 
 	// ---- helpers of the set pieces ----
@@ -102,6 +103,98 @@ public static partial class Scenes
 	}
 
 	static IconAndRectBuild Icon(float x, float y, float w, float h) => new IconAndRectBuild { Recter = new Rect(x, y, w, h), Texturer = Blank };
+
+	// ---- J35 ice skating ----
+
+	/// <summary>
+	/// The skating minigame: the "Ice Manager" 4 above the ice; its prompts fall 1.5 s from x = -3, -1, 1, 3 to the
+	/// anchors 2 lower ("Anchor 1" A/left/button 2, "Anchor 2" S/down/button 0, "Anchor 3" W/up/button 3, "Anchor 4"
+	/// D/right/button 1). A prompt comes on each beat of the muted copy of the 12 s track (a beat a second); a press of
+	/// its key near the anchor scores (Perfect within 0.1, Good 0.25, Normal 0.5), a press too early is Boo or Miss,
+	/// a prompt let through misses. 3 hits earn a trick. After the track the three judges give the share of beats hit.
+	/// </summary>
+	static void BuildSkating()
+	{
+		Room(new Vector3(0, 1, 0));
+		// the rink's surface, up to just under the skater's middle: the end of the song waits for the short look down
+		// from there to find it after a jump trick
+		Box(Obj("Ice Surface", null, new Vector3(0, 0.225f, 0)), new Vector3(60, 0.45f, 4), true);
+		AudioClip track = Host.SilentClip(12);
+		GameObject man = Obj("Ice Manager", null, new Vector3(0, 4, 0));
+		var ice = man.AddComponent<ButtonsSequenceManager>();
+		ice.Track = track;
+		ice.AllegroTracks.Add(new SongAllegadores { Track = track, BeatsPerTrick = 3, Bands = 32, BeatDuration = 0.5f });
+		ice.CameraBaseTrans = GameObject.FindWithTag("MainCamera").transform;
+		ice.StartTimeWaiter = 1;
+		ice.CountingTime = 1;
+		ice.MuteLerpSpeed = 0.1f;
+		ice.AuClips = Clips(8);
+		ice.ContinueObjt = Obj("Continue", null, new Vector3(0, 3, 0));
+		ice.ContinueObjt.AddComponent<tk2dSprite>();
+		ice.KeyboardContinueSprite = "Continue Key";
+		ice.ControlContinueSprite = "Continue Button";
+		ice.SpawnOffX = 1;
+		ice.PreNoteTime = 1.5f;
+		string[] keys = { "Left", "Down", "Up", "Right" };
+		ice.Anchors = new GameObject[4];
+		ice.Promps = new Component[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject anchor = ice.Anchors[i] = Obj("Anchor " + (i + 1), null, new Vector3(2 * i - 3, 2, 0));
+			Animated(anchor, Library(new[] { "Press Key " + keys[i], "Press Button " + keys[i], "Anchor Idle " + keys[i] }, tk2dSpriteAnimationClip.WrapMode.Once));
+			anchor.AddComponent<AnimDelegatorScript>();
+			GameObject fab = Obj("Prompt " + keys[i]);
+			var prompt = fab.AddComponent<ButtomPrompScript>();
+			prompt.AllocatedKey = (ButtomPrompScript.SensitiveKeys)i;
+			prompt.TargetSize = 1;
+			prompt.HitOffset = 1;
+			prompt.BawOffset = 0.75f;
+			prompt.NormalOffset = 0.5f;
+			prompt.GoodOffset = 0.25f;
+			prompt.PerfectOffset = 0.1f;
+			prompt.ButtonSpritte = new[] { "Prompt Key " + keys[i], "Prompt Button " + keys[i] };
+			prompt.FailedAnims = new[] { "Prompt Key Failed", "Prompt Button Failed" };
+			prompt.HittedAnims = new[] { "Prompt Hit" };
+			prompt.PressAnims = new[] { "Press Key " + keys[i], "Press Button " + keys[i] };
+			prompt.DelegateAnims = new[] { "Anchor Idle " + keys[i], "Anchor Idle " + keys[i] };
+			Animated(fab, Library(prompt.ButtonSpritte.Concat(prompt.FailedAnims).Concat(prompt.HittedAnims), tk2dSpriteAnimationClip.WrapMode.Loop));
+			ice.Promps[i] = Host.MakePrefab(fab).transform;
+		}
+		GameObject text = Obj("Hit Text");
+		text.AddComponent<TextMesh>();
+		text.AddComponent<tk2dSprite>();
+		ice.Textert = Host.MakePrefab(text).transform;
+		ice.TextertXs = ice.TextertYs = new[] { 1f };
+		ice.TextertColors = Enumerable.Repeat(Color.white, 5).ToArray();
+		ice.Spritters = new[] { Obj("Ice Fade").AddComponent<tk2dSprite>() };
+		ice.Cards = Enumerable.Range(1, 3).Select(i => Obj("Jury Card " + i).AddComponent<tk2dSprite>()).ToArray();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject score = Obj("Jury Score " + (i + 1), null, new Vector3(2 * i - 2, 5, 0));
+			ice.Scorers.Add(new ScoresBuilder { TextObject = score, Texters = score.AddComponent<TextMesh>() });
+		}
+		ice.Beater = Animated(Obj("Beater"), Library(new[] { "Beat" }, tk2dSpriteAnimationClip.WrapMode.Once));
+		// the player's clips while skating: [0] the bob, [1] skating, [2]-[4] jump tricks, [5]-[7] ground tricks
+		ice.PlayerAnims = Enumerable.Range(40, 8).Select(i => "Player Clip " + i).ToArray();
+		ice.SkatingSpeed = 1.5f;
+		ice.CapsDiff = 0.2f;
+		ice.JumpSpeed = 0.01f;
+		ice.TrickTimes = new[] { 0.5f, 1f };
+		ice.Beeps = new[] { Silence, Silence };
+		ice.MusicBoxes = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject box = ice.MusicBoxes[i] = Obj("Ice Music " + (i + 1));
+			box.AddComponent<AudioSource>();
+			box.AddComponent<SpectrumDetektor>();
+		}
+		ice.OtherSfxBox = Obj("Skate Sounds");
+		ice.OtherSfxBox.AddComponent<AudioSource>();
+		ice.DrumsSound = ice.NumberSetSound = ice.ButtonBadPress = ice.ButtonGoodPress = ice.ButtonPerfectPress = ice.JingleSound = Silence;
+		ice.JuryObjt = Obj("Jury", null, new Vector3(0, 5, 0));
+		Watches.Add(() => ice != null ? "skating " + ice.CurrState + ", hits " + ice.HitAmount + ", beats " + ice.AccumulatedBeats + "/" + ice.SongBeats + ", tricks " + ice.AccumulatedTricks + (ice.CurrState == ButtonsSequenceManager.States.Done ? ", judges " + string.Join(" ", ice.Scorers.Select(j => j.Texters.text)) : "") : null);
+		Watches.Add(() => string.Join(" ", Object.FindObjectsOfType<ButtomPrompScript>().Where(p => p.CurrState == ButtomPrompScript.ButtomPrompStates.Going && p.TargetPromp != null && System.Math.Abs(p.transform.position.y - p.TargetPromp.transform.position.y) <= 0.1f).Select(p => "prompt " + p.AllocatedKey + " on its anchor")) is var s && s != "" ? s : null);
+	}
 
 	// ---- J36 the graveyard race ----
 

@@ -69,9 +69,9 @@ public class ButtomPrompScript : MonoBehaviour
     private float TimeOffset = 0.1f;
 	
 	/// <summary>
-	/// Start runs once per instance, so timing and state are set only on first activation.
+	/// Each spawn from the pool, the first and every reuse, starts the prompt afresh.
 	/// </summary>
-	void Start () 
+	void OnEnable () 
     {
         Exporer = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
         // Needs the Player tag, an object named "Ice Manager" and anchors "Anchor 1" to "Anchor

@@ -165,6 +165,9 @@ namespace UnityEngine
 		/// <summary>What OnGUI drew in the last frame, in call order.</summary>
 		public static IReadOnlyList<GuiDraw> Drawn => GUI.Drawn;
 
+		/// <summary>A silent clip of the given length (a track whose length the game reads).</summary>
+		public static AudioClip SilentClip(float seconds) => new AudioClip { m_Length = seconds };
+
 		/// <summary>Makes Resources.Load(path) give this asset.</summary>
 		public static void RegisterResource(string path, Object asset) => Resources.Register(path, asset);
 
