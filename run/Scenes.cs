@@ -64,6 +64,9 @@ public static partial class Scenes
 
 	static AudioClip Silence => Resources.Load<AudioClip>("Silence");
 
+	/// <summary>A sound list of silent clips, "Sound 0" ...</summary>
+	static List<AudioClipsBuilder> Clips(int count) => Enumerable.Range(0, count).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }).ToList();
+
 	/// <summary>A clip library with blank frames: each name a clip of the given frames at 10 fps.</summary>
 	public static tk2dSpriteAnimation Library(IEnumerable<string> names, tk2dSpriteAnimationClip.WrapMode mode, int frames = 4)
 	{

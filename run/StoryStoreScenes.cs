@@ -35,8 +35,6 @@ public static partial class Scenes
 
 	static TextAndRectBuilder Text(string text, float y) => new TextAndRectBuilder { DrawRect = new Rect(512, y, 0, 0), ParamText = text, TextStyle = new GUIStyle() };
 
-	static List<AudioClipsBuilder> Clips(int count) => Enumerable.Range(0, count).Select(i => new AudioClipsBuilder { ClipName = "Clip " + i, Clip = Silence }).ToList();
-
 	/// <summary>
 	/// The Bachaquero's stall at x = 6: a greeting, then the store overlay with three offers (potions refilled up to the
 	/// maximum for 4, a Run Away for 6, the anvil for 500), a thank-you after a purchase. Potions lie on the way
