@@ -21,11 +21,14 @@ public static partial class Scenes
 		{
 			foreach (string item in new[] { "Soft Rum And Cola", "Red Pepper", "Normal Salsa" }) Host.RegisterResource("Item Prefabs/" + item, Host.MakePrefab(Thrown(item)));
 		});
-		Watches.Add(ItemsWatch);
-		Watches.Add(PickUpWatch);
-		Watches.Add(InventoryWatch);
-		Watches.Add(PotionIconWatch);
-		Watches.Add(JournalWatch);
+		// printed in the item scenes (the items and money also in the main room, where the enemy's coin drops)
+		System.Func<bool> items = () => new[] { Inventory, PickUps, HudPotion, CardJournalMap }.Contains(Application.loadedLevelName);
+		System.Func<bool> orMain = () => items() || Application.loadedLevelName == Play;
+		Watches.Add(() => orMain() ? ItemsWatch() : null);
+		Watches.Add(() => orMain() ? PickUpWatch() : null);
+		Watches.Add(() => items() ? InventoryWatch() : null);
+		Watches.Add(() => items() ? PotionIconWatch() : null);
+		Watches.Add(() => items() ? JournalWatch() : null);
 		Watches.Add(CoinsWatch);
 	}
 
