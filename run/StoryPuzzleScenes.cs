@@ -1,19 +1,23 @@
 // J39 level puzzles, a scene each: the lava level switches ("Local Lava Level"), the lever that lowers a vine with a
 // chest beside it ("Nameless Vine Lever"); only the objects and inspector values their scripts read.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever";
+	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever", FactoryWater = "Factory Water Switches";
 
 	static void RegisterPuzzleScenes()
 	{
 		Host.RegisterScene(LavaLevel, BuildLavaLevel);
 		Host.RegisterScene(VineLever, BuildVineLever);
+		Host.RegisterScene(FactoryWater, BuildFactoryWater);
 		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);
+		Watches.Add(() => Object.FindObjectOfType<FactoryWorldWaterManager>() is FactoryWorldWaterManager w
+			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "water level {0} {1} at y {2:0.0}", w.CurrFluidLevel, w.CurrFluidState, Mathf.Round(w.FluidObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => Object.FindObjectOfType<NeoChestScr>() is NeoChestScr c ? "chest " + c.CurrState : null);
 	}
 
@@ -26,6 +30,12 @@ public static partial class Scenes
 		Box(go, new Vector3(1.5f, 0.1f, 2), false).enabled = false;
 		return go;
 	}
+
+	static List<FloatsBuilder> Floats(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+
+	/// <summary>Sets a switch's private inspector field (the scene's reference to its manager).</summary>
+	static void Serialized(Component on, string field, object value) =>
+		on.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(on, value);
 
 	/// <summary>
 	/// A lava pool at x = 12 with three levels (y -3, -1.5, 0); its up switch lies at x = 3, its down switch at x = 6:
@@ -91,5 +101,39 @@ public static partial class Scenes
 		clips.clips[0].wrapMode = clips.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
 		Animated(chest, clips);
 		UpgradeScreenPool();
+	}
+
+	/// <summary>
+	/// The factory water at x = 14 with three levels (y -4, -2.5, -1; FactoryWaterLevel0..2 keep the one reached): an up
+	/// switch at x = 3, at x = 6 an up switch that only takes the water to level 2 (its target) and stays pressed once the
+	/// water is there, and a down switch at x = 9. A simple switch carries the player; the target one does not.
+	/// </summary>
+	static void BuildFactoryWater()
+	{
+		Room(new Vector3(3, 2, 0));
+		var water = Obj("Water Manager").AddComponent<FactoryWorldWaterManager>();
+		water.FluidObject = Obj("Water", null, new Vector3(14, -4, 0));
+		Box(water.FluidObject, new Vector3(6, 1, 2), true);
+		water.FluidLevels = Floats(-4, -2.5f, -1);
+		water.FluidLevelsPref = Enumerable.Range(0, 3).Select(i => new StringsBuilder("Level " + i, "FactoryWaterLevel" + i)).ToList();
+		water.UseableSprite = "Factory switch 1";
+		water.PressedSprite = "Factory switch 2";
+		// [0] seconds before it moves, [1] speed, [2] shake force, [3] shake time
+		water.Vals = Floats(1, 1.5f, 0.1f, 0.1f);
+		water.SoundClips = Clips(3);
+		water.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		GameObject up = FloorSwitch("Water Up Switch", 3), down = FloorSwitch("Water Down Switch", 9), target = FloorSwitch("Water Target Switch", 6);
+		water.UpperSwitches = new[] { up, target };
+		water.DownerSwitches = new[] { down };
+		foreach (GameObject s in new[] { up, down, target })
+		{
+			var press = s.AddComponent<FactoryFluidSwitchScr>();
+			Serialized(press, "Manager", water);
+			press.UseableSprite = water.UseableSprite;
+			press.PressedSprite = water.PressedSprite;
+			press.Direction = s == down ? FactoryFluidSwitchScr.Directions.Downer : FactoryFluidSwitchScr.Directions.Upper;
+		}
+		target.GetComponent<FactoryFluidSwitchScr>().PressType = FactoryFluidSwitchScr.PressesType.TargetLevel;
+		target.GetComponent<FactoryFluidSwitchScr>().TargetLevel = 2;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -134,6 +135,72 @@ public class J39PuzzleTests : EngineTest
 		Enter(Scenes.VineLever);
 		Host.StepSeconds(1.5f);
 		Assert.Equal(NeoChestScr.Staters.OpenIdle, GameObject.Find("Chest").GetComponent<NeoChestScr>().CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// <summary>Runs right for a moment and jumps, still running, as the README's sessions do.</summary>
+	static void RunningJump(float run = 0.3f, float air = 0.4f)
+	{
+		Host.SetAxis("X axis", 1);
+		Host.StepSeconds(run);
+		Host.Hold("joystick button 0", 15);
+		Host.StepSeconds(air);
+		Host.SetAxis("X axis", 0);
+	}
+
+	[Fact]
+	public void TheWaterSwitchesRaiseTheWaterToTheTargetSwitchsLevelThenLowerItAndTheLevelIsKept()
+	{
+		Enter(Scenes.FactoryWater);
+		var water = Object.FindObjectOfType<FactoryWorldWaterManager>();
+		// the player lands on the up switch: held while the water waits, then back to the height it pressed from
+		Host.Step(2);
+		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Interacting, 3);
+		Assert.Equal("Factory switch 2", Sprite("Water Up Switch"));
+		StepUntil(() => water.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Ascending, 2);
+		Assert.Equal(1, water.CurrFluidLevel);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		StepUntil(() => water.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Idle, 3);
+		Assert.Equal(-2.5f, water.FluidObject.transform.position.y, 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("FactoryWaterLevel1"));
+
+		// the target switch takes it to its level 2 and leaves the player free meanwhile
+		RunningJump(0.4f, 0.3f);
+		StepUntil(() => Sprite("Water Target Switch") == "Factory switch 2", 1);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		StepUntil(() => water.CurrFluidLevel == 2 && water.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Idle, 4);
+		Assert.Equal(-1f, water.FluidObject.transform.position.y, 1);
+		Assert.Equal(new[] { 0, 0, 1 }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt("FactoryWaterLevel" + i)));
+		Assert.Equal("Factory switch 2", Sprite("Water Up Switch"));
+
+		RunningJump();
+		StepUntil(() => water.CurrFluidLevel == 1 && water.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Idle, 4);
+		Assert.Equal(-2.5f, water.FluidObject.transform.position.y, 1);
+
+		Enter(Scenes.FactoryWater);
+		Host.Step(2);
+		water = Object.FindObjectOfType<FactoryWorldWaterManager>();
+		Assert.Equal(1, water.CurrFluidLevel);
+		Assert.Equal(-2.5f, water.FluidObject.transform.position.y, 1);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AtTheTopWaterLevelBothUpSwitchesStayPressedAndLandingOnOneDoesNothing()
+	{
+		PlayerPrefs.SetInt("FactoryWaterLevel2", 1);
+		Enter(Scenes.FactoryWater);
+		Host.StepSeconds(3);
+		var water = Object.FindObjectOfType<FactoryWorldWaterManager>();
+		Assert.Equal(2, water.CurrFluidLevel);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.Equal("Factory switch 2", Sprite("Water Up Switch"));
+		Assert.Equal("Factory switch 2", Sprite("Water Target Switch"));
+		Assert.Equal("Factory switch 1", Sprite("Water Down Switch"));
+		RunningJump(0.4f, 0.3f);
+		Host.StepSeconds(2);
+		Assert.Equal(2, water.CurrFluidLevel);
+		Assert.Equal(FactoryWorldWaterManager.SalsaStates.Idle, water.CurrFluidState);
 		Assert.Empty(Host.Exceptions);
 	}
 }
