@@ -192,6 +192,7 @@ public static partial class Scenes
 		}
 		foreach (string name in DoorPrefsOnAtStart) data.PrefList.Add(new PrefsBuilderScript(name, 1));
 		foreach (string name in PickUpPrefs) data.PrefList.Add(new PrefsBuilderScript(name, 1));
+		foreach ((string name, int value) in PuzzlePrefs) data.PrefList.Add(new PrefsBuilderScript(name, value));
 		// The world's enemies (1 alive, 0 beaten) and whether each was bribed, as SalserissimoManagerScr keys them
 		for (int i = 1; i <= 4; i++)
 		{

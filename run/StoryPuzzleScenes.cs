@@ -6,18 +6,30 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever", FactoryWater = "Factory Water Switches";
+	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever", FactoryWater = "Factory Water Switches",
+		PlatformsLever = "Nameless Platforms Lever";
+
+	/// <summary>The puzzles' prefs as a new game sets them (NamelessChest 1: closed; LavaKeyPickUp, LavaKeyObject 1: the key not yet taken).</summary>
+	static readonly (string, int)[] PuzzlePrefs =
+	{
+		("NamelessVineLever", 0), ("NamelessChest", 1), ("FactoryWaterLevel0", 0), ("FactoryWaterLevel1", 0), ("FactoryWaterLevel2", 0),
+		("NamelessPlatformsLever", 0),
+	};
 
 	static void RegisterPuzzleScenes()
 	{
 		Host.RegisterScene(LavaLevel, BuildLavaLevel);
 		Host.RegisterScene(VineLever, BuildVineLever);
 		Host.RegisterScene(FactoryWater, BuildFactoryWater);
+		Host.RegisterScene(PlatformsLever, BuildPlatformsLever);
 		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);
 		Watches.Add(() => Object.FindObjectOfType<FactoryWorldWaterManager>() is FactoryWorldWaterManager w
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "water level {0} {1} at y {2:0.0}", w.CurrFluidLevel, w.CurrFluidState, Mathf.Round(w.FluidObject.transform.position.y * 2) / 2) : null);
+		Watches.Add(() => Object.FindObjectOfType<Nameles5AfterLeverScr>() is Nameles5AfterLeverScr n
+			? "platforms lever " + n.LeverScr.CurrState + ", after lever " + n.CurrState + ", trap " + (n.MachacaScrs[0].enabled ? "on" : "off") + ", camera " + Object.FindObjectOfType<Character_Follow>().CurrentStates : null);
+		Watches.Add(() => Object.FindObjectsOfType<MovingPlatformScript>().FirstOrDefault(p => p.PlayerOn) is MovingPlatformScript on ? "riding the " + on.name : null);
 		Watches.Add(() => Object.FindObjectOfType<NeoChestScr>() is NeoChestScr c ? "chest " + c.CurrState : null);
 	}
 
@@ -135,5 +147,79 @@ public static partial class Scenes
 		}
 		target.GetComponent<FactoryFluidSwitchScr>().PressType = FactoryFluidSwitchScr.PressesType.TargetLevel;
 		target.GetComponent<FactoryFluidSwitchScr>().TargetLevel = 2;
+	}
+
+	/// <summary>A platform moved by MovingPlatformScript between its bounds, on a rigidbody its constraints keep to its rail.</summary>
+	static MovingPlatformScript Platform(string name, Vector3 at, MovingPlatformScript.TypeOfPlatform type, float min, float max, float speed)
+	{
+		GameObject go = Obj(name, "Platform", at);
+		var body = go.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.constraints = RigidbodyConstraints.FreezeAll;
+		Box(go, new Vector3(2, 0.2f, 2), false);
+		go.AddComponent<AudioSource>().clip = Silence;
+		var mover = go.AddComponent<MovingPlatformScript>();
+		mover.MovementType = type;
+		if (type == MovingPlatformScript.TypeOfPlatform.Horizontal)
+		{
+			mover.MinX = min;
+			mover.MaxX = max;
+			mover.MoveRight = true;
+		}
+		else
+		{
+			mover.MinY = min;
+			mover.MaxY = max;
+			mover.MoveUp = true;
+		}
+		mover.MoveSpeed = speed;
+		mover.PlayerYOffset = 0.6f;
+		mover.OffsetSpeed = 0.02f;
+		return mover;
+	}
+
+	/// <summary>
+	/// A lever at x = 3 on a ledge (x 2 to 5, top at y 1.2), where the player arrives (at x = 2.3), that sets going a ferry platform as
+	/// high (x 6 to 12, so it meets the ledge at its left end) and a lift (x 15, y 0.5 to 4) (MovingPlatSwitchScr); Nameles5AfterLeverScr then shows the ferry for 2 s, stops the crushing trap at x = 20 and keeps it all in
+	/// NamelessPlatformsLever (1 done): entering again finds the platforms moving and the trap off.
+	/// </summary>
+	static void BuildPlatformsLever()
+	{
+		Room(new Vector3(2.3f, 2, 0));
+		Box(Obj("Ledge", null, new Vector3(3.5f, 0.6f, 0)), new Vector3(3, 1.2f, 2), false);
+		GameObject lever = Obj("Platforms Lever", null, new Vector3(3, 1.7f, 0));
+		lever.AddComponent<tk2dSprite>();
+		Box(lever, new Vector3(1, 1, 2), true);
+		var pull = lever.AddComponent<MovingPlatSwitchScr>();
+		pull.ActionIcon = Obj("Lever Icon", null, new Vector3(3, 2.7f, 0), lever);
+		pull.IdleSprite = "Lever Up";
+		pull.UsedSprite = "Lever Down";
+		pull.UsingSound = Silence;
+		pull.UseTime = 1;
+		pull.ControlledPlats = new[]
+		{
+			Platform("Ferry Platform", new Vector3(6, 1.1f, 0), MovingPlatformScript.TypeOfPlatform.Horizontal, 6, 12, 1.5f).gameObject,
+			Platform("Lift Platform", new Vector3(15, 0.5f, 0), MovingPlatformScript.TypeOfPlatform.Vertical, 0.5f, 4, 1).gameObject,
+		};
+
+
+		GameObject trap = Obj("Crushing Trap", null, new Vector3(20, 3, 0));
+		trap.AddComponent<Rigidbody>().useGravity = false;
+		Box(trap, new Vector3(1, 1, 2), false);
+		trap.AddComponent<AudioSource>();
+		var crush = trap.AddComponent<MachacabolaScr>();
+		crush.RightDust = crush.LeftDust = Puff("Trap Dust");
+		// waits a minute before its first fall: still waiting when the lever stops it
+		crush.StartTime = 60;
+		crush.FallingSpeed = crush.RisingSpeed = 4;
+		crush.GroundTime = 1;
+		crush.GroundHittingSound = Silence;
+
+		var after = Obj("After Lever").AddComponent<Nameles5AfterLeverScr>();
+		after.DonePref = new PrefsBuilderScript("NamelessPlatformsLever", 1);
+		after.LeverScr = pull;
+		after.MachacaScrs = new[] { crush };
+		// [0] end, [1] start, [2] now of the camera's look, [3] its length
+		after.Values = Floats(0, 0, 0, 2);
 	}
 }

@@ -203,4 +203,80 @@ public class J39PuzzleTests : EngineTest
 		Assert.Equal(FactoryWorldWaterManager.SalsaStates.Idle, water.CurrFluidState);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	static GameObject Ferry => GameObject.Find("Ferry Platform");
+
+	/// <summary>Walks from the arrival onto the lever and pulls it.</summary>
+	static void PullPlatformsLever()
+	{
+		Host.StepSeconds(1.5f);
+		Walk(1, 0.3f);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+	}
+
+	[Fact]
+	public void ThePlatformsLeverSetsThemGoingShowsTheFerryStopsTheTrapAndIsKept()
+	{
+		Enter(Scenes.PlatformsLever);
+		var lever = Object.FindObjectOfType<MovingPlatSwitchScr>();
+		var after = Object.FindObjectOfType<Nameles5AfterLeverScr>();
+		var camera = Object.FindObjectOfType<Character_Follow>();
+		PullPlatformsLever();
+		Assert.Equal(MovingPlatSwitchScr.Staters.Using, lever.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		Assert.Equal("Lever Down", Sprite("Platforms Lever"));
+		Assert.All(lever.ControlledPlats, p => Assert.True(p.GetComponent<MovingPlatformScript>().Active));
+		// when the lever lets go, the camera shows the ferry for 2 s while the trap is stopped
+		StepUntil(() => after.CurrState == Nameles5AfterLeverScr.Staters.LookingAtCamera, 2);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, camera.CurrentStates);
+		Assert.Same(Ferry, camera.OtherToFollow);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		Host.Step(2);
+		Assert.False(after.MachacaScrs[0].enabled);
+		Assert.Equal(0, PlayerPrefs.GetInt("NamelessPlatformsLever"));
+		StepUntil(() => after.CurrState == Nameles5AfterLeverScr.Staters.Done, 3);
+		Assert.Equal(1, PlayerPrefs.GetInt("NamelessPlatformsLever"));
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, camera.CurrentStates);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+
+		// the ferry meets the ledge at its left end and carries the player to the right
+		Walk(1, 0.4f);
+		StepUntil(() => Ferry.transform.position.x < 6.3f, 9);
+		Walk(1, 0.3f);
+		Assert.True(Ferry.GetComponent<MovingPlatformScript>().PlayerOn);
+		Host.StepSeconds(2);
+		Assert.InRange(Player.transform.position.x, 8, 12.5f);
+		Assert.Equal(1.7f, Player.transform.position.y, 1);
+
+		Enter(Scenes.PlatformsLever);
+		Host.Step(3);
+		lever = Object.FindObjectOfType<MovingPlatSwitchScr>();
+		Assert.Equal(MovingPlatSwitchScr.Staters.AtDest, lever.CurrState);
+		Assert.Equal(Nameles5AfterLeverScr.Staters.Done, Object.FindObjectOfType<Nameles5AfterLeverScr>().CurrState);
+		Assert.Equal("Lever Down", Sprite("Platforms Lever"));
+		Assert.True(Ferry.GetComponent<MovingPlatformScript>().Active);
+		Assert.False(GameObject.Find("Crushing Trap").GetComponent<MachacabolaScr>().enabled);
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, Object.FindObjectOfType<Character_Follow>().CurrentStates);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void BeforeTheLeverTheFerryHoldsThePlayerButStaysAndTheTrapKeepsWaiting()
+	{
+		Enter(Scenes.PlatformsLever);
+		Host.StepSeconds(1.5f);
+		Walk(1, 0.9f);
+		Assert.True(Ferry.GetComponent<MovingPlatformScript>().PlayerOn);
+		Host.StepSeconds(3);
+		Assert.Equal(6f, Ferry.transform.position.x, 2);
+		Assert.Equal(1.7f, Player.transform.position.y, 1);
+		var lift = GameObject.Find("Lift Platform");
+		Assert.Equal(0.5f, lift.transform.position.y, 2);
+		var trap = Object.FindObjectOfType<MachacabolaScr>();
+		Assert.True(trap.enabled);
+		Assert.Equal(MachacabolaScr.Staters.Waiting, trap.CurrState);
+		Assert.Equal(Nameles5AfterLeverScr.Staters.AwaitingLever, Object.FindObjectOfType<Nameles5AfterLeverScr>().CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Physics and RaycastHit, kept plain: queries test the colliders' world boxes, and each fixed
-// step (Host calls Simulate) moves rigidbodies, pushes them out of static colliders and sends the trigger and
-// collision messages for the pairs that touch.
+// step (Host calls Simulate) moves rigidbodies, pushes them out of static colliders (and of bodies kept to a rail) and
+// sends the trigger and collision messages for the pairs that touch.
 using System;
 using System.Collections.Generic;
 
@@ -196,7 +196,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Moves the body's solid colliders out of the static solid ones (no Rigidbody, or a kinematic one), along the
+		/// Moves the body's solid colliders out of the static solid ones (no Rigidbody, a kinematic one, or one kept to a rail), along the
 		/// free axis of least overlap, and stops its velocity into the surface. The deepest overlap goes first, so a
 		/// body sliding over two floor pieces does not catch on the seam between them.
 		/// </summary>
@@ -209,7 +209,7 @@ namespace UnityEngine
 				var left = new List<Shape>();
 				foreach (Shape s in shapes)
 				{
-					if (!s.Collider.isTrigger && !Dynamic(s.Body) && Penetrate(mine, s)) left.Add(s);
+					if (!s.Collider.isTrigger && (!Dynamic(s.Body) || Railed(s.Body)) && !ReferenceEquals(s.Body, body) && Penetrate(mine, s)) left.Add(s);
 				}
 				// each static once, deepest first, measured again after every push
 				while (left.Count > 0)
@@ -244,6 +244,9 @@ namespace UnityEngine
 				}
 			}
 		}
+
+		/// <summary>A body its constraints keep to one axis or none (a moving platform on its rail): others are pushed out of it, as of a static one.</summary>
+		static bool Railed(Rigidbody body) => (body.Free(0) ? 1 : 0) + (body.Free(1) ? 1 : 0) + (body.Free(2) ? 1 : 0) <= 1;
 
 		static bool Penetrate(Shape s, Shape t)
 			=> s.Hi.x > t.Lo.x && t.Hi.x > s.Lo.x && s.Hi.y > t.Lo.y && t.Hi.y > s.Lo.y && s.Hi.z > t.Lo.z && t.Hi.z > s.Lo.z;
