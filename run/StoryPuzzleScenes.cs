@@ -7,13 +7,13 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever", FactoryWater = "Factory Water Switches",
-		PlatformsLever = "Nameless Platforms Lever";
+		PlatformsLever = "Nameless Platforms Lever", LavaKey = "Lava Key Switch";
 
 	/// <summary>The puzzles' prefs as a new game sets them (NamelessChest 1: closed; LavaKeyPickUp, LavaKeyObject 1: the key not yet taken).</summary>
 	static readonly (string, int)[] PuzzlePrefs =
 	{
 		("NamelessVineLever", 0), ("NamelessChest", 1), ("FactoryWaterLevel0", 0), ("FactoryWaterLevel1", 0), ("FactoryWaterLevel2", 0),
-		("NamelessPlatformsLever", 0),
+		("NamelessPlatformsLever", 0), ("LavaKeyPickUp", 1), ("LavaKeyObject", 1),
 	};
 
 	static void RegisterPuzzleScenes()
@@ -22,6 +22,7 @@ public static partial class Scenes
 		Host.RegisterScene(VineLever, BuildVineLever);
 		Host.RegisterScene(FactoryWater, BuildFactoryWater);
 		Host.RegisterScene(PlatformsLever, BuildPlatformsLever);
+		Host.RegisterScene(LavaKey, BuildLavaKey);
 		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);
@@ -30,6 +31,9 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<Nameles5AfterLeverScr>() is Nameles5AfterLeverScr n
 			? "platforms lever " + n.LeverScr.CurrState + ", after lever " + n.CurrState + ", trap " + (n.MachacaScrs[0].enabled ? "on" : "off") + ", camera " + Object.FindObjectOfType<Character_Follow>().CurrentStates : null);
 		Watches.Add(() => Object.FindObjectsOfType<MovingPlatformScript>().FirstOrDefault(p => p.PlayerOn) is MovingPlatformScript on ? "riding the " + on.name : null);
+		Watches.Add(() => Object.FindObjectOfType<LavaKeySpawnerSwitch>() == null ? null : string.Join(", ", Object.FindObjectsOfType<LavaKeySpawnerSwitch>().Select(k => k.name + " " + k.CurrState))
+			+ string.Concat(GameObject.FindGameObjectsWithTag("Counting 1").Select(k => k.GetComponent<LavaFallingKeyScr>().Falter is GameObject on ? ", key on the " + on.name : ", key falling")));
+		Watches.Add(() => Object.FindObjectOfType<LavaTimedUpperDowner>() is LavaTimedUpperDowner t ? "timed lava " + t.Direction + " level " + t.Manager.CurrSalsaLevel + ", platform " + t.Manager.Platforms[0].GetComponent<LavaPlatBeahaviour>().CurrState : null);
 		Watches.Add(() => Object.FindObjectOfType<NeoChestScr>() is NeoChestScr c ? "chest " + c.CurrState : null);
 	}
 
@@ -221,5 +225,80 @@ public static partial class Scenes
 		after.MachacaScrs = new[] { crush };
 		// [0] end, [1] start, [2] now of the camera's look, [3] its length
 		after.Values = Floats(0, 0, 0, 2);
+	}
+
+	/// <summary>A floor switch that drops the lava key from a spawner at x (a key only while LavaKeyPickUp is 1).</summary>
+	static void KeySwitch(string name, Vector3 at, float dropX, Component key)
+	{
+		GameObject go = FloorSwitch(name, at.x);
+		go.transform.position = at;
+		var press = go.AddComponent<LavaKeySpawnerSwitch>();
+		press.KeyPref = new PrefsBuilderScript("LavaKeyPickUp", 1);
+		press.UseableSprite = "Key switch 1";
+		press.PressedSprite = "Key switch 2";
+		press.PressingSound = press.UnpressingSound = press.SpawnPressSound = press.BadPressSound = Silence;
+		var spawner = Obj(name + " Spawner", null, new Vector3(dropX, 5, 0)).AddComponent<ObjectSpawnerOnCmdScr>();
+		spawner.Fabb = key;
+		spawner.Preffer = press.KeyPref;
+		Serialized(press, "Spawner", spawner);
+	}
+
+	/// <summary>
+	/// A ledge (x 1 to 6, top at y 1.2) with two key switches, beside a lava pool (x 7 to 12) that LavaTimedUpperDowner
+	/// raises and lowers every 2 s between y -0.3 and 0.3, with a platform floating on it at x = 7.5 (LavaPlatBeahaviour; no
+	/// one-way PlatformScript, which it reads only once grounded, and this pool has no ground under it).
+	/// The player arrives on the switch at x = 2, whose key drops into the lava (ForestLeaves) and is lost; the switch at
+	/// x = 4.5 drops it onto the platform, where the player takes it from the ledge's end (LavaKeyPickUp, LavaKeyObject 0:
+	/// taken; after that the switches drop nothing).
+	/// </summary>
+	static void BuildLavaKey()
+	{
+		Room(new Vector3(2, 2.5f, 0));
+		Box(Obj("Ledge", null, new Vector3(3.5f, 0.6f, 0)), new Vector3(5, 1.2f, 2), false);
+		GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().SalsaSplashFab = Puff("Salsa Splash");
+
+		var lava = Obj("Lava Manager").AddComponent<LocalLavaManager>();
+		lava.LavaObject = Obj("Lava", "ForestLeaves", new Vector3(9.5f, -0.3f, 0));
+		Box(lava.LavaObject, new Vector3(5, 0.4f, 2), true);
+		lava.SalsaLevels = new List<FloatsBuilder> { new FloatsBuilder("Low", -0.3f), new FloatsBuilder("High", 0.3f) };
+		lava.Vals = Floats(0.5f, 1, 0.05f, 0.1f);
+		lava.SoundClips = Clips(3);
+		lava.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		// the manager's own switches, out of the way
+		lava.UpperSwitch = FloorSwitch("Lava Up Switch", 25);
+		lava.DownerSwitch = FloorSwitch("Lava Down Switch", 27);
+		var timer = lava.gameObject.AddComponent<LavaTimedUpperDowner>();
+		timer.Manager = lava;
+		timer.WaitTime = 2;
+
+		GameObject raft = Platform("Lava Platform", new Vector3(7.5f, 0.5f, 0), MovingPlatformScript.TypeOfPlatform.Vertical, 0, 0, 0.1f).gameObject;
+		raft.GetComponent<BoxCollider>().size = new Vector3(1, 0.2f, 2);
+		raft.GetComponent<MovingPlatformScript>().UsesOffset = true;
+		raft.GetComponent<MovingPlatformScript>().Offset = 0.05f;
+		raft.AddComponent<LavaPlatBeahaviour>().SalsaObj = lava.LavaObject;
+		lava.Platforms = new[] { raft };
+
+		GameObject key = Obj("Lava Key", "Counting 1");
+		var body = key.AddComponent<Rigidbody>();
+		body.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		Box(key, new Vector3(0.3f, 0.3f, 0.3f), false);
+		key.AddComponent<tk2dSprite>();
+		var falling = key.AddComponent<LavaFallingKeyScr>();
+		falling.FallingDetectRayDistance = 0.3f;
+		falling.FallingDetectPlatformDistance = 0.25f;
+		falling.SpawnSound = falling.LandingSound = falling.SplashingSound = falling.WrongSound = Silence;
+		GameObject reach = Obj("Lava Key Pickup", null, default, key);
+		Box(reach, new Vector3(2.6f, 0.8f, 2), true);
+		var pick = reach.AddComponent<SceneItemPickUp>();
+		pick.SceneObject = key;
+		pick.PickUpPref = "LavaKeyPickUp";
+		pick.ObjectPref = "LavaKeyObject";
+		pick.Disappears = true;
+		pick.ItemID = 1;
+		pick.ActionIcon = Obj("Key Icon", null, new Vector3(0, 1, 0), key);
+		pick.PickUpSound = Silence;
+		Component keyFab = Host.MakePrefab(key).transform;
+		KeySwitch("Key Switch Lava", new Vector3(2, 1.3f, 0), 10.5f, keyFab);
+		KeySwitch("Key Switch Platform", new Vector3(4.5f, 1.3f, 0), 7.5f, keyFab);
 	}
 }

@@ -139,9 +139,9 @@ public class J39PuzzleTests : EngineTest
 	}
 
 	/// <summary>Runs right for a moment and jumps, still running, as the README's sessions do.</summary>
-	static void RunningJump(float run = 0.3f, float air = 0.4f)
+	static void RunningJump(float run = 0.3f, float air = 0.4f, float way = 1)
 	{
-		Host.SetAxis("X axis", 1);
+		Host.SetAxis("X axis", way);
 		Host.StepSeconds(run);
 		Host.Hold("joystick button 0", 15);
 		Host.StepSeconds(air);
@@ -277,6 +277,75 @@ public class J39PuzzleTests : EngineTest
 		Assert.True(trap.enabled);
 		Assert.Equal(MachacabolaScr.Staters.Waiting, trap.CurrState);
 		Assert.Equal(Nameles5AfterLeverScr.Staters.AwaitingLever, Object.FindObjectOfType<Nameles5AfterLeverScr>().CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	static int Keys => GameObject.FindGameObjectsWithTag("Counting 1").Length;
+
+	static bool HasSilverKey => Player.GetComponent<PlayerInventory>().Inventory.Exists(i => i.ItemID == 1);
+
+	[Fact]
+	public void TheKeyDroppedIntoTheLavaIsLostTheOneOnThePlatformIsTakenAndNoMoreKeysDropAfterwards()
+	{
+		// a new game's values: the key not yet taken
+		PlayerPrefs.SetInt("LavaKeyPickUp", 1);
+		PlayerPrefs.SetInt("LavaKeyObject", 1);
+		Enter(Scenes.LavaKey);
+		var lavaSwitch = GameObject.Find("Key Switch Lava").GetComponent<LavaKeySpawnerSwitch>();
+		// the player lands on the first switch: its key falls into the lava and is gone, and the switch comes back
+		Host.Step(2);
+		StepUntil(() => Keys == 1, 3);
+		Assert.Equal(LavaKeySpawnerSwitch.Staters.Inactive, lavaSwitch.CurrState);
+		StepUntil(() => Keys == 0, 3);
+		Assert.False(HasSilverKey);
+		RunningJump();
+		StepUntil(() => Keys == 1, 3);
+		GameObject raft = GameObject.Find("Lava Platform");
+		var key = GameObject.FindGameObjectWithTag("Counting 1").GetComponent<LavaFallingKeyScr>();
+		StepUntil(() => key.Falter == raft, 3);
+		// the key rides the platform as the timed lava moves it
+		var lava = Object.FindObjectOfType<LocalLavaManager>();
+		int level = lava.CurrSalsaLevel;
+		StepUntil(() => lava.CurrSalsaLevel != level && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+		Assert.Same(raft, key.Falter);
+		Assert.Equal(LavaKeySpawnerSwitch.Staters.Inactive, lavaSwitch.CurrState);
+
+		Walk(1, 0.25f);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.True(HasSilverKey);
+		Assert.Equal(0, PlayerPrefs.GetInt("LavaKeyPickUp"));
+		Assert.Equal(0, Keys);
+		StepUntil(() => lavaSwitch.CurrState == LavaKeySpawnerSwitch.Staters.Active, 1);
+
+		// back on a switch, it takes the press and drops nothing
+		Enter(Scenes.LavaKey);
+		Host.StepSeconds(3);
+		Assert.Equal(0, Keys);
+		Assert.True(GameObject.Find("Key Switch Lava").GetComponent<LavaKeySpawnerSwitch>().Used);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheTimedLavaStepsUpAndDownTurningAtTheEndsAndCarriesItsPlatform()
+	{
+		Enter(Scenes.LavaKey);
+		var timer = Object.FindObjectOfType<LavaTimedUpperDowner>();
+		var raft = GameObject.Find("Lava Platform").GetComponent<LavaPlatBeahaviour>();
+		Host.Step(2);
+		float offset = raft.transform.position.y - timer.Manager.LavaObject.transform.position.y;
+		var levels = new System.Collections.Generic.List<int>();
+		for (int i = 0; i < 3; i++)
+		{
+			StepUntil(() => timer.Manager.CurrSalsaState != LocalLavaManager.SalsaStates.Idle, 5);
+			Assert.Equal(LavaPlatBeahaviour.LavaPlatStates.Moving, raft.CurrState);
+			levels.Add(timer.Manager.CurrSalsaLevel);
+			StepUntil(() => timer.Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+			Assert.Equal(LavaPlatBeahaviour.LavaPlatStates.Floating, raft.CurrState);
+			Assert.Equal(offset, raft.transform.position.y - timer.Manager.LavaObject.transform.position.y, 1);
+		}
+		Assert.Equal(new[] { 1, 0, 1 }, levels);
+		Assert.Equal(LavaTimedUpperDowner.GoingDirection.GoingUp, timer.Direction);
 		Assert.Empty(Host.Exceptions);
 	}
 }
