@@ -7,13 +7,15 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const string LavaLevel = "Local Lava Level", VineLever = "Nameless Vine Lever", FactoryWater = "Factory Water Switches",
-		PlatformsLever = "Nameless Platforms Lever", LavaKey = "Lava Key Switch";
+		PlatformsLever = "Nameless Platforms Lever", LavaKey = "Lava Key Switch",
+		FactoryVent = "Factory Vent Console";
 
 	/// <summary>The puzzles' prefs as a new game sets them (NamelessChest 1: closed; LavaKeyPickUp, LavaKeyObject 1: the key not yet taken).</summary>
 	static readonly (string, int)[] PuzzlePrefs =
 	{
 		("NamelessVineLever", 0), ("NamelessChest", 1), ("FactoryWaterLevel0", 0), ("FactoryWaterLevel1", 0), ("FactoryWaterLevel2", 0),
 		("NamelessPlatformsLever", 0), ("LavaKeyPickUp", 1), ("LavaKeyObject", 1),
+		("FactoryConsoleDoor", 0),
 	};
 
 	static void RegisterPuzzleScenes()
@@ -23,6 +25,7 @@ public static partial class Scenes
 		Host.RegisterScene(FactoryWater, BuildFactoryWater);
 		Host.RegisterScene(PlatformsLever, BuildPlatformsLever);
 		Host.RegisterScene(LavaKey, BuildLavaKey);
+		Host.RegisterScene(FactoryVent, BuildFactoryVent);
 		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);
@@ -34,6 +37,7 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<LavaKeySpawnerSwitch>() == null ? null : string.Join(", ", Object.FindObjectsOfType<LavaKeySpawnerSwitch>().Select(k => k.name + " " + k.CurrState))
 			+ string.Concat(GameObject.FindGameObjectsWithTag("Counting 1").Select(k => k.GetComponent<LavaFallingKeyScr>().Falter is GameObject on ? ", key on the " + on.name : ", key falling")));
 		Watches.Add(() => Object.FindObjectOfType<LavaTimedUpperDowner>() is LavaTimedUpperDowner t ? "timed lava " + t.Direction + " level " + t.Manager.CurrSalsaLevel + ", platform " + t.Manager.Platforms[0].GetComponent<LavaPlatBeahaviour>().CurrState : null);
+		Watches.Add(() => Object.FindObjectOfType<FactoryVentMoverScr>() is FactoryVentMoverScr v ? "vent " + v.CurrState + (v.CurrState == FactoryVentMoverScr.Staters.Moving ? "" : ", console " + Object.FindObjectOfType<FactorySecondConsoleScr>().CurrState + " [" + new string(Object.FindObjectOfType<FactorySecondConsoleScr>().DispCharArrayer ?? new char[0]) + "]" + ", door " + Object.FindObjectOfType<LabDoorsScr>().CurrDoorState) : null);
 		Watches.Add(() => Object.FindObjectOfType<NeoChestScr>() is NeoChestScr c ? "chest " + c.CurrState : null);
 	}
 
@@ -300,5 +304,63 @@ public static partial class Scenes
 		Component keyFab = Host.MakePrefab(key).transform;
 		KeySwitch("Key Switch Lava", new Vector3(2, 1.3f, 0), 10.5f, keyFab);
 		KeySwitch("Key Switch Platform", new Vector3(4.5f, 1.3f, 0), 7.5f, keyFab);
+	}
+
+	/// <summary>
+	/// A vent at x = 2.5 (FactoryVentMoverScr) that carries the hidden player up, along and down to x = 14 in 2 s; there a
+	/// console (FactorySecondConsoleScr with FactoryDoorConsoleScr's letter styles) asks for two passwords, "ab" then
+	/// "42", typed a letter a frame; the second opens the lab door at x = 19 and keeps it open (FactoryConsoleDoor 1).
+	/// </summary>
+	static void BuildFactoryVent()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject vent = Obj("Vent", null, new Vector3(2.5f, 0.5f, 0));
+		Box(vent, new Vector3(1.5f, 1, 2), true);
+		var mover = vent.AddComponent<FactoryVentMoverScr>();
+		mover.CameraAnchorObjt = Obj("Vent Camera Anchor", null, new Vector3(2.5f, 0.5f, 0));
+		mover.InteractIcon = Obj("Vent Icon", null, new Vector3(2.5f, 1.5f, 0), vent);
+		mover.MovingTime = 2;
+		mover.EndPos = new Vector2(14, 1);
+		mover.Poosers = new[] { new Vector3(2.5f, 0.5f, 0), new Vector3(2.5f, 4, 0), new Vector3(13, 4, 0), new Vector3(14, 1, 0) }
+			.Select((at, i) => Obj("Vent Point " + i, null, at).transform).ToArray();
+		mover.UsingSound = mover.ExittingSound = mover.SpinSound = Silence;
+		mover.ClankSounds = new[] { Silence };
+		mover.MinClankTime = 0.3f;
+		mover.MaxClankTime = 0.6f;
+
+		GameObject door = Obj("Lab Door", null, new Vector3(19, 1, 0));
+		Box(door, new Vector3(2, 2, 2), true).enabled = false;
+		door.AddComponent<AudioSource>();
+		var lab = door.AddComponent<LabDoorsScr>();
+		lab.Bulb = Obj("Door Bulb", null, new Vector3(19, 2.5f, 0), door).AddComponent<tk2dSprite>();
+		lab.RedColor = new Color(1, 0, 0, 1);
+		lab.GreenColor = new Color(0, 1, 0, 1);
+		lab.DoorPref = "FactoryConsoleDoor";
+		lab.OpeningSound = lab.ClosingSound = Silence;
+		lab.Anims = new[] { "Lab Door Closed", "Lab Door Opening", "Lab Door Open", "Lab Door Closing" }.Select(n => new StringsBuilder(n, n)).ToList();
+		Animated(door, Library(lab.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Once));
+
+		GameObject console = Obj("Door Console", null, new Vector3(15.5f, 0.5f, 0));
+		Box(console, new Vector3(1.5f, 1, 2), true);
+		var styles = console.AddComponent<FactoryDoorConsoleScr>();
+		styles.Letters = styles.Letters2 = styles.Letters3 = new GUIStyle();
+		var keys = console.AddComponent<FactorySecondConsoleScr>();
+		keys.OpenManager = Obj("Door Opened");
+		keys.OpenManager.SetActive(false);
+		keys.ActionIcon = Obj("Console Icon", null, new Vector3(15.5f, 1.5f, 0), console);
+		keys.DoorPref = lab.DoorPref;
+		keys.Door = door;
+		keys.Passwords = new[] { "ab", "42" };
+		keys.CorrectPasswords = new bool[2];
+		keys.BootingSound = keys.CorrectEnterSound = keys.IncorrectEnterSound = Silence;
+		keys.KeysSound = new[] { Silence };
+		keys.Letters4 = new GUIStyle();
+		keys.OffsetY = 10;
+		keys.Rects = keys.Passwords.Select(w => new RectListBuilder { RectsList = w.Select((c, i) => new BaseRectsBuilder { IndiRects = new Rect(900 + 60 * i, 700, 0, 0) }).ToList() }).ToList();
+		keys.ConsoleSkin = new GUISkin { customStyles = new[] { new GUIStyle { name = "Filter" } } };
+		keys.ConsoleSkin.customStyles[0].normal.background = Blank;
+		keys.HeaderRect = new Rect(1024, 300, 0, 0);
+		keys.SubRect = new Rect(1024, 400, 0, 0);
+		keys.LowerRect = new Rect(1024, 1000, 0, 0);
 	}
 }

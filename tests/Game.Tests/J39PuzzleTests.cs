@@ -348,4 +348,99 @@ public class J39PuzzleTests : EngineTest
 		Assert.Equal(LavaTimedUpperDowner.GoingDirection.GoingUp, timer.Direction);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	/// <summary>Types a letter a frame (the console takes one a frame), then presses the given key.</summary>
+	static void TypeKeys(string text, string then = "return")
+	{
+		foreach (char c in text)
+		{
+			Host.Type(c.ToString());
+			Host.Step();
+		}
+		Host.Press(then);
+		Host.Step(2);
+	}
+
+	static void UseVentAndWalkToConsole()
+	{
+		Host.StepSeconds(1.5f);
+		Walk(1, 0.7f);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+	}
+
+	[Fact]
+	public void TheVentCarriesTheHiddenPlayerAcrossAndTheConsoleOpensTheDoorAfterBothPasswords()
+	{
+		Enter(Scenes.FactoryVent);
+		UseVentAndWalkToConsole();
+		var vent = Object.FindObjectOfType<FactoryVentMoverScr>();
+		Assert.Equal(FactoryVentMoverScr.Staters.Moving, vent.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		Assert.False(Player.GetComponent<Renderer>().enabled);
+		Assert.Same(vent.CameraAnchorObjt, Object.FindObjectOfType<Character_Follow>().OtherToFollow);
+		Host.StepSeconds(1);
+		Assert.Equal(4f, Player.transform.position.y, 1);
+		StepUntil(() => vent.CurrState == FactoryVentMoverScr.Staters.Idle, 2);
+		Assert.Equal(new Vector3(14, 1, 0), Player.transform.position);
+		Assert.True(Player.GetComponent<Renderer>().enabled);
+		Assert.Equal(RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ, Player.GetComponent<Rigidbody>().constraints);
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, Object.FindObjectOfType<Character_Follow>().CurrentStates);
+
+		Walk(1, 0.3f);
+		var console = Object.FindObjectOfType<FactorySecondConsoleScr>();
+		var door = Object.FindObjectOfType<LabDoorsScr>();
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal(FactorySecondConsoleScr.Staters.Using, console.CurrState);
+		// a wrong password sends the player back out, the door still locked
+		TypeKeys("ac");
+		Assert.Equal(FactorySecondConsoleScr.Staters.Idle, console.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		TypeKeys("AB");
+		Assert.True(console.CorrectPasswords[0]);
+		Assert.Equal(FactorySecondConsoleScr.Staters.Using, console.CurrState);
+		TypeKeys("42");
+		Assert.Equal(FactorySecondConsoleScr.Staters.Inactive, console.CurrState);
+		Assert.Equal(1, PlayerPrefs.GetInt("FactoryConsoleDoor"));
+		Assert.True(GameObject.Find("Door Opened").activeSelf);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Walk(1, 1.2f);
+		StepUntil(() => door.CurrDoorState == LabDoorsScr.DoorStaters.Opened, 2);
+
+		Enter(Scenes.FactoryVent);
+		Host.Step(3);
+		Assert.Equal(FactorySecondConsoleScr.Staters.Inactive, Object.FindObjectOfType<FactorySecondConsoleScr>().CurrState);
+		Assert.Equal(LabDoorsScr.DoorStaters.StandBy, Object.FindObjectOfType<LabDoorsScr>().CurrDoorState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void BackspaceClearsALetterOrLeavesTheConsoleWhichResumesAtTheFirstUnsolvedPassword()
+	{
+		Enter(Scenes.FactoryVent);
+		UseVentAndWalkToConsole();
+		Host.StepSeconds(2.5f);
+		Walk(1, 0.3f);
+		var console = Object.FindObjectOfType<FactorySecondConsoleScr>();
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		TypeKeys("ab");
+		TypeKeys("4x", "backspace");
+		Assert.Equal("4 ", new string(console.DispCharArrayer));
+		TypeKeys("", "backspace");
+		Assert.Equal(FactorySecondConsoleScr.Staters.Using, console.CurrState);
+		TypeKeys("", "backspace");
+		Assert.Equal(FactorySecondConsoleScr.Staters.Idle, console.CurrState);
+		Assert.Equal(LabDoorsScr.DoorStaters.Locked, Object.FindObjectOfType<LabDoorsScr>().CurrDoorState);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Contains(Host.Drawn, d => d.Text == "Input Password Number 2");
+		Assert.Equal("  ", new string(console.DispCharArrayer));
+		TypeKeys("42");
+		Assert.Equal(FactorySecondConsoleScr.Staters.Inactive, console.CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
 }
