@@ -22,6 +22,7 @@ public static partial class Scenes
 		Host.RegisterScene(FightRoom, BuildFightRoom);
 		Host.RegisterScene(HazardsRoom, BuildHazardsRoom);
 		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
+		RegisterCombatEnemyScenes();
 		FightWatches();
 		HazardWatch();
 	}
@@ -60,7 +61,7 @@ public static partial class Scenes
 	/// </summary>
 	static void FightWatches()
 	{
-		System.Func<bool> here = () => Application.loadedLevelName == FightRoom || Application.loadedLevelName == EnemiesRoom;
+		System.Func<bool> here = () => Application.loadedLevelName == FightRoom || Application.loadedLevelName.StartsWith(EnemiesRoom);
 		Watches.Add(() =>
 		{
 			if (!here()) return null;

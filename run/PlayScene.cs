@@ -573,6 +573,10 @@ public static partial class Scenes
 		flash.Pieces[0].AddComponent<FlashyStaminaFabPieceScr>();
 		flash.Pieces[0].SetActive(false);
 		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
+		// J23: the sparks a strike throws off an enemy it cannot hurt (a Volcanoid up, a bomb turned)
+		moves.SparksEffect = Effects("Sparks", go);
+		moves.SparkEffectLight = moves.SparksEffect.GetComponent<Light>();
+		moves.SparksParticles = moves.SparksEffect.GetComponent<ParticleSystem>();
 		return go;
 	}
 }

@@ -937,6 +937,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 
 				InCombat=false;
 			}
+			CombatJoinCheckM();
 			
 			// ItzySpider, Monitor and Interacting have no roaming step here; PolaDroid and
 			// MaskedKid use their own idle methods.
@@ -980,13 +981,14 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 
 	/// <summary>
 	/// Joins the fight the player has started against this enemy: once the player is Fighting with
-	/// this object as its touched enemy, the enemy enters combat too.
+	/// this object as its touched enemy, the enemy enters combat too, touching or not (its roaming
+	/// walks it home the frame the player stops exploring).
 	/// </summary>
-	void OnCollisionStay(Collision Bollision)
+	void CombatJoinCheckM()
 	{
-		if(!InCombat && Bollision.gameObject.tag=="Player" && TypeOfEnemy!=TypesOfEnemies.Interacting)
+		if(!InCombat && TypeOfEnemy!=TypesOfEnemies.Interacting)
 		{
-			Explore_Movement Explorer= Bollision.gameObject.GetComponent<Explore_Movement>();
+			Explore_Movement Explorer= Player.GetComponent<Explore_Movement>();
 			if(Explorer.Over_State==Explore_Movement.Player_States.Fighting && Explorer.TouchedEnemy==gameObject)
 			{
 				MakeCombatStartM();

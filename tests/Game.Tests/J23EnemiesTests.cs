@@ -47,4 +47,116 @@ public class J23EnemiesTests : EngineTest
 		}
 		Assert.Empty(Host.Exceptions);
 	}
+
+	EnemyHealthPointsScript Enter(string scene, string name)
+	{
+		PlayerPrefs.SetInt("TempMaxHealth", 40);
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(scene);
+		Host.StepSeconds(1.5f);
+		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+		return GameObject.Find(name).GetComponent<EnemyHealthPointsScript>();
+	}
+
+	/// <summary>Walks right until the player is in the foe's reach, then stands and lets it come.</summary>
+	void IntoReach(EnemyHealthPointsScript foe)
+	{
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => Moves.transform.position.x > foe.transform.position.x - 2.9f, 8);
+		Host.SetAxis("X axis", 0);
+	}
+
+	/// <summary>Strikes whenever the player may until the fight is over.</summary>
+	void StrikeUntilWon()
+	{
+		while (Moves.Over_State == Explore_Movement.Player_States.Fighting)
+		{
+			StepUntil(() => Moves.Over_State != Explore_Movement.Player_States.Fighting || Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
+			Host.Press("joystick button 2");
+			Host.StepSeconds(1);
+		}
+	}
+
+	[Fact]
+	public void MonkanBeeBoopAndPartyGhostChaseBiteAndFallAndAVolcanoidIsHitOnlyWornOut()
+	{
+		foreach (EnemyHealthPointsScript.TypesOfEnemies type in Scenes.Roster2)
+		{
+			EnemyHealthPointsScript foe = type == Scenes.Roster2[0] ? Enter(Scenes.EnemiesRoom2, type.ToString()) : GameObject.Find(type.ToString()).GetComponent<EnemyHealthPointsScript>();
+			float home = foe.transform.position.x;
+			IntoReach(foe);
+			StepUntil(() => foe.InCombat, 3);
+			Assert.Same(foe.gameObject, Moves.TouchedEnemy);
+			Assert.True(foe.transform.position.x < home - 0.5f, type + " did not come on");
+			int health = Moves.Lifer.CurrentHealth;
+			StepUntil(() => Moves.Lifer.CurrentHealth < health, 5);
+			Assert.Equal(health - 2, Moves.Lifer.CurrentHealth);
+			if (type == EnemyHealthPointsScript.TypesOfEnemies.Volcanoid)
+			{
+				// one attack wears it out: it lies in SecondaryIdle, then gets up and a strike only throws sparks
+				StepUntil(() => foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondaryIdle, 3);
+				StepUntil(() => foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.Prepping, 3);
+				StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 3);
+				Host.Press("joystick button 2");
+				Host.StepSeconds(1);
+				Assert.Equal(4, foe.HP);
+			}
+			StrikeUntilWon();
+			Assert.True(foe.HP <= 0, type + " was not beaten");
+			Host.StepSeconds(2.2f);
+		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheItzySpiderHangsClimbingAndDroppingAndFightsWhoWalksIntoIt()
+	{
+		EnemyHealthPointsScript itzy = Enter(Scenes.EnemiesRoom3, "ItzySpider");
+		float low = 9, high = -9;
+		for (int i = 0; i < 200; i++)
+		{
+			Host.Step();
+			low = System.Math.Min(low, itzy.transform.position.y);
+			high = System.Math.Max(high, itzy.transform.position.y);
+		}
+		// between 0.5 under where it hangs and 0.55 over, never roaming sideways
+		Assert.InRange(low, 0.45f, 0.56f);
+		Assert.InRange(high, 1.5f, 1.6f);
+		Assert.Equal(4, itzy.transform.position.x, 3);
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => itzy.InCombat, 10);
+		Host.SetAxis("X axis", 0);
+		float y = itzy.transform.position.y;
+		int health = Moves.Lifer.CurrentHealth;
+		StepUntil(() => Moves.Lifer.CurrentHealth < health, 5);
+		Assert.Equal(y, itzy.transform.position.y, 3);
+		StrikeUntilWon();
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TwoEnemiesStandingTogetherFightThePlayerOneAfterTheOther()
+	{
+		EnemyHealthPointsScript front = Enter(Scenes.EnemiesRoom3, "Front Aminowana");
+		var back = GameObject.Find("Back Aminowana").GetComponent<EnemyHealthPointsScript>();
+		// both come on, the back one stopping behind the front one
+		Host.SetAxis("X axis", -1);
+		StepUntil(() => Moves.transform.position.x < -2.1f, 3);
+		Host.SetAxis("X axis", 0);
+		StepUntil(() => front.InCombat, 3);
+		Assert.True(back.transform.position.x > -5 + 0.1f);
+		Assert.True(back.transform.position.x < front.transform.position.x - 0.7f);
+		// while the player fights the front one, the back one keeps out of it and goes back to where it stood
+		StepUntil(() => back.transform.position.x <= -4.95f, 4);
+		Assert.False(back.InCombat);
+		StrikeUntilWon();
+		Assert.True(front.HP <= 0);
+		// the fight won, the back one comes on at once and the next fight starts where the player stands
+		float x = Moves.transform.position.x;
+		StepUntil(() => back.InCombat, 4);
+		Assert.Same(back.gameObject, Moves.TouchedEnemy);
+		Assert.Equal(x, Moves.transform.position.x, 1);
+		StrikeUntilWon();
+		Assert.Empty(Host.Exceptions);
+	}
 }
