@@ -1,10 +1,17 @@
 // The start's scenes for J23 enemies act: the enemy types the first enemies room leaves out, each as its code reads it.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	/// <summary>J23: named after the job, as the first enemies room.</summary>
 	public const string EnemiesRoom2 = "Enemies Room 2", EnemiesRoom3 = "Enemies Room 3";
+
+	/// <summary>J23: the factory's robot enemies (ItormonHelperScr), named after the job.</summary>
+	public const string FactoryEnemiesRoom = "Enemies Room Factory";
+
+	/// <summary>The pref the Poladroid's ItormonHelperScr sets when it is beaten and reads on arrival.</summary>
+	public const string PoladroidPref = "Poladroid1Defeated";
 
 	/// <summary>The types of the second room that run the shared roam, chase and attack cycle, left to right.</summary>
 	public static readonly EnemyHealthPointsScript.TypesOfEnemies[] Roster2 =
@@ -17,6 +24,8 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(EnemiesRoom2, BuildEnemiesRoom2);
 		Host.RegisterScene(EnemiesRoom3, BuildEnemiesRoom3);
+		Host.RegisterScene(FactoryEnemiesRoom, BuildFactoryEnemiesRoom);
+		ProjectileWatch();
 	}
 
 	/// <summary>
@@ -72,5 +81,137 @@ public static partial class Scenes
 
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Front Aminowana", -4);
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Back Aminowana", -5);
+	}
+
+	/// <summary>
+	/// J23: a Poladroid hovering at x = 4 on the factory floor (tagged "Floor", which its bomb and its broken body land
+	/// on), with its two fans. In a fight it waits 0.5 to 1.5 s, then drops a bomb or points its laser; a bomb falls, rolls
+	/// to the player, counts down 3 s (strikes turn it) and fires one to four lasers, hurting a player in one; while a
+	/// bomb is out the laser's end brings a white flash that hurts a player who does not duck. Beaten, it breaks, sets
+	/// its pref, and is broken again on the next arrival.
+	/// </summary>
+	static void BuildFactoryEnemiesRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		Box(Obj("Factory Floor", "Floor", new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
+		EnemyHealthPointsScript pola = Foe("Poladroid", EnemyHealthPointsScript.TypesOfEnemies.PolaDroid, new Vector3(4, 0.9f, 0), 6);
+		GameObject go = pola.gameObject;
+		go.GetComponent<Rigidbody>().useGravity = false;
+		// its hover clip (2 s) plays once and is played again; a laser pointed (Hinting) while a bomb is out ends with it
+		tk2dSpriteAnimationClip hover = go.GetComponent<tk2dSpriteAnimator>().Library.clips[0];
+		hover.wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
+		hover.frames = Enumerable.Range(0, 20).Select(_ => new tk2dSpriteAnimationFrame()).ToArray();
+		pola.ChaseSpeed = 1;
+		pola.AttackTimes = new[] { 0.5f, 1.5f };
+		pola.Values[15].ParamValue = pola.Values[16].ParamValue = 1;
+		pola.BlowParticles = LaserPoint("Pointer", go);
+		pola.ProjectilePrefab = Host.MakePrefab(Bomb()).transform;
+		var flash = Obj("Poladroid Flash").AddComponent<PoladroidFlashFabScr>();
+		for (int i = 0; i < 7; i++) flash.Values.Add(new FloatsBuilder("Value " + i, 0));
+		flash.Values[3].ParamValue = flash.Values[6].ParamValue = 0.1f;
+		flash.Values[4].ParamValue = flash.Values[5].ParamValue = 0.5f;
+		flash.WhiteFilter = Blank;
+		flash.Damage = 1;
+		flash.StaminaRegen = 2;
+		flash.MaxOppacity = 0.8f;
+		pola.SecondaryProjectileFab = Host.MakePrefab(flash.gameObject).transform;
+		foreach (var side in new[] { PoladroidFanScr.Sides.LeftFan, PoladroidFanScr.Sides.RightFan })
+		{
+			GameObject fanObj = Obj(side.ToString(), null, default, go);
+			fanObj.transform.localPosition = new Vector3(side == PoladroidFanScr.Sides.LeftFan ? -0.4f : 0.4f, 0.3f, 0.01f);
+			Animated(fanObj, Library(new[] { "Fan", "Fan Stun", "Fan Broken" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+			var fan = fanObj.AddComponent<PoladroidFanScr>();
+			fan.NormalAnim = "Fan";
+			fan.StunAnim = "Fan Stun";
+			fan.BrokenAnim = "Fan Broken";
+			fan.MinRottTime = fan.MaxRottTime = 0.5f;
+			fan.MinRottOffset = fan.MaxRottOffset = 20;
+			fan.Curver = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+			fan.FanSide = side;
+		}
+		var robot = go.AddComponent<ItormonHelperScr>();
+		robot.EnemType = ItormonHelperScr.FactoryEnemies.Poladroid;
+		robot.DefeatedPref = PoladroidPref;
+		robot.DefeatedAnim = robot.DrownedAnim = "Poladroid Broken";
+		go.GetComponent<tk2dSpriteAnimator>().Library.clips = go.GetComponent<tk2dSpriteAnimator>().Library.clips.Append(Library(new[] { robot.DefeatedAnim }, tk2dSpriteAnimationClip.WrapMode.Loop).clips[0]).ToArray();
+		// the body a broken robot keeps once its capsule and box turn to triggers (to be walked through and talked to)
+		robot.FinalColl = Obj("Final Collider", null, default, go);
+		robot.FinalColl.transform.localPosition = Vector3.zero;
+		Box(robot.FinalColl, new Vector3(0.6f, 0.6f, 0.6f), false);
+		robot.BoxerColl = go.GetComponent<BoxCollider>();
+		robot.TalkIcon = Obj("Talk Icon", null, new Vector3(0, 1, 0), go);
+		robot.ToDisable = new[] { pola.BlowParticles };
+		robot.RayMask = ~0;
+		robot.LineDist = 0.6f;
+		for (int i = 0; i < 2; i++) robot.Sounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
+		go.GetComponent<DeadEnemyScript>().GivenEXP = 20;
+	}
+
+	/// <summary>A laser point: a beam (tiled sprite) that grows 0.1 a frame to 2, holds 0.5 s and shrinks back.</summary>
+	static GameObject LaserPoint(string name, GameObject parent, float turn = 0)
+	{
+		GameObject go = Obj(name, null, default, parent);
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localRotation = Quaternion.Euler(0, 0, turn);
+		var point = go.AddComponent<PoladroidBombLaserPointScr>();
+		for (int i = 0; i < 9; i++) point.Values.Add(new FloatsBuilder("Value " + i, 0));
+		point.Values[3].ParamValue = point.Values[8].ParamValue = 0.1f;
+		point.Values[4].ParamValue = 1;
+		point.Values[6].ParamValue = 2;
+		point.Values[7].ParamValue = 0.5f;
+		point.LaserObjt = Obj("Beam", null, default, go);
+		point.LaserObjt.AddComponent<tk2dTiledSprite>();
+		point.LaserObjt.SetActive(false);
+		return go;
+	}
+
+	/// <summary>
+	/// The Poladroid's bomb: it shows for 0.2 s, falls, rolls at 2 to within 0.5 of the player, counts down 3 s (a
+	/// sword strike turns it 30 to 60 degrees) and fires the laser points of its layout (up, right, down, left), each
+	/// hurting 2 once; a bomb that never hit gives the player 2 stamina.
+	/// </summary>
+	static GameObject Bomb()
+	{
+		GameObject go = Obj("Poladroid Bomb");
+		go.AddComponent<Rigidbody>();
+		go.AddComponent<SphereCollider>().radius = 0.15f;
+		go.AddComponent<AudioSource>();
+		var bomb = go.AddComponent<PoladroidBombFabScr>();
+		string[] clips = { "Bomb Spawn", "Bomb Top", "Bomb Top Right", "Bomb Top Bottom", "Bomb Almost Full", "Bomb Full", "Bomb Boom" };
+		foreach (string clip in clips) bomb.BaseAnims.Add(new StringsBuilder(clip, clip));
+		// all loop but the explosion, whose end recycles the bomb
+		Animated(go, Library(clips, tk2dSpriteAnimationClip.WrapMode.Loop)).Library.clips[6].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
+		for (int i = 0; i < 15; i++) bomb.Values.Add(new FloatsBuilder("Value " + i, 0));
+		bomb.Values[3].ParamValue = 0.2f;
+		bomb.Values[4].ParamValue = 0.5f;
+		bomb.Values[5].ParamValue = 2;
+		bomb.Values[6].ParamValue = 180;
+		bomb.Values[7].ParamValue = bomb.Values[8].ParamValue = 3;
+		bomb.Values[9].ParamValue = bomb.Values[11].ParamValue = 30;
+		bomb.Values[10].ParamValue = bomb.Values[12].ParamValue = 60;
+		bomb.Values[13].ParamValue = 3;
+		for (int i = 0; i < 6; i++) bomb.Sound.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
+		bomb.ShootingPoints = Enumerable.Range(0, 4).Select(i => LaserPoint("Laser " + i, go, -90 * i)).ToArray();
+		bomb.Damage = 2;
+		bomb.StaminaRestore = 2;
+		bomb.HitMeObjt = Obj("Hit Me", null, default, go);
+		bomb.HitMeOffset = new Vector3(0, 0.3f, 0);
+		GameObject count = Obj("Countdown", null, new Vector3(0, 0.3f, 0), go);
+		count.AddComponent<UnityEngine.UI.Text>();
+		count.AddComponent<PolaBombNumberScr>().BombScr = bomb;
+		return go;
+	}
+
+	/// <summary>What the enemies rooms show besides the fight: the projectiles out (state) and a robot's own state.</summary>
+	static void ProjectileWatch()
+	{
+		Watches.Add(() =>
+		{
+			if (!Application.loadedLevelName.StartsWith(EnemiesRoom)) return null;
+			var shown = Object.FindObjectsOfType<PoladroidBombFabScr>().Select(b => "bomb " + b.CurrState)
+				.Concat(Object.FindObjectsOfType<PoladroidFlashFabScr>().Select(f => "flash " + f.CurrState))
+				.Concat(Object.FindObjectsOfType<ItormonHelperScr>().Select(r => r.name + " " + r.CurrOverState)).ToArray();
+			return shown.Length == 0 ? null : string.Join(" | ", shown);
+		});
 	}
 }

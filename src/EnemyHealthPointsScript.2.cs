@@ -1014,6 +1014,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     /// </summary>
     private void MakeCombatPoladroidPrepM(bool Resetti)
     {
+        // A handler left from the state it leaves (the flash's, when no bomb was out) must not
+        // fire at the end of the hover clip.
+        EnemyAnimator.AnimationCompleted = null;
         Trackington.MakeAnimPlay(EnemyAnimator, Anims[0].Text);
         if (Resetti)
         {

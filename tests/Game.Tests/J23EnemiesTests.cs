@@ -159,4 +159,32 @@ public class J23EnemiesTests : EngineTest
 		StrikeUntilWon();
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ThePoladroidDropsABombThatRollsUpCountsDownAndFiresAndFlashesWhileTheBombIsOut()
+	{
+		EnemyHealthPointsScript pola = Enter(Scenes.FactoryEnemiesRoom, "Poladroid");
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => pola.InCombat, 5);
+		Host.SetAxis("X axis", 0);
+		StepUntil(() => Object.FindObjectOfType<PoladroidBombFabScr>() != null, 5);
+		var bomb = Object.FindObjectOfType<PoladroidBombFabScr>();
+		// it lands on the factory floor and stops by the player, then counts down and fires
+		StepUntil(() => bomb.CurrState == PoladroidBombFabScr.Staters.Arrived, 3);
+		Assert.InRange(bomb.transform.position.x - Moves.transform.position.x, -0.5f, 0.5f);
+		Assert.InRange(bomb.transform.position.y, 0.1f, 0.2f);
+		StepUntil(() => bomb.CurrState == PoladroidBombFabScr.Staters.Shooting, 4);
+		Assert.Contains(bomb.ShootingPoints, p => p.GetComponent<PoladroidBombLaserPointScr>().CurrState != PoladroidBombLaserPointScr.Staters.Inactive);
+		// the laser it points while the bomb is out ends in a white flash, which hurts a player standing up
+		int health = Moves.Lifer.CurrentHealth;
+		StepUntil(() => Object.FindObjectOfType<PoladroidFlashFabScr>() != null, 4);
+		Assert.True(bomb.gameObject.activeSelf);
+		StepUntil(() => Moves.Lifer.CurrentHealth < health, 1);
+		Assert.Equal(health - 1, Moves.Lifer.CurrentHealth);
+		// the bomb goes back to its pool; the next comes from the same one
+		StepUntil(() => !bomb.gameObject.activeSelf, 3);
+		StepUntil(() => bomb.gameObject.activeSelf, 10);
+		Assert.Single(Object.FindObjectsOfType<PoladroidBombFabScr>());
+		Assert.Empty(Host.Exceptions);
+	}
 }

@@ -66,4 +66,43 @@ public class J24DefeatTests : EngineTest
 		Assert.Equal("Aminowana", Moves.TouchedEnemy.name);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ABeatenRobotSetsItsPrefAndIsBrokenOnTheNextArrival()
+	{
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(Scenes.FactoryEnemiesRoom);
+		Host.StepSeconds(1.5f);
+		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+		var robot = GameObject.Find("Poladroid").GetComponent<ItormonHelperScr>();
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Fighting, 4);
+		Host.SetAxis("X axis", 0);
+		while (Moves.Over_State == Explore_Movement.Player_States.Fighting)
+		{
+			StepUntil(() => Moves.Over_State != Explore_Movement.Player_States.Fighting || Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
+			Host.Press("joystick button 2");
+			Host.StepSeconds(1);
+		}
+		// its own defeat: the pref, 20 experience, the victory effect, and the broken body falling to the floor
+		Assert.Equal(ItormonHelperScr.OverStaters.BrokenIdle, robot.CurrOverState);
+		Assert.Equal(1, PlayerPrefs.GetInt(Scenes.PoladroidPref));
+		Assert.Equal(20, PlayerPrefs.GetInt("LevelEXP"));
+		Assert.True(Camera.main.GetComponent<CombatEnderEffectScr>().enabled);
+		Host.StepSeconds(1);
+		Assert.InRange(robot.transform.position.y, 0.25f, 0.35f);
+
+		// back again, it lies broken: no fight when the player walks into it
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(Scenes.FactoryEnemiesRoom);
+		Host.StepSeconds(1.5f);
+		robot = GameObject.Find("Poladroid").GetComponent<ItormonHelperScr>();
+		Assert.Equal(ItormonHelperScr.OverStaters.BrokenIdle, robot.CurrOverState);
+		Assert.False(robot.GetComponent<EnemyHealthPointsScript>().enabled);
+		Host.SetAxis("X axis", 1);
+		Host.StepSeconds(3);
+		Assert.True(Moves.transform.position.x > robot.transform.position.x);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
 }
