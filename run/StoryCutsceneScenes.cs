@@ -1,17 +1,49 @@
 // J40 cutscenes and endings: the end of the demo ("End Demo Scene", the scene Explore_Movement names for it) with its
-// credits; only the objects and inspector values their scripts read.
+// credits, and the cutscenes, each in a scene of its own; only the objects and inspector values their scripts read.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door";
 
 	static void RegisterCutsceneScenes()
 	{
 		Host.RegisterScene(EndDemo, BuildEndDemo);
 		Watches.Add(() => Object.FindObjectOfType<EndDemoScr>() is EndDemoScr e ? "end demo " + e.CurrState + ", credits " + e.DemoCreditsScr.CurrState : null);
+		Host.RegisterScene(FactoryDoor, BuildFactoryDoor);
+		Watches.Add(() => Object.FindObjectOfType<FactoryFirstDoorCutsceneManager>() is FactoryFirstDoorCutsceneManager f ? "factory door cutscene " + f.CurrState : null);
+		Watches.Add(() => GameObject.Find("Lab Door")?.GetComponent<LabDoorsScr>() is LabDoorsScr d ? "lab door " + d.CurrDoorState + (d.Bulb.color == d.GreenColor ? ", green" : ", red") : null);
 	}
+
+	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
+	static DialogScript Bubble(string name, GameObject parent = null)
+	{
+		GameObject go = Obj(name, null, default, parent);
+		go.AddComponent<AudioSource>();
+		DialogScript talk = Talker(go);
+		talk.BounceTime = 0.3f;
+		return talk;
+	}
+
+	/// <summary>One talk of a cutscene: each line "Speaker: words".</summary>
+	static DialogPrefChooserScript Lines(params string[] lines)
+	{
+		var talk = new DialogPrefChooserScript();
+		foreach (string line in lines)
+		{
+			int colon = line.IndexOf(": ");
+			talk.Dialogs.Add(new DialogBuilder { Name = line.Substring(0, colon), Line1 = line.Substring(colon + 2) });
+		}
+		return talk;
+	}
+
+	static List<FloatsBuilder> Floats(params float[] values) => values.Select((v, i) => new FloatsBuilder("Val " + i, v)).ToList();
+
+	static List<StringsBuilder> Names(params string[] clips) => clips.Select(c => new StringsBuilder(c, c)).ToList();
+
+	static Character_Follow Follower => GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
 
 	/// <summary>A TextMesh (with its renderer) that starts clear.</summary>
 	static TextMesh Clear(string name, string text, GameObject parent)
@@ -92,5 +124,54 @@ public static partial class Scenes
 			return item;
 		}).ToArray();
 		end.DemoCreditsScr = roll;
+	}
+
+	/// <summary>
+	/// The factory's first door: walking right into the trigger, the player lands and talks with the grey kid; Tim walks
+	/// in during the talk, works the console, talks, and the door opens; Tim leaves and fades, the grey kid talks,
+	/// walks through and fades, the door closes, and once the closing ends the door is powered (pref FactoryFirstDoor)
+	/// and the cutscene marked seen (FactoryFirstDoorCutscene).
+	/// </summary>
+	static void BuildFactoryDoor()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject go = Obj("Factory First Door Cutscene", null, new Vector3(3, 1, 0));
+		Box(go, new Vector3(1, 2, 2), true);
+		var cut = go.AddComponent<FactoryFirstDoorCutsceneManager>();
+		cut.CutscenePref = new PrefsBuilderScript("FactoryFirstDoorCutscene", 1);
+		cut.Anims = Names("Grey Idle", "Tim Idle", "Tim Walk", "Door Opening", "Grey Walk", "Door Closing");
+		cut.GrayKid = Obj("Grey Kid", null, new Vector3(5, 0.5f, 0));
+		Animated(cut.GrayKid, Library(new[] { "Grey Idle", "Grey Walk" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		cut.Timothy = Obj("The Tims", null, new Vector3(-6, 0.5f, 0));
+		Animated(cut.Timothy, Library(new[] { "Tim Idle", "Tim Walk" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		cut.Timothy.AddComponent<TheTimsAnimsScr>().enabled = false;
+		cut.Timothy.SetActive(false);
+		cut.DoorObjt = Obj("Lab Door", null, new Vector3(10, 1, 0));
+		Box(cut.DoorObjt, new Vector3(2, 2, 2), true);
+		var door = cut.DoorObjt.AddComponent<LabDoorsScr>();
+		door.Anims = Names("Door Closed", "Door Open Up", "Door Open", "Door Close Down");
+		Animated(cut.DoorObjt, Library(door.Anims.Select(a => a.Text).Concat(new[] { "Door Opening", "Door Closing" }), tk2dSpriteAnimationClip.WrapMode.Once));
+		door.Bulb = Obj("Bulb", null, new Vector3(10, 2.5f, 0), cut.DoorObjt).AddComponent<tk2dSprite>();
+		door.RedColor = new Color(1, 0, 0, 1);
+		door.GreenColor = new Color(0, 1, 0, 1);
+		door.DoorPref = "FactoryFirstDoor";
+		door.OpeningSound = door.ClosingSound = Silence;
+		cut.CameraMan = Follower;
+		cut.DialogObjt = Bubble("Factory Door Talk").gameObject;
+		cut.Timothy.GetComponent<TheTimsAnimsScr>().Dialogger = cut.DialogObjt.GetComponent<DialogScript>();
+		cut.Timothy.GetComponent<TheTimsAnimsScr>().TimNames = new[] { "Tim" };
+		cut.Timothy.GetComponent<TheTimsAnimsScr>().TimboldtNames = new[] { "Timbolt" };
+		cut.AnchorObjt = Obj("Camera Anchor");
+		// [3] [4] the cutscene camera's distance and height; Tim comes in at line [7], walks to the console at x [8]
+		// at [9] a second, works [10] s, leaves to x [11]; fades [12] alpha a second; the grey kid leaves to x [13] at [14]
+		cut.Values = Floats(0, 0, 0, 6, 1, 0, 0, 1, 8, 4, 1, 12, 2, 12, 3);
+		cut.Dialogs = new List<DialogPrefChooserScript>
+		{
+			Lines("Grey Kid: Locked.", "Grey Kid: Tim!"),
+			Lines("Tim: Power on.", "Timbolt: Go!"),
+			Lines("Grey Kid: Follow me."),
+			Lines("Masked Kid: Wait!"),
+		};
+		cut.Sound = Clips(4);
 	}
 }

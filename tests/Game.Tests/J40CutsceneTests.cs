@@ -81,6 +81,71 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	/// <summary>Enters a cutscene's scene from the playable room, as `scene NAME` does, and lets the player land.</summary>
+	static GameObject Enter(string scene)
+	{
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(scene);
+		Host.StepSeconds(1.5f);
+		return GameObject.FindWithTag("Player");
+	}
+
+	static Explore_Movement Explorer => GameObject.FindWithTag("Player").GetComponent<Explore_Movement>();
+
+	/// <summary>Walks right (or left) for the given seconds.</summary>
+	static void Walk(float seconds, float axis = 1)
+	{
+		Host.SetAxis("X axis", axis);
+		Host.StepSeconds(seconds);
+		Host.SetAxis("X axis", 0);
+	}
+
+	/// <summary>Waits for the dialog to open, then presses the talk button until it has closed.</summary>
+	static void Talk(DialogScript dialog, float opensWithin = 5)
+	{
+		StepUntil(() => dialog.enabled, opensWithin);
+		for (int i = 0; i < 20 && dialog.enabled; i++)
+		{
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.2f);
+		}
+		StepUntil(() => !dialog.enabled, 1);
+	}
+
+	[Fact]
+	public void TheFactoryDoorCutscenePowersTheDoorOnceItHasClosedBehindTheGreyKidAndNeverPlaysAgain()
+	{
+		Enter(Scenes.FactoryDoor);
+		var cut = Object.FindObjectOfType<FactoryFirstDoorCutsceneManager>();
+		var door = cut.DoorObjt.GetComponent<LabDoorsScr>();
+		DialogScript talk = cut.DialogObjt.GetComponent<DialogScript>();
+		Walk(1);
+		Assert.Equal(FactoryFirstDoorCutsceneManager.Staters.FirstTalking, cut.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Talk(talk);
+		Assert.True(cut.Timothy.activeSelf);
+		Talk(talk, 8);
+		Assert.Equal(door.GreenColor, door.Bulb.color);
+		Talk(talk, 5);
+		Assert.Equal(0, PlayerPrefs.GetInt("FactoryFirstDoor"));
+		Assert.False(cut.Timothy.activeSelf);
+		Talk(talk, 5);
+		Assert.False(cut.GrayKid.activeSelf);
+		StepUntil(() => !cut.enabled, 2);
+		Assert.Equal(1, PlayerPrefs.GetInt("FactoryFirstDoor"));
+		Assert.Equal(1, PlayerPrefs.GetInt("FactoryFirstDoorCutscene"));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+
+		// the powered door opens for the player; back in the scene, the cutscene is gone
+		Walk(1.8f);
+		StepUntil(() => door.CurrDoorState == LabDoorsScr.DoorStaters.Opened, 1);
+		Host.LoadScene(Scenes.FactoryDoor);
+		Host.Step(2);
+		Assert.Null(Object.FindObjectOfType<FactoryFirstDoorCutsceneManager>());
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
