@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -15,6 +15,8 @@ public static partial class Scenes
 		Host.RegisterScene(FactoryDoor, BuildFactoryDoor);
 		Watches.Add(() => Object.FindObjectOfType<FactoryFirstDoorCutsceneManager>() is FactoryFirstDoorCutsceneManager f ? "factory door cutscene " + f.CurrState : null);
 		Watches.Add(() => GameObject.Find("Lab Door")?.GetComponent<LabDoorsScr>() is LabDoorsScr d ? "lab door " + d.CurrDoorState + (d.Bulb.color == d.GreenColor ? ", green" : ", red") : null);
+		Host.RegisterScene(FactoryLights, BuildFactoryLights);
+		Watches.Add(() => Object.FindObjectOfType<FactoryLightsFailScr>() is FactoryLightsFailScr l ? "factory lights " + l.CurrState + (l.RedLight.activeSelf ? ", red light" : ", normal light") : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -173,5 +175,31 @@ public static partial class Scenes
 			Lines("Masked Kid: Wait!"),
 		};
 		cut.Sound = Clips(4);
+	}
+
+	/// <summary>
+	/// The factory's lights fail: walking into the trigger, the player lands, a white flash, the normal light and the
+	/// roof lights go out and the red light comes on; a talk in the red light, the lights come back, a second talk, and
+	/// the cutscene is marked seen (pref FactoryLightsCutscene).
+	/// </summary>
+	static void BuildFactoryLights()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().WhiteFlashFab = Fab("White Flash");
+		GameObject go = Obj("Factory Lights Cutscene", null, new Vector3(3, 1, 0));
+		Box(go, new Vector3(1, 2, 2), true);
+		var cut = go.AddComponent<FactoryLightsFailScr>();
+		cut.CutScenePref = new PrefsBuilderScript("FactoryLightsCutscene", 1);
+		cut.NormalLight = Obj("Normal Light");
+		cut.NormalLight.AddComponent<Light>();
+		cut.RedLight = Obj("Red Light");
+		cut.RedLight.AddComponent<Light>();
+		cut.RedLight.SetActive(false);
+		cut.RoofLights = new[] { Obj("Roof Light 1"), Obj("Roof Light 2") };
+		cut.DialogObjt = Bubble("Anonymous Talk").gameObject;
+		// [3] s of red light before the first talk, [4] s after it until the lights return, [5] s more to the second
+		cut.Values = Floats(0, 0, 0, 1, 1, 0.5f);
+		cut.Dialogs = new List<DialogPrefChooserScript> { Lines("Voice: Lights out."), Lines("Voice: Back on.") };
+		cut.LightFailureSound = cut.LightRestoringSound = Silence;
 	}
 }

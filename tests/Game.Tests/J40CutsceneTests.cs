@@ -146,6 +146,35 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheFactoryLightsGoRedForTheFirstTalkAndComeBackForTheSecondAfterWhichTheCutsceneIsSeen()
+	{
+		Enter(Scenes.FactoryLights);
+		var cut = Object.FindObjectOfType<FactoryLightsFailScr>();
+		DialogScript talk = cut.DialogObjt.GetComponent<DialogScript>();
+		Walk(1);
+		Assert.True(Explorer.left);
+		StepUntil(() => cut.CurrState == FactoryLightsFailScr.Staters.RedLightHolding, 1);
+		Assert.True(cut.RedLight.activeSelf);
+		Assert.False(cut.NormalLight.activeSelf || cut.RoofLights.Any(l => l.activeSelf));
+		Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("White Flash"));
+		Talk(talk);
+		// the red talk leaves the player held until the lights return and the second talk ends
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Assert.Equal(0, PlayerPrefs.GetInt("FactoryLightsCutscene"));
+		StepUntil(() => cut.NormalLight.activeSelf, 1.5f);
+		Assert.True(cut.RoofLights.All(l => l.activeSelf) && !cut.RedLight.activeSelf);
+		Talk(talk, 1);
+		Assert.Equal(FactoryLightsFailScr.Staters.Done, cut.CurrState);
+		Assert.Equal(1, PlayerPrefs.GetInt("FactoryLightsCutscene"));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+
+		Host.LoadScene(Scenes.FactoryLights);
+		Host.Step(2);
+		Assert.Null(Object.FindObjectOfType<FactoryLightsFailScr>());
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
