@@ -527,6 +527,9 @@ public static partial class Scenes
 		// J38 stores: the stores hide the HUD's three layers
 		go.AddComponent<GuiCharacterElements2>();
 		go.AddComponent<GuiCharacterElements3>();
+		// J40 cutscenes: the tap prompt a face-down player shows until up again
+		moves.StickedTapPresser = Obj("Sticked Tap Presser", null, new Vector3(0, 1, 0), go);
+		moves.StickedTapPresser.SetActive(false);
 		return go;
 	}
 }

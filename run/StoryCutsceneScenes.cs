@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -17,6 +17,10 @@ public static partial class Scenes
 		Watches.Add(() => GameObject.Find("Lab Door")?.GetComponent<LabDoorsScr>() is LabDoorsScr d ? "lab door " + d.CurrDoorState + (d.Bulb.color == d.GreenColor ? ", green" : ", red") : null);
 		Host.RegisterScene(FactoryLights, BuildFactoryLights);
 		Watches.Add(() => Object.FindObjectOfType<FactoryLightsFailScr>() is FactoryLightsFailScr l ? "factory lights " + l.CurrState + (l.RedLight.activeSelf ? ", red light" : ", normal light") : null);
+		Host.RegisterScene(Flood, BuildFlood);
+		Watches.Add(() => Object.FindObjectOfType<FloodManagerScr>() is FloodManagerScr f ? "flood " + f.CurrState + (f.TheTims.activeSelf ? ", the Tims in" : "") : null);
+		Host.RegisterScene(FloodedTree, BuildFloodedTree);
+		Watches.Add(() => Object.FindObjectOfType<FloodedTreeTalkPromptScr>() is FloodedTreeTalkPromptScr t ? "flooded tree talk " + t.CurrState : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -47,6 +51,21 @@ public static partial class Scenes
 
 	static Character_Follow Follower => GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
 
+	/// <summary>The scene's music box with its sources.</summary>
+	static MusicBoxScript MusicBox()
+	{
+		GameObject music = Obj("Music Box", "MusicBox");
+		music.AddComponent<AudioSource>();
+		var box = music.AddComponent<MusicBoxScript>();
+		box.BattleSoul = music.AddComponent<AudioSource>();
+		GameObject beat = Obj("Beat", "BeatBox", default, music);
+		box.BeatSoul = beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		box.DualSoul = music.AddComponent<AudioSource>();
+		box.DualBattleSoul = music.AddComponent<AudioSource>();
+		return box;
+	}
+
 	/// <summary>A TextMesh (with its renderer) that starts clear.</summary>
 	static TextMesh Clear(string name, string text, GameObject parent)
 	{
@@ -72,15 +91,7 @@ public static partial class Scenes
 	static void BuildEndDemo()
 	{
 		Room(new Vector3(0, 1, 0));
-		GameObject music = Obj("Music Box", "MusicBox");
-		music.AddComponent<AudioSource>();
-		var box = music.AddComponent<MusicBoxScript>();
-		box.BattleSoul = music.AddComponent<AudioSource>();
-		GameObject beat = Obj("Beat", "BeatBox", default, music);
-		box.BeatSoul = beat.AddComponent<AudioSource>();
-		beat.AddComponent<SpectrumDetektor>();
-		box.DualSoul = music.AddComponent<AudioSource>();
-		box.DualBattleSoul = music.AddComponent<AudioSource>();
+		MusicBox();
 
 		GameObject go = Obj("End Demo Manager", null, new Vector3(2, 1, 0));
 		go.AddComponent<AudioSource>();
@@ -201,5 +212,86 @@ public static partial class Scenes
 		cut.Values = Floats(0, 0, 0, 1, 1, 0.5f);
 		cut.Dialogs = new List<DialogPrefChooserScript> { Lines("Voice: Lights out."), Lines("Voice: Back on.") };
 		cut.LightFailureSound = cut.LightRestoringSound = Silence;
+	}
+
+	/// <summary>
+	/// The flood in the bar: talking to the barkeep sets the flood's start pref (BarKegTalk), so the cellar gate goes
+	/// and the Tims walk in; walking into the trigger starts their talk (the hose falls at line [HoseFallNumb] and the
+	/// keg shakes); then the keg bursts, the beer rises over the screen tossing the player, the screen fades, the
+	/// flood's prefs are set (TakenByGhost among them) and the flooded tree loads.
+	/// </summary>
+	static void BuildFlood()
+	{
+		Room(new Vector3(-4, 1, 0));
+		MusicBox();
+		GameObject keeper = Obj("Barkeep", null, new Vector3(-6, 0.5f, 0));
+		Box(keeper, new Vector3(2, 1, 2), true);
+		keeper.AddComponent<AudioSource>();
+		Talker(keeper).BounceTime = 0.3f;
+		var chat = keeper.AddComponent<NpcConversationScript>();
+		chat.TalkIcon = Obj("Talk Icon", null, new Vector3(-6, 1.5f, 0), keeper);
+		DialogPrefChooserScript said = Lines("Barkeep: Mind the keg.");
+		said.Dialog = "BarkeepDialog1";
+		said.SetsPref = true;
+		said.PrefToSet = "BarKegTalk";
+		said.PrefValue = 1;
+		chat.DialogsArray.Add(said);
+
+		GameObject go = Obj("Flood Manager", null, new Vector3(2, 1, 0));
+		Box(go, new Vector3(1, 2, 2), true);
+		go.AddComponent<AudioSource>();
+		DialogScript talk = Talker(go);
+		talk.BounceTime = 0.3f;
+		talk.Dialogs = Lines("Tim: Nice keg.", "Timbolt: Pull the hose!", "Tim: No!").Dialogs;
+		var flood = go.AddComponent<FloodManagerScr>();
+		flood.StartPref = "BarKegTalk";
+		flood.CellarGate = Obj("Cellar Gate", null, new Vector3(8, 1, 0)).AddComponent<TriggerGatesScript>();
+		flood.ConvAnchor = Obj("Conversation Anchor", null, new Vector3(4, 1, 0));
+		flood.TheTims = Obj("The Tims", null, new Vector3(9, 0.5f, 0));
+		Animated(flood.TheTims, Library(new[] { "Tim Tim Idle", "Tim Timbolt Idle" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		flood.TheTims.SetActive(false);
+		flood.TimMovingVal = 0.5f;
+		flood.TheKeg = Obj("Keg", null, new Vector3(6, 1, 0));
+		Animated(flood.TheKeg, Library(new[] { "Broken Keg" }, tk2dSpriteAnimationClip.WrapMode.Once));
+		flood.TheHose = Obj("Hose", null, new Vector3(6, 3, 0));
+		flood.TheHose.AddComponent<Rigidbody>().useGravity = false;
+		Box(flood.TheHose, new Vector3(0.2f, 1, 0.2f), false);
+		flood.HoseFallNumb = 1;
+		flood.KegShakeCurv = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		flood.TheBeer = Obj("Beer");
+		flood.TheBeer.SetActive(false);
+		flood.SurfaceSprits = new[] { Blank, Blank, Blank, Blank };
+		flood.BeerTile = flood.Filter = Blank;
+		flood.Disabers = new[] { Obj("Bar Stools") };
+		flood.TossVect = new Vector3(0.5f, 1, 0);
+		flood.NextScene = FloodedTree;
+		flood.ShakeSource = flood.ExploSource = flood.GushSource = go.GetComponent<AudioSource>();
+		flood.ShakeSound = flood.ExploSound = flood.GushSound = Silence;
+		GameObject bar = Obj("Bar Music", null, new Vector3(0, 5, 0));
+		Box(bar, new Vector3(60, 12, 4), true);
+		bar.AddComponent<AudioSource>();
+		flood.BarMusic = bar.AddComponent<AreaRelativeSfxVolScr>();
+		flood.BarMusic.SourceObjt = bar;
+		flood.BarMusic.LerpSpeed = 1;
+		flood.BarMusic.TyperOf = AreaRelativeSfxVolScr.Typers.NormalMaker;
+		// [0] GUI depth, [1] the beer's left, [5] [6] [7] the surface tiles' offset, step and drop, [8] [9] their size,
+		// [10] how many; [11] s a surface frame, [12] px the beer rises a frame, [13] the toss speed, [14] fade alpha a
+		// frame; [17] [18] the keg's shake in x and y over [19] s; the Tims stop at x [22] at [23] a second; [24] the
+		// keg's offset
+		flood.FloatVals = Floats(0, 0, 0, 0, 0, 0, 128, -40, 128, 64, 16, 0.2f, 20, 1, 0.05f, 0, 0, 0.1f, 0.05f, 0.5f, 0, 0, 5, 2, 0);
+	}
+
+	/// <summary>
+	/// Where the flood leaves the player: TakenByGhost makes the spawner lay the player face down at PlantingSpawn; once
+	/// the player is up again (the jump button, four times) the talk runs and clears FloodedTreeTalk.
+	/// </summary>
+	static void BuildFloodedTree()
+	{
+		Room(new Vector3(0, 1, 0)).PlantingSpawn = new Vector3(-2, 0.5f, 0);
+		var prompt = Obj("Flooded Tree Talk").AddComponent<FloodedTreeTalkPromptScr>();
+		prompt.AblingPref = "FloodedTreeTalk";
+		prompt.DialogObjt = Bubble("Tree Talk").gameObject;
+		prompt.Dialogs.Add(Lines("Masked Kid: Ugh.", "Masked Kid: Where am I?"));
+		prompt.ToEnable = new GameObject[0];
 	}
 }

@@ -175,6 +175,60 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheFloodWaitsForItsPrefThenBurstsTheKegAndLeavesThePlayerFaceDownAtTheFloodedTree()
+	{
+		Enter(Scenes.Flood);
+		var flood = Object.FindObjectOfType<FloodManagerScr>();
+		// the trigger does nothing before the barkeep's talk sets the start pref
+		Walk(2.5f);
+		Assert.Equal(FloodManagerScr.FloodStates.StandingBy, flood.CurrState);
+		Assert.False(flood.TheTims.activeSelf);
+		Walk(3.5f, -1);
+		Host.StepSeconds(0.5f);
+		Host.Press("joystick button 2");
+		Host.Step();
+		Talk(GameObject.Find("Barkeep").GetComponent<DialogScript>());
+		Assert.Equal(FloodManagerScr.FloodStates.AwaitingPlayer, flood.CurrState);
+		Assert.False(flood.CellarGate.gameObject.activeSelf);
+		StepUntil(() => flood.TheTims.transform.position.x <= 5, 3);
+
+		Walk(3);
+		Assert.Equal(FloodManagerScr.FloodStates.Active, flood.CurrState);
+		DialogScript talk = flood.GetComponent<DialogScript>();
+		StepUntil(() => talk.CurrState == DialogScript.Staters.Talking, 1);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal(1, talk.CurrentDialog);
+		Assert.True(flood.TheHose.GetComponent<Rigidbody>().useGravity);
+		Assert.Equal(MusicBoxScript.SceneTypes.Muted, GameObject.FindWithTag("MusicBox").GetComponent<MusicBoxScript>().SceneType);
+		Talk(talk);
+		Host.Step();
+		Assert.Equal(FloodManagerScr.FloodStates.Flooding, flood.CurrState);
+		Assert.True(flood.TheBeer.activeSelf);
+		Assert.False(GameObject.Find("Bar Stools"));
+		StepUntil(() => Application.loadedLevelName == Scenes.FloodedTree, 5);
+		Assert.All(new[] { "ForestScene4SlingGate", "ForestScene4ShieldGate", "FloodedForestTree" }, p => Assert.Equal(1, PlayerPrefs.GetInt(p)));
+
+		// face down where the spawner plants a ghost's catch; up after the fourth press, then the talk
+		Host.Step(2);
+		Assert.Equal(0, PlayerPrefs.GetInt("TakenByGhost"));
+		Assert.Equal(Explore_Movement.Player_States.FacePlanting, Explorer.Over_State);
+		var prompt = Object.FindObjectOfType<FloodedTreeTalkPromptScr>();
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal(FloodedTreeTalkPromptScr.Staters.FindingDownedPlayer, prompt.CurrState);
+			Host.Press("joystick button 0");
+			Host.StepSeconds(0.5f);
+		}
+		Talk(prompt.DialogObjt.GetComponent<DialogScript>(), 1);
+		Assert.False(prompt.gameObject.activeSelf);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
