@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -21,6 +21,9 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<FloodManagerScr>() is FloodManagerScr f ? "flood " + f.CurrState + (f.TheTims.activeSelf ? ", the Tims in" : "") : null);
 		Host.RegisterScene(FloodedTree, BuildFloodedTree);
 		Watches.Add(() => Object.FindObjectOfType<FloodedTreeTalkPromptScr>() is FloodedTreeTalkPromptScr t ? "flooded tree talk " + t.CurrState : null);
+		Host.RegisterScene(Epilogue, BuildEpilogue);
+		Host.RegisterScene(Finale, () => MainCamera());
+		Watches.Add(() => Object.FindObjectOfType<EpilogueManagerScr>() is EpilogueManagerScr e ? "epilogue " + e.CurrState + ", paper " + e.TextManagerScr.CurrState + (e.TextManagerScr.CurrState == EpilogueTextManagerScr.Staters.DoneWritting ? " \"" + e.TextManagerScr.BodyText.text.Trim().Replace("\n", " / ") + "\"" : "") + ", pictures " + e.Pictures.Count(p => p.activeSelf) + ", credits " + e.CreditsRiserScr.CurrState : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -124,18 +127,7 @@ public static partial class Scenes
 		roll.ManagerScr = end;
 		roll.Continue = ClearSprite("Skip Prompt", credits).GetComponent<tk2dSprite>();
 		roll.LerpSpeed = 0.1f;
-		string[] lines = { "Design", "Programming", "Art", "Music" };
-		roll.ObjtsScr = lines.Select((line, i) =>
-		{
-			var item = Obj("Credits " + line, null, new Vector3(0, -14 - i, 0), credits).AddComponent<CreditsObjtsManagerScr>();
-			item.Texters = new[] { Clear(line + " Text", line, item.gameObject) };
-			item.Spritters = new tk2dSprite[0];
-			item.Speed = 3;
-			item.TargetY = 3;
-			item.AlphaLerpSpeed = 0.2f;
-			item.AlphaZeroOffset = 0.05f;
-			return item;
-		}).ToArray();
+		roll.ObjtsScr = CreditRows(credits, -14, 3, 3);
 		end.DemoCreditsScr = roll;
 	}
 
@@ -293,5 +285,94 @@ public static partial class Scenes
 		prompt.DialogObjt = Bubble("Tree Talk").gameObject;
 		prompt.Dialogs.Add(Lines("Masked Kid: Ugh.", "Masked Kid: Where am I?"));
 		prompt.ToEnable = new GameObject[0];
+	}
+
+	/// <summary>The credit rows that rise from below the screen, fade and go.</summary>
+	static CreditsObjtsManagerScr[] CreditRows(GameObject parent, float y, float targetY, float speed)
+	{
+		string[] lines = { "Design", "Programming", "Art", "Music" };
+		return lines.Select((line, i) =>
+		{
+			var item = Obj("Credits " + line, null, new Vector3(0, y - i, 0), parent).AddComponent<CreditsObjtsManagerScr>();
+			item.Texters = new[] { Clear(line + " Text", line, item.gameObject) };
+			item.Spritters = new tk2dSprite[0];
+			item.Speed = speed;
+			item.TargetY = targetY;
+			item.AlphaLerpSpeed = 0.2f;
+			item.AlphaZeroOffset = 0.05f;
+			return item;
+		}).ToArray();
+	}
+
+	/// <summary>
+	/// The epilogue: after a wait the paper slides in and each item's entries are typed on it; each finished item throws
+	/// in a picture; the credits rise meanwhile (CreditsSceneScr fades its filter out, sets the music going and waits for
+	/// the rows); once the last entry and the credits are done the camera zooms into the last picture, the screen fades
+	/// and "Finale" loads. Nothing to press: it plays by itself.
+	/// </summary>
+	static void BuildEpilogue()
+	{
+		GameObject cam = MainCamera();
+		cam.GetComponent<Camera>().orthographicSize = 5;
+		MusicBoxScript music = MusicBox();
+		GameObject go = Obj("Epilogue Manager");
+		var epilogue = go.AddComponent<EpilogueManagerScr>();
+		epilogue.CameraObjt = cam;
+		epilogue.MuscBox = music;
+		epilogue.EndsAmbience = Silence;
+		epilogue.Filter = Blank;
+		epilogue.GuiColor = new Color(0, 0, 0, 0);
+		// [2] s before the paper, [3] s of zoom to orthographic size [4], [6] above the picture's centre, [7] fade a second
+		epilogue.Values = Floats(0, 0, 1, 1, 2, 0, 0.5f, 2);
+		epilogue.Sounds = Clips(1);
+
+		var paper = Obj("Paper", null, default, go).AddComponent<EpilogueTextManagerScr>();
+		paper.TitleText = Clear("Title", "", paper.gameObject);
+		paper.BodyText = Clear("Body", "", paper.gameObject);
+		paper.LettersTime = 0.02f;
+		paper.HiddenPos = new Vector3(0, -10, 0);
+		paper.PaperTime = 0.5f;
+		EpilogueTextBuilderInsideScr Entry(params string[] lines) => new EpilogueTextBuilderInsideScr { AfterDialogTime = 0.5f, Liners = lines.ToList(), Doners = lines.Select(_ => false).ToList() };
+		paper.TextBuilder.Add(new EpilogueTextBuilderScr { Titler = "The Castle", Liners = { Entry("The castle slept.", "The kid went home."), Entry("Tim fixed the door.") } });
+		paper.TextBuilder.Add(new EpilogueTextBuilderScr { Titler = "The Kid", Liners = { Entry("And that was all.") } });
+		epilogue.TextManagerScr = paper;
+
+		epilogue.Pictures = new[] { "Picture Castle", "Picture Kid" }.Select((name, i) =>
+		{
+			GameObject pic = Obj(name, null, default, go);
+			pic.AddComponent<tk2dSprite>();
+			var thrown = pic.AddComponent<EpiloguePictureScr>();
+			thrown.CorePosition = new Vector3(3 * i - 1.5f, 0, 0);
+			thrown.OffsetX = thrown.OffsetY = 0.5f;
+			thrown.OffScreenOffsetX = 3;
+			thrown.OffScreenMinOffsetY = 8;
+			thrown.OffScreenMaxOffsetY = 10;
+			thrown.MinFinalRot = -10;
+			thrown.MaxFinalRot = 10;
+			thrown.MinRotOffset = 5;
+			thrown.MaxRotOffset = 15;
+			thrown.SettingRottFract = 0.5f;
+			thrown.AriveTime = 0.5f;
+			thrown.SettingTime = 0.3f;
+			pic.SetActive(false);
+			return pic;
+		}).ToArray();
+
+		GameObject credits = Obj("Credits", null, new Vector3(0, -14, 0));
+		credits.AddComponent<AudioSource>();
+		var riser = credits.AddComponent<CreditsSceneScr>();
+		riser.Filter = Blank;
+		riser.GuiColorer = Color.black;
+		// [0] s before the music goes on, [2] the filter's fade a frame
+		riser.FloatVals = Floats(0.5f, 0, 0.05f);
+		riser.AuClips = Clips(1);
+		riser.OurNames = new TextMesh[0];
+		var roll = Obj("Credit Rows", null, new Vector3(0, -14, 0), credits).AddComponent<DemoCreditsManagerScr>();
+		roll.ManagertScr = riser;
+		roll.Continue = ClearSprite("Continue", credits).GetComponent<tk2dSprite>();
+		roll.LerpSpeed = 0.1f;
+		roll.ObjtsScr = CreditRows(credits, -14, 3, 3);
+		riser.DemoCreditsScr = roll;
+		epilogue.CreditsRiserScr = riser;
 	}
 }

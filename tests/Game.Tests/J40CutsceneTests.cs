@@ -229,6 +229,32 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheEpilogueTypesEachEntryThrowsAPicturePerItemWaitsForTheCreditsThenZoomsAndFadesToTheFinale()
+	{
+		Host.LoadScene(Scenes.Epilogue);
+		var epilogue = Object.FindObjectOfType<EpilogueManagerScr>();
+		EpilogueTextManagerScr paper = epilogue.TextManagerScr;
+		var typed = new System.Collections.Generic.List<string>();
+		while (epilogue.CurrState != EpilogueManagerScr.Staters.AwaitingCredits && Time.time < 20)
+		{
+			Host.Step();
+			if (paper.CurrState == EpilogueTextManagerScr.Staters.DoneWritting && !typed.Contains(paper.BodyText.text)) typed.Add(paper.BodyText.text);
+			// a picture is thrown only when an item is finished
+			Assert.Equal(paper.TextBuilder.Count(t => t.DoneWritting), epilogue.Pictures.Count(p => p.activeSelf));
+		}
+		Assert.Equal(new[] { "The castle slept.\nThe kid went home.", "Tim fixed the door.", "And that was all." }, typed);
+		Assert.Equal(CreditsSceneScr.States.Done, epilogue.CreditsRiserScr.CurrState);
+		Assert.All(epilogue.CreditsRiserScr.DemoCreditsScr.ObjtsScr, c => Assert.False(c.gameObject.activeSelf));
+		Assert.Equal(MusicBoxScript.BoxesState.Exploring, epilogue.MuscBox.CurrState);
+
+		StepUntil(() => epilogue.CurrState == EpilogueManagerScr.Staters.FinalFadeIn, 2);
+		// zoomed from size 5 to about [4] (the last frame of the zoom may fall short)
+		Assert.InRange(epilogue.CameraObjt.GetComponent<Camera>().orthographicSize, 2, 2.2f);
+		StepUntil(() => Application.loadedLevelName == Scenes.Finale, 1);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
