@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale", Speech = "Speech";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -24,6 +24,8 @@ public static partial class Scenes
 		Host.RegisterScene(Epilogue, BuildEpilogue);
 		Host.RegisterScene(Finale, () => MainCamera());
 		Watches.Add(() => Object.FindObjectOfType<EpilogueManagerScr>() is EpilogueManagerScr e ? "epilogue " + e.CurrState + ", paper " + e.TextManagerScr.CurrState + (e.TextManagerScr.CurrState == EpilogueTextManagerScr.Staters.DoneWritting ? " \"" + e.TextManagerScr.BodyText.text.Trim().Replace("\n", " / ") + "\"" : "") + ", pictures " + e.Pictures.Count(p => p.activeSelf) + ", credits " + e.CreditsRiserScr.CurrState : null);
+		Host.RegisterScene(Speech, BuildSpeech);
+		Watches.Add(() => Object.FindObjectOfType<SpeechTalkingScr>() is SpeechTalkingScr t ? "speech " + t.CurrState + ", Mr Stitches " + t.StitchesState + (t.MrStitches.activeSelf && t.MrStitches.GetComponent<tk2dSpriteAnimator>().CurrentClip is tk2dSpriteAnimationClip c ? " " + c.name : "") + (t.Manager != null ? ", crowd " + t.Manager.CrowdScr.CurrState : "") + (t.ConfettiParticlers[0].isPlaying ? ", confetti" : "") : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -374,5 +376,50 @@ public static partial class Scenes
 		roll.ObjtsScr = CreditRows(credits, -14, 3, 3);
 		riser.DemoCreditsScr = roll;
 		epilogue.CreditsRiserScr = riser;
+	}
+
+	/// <summary>
+	/// Mr Stitches' speech: it boots as the scene starts (the inspector's Booting), hands its lines to the manager's
+	/// dialog, cheers the crowd overlay at line [2], throws confetti at the end of line [1], plays his clip per line, and
+	/// at line [3] the screen whites out, he is gone and it clears; when the talk ends the speech switches itself off.
+	/// </summary>
+	static void BuildSpeech()
+	{
+		Room(new Vector3(0, 1, 0));
+		MusicBox();
+		GameObject go = Obj("Speech Manager", null, new Vector3(4, 2, 0));
+		go.AddComponent<AudioSource>();
+		var manager = go.AddComponent<SpeechManagerScr>();
+		manager.Dialogger = Talker(go);
+		manager.Dialogger.BounceTime = 0.3f;
+		GameObject crowd = Obj("Crowd", null, default, go);
+		manager.CrowdScr = crowd.AddComponent<CameraCrowdScr>();
+		manager.CrowdScr.Audience = new List<IconAndRectBuild> { new IconAndRectBuild { Recter = new Rect(0, 0, 80, 120), Texturer = Blank } };
+		manager.CrowdScr.Curver = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		// pushed [1] px down, rising [2] px a second; hops [3]-[4] px for [5]-[6] s every [7]-[8] s; alpha to [9] at [10] a
+		// second; x [11]-[12], count [13]-[14], size jitter [15] [16], y [17]-[18]; excited hops [21]-[22] px for [19]-[20] s
+		// after [23]-[24] s, [25]-[26] times
+		manager.CrowdScr.Values = Floats(0, -100, 200, 10, 20, 0.2f, 0.3f, 0.5f, 1, 1, 2, 0, 900, 5, 8, 10, 10, 600, 650, 0.2f, 0.3f, 20, 30, 0.1f, 0.2f, 2, 3);
+		GameObject talker = Obj("Speech", null, default, go);
+		var speech = talker.AddComponent<SpeechTalkingScr>();
+		speech.CurrState = SpeechTalkingScr.Staters.Booting;
+		speech.MrStitches = Obj("Mr Stitches", null, new Vector3(4, 0.5f, 0));
+		Animated(speech.MrStitches, Library(new[] { "Stitches Talk", "Stitches Arms Up", "Stitches Bow" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		speech.Speech = Lines("Mr Stitches: Welcome!", "Mr Stitches: Cheer!", "Mr Stitches: Louder!", "Mr Stitches: Farewell.").Dialogs;
+		speech.AnimsMaker = new List<SpeechAnimsBuilder>
+		{
+			new SpeechAnimsBuilder { DialogNumber = 0, Anim = "Stitches Talk" },
+			new SpeechAnimsBuilder { DialogNumber = 1, Anim = "Stitches Arms Up", When = SpeechAnimsBuilder.DialogPoint.AtEnd },
+			new SpeechAnimsBuilder { DialogNumber = 2, Anim = "Stitches Bow" },
+		};
+		speech.ConfettiParticlers = new[] { Obj("Confetti", null, default, talker).AddComponent<ParticleSystem>() };
+		speech.ConfettiDialogActivers.Add(new SpeechBoolBuilderScr { NumberHolder = 1, DetectType = DialogScript.SoundDetectTypes.AtEnd });
+		speech.CrowdExciterActivers.Add(new SpeechBoolBuilderScr { NumberHolder = 2, DetectType = DialogScript.SoundDetectTypes.AtStart });
+		speech.ConfettiSound = speech.FadingSound = speech.UnFadingSound = Silence;
+		speech.Disappears = true;
+		speech.DisappearsDialog = 3;
+		speech.FadeSpeed = 0.05f;
+		speech.Filtert = Blank;
+		speech.GuiColorer = new Color(1, 1, 1, 0);
 	}
 }

@@ -255,6 +255,58 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	/// <summary>Completes the line being typed and goes on to the next one.</summary>
+	static void NextLine(DialogScript dialog)
+	{
+		StepUntil(() => dialog.CurrState == DialogScript.Staters.Talking, 1);
+		if (!dialog.NextDialog)
+		{
+			Host.Press("joystick button 2");
+			Host.Step(2);
+		}
+		Host.Press("joystick button 2");
+		Host.Step(2);
+	}
+
+	[Fact]
+	public void TheSpeechBootsWithTheSceneAndCheersThrowsConfettiAndFadesMrStitchesOutOnItsLines()
+	{
+		Enter(Scenes.Speech);
+		var speech = Object.FindObjectOfType<SpeechTalkingScr>();
+		DialogScript talk = speech.Manager.Dialogger;
+		var clips = speech.MrStitches.GetComponent<tk2dSpriteAnimator>();
+		CameraCrowdScr crowd = speech.Manager.CrowdScr;
+		Assert.Equal(SpeechTalkingScr.Staters.Talking, speech.CurrState);
+		Assert.Same(speech.Speech, talk.Dialogs);
+		Assert.Equal(MusicBoxScript.SceneTypes.LowerNormal, GameObject.FindWithTag("MusicBox").GetComponent<MusicBoxScript>().SceneType);
+		Assert.Equal("Stitches Talk", clips.CurrentClip.name);
+
+		// line 1: its clip and the confetti only once the line is fully typed
+		NextLine(talk);
+		Assert.Equal("Stitches Talk", clips.CurrentClip.name);
+		Assert.False(speech.ConfettiParticlers[0].isPlaying);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal("Stitches Arms Up", clips.CurrentClip.name);
+		Assert.True(speech.ConfettiParticlers[0].isPlaying);
+		Assert.NotEqual(CameraCrowdScr.Staters.Excited, crowd.CurrState);
+		// line 2 cheers the crowd as it starts
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.Equal(CameraCrowdScr.Staters.Excited, crowd.CurrState);
+		Assert.Equal("Stitches Bow", clips.CurrentClip.name);
+		// line 3: white out, Mr Stitches gone behind it, clear again, music muted
+		NextLine(talk);
+		Assert.Equal(SpeechTalkingScr.StitchesOverStates.FadingIn, speech.StitchesState);
+		StepUntil(() => speech.StitchesState == SpeechTalkingScr.StitchesOverStates.Disappeared, 1);
+		Assert.False(speech.MrStitches.activeSelf);
+		Assert.Equal(MusicBoxScript.SceneTypes.Muted, GameObject.FindWithTag("MusicBox").GetComponent<MusicBoxScript>().SceneType);
+		Talk(talk);
+		Host.Step();
+		Assert.False(speech.gameObject.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
