@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale", Speech = "Speech";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale", Speech = "Speech", EndsHallway = "The Ends Hallway";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -26,6 +26,8 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<EpilogueManagerScr>() is EpilogueManagerScr e ? "epilogue " + e.CurrState + ", paper " + e.TextManagerScr.CurrState + (e.TextManagerScr.CurrState == EpilogueTextManagerScr.Staters.DoneWritting ? " \"" + e.TextManagerScr.BodyText.text.Trim().Replace("\n", " / ") + "\"" : "") + ", pictures " + e.Pictures.Count(p => p.activeSelf) + ", credits " + e.CreditsRiserScr.CurrState : null);
 		Host.RegisterScene(Speech, BuildSpeech);
 		Watches.Add(() => Object.FindObjectOfType<SpeechTalkingScr>() is SpeechTalkingScr t ? "speech " + t.CurrState + ", Mr Stitches " + t.StitchesState + (t.MrStitches.activeSelf && t.MrStitches.GetComponent<tk2dSpriteAnimator>().CurrentClip is tk2dSpriteAnimationClip c ? " " + c.name : "") + (t.Manager != null ? ", crowd " + t.Manager.CrowdScr.CurrState : "") + (t.ConfettiParticlers[0].isPlaying ? ", confetti" : "") : null);
+		Host.RegisterScene(EndsHallway, BuildEndsHallway);
+		Watches.Add(() => Object.FindObjectOfType<EndsHallwayIntroManagerScr>() is EndsHallwayIntroManagerScr h ? "ends hallway " + h.CurrState + ", camera " + h.MainCamer.GetComponent<GlitchCutsceneCameraScr>().CameraFollow + (h.GlitchWall.activeSelf ? ", glitch wall " + h.GlitchWall.GetComponent<FinalGlitchWallScr>().CurrState : "") + ", sign " + Object.FindObjectOfType<EndsHallwayDecorCompositeScr>().CurrState : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -421,5 +423,68 @@ public static partial class Scenes
 		speech.FadeSpeed = 0.05f;
 		speech.Filtert = Blank;
 		speech.GuiColorer = new Color(1, 1, 1, 0);
+	}
+
+	/// <summary>
+	/// The Ends hallway (the scene MusicBoxScript names): the glitch camera stands still while the player is set at the
+	/// hallway's start; the puzzle man walks off, the player walks in by itself to below the camera, talks, the glitch
+	/// wall grows behind, a last talk, and the cutscene is marked seen (pref EndsHallwayIntro); the camera then follows
+	/// the player. Mr Handy is kept off throughout. The sign fades in while the player faces the way it shows.
+	/// </summary>
+	static void BuildEndsHallway()
+	{
+		Room(new Vector3(-34.8f, 1, 0));
+		// the hallway's floor, under the spot the intro sets the player at (y 0.1), left of the room's floor
+		Box(Obj("Hallway Floor", null, new Vector3(-40, -0.9f, 0)), new Vector3(20, 1, 4), false);
+		MusicBox();
+		GameObject handy = Obj("Mr Handy");
+		handy.AddComponent<MrHandyCharacterScript>();
+		handy.SetActive(false);
+		var handyManager = GameObject.Find("Mr Handy Manager").AddComponent<MrHandyManagerScript>();
+		handyManager.MrHandy = handy;
+		handyManager.AuClips = Clips(2);
+		GameObject cam = GameObject.FindWithTag("MainCamera");
+		cam.GetComponent<Character_Follow>().enabled = false;
+		cam.transform.position = new Vector3(-31, 1, -10);
+		var glitchCam = cam.AddComponent<GlitchCutsceneCameraScr>();
+		// [0] s to catch up, [1] turning a frame; the player looked at [3] up, from [4] up and [5] behind
+		glitchCam.Values = Floats(0.3f, 0.1f, 0, 0.5f, 1, 10, 10, 0.5f, 1);
+
+		GameObject go = Obj("Ends Hallway Intro");
+		var intro = go.AddComponent<EndsHallwayIntroManagerScr>();
+		intro.CutScenePref = new PrefsBuilderScript("EndsHallwayIntro", 1);
+		intro.MainCamer = cam;
+		intro.Puzzleman = Obj("Puzzle Man", null, new Vector3(-30, 0.5f, 0));
+		var man = intro.Puzzleman.AddComponent<HallwayPuzzleManScr>();
+		man.Anims = Names("Puzzle Man Idle", "Puzzle Man Walk");
+		man.WalkSpeed = 4;
+		Animated(intro.Puzzleman, Library(man.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Loop));
+		intro.CameraAnchorObjt = Obj("Camera Anchor", null, new Vector3(-31, 1, 0));
+		intro.DialogObjt = Bubble("Hallway Talk").gameObject;
+		intro.ContactWall = Obj("Contact Wall", null, new Vector3(-37, 1, 0));
+		Box(intro.ContactWall, new Vector3(1, 4, 4), false);
+		intro.ContactWall.SetActive(false);
+		intro.GlitchWall = Obj("Glitch Wall", null, new Vector3(-36, 1, 0));
+		intro.GlitchWall.transform.localScale = new Vector3(1, 0.1f, 1);
+		var wall = intro.GlitchWall.AddComponent<FinalGlitchWallScr>();
+		wall.FinalSizer = new Vector3(1, 4, 1);
+		wall.WidthLerpSpeed = wall.HeighLerpSpeed = 5;
+		wall.DetectOffset = 0.05f;
+		intro.GlitchWall.SetActive(false);
+		// [3] s before the puzzle man leaves, who walks to x [4]
+		intro.Values = Floats(0, 0, 0, 1, -20);
+		intro.Dialogs = new List<DialogPrefChooserScript> { Lines("Masked Kid: Who was that?"), Lines("Masked Kid: No way back.") };
+
+		GameObject sign = Obj("Ends Sign", null, new Vector3(-32, 2, 0));
+		var decor = sign.AddComponent<EndsHallwayDecorCompositeScr>();
+		decor.TextObjt = Clear("Ends Sign Text", "THE ENDS", sign);
+		decor.SpritesAnchor = sign;
+		ClearSprite("Ends Sign Arrow", sign);
+		decor.AppearRott = Explore_Movement.PlayerRotts.Normal0;
+		decor.FadeSpeed = 0.2f;
+		decor.SolidAlpha = 0.8f;
+		decor.MinCurveTime = 1;
+		decor.MaxCurveTime = 2;
+		decor.FadeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.5f, 0.5f), new Keyframe(1, 1));
 	}
 }

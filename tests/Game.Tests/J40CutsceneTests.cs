@@ -307,6 +307,42 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheEndsHallwayWalksThePlayerInRaisesTheGlitchWallBehindAndOnTheNextVisitStartsWithTheWallsUp()
+	{
+		Enter(Scenes.EndsHallway);
+		var intro = Object.FindObjectOfType<EndsHallwayIntroManagerScr>();
+		var cam = intro.MainCamer.GetComponent<GlitchCutsceneCameraScr>();
+		Assert.Equal(-34.8f, Explorer.transform.position.x, 1);
+		Assert.Equal(GlitchCutsceneCameraScr.CameraStaters.Idle, cam.CameraFollow);
+		// the player is held while the puzzle man leaves, then walks in by itself to below the camera
+		Walk(0.5f, -1);
+		Assert.Equal(-34.8f, Explorer.transform.position.x, 1);
+		StepUntil(() => intro.CurrState == EndsHallwayIntroManagerScr.Staters.PlayerArriving, 4);
+		Assert.True(intro.Puzzleman.transform.position.x >= -20);
+		DialogScript talk = intro.DialogObjt.GetComponent<DialogScript>();
+		StepUntil(() => talk.enabled, 3);
+		Assert.True(Explorer.transform.position.x >= -31);
+		Assert.True(intro.ContactWall.activeSelf);
+		Assert.Equal(GlitchCutsceneCameraScr.CameraStaters.FollowingPlayer, cam.CameraFollow);
+		Talk(talk);
+		Assert.True(intro.GlitchWall.activeSelf);
+		Assert.Equal(EndsHallwayIntroManagerScr.Staters.BlockerActivating, intro.CurrState);
+		Talk(talk, 3);
+		Assert.Equal(FinalGlitchWallScr.Staters.Done, intro.GlitchWall.GetComponent<FinalGlitchWallScr>().CurrState);
+		Assert.Equal(EndsHallwayIntroManagerScr.Staters.Done, intro.CurrState);
+		Assert.Equal(1, PlayerPrefs.GetInt("EndsHallwayIntro"));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Equal(EndsHallwayDecorCompositeScr.Staters.Solid, Object.FindObjectOfType<EndsHallwayDecorCompositeScr>().CurrState);
+
+		Host.LoadScene(Scenes.EndsHallway);
+		Host.Step(2);
+		intro = Object.FindObjectOfType<EndsHallwayIntroManagerScr>();
+		Assert.Equal(EndsHallwayIntroManagerScr.Staters.Done, intro.CurrState);
+		Assert.True(intro.ContactWall.activeSelf && intro.GlitchWall.activeSelf && !intro.Puzzleman.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
