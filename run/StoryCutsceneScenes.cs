@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale", Speech = "Speech", EndsHallway = "The Ends Hallway";
+	public const string EndDemo = "End Demo Scene", FactoryDoor = "Factory First Door", FactoryLights = "Factory Lights", Flood = "Flood", FloodedTree = "Flooded Forest Tree", Epilogue = "Epilogue", Finale = "Finale", Speech = "Speech", EndsHallway = "The Ends Hallway", VolcanoTop = "Volcano Top";
 
 	static void RegisterCutsceneScenes()
 	{
@@ -28,6 +28,8 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<SpeechTalkingScr>() is SpeechTalkingScr t ? "speech " + t.CurrState + ", Mr Stitches " + t.StitchesState + (t.MrStitches.activeSelf && t.MrStitches.GetComponent<tk2dSpriteAnimator>().CurrentClip is tk2dSpriteAnimationClip c ? " " + c.name : "") + (t.Manager != null ? ", crowd " + t.Manager.CrowdScr.CurrState : "") + (t.ConfettiParticlers[0].isPlaying ? ", confetti" : "") : null);
 		Host.RegisterScene(EndsHallway, BuildEndsHallway);
 		Watches.Add(() => Object.FindObjectOfType<EndsHallwayIntroManagerScr>() is EndsHallwayIntroManagerScr h ? "ends hallway " + h.CurrState + ", camera " + h.MainCamer.GetComponent<GlitchCutsceneCameraScr>().CameraFollow + (h.GlitchWall.activeSelf ? ", glitch wall " + h.GlitchWall.GetComponent<FinalGlitchWallScr>().CurrState : "") + ", sign " + Object.FindObjectOfType<EndsHallwayDecorCompositeScr>().CurrState : null);
+		Host.RegisterScene(VolcanoTop, BuildVolcanoTop);
+		Watches.Add(() => Object.FindObjectOfType<VolcanoTopCutsceneManager>() is VolcanoTopCutsceneManager v ? "volcano top " + v.CurrState + ", special billboard " + (v.SpecialBillboard.GetComponent<Collider>().enabled ? "open" : "shut") : null);
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>
@@ -486,5 +488,35 @@ public static partial class Scenes
 		decor.MinCurveTime = 1;
 		decor.MaxCurveTime = 2;
 		decor.FadeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.5f, 0.5f), new Keyframe(1, 1));
+	}
+
+	/// <summary>
+	/// The volcano's top: while the sequence pref (VolcanoTopSequence) holds its value 0, the usual billboard is gone and
+	/// the elevator switch shut; walking left past the manager on the ground starts its talk, after which the special
+	/// billboard (the lava ride's start) opens and the camera countdown is reset. With the pref at any other value the
+	/// cutscene and its objects are off and the usual billboard stays.
+	/// </summary>
+	static void BuildVolcanoTop()
+	{
+		Room(new Vector3(3, 1, 0));
+		GameObject go = Obj("Volcano Top Cutscene", null, new Vector3(1, 1, 0));
+		go.AddComponent<AudioSource>();
+		DialogScript talk = Talker(go);
+		talk.BounceTime = 0.3f;
+		talk.Dialogs = Lines("Yanijo: Up here!", "Yanijo: Ride the billboard down.").Dialogs;
+		var top = go.AddComponent<VolcanoTopCutsceneManager>();
+		top.SequencePref = new PrefsBuilderScript("VolcanoTopSequence", 0);
+		top.CutsceneObjtsAnchor = Obj("Cutscene Objects");
+		Obj("Yanijo", null, new Vector3(-2, 0.5f, 0), top.CutsceneObjtsAnchor);
+		top.ActualBillboard = Obj("Billboard", null, new Vector3(-6, 1, 0));
+		top.ActualBillboard.AddComponent<tk2dSprite>();
+		top.ElevSwitch = Box(Obj("Elevator Switch", null, new Vector3(6, 0.5f, 0)), new Vector3(1, 1, 2), true);
+		top.SpecialBillboard = Obj("Special Billboard", null, new Vector3(-6, 1, 0), top.CutsceneObjtsAnchor);
+		top.SpecialBillboard.AddComponent<tk2dSprite>();
+		Box(top.SpecialBillboard, new Vector3(2, 2, 2), true).enabled = false;
+		var ride = top.SpecialBillboard.AddComponent<VolcanoTopBillboardScr>();
+		ride.ActionIcon = Obj("Ride Icon", null, new Vector3(-6, 2.5f, 0), top.SpecialBillboard);
+		ride.UsedSprite = "Billboard Used";
+		ride.FinalBlocker = Obj("Final Blocker", null, new Vector3(-9, 1, 0));
 	}
 }

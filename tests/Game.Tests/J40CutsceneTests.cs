@@ -343,6 +343,35 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheVolcanoTopTalkPlaysOnlyWhileItsSequencePrefHoldsAndOpensTheSpecialBillboard()
+	{
+		Enter(Scenes.VolcanoTop);
+		var top = Object.FindObjectOfType<VolcanoTopCutsceneManager>();
+		var special = top.SpecialBillboard.GetComponent<Collider>();
+		Assert.False(top.ActualBillboard.activeSelf || top.ElevSwitch.enabled || special.enabled);
+		// standing right of the manager does nothing; walking left past it on the ground starts the talk
+		Host.StepSeconds(1);
+		Assert.Equal(VolcanoTopCutsceneManager.Staters.Starting, top.CurrState);
+		Walk(1, -1);
+		Assert.Equal(VolcanoTopCutsceneManager.Staters.Talking, top.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		PlayerPrefs.SetInt("CameraCountdownDone", 1);
+		Talk(top.GetComponent<DialogScript>());
+		Host.Step();
+		Assert.Equal(VolcanoTopCutsceneManager.Staters.Triggered, top.CurrState);
+		Assert.True(special.enabled);
+		Assert.Equal(0, PlayerPrefs.GetInt("CameraCountdownDone"));
+
+		PlayerPrefs.SetInt("VolcanoTopSequence", 1);
+		Host.LoadScene(Scenes.VolcanoTop);
+		Host.Step(2);
+		Assert.Null(Object.FindObjectOfType<VolcanoTopCutsceneManager>());
+		Assert.False(GameObject.Find("Cutscene Objects"));
+		Assert.True(GameObject.Find("Billboard"));
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
