@@ -64,6 +64,24 @@ public static partial class Scenes
 
 	static AudioClip Silence => Resources.Load<AudioClip>("Silence");
 
+	/// <summary>An inspector value list, "Value 0" ...</summary>
+	static List<FloatsBuilder> Vals(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+
+	/// <summary>The scene's music box (tag "MusicBox", a silent track): its battle, dual and beat sources, the beat detector (tag "BeatBox").</summary>
+	static MusicBoxScript MusicBox()
+	{
+		GameObject music = Obj("Music Box", "MusicBox");
+		music.AddComponent<AudioSource>().clip = Silence;
+		var box = music.AddComponent<MusicBoxScript>();
+		box.BattleSoul = music.AddComponent<AudioSource>();
+		GameObject beat = Obj("Beat Soul", "BeatBox", default, music);
+		box.BeatSoul = beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		box.DualSoul = music.AddComponent<AudioSource>();
+		box.DualBattleSoul = music.AddComponent<AudioSource>();
+		return box;
+	}
+
 	/// <summary>A sound list of silent clips, "Sound 0" ...</summary>
 	static List<AudioClipsBuilder> Clips(int count) => Enumerable.Range(0, count).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }).ToList();
 

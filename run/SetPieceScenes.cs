@@ -16,8 +16,6 @@ public static partial class Scenes
 
 	// ---- helpers of the set pieces ----
 
-	static List<FloatsBuilder> Vals(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
-
 	static List<StringsBuilder> Names(string prefix, int count) => Enumerable.Range(0, count).Select(i => new StringsBuilder("Anim " + i, prefix + " " + i)).ToList();
 
 	/// <summary>A talk: one dialog line a speaker says per string.</summary>
@@ -76,19 +74,6 @@ public static partial class Scenes
 		dead.enabled = false;
 		dead.GivenEXP = 10;
 		return enemy;
-	}
-
-	/// <summary>The music box (tag "MusicBox"): the music, the battle track and the beat track with its beat detector (tag "BeatBox").</summary>
-	static MusicBoxScript MusicBox()
-	{
-		GameObject go = Obj("Music Box", "MusicBox");
-		go.AddComponent<AudioSource>().clip = Silence;
-		var box = go.AddComponent<MusicBoxScript>();
-		box.BattleSoul = Obj("Battle Soul", null, default, go).AddComponent<AudioSource>();
-		GameObject beat = Obj("Beat Soul", "BeatBox", default, go);
-		box.BeatSoul = beat.AddComponent<AudioSource>();
-		beat.AddComponent<SpectrumDetektor>();
-		return box;
 	}
 
 	/// <summary>A point of a course as the inspector gives it (the class has only its copy constructor).</summary>

@@ -51,8 +51,6 @@ public static partial class Scenes
 		return go;
 	}
 
-	static List<FloatsBuilder> Floats(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
-
 	/// <summary>Sets a switch's private inspector field (the scene's reference to its manager).</summary>
 	static void Serialized(Component on, string field, object value) =>
 		on.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(on, value);
@@ -134,12 +132,12 @@ public static partial class Scenes
 		var water = Obj("Water Manager").AddComponent<FactoryWorldWaterManager>();
 		water.FluidObject = Obj("Water", null, new Vector3(14, -4, 0));
 		Box(water.FluidObject, new Vector3(6, 1, 2), true);
-		water.FluidLevels = Floats(-4, -2.5f, -1);
+		water.FluidLevels = Vals(-4, -2.5f, -1);
 		water.FluidLevelsPref = Enumerable.Range(0, 3).Select(i => new StringsBuilder("Level " + i, "FactoryWaterLevel" + i)).ToList();
 		water.UseableSprite = "Factory switch 1";
 		water.PressedSprite = "Factory switch 2";
 		// [0] seconds before it moves, [1] speed, [2] shake force, [3] shake time
-		water.Vals = Floats(1, 1.5f, 0.1f, 0.1f);
+		water.Vals = Vals(1, 1.5f, 0.1f, 0.1f);
 		water.SoundClips = Clips(3);
 		water.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
 		GameObject up = FloorSwitch("Water Up Switch", 3), down = FloorSwitch("Water Down Switch", 9), target = FloorSwitch("Water Target Switch", 6);
@@ -228,7 +226,7 @@ public static partial class Scenes
 		after.LeverScr = pull;
 		after.MachacaScrs = new[] { crush };
 		// [0] end, [1] start, [2] now of the camera's look, [3] its length
-		after.Values = Floats(0, 0, 0, 2);
+		after.Values = Vals(0, 0, 0, 2);
 	}
 
 	/// <summary>A floor switch that drops the lava key from a spawner at x (a key only while LavaKeyPickUp is 1).</summary>
@@ -265,7 +263,7 @@ public static partial class Scenes
 		lava.LavaObject = Obj("Lava", "ForestLeaves", new Vector3(9.5f, -0.3f, 0));
 		Box(lava.LavaObject, new Vector3(5, 0.4f, 2), true);
 		lava.SalsaLevels = new List<FloatsBuilder> { new FloatsBuilder("Low", -0.3f), new FloatsBuilder("High", 0.3f) };
-		lava.Vals = Floats(0.5f, 1, 0.05f, 0.1f);
+		lava.Vals = Vals(0.5f, 1, 0.05f, 0.1f);
 		lava.SoundClips = Clips(3);
 		lava.ShakeCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
 		// the manager's own switches, out of the way
