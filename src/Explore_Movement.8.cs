@@ -255,7 +255,7 @@ public partial class Explore_Movement : MonoBehaviour {
 			
 		}else if(Over_State == Player_States.Tossed) {
 			
-			if (FailSafeStateMode == FailsafeStates.NoFailsafeInvoked ) {
+			if (FailSafeStateMode == FailsafeStates.NoFailsafeInvoked || FailSafeStateMode == FailsafeStates.TakingFailsafe) {
 				
 				FailSafeRestoreTime = Time.time + FailSafeTime;
 				

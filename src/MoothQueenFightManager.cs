@@ -7,7 +7,7 @@ using UnityEngine;
 /// points at a fixed height, the larva spawner is on and she drops pooled larva shots. Stomping:
 /// she hovers over the player with GoMarker under her, then drops; BossHealthPointsScript turns a
 /// landing into Grounded and later takes off again (Flying). Defeated, which BossHealthPointsScript
-/// sets, writes DefeatedMothQueen, unlocks trophy 20 and sends the health bar away.
+/// sets, writes DefeatedMothQueen, unlocks trophy 20, sends the health bar away and the queen off.
 /// Values: 0 flying height, 1/2 min and max x, 3 flying speed, 4/5 flying time range, 6/7 gap
 /// between shots, 8 hover time, 9 drop speed, 10 life drop amount, 11 end of the flight or hover,
 /// 12 next shot, 13 current flying target x.
@@ -182,6 +182,13 @@ public class MoothQueenFightManager : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("DefeatedMothQueen", 1);
 		Trackingtong.UnlockTrophyM(20);
+		// The beaten queen leaves (AlexandriaElizabethDialogsScr turns to the after-fight dialog
+		// when she is gone) and the player's fight with her ends, as at a take-off.
+		FlyingQueen.SetActive(false);
+		if (PlayerS.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting)
+		{
+			PlayerS.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Exploring;
+		}
 	}
 
 	public void GoMarkerClearer()
