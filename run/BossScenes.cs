@@ -7,6 +7,8 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(MothQueen, BuildMothQueen);
 		Watches.Add(MothQueenWatch);
+		Host.RegisterScene(GrayKid, BuildGrayKid);
+		Watches.Add(GrayKidWatch);
 	}
 
 	/// <summary>A door (joystick button 2 in front of it) to the given scene.</summary>
