@@ -1,4 +1,6 @@
 // The start's scenes for J27-J31 Moth Queen, Gray Kid, the Gregorys, Salserissimo, Mr Stitches: only the objects and inspector values their scripts read.
+using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,6 +11,31 @@ public static partial class Scenes
 		Watches.Add(MothQueenWatch);
 		Host.RegisterScene(GrayKid, BuildGrayKid);
 		Watches.Add(GrayKidWatch);
+		Host.RegisterScene(VaronGregory, BuildVaronGregory);
+		Watches.Add(VaronWatch);
+	}
+
+	/// <summary>
+	/// A clip library whose frames show named sprites of one collection: clip "X" of n frames shows "X 1" to "X n", as
+	/// the fights that act on a frame's sprite name read them.
+	/// </summary>
+	static tk2dSpriteAnimation SpriteClips(params (string Name, int Frames, bool Loop)[] clips)
+	{
+		var sheet = new tk2dSpriteCollectionData();
+		sheet.spriteDefinitions = clips.SelectMany(c => Enumerable.Range(1, c.Frames).Select(i => new tk2dSpriteDefinition { name = c.Name + " " + i })).ToArray();
+		var lib = new tk2dSpriteAnimation();
+		lib.clips = clips.Select(c => new tk2dSpriteAnimationClip
+		{
+			name = c.Name,
+			fps = 10,
+			wrapMode = c.Loop ? tk2dSpriteAnimationClip.WrapMode.Loop : tk2dSpriteAnimationClip.WrapMode.Once,
+			frames = Enumerable.Range(1, c.Frames).Select(i => new tk2dSpriteAnimationFrame
+			{
+				spriteCollection = sheet,
+				spriteId = Array.FindIndex(sheet.spriteDefinitions, d => d.name == c.Name + " " + i),
+			}).ToArray(),
+		}).ToArray();
+		return lib;
 	}
 
 	/// <summary>A door (joystick button 2 in front of it) to the given scene.</summary>
