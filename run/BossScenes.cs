@@ -13,6 +13,8 @@ public static partial class Scenes
 		Watches.Add(GrayKidWatch);
 		Host.RegisterScene(VaronGregory, BuildVaronGregory);
 		Watches.Add(VaronWatch);
+		Host.RegisterScene(Salserissimo, BuildSalserissimo);
+		Watches.Add(SalserissimoWatch);
 	}
 
 	/// <summary>
