@@ -154,13 +154,7 @@ public static partial class Scenes
 			lever.AddComponent<tk2dSprite>();
 		}
 
-		GameObject music = Obj("Music Box");
-		music.AddComponent<AudioSource>();
-		var box = music.AddComponent<MusicBoxScript>();
-		box.BattleSoul = Obj("Battle Soul", null, default, music).AddComponent<AudioSource>();
-		box.BeatSoul = Obj("Beat Soul", null, default, music).AddComponent<AudioSource>();
-		box.BeatSoul.gameObject.AddComponent<SpectrumDetektor>();
-		Serialized(manager, "MusicBoxObjt", music);
+		Serialized(manager, "MusicBoxObjt", BossMusicBox());
 		Serialized(manager, "OtherBoxObjt", Obj("Other Box"));
 		GameObject door = Obj("Enter Door");
 		door.SetActive(false);

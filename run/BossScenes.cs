@@ -15,6 +15,8 @@ public static partial class Scenes
 		Watches.Add(VaronWatch);
 		Host.RegisterScene(Salserissimo, BuildSalserissimo);
 		Watches.Add(SalserissimoWatch);
+		Host.RegisterScene(MrStitches, BuildMrStitches);
+		Watches.Add(MrStitchesWatch);
 	}
 
 	/// <summary>
@@ -38,6 +40,18 @@ public static partial class Scenes
 			}).ToArray(),
 		}).ToArray();
 		return lib;
+	}
+
+	/// <summary>The scene's music box: its track, the battle and the beat tracks (with the beat detector).</summary>
+	static GameObject BossMusicBox()
+	{
+		GameObject music = Obj("Music Box", "MusicBox");
+		music.AddComponent<AudioSource>();
+		var box = music.AddComponent<MusicBoxScript>();
+		box.BattleSoul = Obj("Battle Soul", null, default, music).AddComponent<AudioSource>();
+		box.BeatSoul = Obj("Beat Soul", null, default, music).AddComponent<AudioSource>();
+		box.BeatSoul.gameObject.AddComponent<SpectrumDetektor>();
+		return music;
 	}
 
 	/// <summary>A door (joystick button 2 in front of it) to the given scene.</summary>
