@@ -65,7 +65,7 @@ public static partial class Scenes
 		hp.MaxHp = 6;
 		hp.XpAmount = 60;
 		hp.BoomSound = hp.AuxSound = Silence;
-		var manager = Obj("Baron Fight Manager").AddComponent<VonGregFightManager>();
+		Obj("Baron Fight Manager").AddComponent<VonGregFightManager>();
 
 		spawner.SpawnPosition6 = new Vector3(-6, 1, 0);
 	}
