@@ -6,8 +6,6 @@ public static partial class Scenes
 {
 	public const string MothQueen = "Moth Queen Fight";
 
-	static FloatsBuilder[] BossValues(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToArray();
-
 	/// <summary>The fight's phase and the queen's HP, once the intro has handed over.</summary>
 	static string MothQueenWatch()
 	{

@@ -19,6 +19,9 @@ public static partial class Scenes
 		Watches.Add(MrStitchesWatch);
 	}
 
+	/// <summary>An inspector list of values by index.</summary>
+	static FloatsBuilder[] BossValues(params float[] values) => values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToArray();
+
 	/// <summary>
 	/// A clip library whose frames show named sprites of one collection: clip "X" of n frames shows "X 1" to "X n", as
 	/// the fights that act on a frame's sprite name read them.
