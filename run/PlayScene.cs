@@ -389,6 +389,8 @@ public static partial class Scenes
 		moves.Values[19].ParamValue = 0.3f;
 		moves.DoGroundChecks = moves.Jump_Enabler = true;
 		moves.GroundDiff = 0.6f;
+		// a toss that has not ended by itself after 3 s gives the player back
+		moves.FailSafeTime = 3;
 		moves.GroundMask = ~0;
 		moves.EnemMask = ~0;
 		moves.MaxStamina = moves.CurrStamina = 10;

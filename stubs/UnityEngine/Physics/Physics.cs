@@ -245,8 +245,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A body its constraints keep to one axis or none (a moving platform on its rail): others are pushed out of it, as of a static one.</summary>
-		static bool Railed(Rigidbody body) => (body.Free(0) ? 1 : 0) + (body.Free(1) ? 1 : 0) + (body.Free(2) ? 1 : 0) <= 1;
+		/// <summary>A body without gravity its constraints keep to one axis or none (a moving platform on its rail): others are pushed out of it, as of a static one.</summary>
+		static bool Railed(Rigidbody body) => !body.useGravity && (body.Free(0) ? 1 : 0) + (body.Free(1) ? 1 : 0) + (body.Free(2) ? 1 : 0) <= 1;
 
 		static bool Penetrate(Shape s, Shape t)
 			=> s.Hi.x > t.Lo.x && t.Hi.x > s.Lo.x && s.Hi.y > t.Lo.y && t.Hi.y > s.Lo.y && s.Hi.z > t.Lo.z && t.Hi.z > s.Lo.z;
