@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The Ends fight scene around PuzzleFightManagerScr. The first visit is the mock fight: when the
 /// fight manager has shown every attack it calls EndTheMockFightM, which sets the fight's
-/// RealFightPref and plays Dialogs[0] on the fight's dialog object; when that talk closes the scene
+/// RealFightPref and plays Dialogs[0] on the fight's dialog object, the player held in Interacting
+/// while it is open (DialogScript gives a player left Interacting back); when that talk closes the scene
 /// is loaded again, and with the pref set the fight manager runs the real fight from its Start.
 /// InitialPlat is the platform the scene starts with; DialogPlatsManagerScr treats grabbing it
 /// first as the first grab.
@@ -18,6 +19,7 @@ public class TheEndsFightManagerScr : MonoBehaviour {
 	public GameObject InitialPlat;
 	public List<DialogPrefChooserScript> Dialogs = new List<DialogPrefChooserScript>();
 	private DialogScript Dialogger;
+	private PlayerTrackingFunctions Trackingtong = new PlayerTrackingFunctions();
 
 	void Start(){
 		Dialogger = FightScr.DialogObjt.GetComponent<DialogScript>();
@@ -39,6 +41,7 @@ public class TheEndsFightManagerScr : MonoBehaviour {
 			PlayerPrefs.SetInt(FightScr.RealFightPref.PrefName, FightScr.RealFightPref.PrefValue);
 			Dialogger.Dialogs = Dialogs[0].Dialogs;
 			Dialogger.enabled = true;
+			Trackingtong.ExploreFiller(null).Over_State = Explore_Movement.Player_States.Interacting;
 			CurrState = Staters.MockEndTalking;
 		}
 	}
