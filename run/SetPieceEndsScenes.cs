@@ -20,15 +20,16 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The Ends man's arena: 16 wide, the player kept on its middle line (PlayerTriPosHandler, Limited). The man's
-	/// head floats at the back (x = 0, its bottom 1 above the floor, so it is fought only from a dialog platform),
-	/// the hat and the hands beside it. The first visit is the mock fight: after 1 s each of the seven attacks is shown
-	/// once, then the talk that sets "TheEndsRealFight" and loads the scene again. The real fight chooses its attacks
-	/// by the head's HP (5); each costs the man memory (10, back 0.1 a second); out of memory he glitches for 4 s:
-	/// the head can be fought then. The first combat cannot kill it; after it, a combat at 0 HP brings the scream,
-	/// the last talk, the sphere and the white fade that loads "The Final Talk Scene". A rocket or a smash that
-	/// catches the player takes 2 HP. The platforms: the initial one at x = -5, then one more spawned at x = 4;
-	/// joystick button 2 beside one stores it, with none beside it places a stored one 1 ahead of the player.
+	/// The Ends man's arena at x = 42 to 58 (its middle x = 50), the player kept on its middle line
+	/// (PlayerTriPosHandler, Limited). The man's head floats at the back (x = 50, its bottom 0.9 up, so it is fought only
+	/// from a dialog platform; after his shockwave it may move to a side, x = 43.5 or 56.5), the hat and the hands on
+	/// it. The first visit is the mock fight: after 1 s each of the seven attacks is shown once, then the talk that
+	/// sets "TheEndsRealFight" and loads the scene again. The real fight chooses its attacks by the head's HP (5); each
+	/// costs the man memory (10, back 0.1 a second); out of memory he glitches for 8 s, and the head can be fought then
+	/// (2 a swing). The first combat cannot kill it; a later one at 0 HP brings the scream, the last talk, the sphere
+	/// and the white fade that loads "The Final Talk Scene". A rocket or a smash that catches the player takes 1 HP.
+	/// The platforms: the initial one at x = 45, then one spawned at x = 54 (and 56); joystick button 2 beside one
+	/// stores it, with none beside the player places a stored one 1 ahead (its top 0.5 up: jump from under it).
 	/// </summary>
 	static void BuildTheEnds()
 	{
@@ -162,7 +163,7 @@ public static partial class Scenes
 		count.LettersStyle = new GUIStyle();
 		count.DrawBG = Icon(60, 70, 240, 60);
 
-		Watches.Add(() => fight != null ? "ends " + fight.CurrState + ", memory " + fight.CurrMemory.ToString("0.0") + "/" + fight.MaxMemory + ", head " + headScr.CurrState + " HP " + head.CurrentHp + "/" + head.MaxHp + (fight.LeftFirstCombat ? " (left a combat)" : "") : null);
+		Watches.Add(() => fight != null ? "ends " + fight.CurrState + ", memory " + fight.CurrMemory.ToString("0.0") + "/" + fight.MaxMemory + ", head " + headScr.CurrState + " HP " + head.CurrentHp + "/" + head.MaxHp + " at x " + fight.HeadObj.transform.position.x.ToString("0") + (fight.LeftFirstCombat ? " (left a combat)" : "") : null);
 		Watches.Add(() => fight != null && fight.CurrState == PuzzleFightManagerScr.Staters.Attacking ? "attack: left hand " + fight.LeftHandObjt.GetComponent<PuzzleHandFightScr>().CurrState + ", right hand " + fight.RightHandObjt.GetComponent<PuzzleHandFightScr>().CurrState + ", hat " + hat.CurrState + ", head " + headScr.CurrState : null);
 		Watches.Add(() => spawner != null ? "platforms at x " + string.Join(" ", GameObject.FindGameObjectsWithTag("Platform").Select(p => p.transform.position.x.ToString("0.0"))) + ", stored " + spawner.StoredPlats + ", counter " + count.CurrState : null);
 	}

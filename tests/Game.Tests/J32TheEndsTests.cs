@@ -53,22 +53,38 @@ public class J32TheEndsTests : EngineTest
 		Host.StepSeconds(0.2f);
 	}
 
-	/// <summary>Places a stored platform 1 to the right of x = 47.3: beside the head, which starts at x = 49.25.</summary>
+	float HeadX => Fight.HeadObj.transform.position.x;
+
+	/// <summary>Toward the head from the arena's middle (it stands at the back, x = 50, or at a side, 43.5 or 56.5).</summary>
+	int Side => HeadX > 47 ? 1 : -1;
+
+	/// <summary>Places a stored platform 1 ahead of a spot 2.7 short of the head's middle: it ends just under the head's edge.</summary>
 	void Place()
 	{
-		WalkTo(46.8f);
-		WalkTo(47.3f);
+		float spot = HeadX - Side * 2.7f;
+		WalkTo(spot - Side * 0.5f);
+		WalkTo(spot);
 		int stored = Plats.StoredPlats;
 		Interact();
 		Assert.Equal(stored - 1, Plats.StoredPlats);
 	}
 
-	/// <summary>Jumps onto the platform from under its left end (its box is solid only once the player is above it).</summary>
+	/// <summary>Jumps onto the platform nearest the head from under its near end (its box is solid only once the player is above it).</summary>
 	void Climb()
 	{
-		WalkTo(GameObject.FindGameObjectsWithTag("Platform").Min(p => p.transform.position.x) - 0.6f);
+		WalkTo(GameObject.FindGameObjectsWithTag("Platform").Select(p => p.transform.position.x).OrderBy(x => System.Math.Abs(x - HeadX)).First() - Side * 0.6f);
 		Host.Hold("joystick button 0", 30);
 		Until(() => Player.Exp_State == Explore_Movement.Exploring_States.Grounded && Player.transform.position.y > 0.9f, 2);
+	}
+
+	/// <summary>Once the man glitches and his head has settled, places a platform at it, climbs and walks into the head.</summary>
+	void ReachTheGlitchedHead()
+	{
+		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Glitched, 30);
+		Host.StepSeconds(1.2f);
+		Place();
+		Climb();
+		WalkIntoTheHead();
 	}
 
 	void Swing()
@@ -80,7 +96,7 @@ public class J32TheEndsTests : EngineTest
 	/// <summary>From the platform, walks into the head (its bottom 0.9 up): the fight starts.</summary>
 	void WalkIntoTheHead()
 	{
-		Host.SetAxis("X axis", 1);
+		Host.SetAxis("X axis", Side);
 		Until(() => Player.Over_State == Explore_Movement.Player_States.Fighting, 2);
 		Host.SetAxis("X axis", 0);
 	}
@@ -119,13 +135,9 @@ public class J32TheEndsTests : EngineTest
 		WalkTo(53.2f);
 		Interact();
 		Assert.Equal(2, Plats.StoredPlats);
-		Place();
-		WalkTo(46);
 
 		// out of memory he glitches: two swings take the head to 1 HP, and the first combat could not kill it anyway
-		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Glitched, 30);
-		Climb();
-		WalkIntoTheHead();
+		ReachTheGlitchedHead();
 		Swing();
 		Swing();
 		Assert.Equal(1, Head.CurrentHp);
@@ -138,12 +150,8 @@ public class J32TheEndsTests : EngineTest
 		StepUntil(() => Player.Exp_State == Explore_Movement.Exploring_States.Grounded && Player.transform.position.y < 0, 2);
 		Assert.Equal(PuzzleFightManagerScr.Staters.Attacking, Fight.CurrState);
 
-		// the next glitch: a swing at 0 HP kills
-		Place();
-		WalkTo(46);
-		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Glitched, 30);
-		Climb();
-		WalkIntoTheHead();
+		// the next glitch: a swing to 0 HP kills
+		ReachTheGlitchedHead();
 		Swing();
 		Assert.Equal(PuzzleFightManagerScr.Staters.DeathScreaming, Fight.CurrState);
 		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.FinalTalk, 5);
@@ -152,6 +160,53 @@ public class J32TheEndsTests : EngineTest
 		Until(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Exploding, 5);
 		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.FinalFadeHolding, 5);
 		StepUntil(() => Application.loadedLevelName == Scenes.FinalTalk, 3);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheFirstCombatCannotKillTheHeadEvenAtZeroHpAndLeavingItMakesTheManVulnerable()
+	{
+		Enter(true);
+		Interact();
+		ReachTheGlitchedHead();
+		for (int i = 0; i < 3; i++) Swing();
+		Assert.True(Head.CurrentHp <= 0);
+		Assert.Equal(PuzzleFightManagerScr.Staters.Glitched, Fight.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Fighting, Player.Over_State);
+
+		StepUntil(() => Fight.LeftFirstCombat, 10);
+		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Vulnerable, 1);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheFirstPlatformStoredLeavesAPooledCopyForTheManagerAndAStoredOneIsPlacedAheadOfThePlayer()
+	{
+		Enter(true);
+		var manager = Plats.PlatsManager;
+		GameObject initial = manager.OverManager.InitialPlat;
+		// away from every platform, with none stored, the button places nothing
+		WalkTo(49);
+		Interact();
+		Assert.Equal(0, Plats.StoredPlats);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Platform").Length);
+
+		WalkTo(45);
+		Interact();
+		Assert.Equal(1, Plats.StoredPlats);
+		Assert.True(manager.GrabbedFirst);
+		Assert.True(initial == null);
+		Assert.False(manager.Platters[0].activeSelf);
+		Host.StepSeconds(2);
+		Assert.Equal(DialogPlatsVisualGuiScr.Staters.Solid, Plats.GetComponent<DialogPlatsVisualGuiScr>().CurrState);
+
+		// facing left the stored one comes out 1 to the left, on the pooled copy
+		WalkTo(47);
+		WalkTo(46.5f);
+		Interact();
+		Assert.Equal(0, Plats.StoredPlats);
+		Assert.True(manager.Platters[0].activeSelf);
+		Assert.Equal(X - 1, manager.Platters[0].transform.position.x, 1);
 		Assert.Empty(Host.Exceptions);
 	}
 
