@@ -24,6 +24,7 @@ public static partial class Scenes
 		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
 		FightWatches();
 		HazardWatch();
+		RegisterCombatTutorialScenes();
 	}
 
 	/// <summary>

@@ -188,10 +188,11 @@ public static partial class Scenes
 		data.NewGameScene = Play;
 		foreach (string name in SavedInts)
 		{
-			data.PrefList.Add(new PrefsBuilderScript(name, name == "UnbrokenShield" || name == "PlayerLevel" ? 1 : 0));
+			data.PrefList.Add(new PrefsBuilderScript(name, name == "UnbrokenShield" || name == "PlayerLevel" || TutorialPrefs.Contains(name) ? 1 : 0));
 		}
 		foreach (string name in DoorPrefsOnAtStart) data.PrefList.Add(new PrefsBuilderScript(name, 1));
 		foreach (string name in PickUpPrefs) data.PrefList.Add(new PrefsBuilderScript(name, 1));
+		foreach (string name in TutorialPrefs.Except(SavedInts)) data.PrefList.Add(new PrefsBuilderScript(name, 1));
 		// The world's enemies (1 alive, 0 beaten) and whether each was bribed, as SalserissimoManagerScr keys them
 		for (int i = 1; i <= 4; i++)
 		{
