@@ -6,16 +6,20 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string FirstTutorial = "First Tutorial Fights";
+	public const string FirstTutorial = "First Tutorial Fights", HammerTutorial = "Hammer Tutorial Fight";
 
-	/// <summary>The prefs that let a tutorial run, 1 from a new game: TutorialScr's own, then each manager's EnablingPref.</summary>
-	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial" };
+	/// <summary>
+	/// The prefs a new game sets 1 for the tutorials: TutorialScr's own, each manager's EnablingPref, and the sword
+	/// button's AblingPref (the sword is there from the start; the other buttons' prefs are 0 until their lesson shows them).
+	/// </summary>
+	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "FifthTutorial", "SwordButtonShown" };
 
-	static readonly string[] TutorialRooms = { FirstTutorial };
+	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial };
 
 	static void RegisterCombatTutorialScenes()
 	{
 		Host.RegisterScene(FirstTutorial, BuildFirstTutorial);
+		Host.RegisterScene(HammerTutorial, BuildHammerTutorial);
 		Watches.Add(TutorialWatch);
 	}
 
@@ -39,6 +43,62 @@ public static partial class Scenes
 			man.Dialogs.Add(Lines(names[i] + " lesson: strike with the sword.", "Hold the skip button to skip a lesson."));
 			SkipPrompt(tut);
 		}
+	}
+
+	/// <summary>
+	/// The fifth tutorial, the hammer: an Aminowana (4 HP) to the left of the arrival; once the fight starts the hammer
+	/// button is shown, the arrow points at it, `joystick button 1` held and let go swings it (2 damage), and the fight
+	/// goes on after the last lines.
+	/// </summary>
+	static void BuildHammerTutorial()
+	{
+		Room(new Vector3(0, 1, 0));
+		TutorialArrow();
+		EnemyHealthPointsScript foe = Foe("Hammer Tutorial Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(-4, 0.5f, 0), 4);
+		GameObject tut = Obj("Fifth Tutorial Manager");
+		var man = tut.AddComponent<FifthTutorialManagerScr>();
+		man.EnablingPref = "FifthTutorial";
+		man.TutorialEnemy = foe.gameObject;
+		man.AnchorObjt = Obj("Tutorial Anchor");
+		man.DialogObjt = TutorialDialog("Fifth Tutorial Dialog");
+		man.LimitersManager = Limiters();
+		man.Dialogs.Add(Lines("Time for a heavier blow."));
+		man.Dialogs.Add(Lines("Hold the hammer button, then let go."));
+		man.Dialogs.Add(Lines("That one hurt!"));
+		// [2] [3] [4] the hurt pause's start, end and now; [5] its length
+		man.Values = Enumerable.Range(0, 6).Select(i => new FloatsBuilder("Value " + i, i == 5 ? 1 : 0)).ToList();
+		man.ArrowPosOffset = new Vector2(0, 0.5f);
+		SkipPrompt(tut);
+	}
+
+	/// <summary>
+	/// The prompts that show the hammer, potion, talk and sword buttons of the player's HUD (found by name) one at a time
+	/// for the tutorials: each fades in over its button in 0.4 s, flashes 0.3 s and fades out in 0.4 s, and sets its pref.
+	/// </summary>
+	static CombatLimitersManagerScr Limiters()
+	{
+		var man = Obj("Combat Limiters").AddComponent<CombatLimitersManagerScr>();
+		man.CurrState = CombatLimitersManagerScr.Staters.FullyColapsed;
+		man.Particlers = new[] { Obj("Stars 0", null, default, man.gameObject), Obj("Stars 1", null, default, man.gameObject) }.Select(o => o.AddComponent<ParticleSystem>()).ToArray();
+		CombatObjtAblerScr Abler(string button, string pref)
+		{
+			GameObject go = Obj(button + " Prompt", null, default, man.gameObject);
+			go.AddComponent<tk2dSprite>();
+			var abler = go.AddComponent<CombatObjtAblerScr>();
+			abler.TargetObjName = button;
+			abler.AblingPref = pref;
+			abler.KeyboardSprite = abler.ControllerSprite = button;
+			abler.Values = new[] { 0, 0, 0, 0.05f, 0.3f, 0.05f }.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+			abler.WhiteFilter = Blank;
+			abler.Manager = man;
+			abler.StarsColor = Color.white;
+			return abler;
+		}
+		man.HammerAbler = Abler("Hammer Button", "HammerButtonShown");
+		man.PotionAbler = Abler("Potion Button", "PotionButtonShown");
+		man.TalkAbler = Abler("Talk Button", "TalkButtonShown");
+		man.SwordAbler = Abler("Sword Button", "SwordButtonShown");
+		return man;
 	}
 
 	/// <summary>A tutorial's talk: lines said by the tutor, a dialog bubble of its own that the manager turns on.</summary>
@@ -82,10 +142,12 @@ public static partial class Scenes
 		var tuts = Object.FindObjectsOfType<MonoBehaviour>().Select(m => m switch
 		{
 			FirstTutorialManagerScr t => t.name.Split(' ')[0] + " " + t.CurrState,
+			FifthTutorialManagerScr t => "Fifth " + t.CurrState,
 			_ => null,
 		}).Where(t => t != null);
 		var skips = Object.FindObjectsOfType<TutSkipGuiScr>().Where(s => s.CurrState != TutSkipGuiScr.Staters.Inactive).Select(s => s.name.Split(' ')[0] + " " + s.CurrState);
 		var arrow = Object.FindObjectOfType<TutArrowFabScr>();
-		return "tutorials: " + string.Join(", ", tuts) + "; skip prompt: " + string.Join(", ", skips) + "; arrow " + arrow?.CurrState;
+		var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => f.InCombat).Select(f => f.name + " HP " + f.HP);
+		return "tutorials: " + string.Join(", ", tuts) + "; skip prompt: " + string.Join(", ", skips) + "; arrow " + arrow?.CurrState + string.Concat(foes.Select(f => "; " + f));
 	}
 }

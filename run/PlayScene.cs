@@ -573,6 +573,11 @@ public static partial class Scenes
 		flash.Pieces[0].AddComponent<FlashyStaminaFabPieceScr>();
 		flash.Pieces[0].SetActive(false);
 		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
+		// J25 combat tutorials: the HUD's sword, hammer, potion and talk buttons, found by name by the prompts that show
+		// them; the hammer strike facing left [58] as long as the hammer lesson reads it (it lands on frame 20)
+		foreach (string button in new[] { "Sword Button", "Hammer Button", "Potion Button" }) Obj(button, null, default, moves.Battle_HUD).AddComponent<tk2dSprite>();
+		moves.Dialog.AddComponent<tk2dSprite>();
+		go.GetComponent<tk2dSpriteAnimator>().Library.clips[58].frames = Enumerable.Range(0, 24).Select(_ => new tk2dSpriteAnimationFrame()).ToArray();
 		return go;
 	}
 }

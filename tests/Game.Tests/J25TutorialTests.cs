@@ -68,4 +68,76 @@ public class J25TutorialTests : EngineTest
 		Assert.Equal(FirstTutorialManagerScr.Staters.AwaitingCombat, Find<ThirdTutorialManagerScr>("Third Tutorial Manager").CurrState);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	FifthTutorialManagerScr HammerLessonStarts()
+	{
+		Arrive(Scenes.HammerTutorial);
+		var fifth = Find<FifthTutorialManagerScr>("Fifth Tutorial Manager");
+		Host.SetAxis("X axis", -1);
+		StepUntil(() => fifth.CurrState == FifthTutorialManagerScr.Staters.IntroductionDialog, 4);
+		Host.SetAxis("X axis", 0);
+		return fifth;
+	}
+
+	[Fact]
+	public void TheHammerLessonShowsTheHiddenButtonPointsAtItAndTheHeldHammerHurtsTheEnemy()
+	{
+		FifthTutorialManagerScr fifth = HammerLessonStarts();
+		var talk = Find<DialogScript>("Fifth Tutorial Dialog");
+		var foe = Find<EnemyHealthPointsScript>("Hammer Tutorial Aminowana");
+		var arrow = Find<TutArrowFabScr>("Tutorial Arrow Fab");
+		GameObject button = Moves.Battle_HUD.transform.Find("Hammer Button").gameObject;
+		// the button stays hidden until its lesson, the enemy held still
+		Assert.False(button.activeSelf);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.ManualCOntrol, foe.CurrCombatState);
+		TalkThrough(talk);
+		StepUntil(() => fifth.CurrState == FifthTutorialManagerScr.Staters.HammerTalking, 3);
+		Assert.True(button.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("HammerButtonShown"));
+		Assert.Equal(TutArrowFabScr.Staters.Pointing, arrow.CurrState);
+		Assert.True(arrow.GetComponent<Renderer>().enabled);
+		TalkThrough(talk);
+		Host.Hold("joystick button 1", 30);
+		StepUntil(() => fifth.CurrState == FifthTutorialManagerScr.Staters.HammerPrepping, 1);
+		Assert.False(arrow.GetComponent<Renderer>().enabled);
+		StepUntil(() => fifth.CurrState == FifthTutorialManagerScr.Staters.FinalDialog, 6);
+		Assert.Equal(2, foe.HP);
+		TalkThrough(talk);
+		Host.Step();
+		Assert.False(fifth.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("FifthTutorial"));
+		// the fight goes on: the enemy preps its attack, the player chooses again
+		Assert.Equal(Explore_Movement.Player_States.Fighting, Moves.Over_State);
+		Assert.Equal(Explore_Movement.Fighting_States.Selecting, Moves.Fight_States);
+		Assert.NotEqual(EnemyHealthPointsScript.CombatStates.ManualCOntrol, foe.CurrCombatState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void HoldingSkipThreeSecondsSkipsTheLessonGivingWhatItTeachesAndLettingGoStartsTheCountAgain()
+	{
+		FifthTutorialManagerScr fifth = HammerLessonStarts();
+		var skip = Find<TutSkipGuiScr>("Fifth Tutorial Manager Skip Prompt");
+		StepUntil(() => skip.CurrState == TutSkipGuiScr.Staters.Holding, 2);
+		Host.Hold("return", 100);
+		Host.StepSeconds(2.2f);
+		Host.Step(10);
+		Host.Hold("return", 100);
+		Host.StepSeconds(2.2f);
+		Assert.True(fifth.gameObject.activeSelf);
+		Assert.False(Moves.CanHammerUse);
+		Host.Hold("return", -1);
+		Host.StepSeconds(2.9f);
+		Assert.True(fifth.gameObject.activeSelf);
+		Host.StepSeconds(0.2f);
+		Host.Release("return");
+		Assert.False(fifth.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("FifthTutorial"));
+		Assert.True(Moves.CanHammerUse);
+		Assert.NotEqual(EnemyHealthPointsScript.CombatStates.ManualCOntrol, Find<EnemyHealthPointsScript>("Hammer Tutorial Aminowana").CurrCombatState);
+		StepUntil(() => !Find<DialogScript>("Fifth Tutorial Dialog").enabled, 1);
+		StepUntil(() => PlayerPrefs.GetInt("HammerButtonShown") == 1, 3);
+		StepUntil(() => !skip.gameObject.activeSelf, 2);
+		Assert.Empty(Host.Exceptions);
+	}
 }
