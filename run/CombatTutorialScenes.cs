@@ -6,20 +6,22 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string FirstTutorial = "First Tutorial Fights", HammerTutorial = "Hammer Tutorial Fight";
+	public const string FirstTutorial = "First Tutorial Fights", HammerTutorial = "Hammer Tutorial Fight",
+		TalkTutorial = "Talk Potion Bribe Tutorial Fight";
 
 	/// <summary>
 	/// The prefs a new game sets 1 for the tutorials: TutorialScr's own, each manager's EnablingPref, and the sword
 	/// button's AblingPref (the sword is there from the start; the other buttons' prefs are 0 until their lesson shows them).
 	/// </summary>
-	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "FifthTutorial", "SwordButtonShown" };
+	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "SecondTutorial", "FifthTutorial", "SwordButtonShown" };
 
-	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial };
+	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial, TalkTutorial };
 
 	static void RegisterCombatTutorialScenes()
 	{
 		Host.RegisterScene(FirstTutorial, BuildFirstTutorial);
 		Host.RegisterScene(HammerTutorial, BuildHammerTutorial);
+		Host.RegisterScene(TalkTutorial, BuildTalkTutorial);
 		Watches.Add(TutorialWatch);
 	}
 
@@ -68,6 +70,46 @@ public static partial class Scenes
 		// [2] [3] [4] the hurt pause's start, end and now; [5] its length
 		man.Values = Enumerable.Range(0, 6).Select(i => new FloatsBuilder("Value " + i, i == 5 ? 1 : 0)).ToList();
 		man.ArrowPosOffset = new Vector2(0, 0.5f);
+		SkipPrompt(tut);
+	}
+
+	/// <summary>
+	/// The second tutorial: talk, potion and bribe. Four potions on the way in (the fourth, past MaxPotions at full
+	/// health, turns into 5 coins for the bribe), then an Aminowana (6 HP) that takes bribes. The player's first strike
+	/// starts the lessons: `axis 1 Combat X` talks, the enemy bites, `axis -1 Combat X` drinks, `joystick button 6` bribes.
+	/// </summary>
+	static void BuildTalkTutorial()
+	{
+		Room(new Vector3(0, 1, 0));
+		TutorialArrow();
+		for (int i = 0; i < 4; i++) Box(Obj("Potion " + i, "Potion", new Vector3(1 + 0.6f * i, 0.25f, 0)), new Vector3(0.3f, 0.5f, 1), false);
+		EnemyHealthPointsScript foe = Foe("Talk Tutorial Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(6, 0.5f, 0), 6);
+		foe.gameObject.AddComponent<EnemyBribeScr>();
+		foe.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Aminowana", Line1 = "You talk to me? I bite!" });
+		GameObject tut = Obj("Second Tutorial Manager");
+		var man = tut.AddComponent<SecondTutorialManagerScr>();
+		man.EnablingPref = "SecondTutorial";
+		man.TutorialEnemy = foe.gameObject;
+		man.AnchorObjt = Obj("Tutorial Anchor");
+		man.DialogObjt = TutorialDialog("Second Tutorial Dialog");
+		man.LimitersManager = Limiters();
+		man.PointAtBribeObjt = Obj("Bribe Pointer", null, new Vector3(5, 2, 0));
+		man.ArrowPosOffsets = new[] { new Vector2(0, 0.5f), new Vector2(0, 0.5f) };
+		man.BribePointOffset = new Vector2(0, 0.5f);
+		string[][] lines =
+		{
+			new[] { "Hold on! Some enemies can be talked to." },
+			new[] { "Push right to talk." },
+			new[] { "It is about to bite. Watch out!" },
+			new[] { "Hurt? Push left to drink a potion." },
+			new[] { "It took the coin. Now finish the fight!" },
+			new[] { "Not much of a talker. Here, take a potion." },
+			new[] { "Some enemies like coins." },
+			new[] { "Press the bribe button to give one." },
+		};
+		man.Dialogs = lines.Select(l => Lines(l)).ToList();
+		// [2] [3] [4] the hurt pause's start, end and now; [5] its length
+		man.Values = Enumerable.Range(0, 6).Select(i => new FloatsBuilder("Value " + i, i == 5 ? 1 : 0)).ToList();
 		SkipPrompt(tut);
 	}
 
@@ -142,6 +184,7 @@ public static partial class Scenes
 		var tuts = Object.FindObjectsOfType<MonoBehaviour>().Select(m => m switch
 		{
 			FirstTutorialManagerScr t => t.name.Split(' ')[0] + " " + t.CurrState,
+			SecondTutorialManagerScr t => "Second " + t.CurrState,
 			FifthTutorialManagerScr t => "Fifth " + t.CurrState,
 			_ => null,
 		}).Where(t => t != null);

@@ -577,6 +577,11 @@ public static partial class Scenes
 		// them; the hammer strike facing left [58] as long as the hammer lesson reads it (it lands on frame 20)
 		foreach (string button in new[] { "Sword Button", "Hammer Button", "Potion Button" }) Obj(button, null, default, moves.Battle_HUD).AddComponent<tk2dSprite>();
 		moves.Dialog.AddComponent<tk2dSprite>();
+		// the bribe button, unseen until the bribe lesson fades it in
+		var bribe = go.AddComponent<BribeGuiManagerScr>();
+		bribe.BribeSpritter = Obj("Bribe Button", null, default, moves.Battle_HUD).AddComponent<tk2dSprite>();
+		bribe.BribeSpritter.color = new Color(1, 1, 1, 0);
+		bribe.FadeSpeed = 2;
 		go.GetComponent<tk2dSpriteAnimator>().Library.clips[58].frames = Enumerable.Range(0, 24).Select(_ => new tk2dSpriteAnimationFrame()).ToArray();
 		return go;
 	}

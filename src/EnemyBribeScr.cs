@@ -1,26 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts the coins the player has given this enemy. A bribe (Explore_Movement.CombatBribeInputPressM)
-/// takes one coin and puts the player's Fight_States into Bribing, so each change into Bribing while the
-/// player's TouchedEnemy is this enemy adds one to BribeSoFar.
+/// Counts the coins the player has given this enemy. A bribe (Explore_Movement.CombatBribeInputPressM, and
+/// PublicCombatBribeInputPressM that the second tutorial calls) takes one coin and starts the player's bribe
+/// clip (Anims[116] or [117]), so each start of that clip while the player's TouchedEnemy is this enemy adds
+/// one to BribeSoFar.
 /// </summary>
 public class EnemyBribeScr : MonoBehaviour {
 
 	public int BribeSoFar;
 	Explore_Movement Explorer;
-	Explore_Movement.Fighting_States PrevFightState;
+	bool WasBribing;
 	PlayerTrackingFunctions Trackingtong = new PlayerTrackingFunctions();
 
 	void Update () {
 		if (Explorer == null) {
 			Explorer = Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>();
 		} else {
-			if (Explorer.Fight_States == Explore_Movement.Fighting_States.Bribing && PrevFightState != Explore_Movement.Fighting_States.Bribing
-			    && Explorer.TouchedEnemy == gameObject) {
+			bool Bribing = Explorer.Animatrix.IsPlaying(Explorer.Anims[116].Text) || Explorer.Animatrix.IsPlaying(Explorer.Anims[117].Text);
+			if (Bribing && !WasBribing && Explorer.TouchedEnemy == gameObject) {
 				BribeSoFar++;
 			}
-			PrevFightState = Explorer.Fight_States;
+			WasBribing = Bribing;
 		}
 	}
 }

@@ -34,6 +34,17 @@ public class J25TutorialTests : EngineTest
 		Assert.False(talk.enabled);
 	}
 
+	/// <summary>Steps, pressing accept through each of the tutorial's lines, until the condition holds.</summary>
+	static void Advance(DialogScript talk, System.Func<bool> reached, float seconds = 8)
+	{
+		for (int i = 0; i < seconds / 0.2f && !reached(); i++)
+		{
+			if (talk.enabled) Host.Press("joystick button 0");
+			Host.StepSeconds(0.2f);
+		}
+		Assert.True(reached());
+	}
+
 	static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
 	[Fact]
@@ -138,6 +149,58 @@ public class J25TutorialTests : EngineTest
 		StepUntil(() => !Find<DialogScript>("Fifth Tutorial Dialog").enabled, 1);
 		StepUntil(() => PlayerPrefs.GetInt("HammerButtonShown") == 1, 3);
 		StepUntil(() => !skip.gameObject.activeSelf, 2);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheSecondTutorialTeachesTalkThenPotionThenBribeEachOnItsInput()
+	{
+		Arrive(Scenes.TalkTutorial);
+		var second = Find<SecondTutorialManagerScr>("Second Tutorial Manager");
+		var talk = Find<DialogScript>("Second Tutorial Dialog");
+		var foe = Find<EnemyHealthPointsScript>("Talk Tutorial Aminowana");
+		var arrow = Find<TutArrowFabScr>("Tutorial Arrow Fab");
+		WalkIntoAFight();
+		// three potions and the fourth's 5 coins; the enemy is held until the player's first strike
+		Assert.Equal(3, Moves.PInventory.CheckHowManyOfId(0));
+		Assert.Equal(5, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
+		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.AwaitingInCombat, 1);
+		Host.StepSeconds(1);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.ManualCOntrol, foe.CurrCombatState);
+		Assert.Equal(10, Moves.Lifer.CurrentHealth);
+		Host.Press("joystick button 2");
+		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.IntroductionDialog, 1);
+
+		Advance(talk, () => second.CurrState == SecondTutorialManagerScr.Staters.TalkInputting);
+		Assert.Equal(1, PlayerPrefs.GetInt("TalkButtonShown"));
+		Assert.Equal(TutArrowFabScr.Staters.Pointing, arrow.CurrState);
+		Host.SetAxis("Combat X", 1);
+		Host.Step(2);
+		Host.SetAxis("Combat X", 0);
+		Assert.Equal(SecondTutorialManagerScr.Staters.EnemyDialog, second.CurrState);
+		StepUntil(() => Host.Drawn.Any(d => d.Text == "You talk to me? I bite!"), 4);
+
+		// a potion given, then the bite the tutorial plays on cue
+		Advance(talk, () => second.CurrState == SecondTutorialManagerScr.Staters.PotionInputting);
+		Assert.Equal(4, Moves.PInventory.CheckHowManyOfId(0));
+		Assert.Equal(8, Moves.Lifer.CurrentHealth);
+		Host.SetAxis("Combat X", -1);
+		Host.Step(2);
+		Host.SetAxis("Combat X", 0);
+		Assert.Equal(10, Moves.Lifer.CurrentHealth);
+		Assert.Equal(3, Moves.PInventory.CheckHowManyOfId(0));
+
+		Advance(talk, () => second.CurrState == SecondTutorialManagerScr.Staters.BribeInputting);
+		Assert.True(Moves.CanBribeUse);
+		Assert.Equal(1f, Moves.Battle_HUD.transform.Find("Bribe Button").GetComponent<tk2dSprite>().color.a);
+		Host.Press("joystick button 6");
+		Host.Step(2);
+		Assert.Equal(4, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
+		Assert.Equal(1, foe.GetComponent<EnemyBribeScr>().BribeSoFar);
+		Assert.Equal(SecondTutorialManagerScr.Staters.FinalDialog, second.CurrState);
+		Advance(talk, () => !second.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SecondTutorial"));
+		Assert.Equal(Explore_Movement.Fighting_States.Selecting, Moves.Fight_States);
 		Assert.Empty(Host.Exceptions);
 	}
 }
