@@ -7,21 +7,22 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const string FirstTutorial = "First Tutorial Fights", HammerTutorial = "Hammer Tutorial Fight",
-		TalkTutorial = "Talk Potion Bribe Tutorial Fight";
+		TalkTutorial = "Talk Potion Bribe Tutorial Fight", BurstTutorial = "Burst Tutorial Fight";
 
 	/// <summary>
 	/// The prefs a new game sets 1 for the tutorials: TutorialScr's own, each manager's EnablingPref, and the sword
 	/// button's AblingPref (the sword is there from the start; the other buttons' prefs are 0 until their lesson shows them).
 	/// </summary>
-	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "SecondTutorial", "FifthTutorial", "SwordButtonShown" };
+	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "SecondTutorial", "FifthTutorial", "SixthTutorial", "SwordButtonShown" };
 
-	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial, TalkTutorial };
+	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial, TalkTutorial, BurstTutorial };
 
 	static void RegisterCombatTutorialScenes()
 	{
 		Host.RegisterScene(FirstTutorial, BuildFirstTutorial);
 		Host.RegisterScene(HammerTutorial, BuildHammerTutorial);
 		Host.RegisterScene(TalkTutorial, BuildTalkTutorial);
+		Host.RegisterScene(BurstTutorial, BuildBurstTutorial);
 		Watches.Add(TutorialWatch);
 	}
 
@@ -114,6 +115,41 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The sixth tutorial, burst: a Pvt Salty (10 HP) to the right, and the music's beat track (silent, so no strike is
+	/// on the beat). The burst prompt slides in, the arrow shows it and the meter (filled by the lesson), `joystick
+	/// button 4` and `5` together enter burst, and two `joystick button 2` strikes hit in it.
+	/// </summary>
+	static void BuildBurstTutorial()
+	{
+		Room(new Vector3(0, 1, 0));
+		TutorialArrow();
+		GameObject beat = Obj("BeatSoul", "BeatBox");
+		beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		EnemyHealthPointsScript foe = Foe("Burst Tutorial Pvt Salty", EnemyHealthPointsScript.TypesOfEnemies.PvtSalty, new Vector3(4, 0.5f, 0), 10);
+		foe.ChargeTime = 1;
+		GameObject tut = Obj("Sixth Tutorial Manager");
+		var man = tut.AddComponent<SixthTutorialManagerScr>();
+		man.EnablingPref = "SixthTutorial";
+		man.TutorialEnemy = foe.gameObject;
+		man.AnchorObjt = Obj("Tutorial Anchor");
+		man.DialogObjt = TutorialDialog("Sixth Tutorial Dialog");
+		man.LimitersManager = Limiters();
+		man.ArrowPosOffsets = new[] { new Vector2(0, 0.5f), new Vector2(0, 0.5f), new Vector2(0, 0.5f) };
+		string[] lines =
+		{
+			"Feel the music? Time to burst.", "This is your burst prompt.", "Your meter is full.",
+			"Burst! Now strike with the sword.", "Well done.", "Back to the fight!",
+		};
+		man.Dialogs = lines.Select(l => Lines(l)).ToList();
+		// [3] how near the prompt must slide, [4] the wait before the meter, [7] how long a shoulder press waits for the
+		// other, [9] the strikes in burst after the first, [10] the wait before the last lines; the rest are times kept
+		float[] values = { 0, 0, 0, 0.05f, 0.5f, 0, 0, 0.3f, 0, 1, 0.5f };
+		man.Values = values.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
+		SkipPrompt(tut);
+	}
+
+	/// <summary>
 	/// The prompts that show the hammer, potion, talk and sword buttons of the player's HUD (found by name) one at a time
 	/// for the tutorials: each fades in over its button in 0.4 s, flashes 0.3 s and fades out in 0.4 s, and sets its pref.
 	/// </summary>
@@ -186,6 +222,7 @@ public static partial class Scenes
 			FirstTutorialManagerScr t => t.name.Split(' ')[0] + " " + t.CurrState,
 			SecondTutorialManagerScr t => "Second " + t.CurrState,
 			FifthTutorialManagerScr t => "Fifth " + t.CurrState,
+			SixthTutorialManagerScr t => "Sixth " + t.CurrState,
 			_ => null,
 		}).Where(t => t != null);
 		var skips = Object.FindObjectsOfType<TutSkipGuiScr>().Where(s => s.CurrState != TutSkipGuiScr.Staters.Inactive).Select(s => s.name.Split(' ')[0] + " " + s.CurrState);

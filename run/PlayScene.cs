@@ -574,15 +574,22 @@ public static partial class Scenes
 		flash.Pieces[0].SetActive(false);
 		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
 		// J25 combat tutorials: the HUD's sword, hammer, potion and talk buttons, found by name by the prompts that show
-		// them; the hammer strike facing left [58] as long as the hammer lesson reads it (it lands on frame 20)
+		// them; the hammer strike facing left [58] as long as the hammer lesson reads it (it lands on frame 20); the
+		// burst idle [85] loops
 		foreach (string button in new[] { "Sword Button", "Hammer Button", "Potion Button" }) Obj(button, null, default, moves.Battle_HUD).AddComponent<tk2dSprite>();
 		moves.Dialog.AddComponent<tk2dSprite>();
+		// the burst prompt slides up into place when shown; the burst meter
+		var slide = moves.BurstInputObjt.AddComponent<CombatHudPieceMoverScr>();
+		slide.StartPos = new Vector3(0, -1, 0);
+		slide.LerpSpeed = 10;
+		go.GetComponent<PlayerBurstEnergyManagerScr>().MeterObjt = Obj("Burst Meter", null, default, moves.Battle_HUD);
 		// the bribe button, unseen until the bribe lesson fades it in
 		var bribe = go.AddComponent<BribeGuiManagerScr>();
 		bribe.BribeSpritter = Obj("Bribe Button", null, default, moves.Battle_HUD).AddComponent<tk2dSprite>();
 		bribe.BribeSpritter.color = new Color(1, 1, 1, 0);
 		bribe.FadeSpeed = 2;
 		go.GetComponent<tk2dSpriteAnimator>().Library.clips[58].frames = Enumerable.Range(0, 24).Select(_ => new tk2dSpriteAnimationFrame()).ToArray();
+		go.GetComponent<tk2dSpriteAnimator>().Library.clips[85].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
 		return go;
 	}
 }

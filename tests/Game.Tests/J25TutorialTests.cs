@@ -203,4 +203,55 @@ public class J25TutorialTests : EngineTest
 		Assert.Equal(Explore_Movement.Fighting_States.Selecting, Moves.Fight_States);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void TheBurstLessonShowsPromptAndMeterEntersBurstOnBothShouldersWithinTheWindowAndCountsItsStrikes()
+	{
+		Arrive(Scenes.BurstTutorial);
+		var sixth = Find<SixthTutorialManagerScr>("Sixth Tutorial Manager");
+		var talk = Find<DialogScript>("Sixth Tutorial Dialog");
+		var foe = Find<EnemyHealthPointsScript>("Burst Tutorial Pvt Salty");
+		var arrow = Find<TutArrowFabScr>("Tutorial Arrow Fab");
+		WalkIntoAFight();
+		StepUntil(() => sixth.CurrState == SixthTutorialManagerScr.Staters.IntroductionDialog, 2);
+		Assert.False(Moves.BurstInputObjt.activeSelf);
+		Advance(talk, () => sixth.CurrState == SixthTutorialManagerScr.Staters.BurstTalking1);
+		// the prompt slid in from below, and the arrow follows it
+		Assert.True(Moves.BurstInputObjt.activeSelf && Moves.CanBurstUse);
+		Assert.InRange(Moves.BurstInputObjt.transform.localPosition.y, -0.05f, 0.05f);
+		Host.Step();
+		Assert.Equal(Moves.BurstInputObjt.transform.position.x, arrow.transform.position.x, 3);
+		Advance(talk, () => sixth.CurrState == SixthTutorialManagerScr.Staters.BurstTalking2);
+		Host.Step();
+		Assert.Equal(Moves.GetComponent<PlayerBurstEnergyManagerScr>().MeterObjt.transform.position.y + 0.5f, arrow.transform.position.y, 3);
+		Advance(talk, () => sixth.CurrState == SixthTutorialManagerScr.Staters.AwaitingBurstInput);
+		Assert.Equal(Moves.MaxBurstEnergy, Moves.CurrBurstEnergy);
+
+		// a shoulder press waits 0.3 s for the other: too late, then in time
+		Host.Press("joystick button 4");
+		Host.StepSeconds(0.5f);
+		Host.Press("joystick button 5");
+		Host.Step(2);
+		Assert.Equal(SixthTutorialManagerScr.Staters.AwaitingBurstInput, sixth.CurrState);
+		Host.Press("joystick button 4");
+		Host.Step(2);
+		Assert.Equal(SixthTutorialManagerScr.Staters.BurstEntering, sixth.CurrState);
+
+		// two strikes, each 1 or 2 off the beat, then the lesson's end gives the enemy back
+		Advance(talk, () => sixth.CurrState == SixthTutorialManagerScr.Staters.InBurstInput);
+		for (int strike = 0; strike < 2; strike++)
+		{
+			int hp = foe.HP;
+			Host.Press("joystick button 2");
+			Host.Step(2);
+			Assert.InRange(hp - foe.HP, 1, 2);
+			StepUntil(() => sixth.CurrState != SixthTutorialManagerScr.Staters.BurstAttacking, 2);
+		}
+		Assert.Equal(SixthTutorialManagerScr.Staters.InBurstTalk2, sixth.CurrState);
+		Advance(talk, () => !sixth.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SixthTutorial"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CanUseBurst"));
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, foe.CurrCombatState);
+		Assert.Empty(Host.Exceptions);
+	}
 }
