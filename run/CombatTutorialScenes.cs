@@ -7,7 +7,8 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const string FirstTutorial = "First Tutorial Fights", HammerTutorial = "Hammer Tutorial Fight",
-		TalkTutorial = "Talk Potion Bribe Tutorial Fight", BurstTutorial = "Burst Tutorial Fight";
+		TalkTutorial = "Talk Potion Bribe Tutorial Fight", BurstTutorial = "Burst Tutorial Fight",
+		CombatTutorial = "Combat Tutorial";
 
 	/// <summary>
 	/// The prefs a new game sets 1 for the tutorials: TutorialScr's own, each manager's EnablingPref, and the sword
@@ -15,7 +16,7 @@ public static partial class Scenes
 	/// </summary>
 	public static readonly string[] TutorialPrefs = { "CombatTutorial", "FirstTutorial", "ThirdTutorial", "FourthTutorial", "SecondTutorial", "FifthTutorial", "SixthTutorial", "SwordButtonShown" };
 
-	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial, TalkTutorial, BurstTutorial };
+	static readonly string[] TutorialRooms = { FirstTutorial, HammerTutorial, TalkTutorial, BurstTutorial, CombatTutorial };
 
 	static void RegisterCombatTutorialScenes()
 	{
@@ -23,6 +24,7 @@ public static partial class Scenes
 		Host.RegisterScene(HammerTutorial, BuildHammerTutorial);
 		Host.RegisterScene(TalkTutorial, BuildTalkTutorial);
 		Host.RegisterScene(BurstTutorial, BuildBurstTutorial);
+		Host.RegisterScene(CombatTutorial, BuildCombatTutorial);
 		Watches.Add(TutorialWatch);
 	}
 
@@ -150,6 +152,49 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// TutorialScr, the combat tutorial the "CombatTutorial" pref runs: a shield stand, an Aminowana (20 HP) to the
+	/// right, the camera's music box with its beat track. Once the fight starts on the ground the tutorial talks through 17 lines, the
+	/// page on show (DialogActions[i] is page i) driving the HUD, the sword, hammer and sling strikes, the shield's
+	/// block, the enemy's strike into it, the counter and the strike on the beat; after the last line the fight is
+	/// the player's.
+	/// </summary>
+	static void BuildCombatTutorial()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject music = Obj("Music Box", "MusicBox", default, GameObject.FindWithTag("MainCamera"));
+		music.AddComponent<AudioSource>();
+		var box = music.AddComponent<MusicBoxScript>();
+		box.BattleSoul = music.AddComponent<AudioSource>();
+		GameObject beat = Obj("Beat", "BeatBox", default, music);
+		box.BeatSoul = beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		box.DualSoul = music.AddComponent<AudioSource>();
+		box.DualBattleSoul = music.AddComponent<AudioSource>();
+		// the shield the lesson raises, from a stand as in the fight room
+		var stand = Obj("Shield Stand").AddComponent<PrefOnEnable>();
+		foreach (var (pref, value) in new[] { ("CanUseShield1", "1"), ("UnbrokenShield", "1"), ("TempShieldDurability", "10") })
+			stand.ListOfPref.Add(new PrefTestSetterBuilder { Pref = pref, Value = value, Typer = PrefTestSetterBuilder.Typers.Int });
+		Foe("Tutorial Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(4, 0.5f, 0), 20);
+		GameObject go = Obj("Combat Tutorial");
+		go.AddComponent<AudioSource>();
+		DialogScript talk = Talker(go);
+		talk.BounceTime = 0.2f;
+		string[] lines =
+		{
+			"A fight! Let me show you.", "Left is a potion.", "Down is running away.", "Up is attacking.",
+			"These are your weapons.", "The sword strikes at once.", "The hammer is slower...", "...and hits hard.",
+			"The slingshot shoots from afar.", "Like so.", "Hold up the shield...", "...and it takes the blow.",
+			"Let go of it.", "Raise it just as the blow lands...", "...and you counter: it is stunned.",
+			"Strike on the beat for more.", "Now it is your fight.",
+		};
+		talk.Dialogs = lines.Select(l => new DialogBuilder { Name = "Tutor", Line1 = l }).ToList();
+		var tut = go.AddComponent<TutorialScr>();
+		tut.OtherTut = Obj("Tutorial Camera Spot");
+		tut.DialogActions = Enumerable.Range(0, 17).Select(i => new FloatsBuilder("Page " + i, i)).ToList();
+		tut.ActionBoolers = Enumerable.Range(0, 9).Select(_ => new BoolsBuilder()).ToList();
+	}
+
+	/// <summary>
 	/// The prompts that show the hammer, potion, talk and sword buttons of the player's HUD (found by name) one at a time
 	/// for the tutorials: each fades in over its button in 0.4 s, flashes 0.3 s and fades out in 0.4 s, and sets its pref.
 	/// </summary>
@@ -213,7 +258,10 @@ public static partial class Scenes
 		skip.CurrState = TutSkipGuiScr.Staters.Inactive;
 	}
 
-	/// <summary>Each running tutorial's state, the skip prompts showing and the arrow, while a tutorial room is loaded.</summary>
+	/// <summary>
+	/// While a tutorial room is loaded: each running tutorial's state, the skip prompts showing, the arrow, and the enemy
+	/// in the fight with its HP and state.
+	/// </summary>
 	static string TutorialWatch()
 	{
 		if (!TutorialRooms.Contains(Application.loadedLevelName)) return null;
@@ -223,11 +271,12 @@ public static partial class Scenes
 			SecondTutorialManagerScr t => "Second " + t.CurrState,
 			FifthTutorialManagerScr t => "Fifth " + t.CurrState,
 			SixthTutorialManagerScr t => "Sixth " + t.CurrState,
+			TutorialScr t => "combat " + t.CurrState + (t.CurrState == TutorialScr.States.Talking ? " page " + t.GetComponent<DialogScript>().CurrentDialog : ""),
 			_ => null,
 		}).Where(t => t != null);
-		var skips = Object.FindObjectsOfType<TutSkipGuiScr>().Where(s => s.CurrState != TutSkipGuiScr.Staters.Inactive).Select(s => s.name.Split(' ')[0] + " " + s.CurrState);
-		var arrow = Object.FindObjectOfType<TutArrowFabScr>();
-		var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => f.InCombat).Select(f => f.name + " HP " + f.HP);
-		return "tutorials: " + string.Join(", ", tuts) + "; skip prompt: " + string.Join(", ", skips) + "; arrow " + arrow?.CurrState + string.Concat(foes.Select(f => "; " + f));
+		var skips = Object.FindObjectsOfType<TutSkipGuiScr>().Where(s => s.CurrState != TutSkipGuiScr.Staters.Inactive).Select(s => "skip prompt " + s.CurrState);
+		var arrow = Object.FindObjectsOfType<TutArrowFabScr>().Select(a => "arrow " + a.CurrState);
+		var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => f.InCombat).Select(f => f.name + " HP " + f.HP + " " + f.CurrCombatState);
+		return "tutorials: " + string.Join("; ", (tuts.Any() ? tuts : new[] { "none running" }).Concat(skips).Concat(arrow).Concat(foes));
 	}
 }

@@ -979,8 +979,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Joins the fight the player has started against this enemy: once the player is Fighting with
-	/// this object as its touched enemy, the enemy enters combat too.
+	/// Joins the fight the player is in against this enemy again (after a miss let it go): while the
+	/// player is Fighting with this object as its touched enemy, the enemy enters combat too.
 	/// </summary>
 	void OnCollisionStay(Collision Bollision)
 	{
@@ -998,7 +998,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 	/// Stops the enemy where it is and switches its box collider off while the fight lasts; Update
 	/// switches it back on when the fight ends. Friendly is the state InCombatMethod starts from.
 	/// </summary>
-	private void MakeCombatStartM()
+	public void MakeCombatStartM()
 	{
 		InCombat=true;
 		PlayerSidesSetterM();

@@ -135,8 +135,8 @@ public partial class Explore_Movement : MonoBehaviour {
     /// <summary>
     /// Touching an enemy or a boss while exploring starts a fight with it: it becomes
     /// TouchedEnemy, the side flags say where it stands and the state turns to Fighting, starting
-    /// in Starting so that a fight begun in the air lands first. The enemy joins once it sees the
-    /// player fighting it (EnemyHealthPointsScript.OnCollisionStay).
+    /// in Starting so that a fight begun in the air lands first. An enemy joins at once, so that a
+    /// script taking the player over on this frame (TutorialScr) finds it in combat.
     /// </summary>
     void OnCollisionEnter (Collision Bollision) {
         if (Over_State == Player_States.Exploring && Bollision.gameObject.tag == "Enemy") {
@@ -156,6 +156,9 @@ public partial class Explore_Movement : MonoBehaviour {
                 MovementVector.x = 0;
                 Fight_States = Fighting_States.Starting;
                 Over_State = Player_States.Fighting;
+                if (TouchedEnemy.GetComponent<EnemyHealthPointsScript>()) {
+                    TouchedEnemy.GetComponent<EnemyHealthPointsScript>().MakeCombatStartM();
+                }
             }
         }
     }

@@ -19,7 +19,7 @@ public class J25TutorialTests : EngineTest
 	void WalkIntoAFight()
 	{
 		Host.SetAxis("X axis", 1);
-		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Fighting, 4);
+		StepUntil(() => Moves.Over_State != Explore_Movement.Player_States.Exploring, 4);
 		Host.SetAxis("X axis", 0);
 	}
 
@@ -252,6 +252,52 @@ public class J25TutorialTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("SixthTutorial"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CanUseBurst"));
 		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, foe.CurrCombatState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheCombatTutorialHoldsThePlayerWhileEachPageDrivesTheFightThenGivesItBackAndClearsItsPref()
+	{
+		Arrive(Scenes.CombatTutorial);
+		var tut = Find<TutorialScr>("Combat Tutorial");
+		DialogScript talk = tut.GetComponent<DialogScript>();
+		var cam = Camera.main.GetComponent<Character_Follow>();
+		WalkIntoAFight();
+		Host.Step();
+		var foe = Moves.TouchedEnemy.GetComponent<EnemyHealthPointsScript>();
+		// on the ground at once: held in Other, the camera on the spot halfway to the enemy, the music fighting
+		Assert.Equal(TutorialScr.States.Talking, tut.CurrState);
+		Assert.True(foe.InCombat);
+		Assert.Equal(Explore_Movement.Player_States.Other, Moves.Over_State);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, cam.CurrentStates);
+		Assert.Equal((Moves.transform.position.x + foe.transform.position.x) / 2, tut.OtherTut.transform.position.x, 3);
+		Assert.Equal(MusicBoxScript.BoxesState.Fighting, cam.GetComponentInChildren<MusicBoxScript>().CurrState);
+
+		Advance(talk, () => talk.CurrentDialog == 1);
+		Host.Step();
+		Assert.Equal(Explore_Movement.Battle_HUD_Objects.Potion, Moves.Battle_HUD_Select);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Friendly, foe.CurrCombatState);
+		Advance(talk, () => talk.CurrentDialog == 2);
+		Host.Step();
+		Assert.Equal(Explore_Movement.Battle_HUD_Objects.Run, Moves.Battle_HUD_Select);
+		Advance(talk, () => talk.CurrentDialog == 4);
+		Host.Step();
+		Assert.True(Moves.Battle_Attack_HUD.activeSelf);
+		Assert.Equal(Explore_Movement.Fighting_States.Attacking, Moves.Fight_States);
+		Advance(talk, () => talk.CurrentDialog == 10);
+		Host.Step();
+		Assert.True(Moves.PlayerShield.activeSelf);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, foe.CurrCombatState);
+		Advance(talk, () => talk.CurrentDialog == 14);
+		Host.Step();
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Stunned, foe.CurrCombatState);
+		Assert.Equal(Explore_Movement.Player_States.Other, Moves.Over_State);
+
+		Advance(talk, () => !tut.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("CombatTutorial"));
+		Assert.Equal(Explore_Movement.Player_States.Fighting, Moves.Over_State);
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, cam.CurrentStates);
+		Assert.False(Moves.Defending || Moves.Countering);
 		Assert.Empty(Host.Exceptions);
 	}
 }
