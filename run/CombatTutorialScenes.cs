@@ -260,7 +260,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// While a tutorial room is loaded: each running tutorial's state, the skip prompts showing, the arrow, and the enemy
-	/// in the fight with its HP and state.
+	/// in the fight with its HP.
 	/// </summary>
 	static string TutorialWatch()
 	{
@@ -276,7 +276,7 @@ public static partial class Scenes
 		}).Where(t => t != null);
 		var skips = Object.FindObjectsOfType<TutSkipGuiScr>().Where(s => s.CurrState != TutSkipGuiScr.Staters.Inactive).Select(s => "skip prompt " + s.CurrState);
 		var arrow = Object.FindObjectsOfType<TutArrowFabScr>().Select(a => "arrow " + a.CurrState);
-		var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => f.InCombat).Select(f => f.name + " HP " + f.HP + " " + f.CurrCombatState);
+		var foes = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => f.InCombat).Select(f => f.name + " HP " + f.HP);
 		return "tutorials: " + string.Join("; ", (tuts.Any() ? tuts : new[] { "none running" }).Concat(skips).Concat(arrow).Concat(foes));
 	}
 }
