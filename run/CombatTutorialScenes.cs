@@ -181,7 +181,7 @@ public static partial class Scenes
 		talk.BounceTime = 0.2f;
 		string[] lines =
 		{
-			"A fight! Let me show you.", "Left is a potion.", "Down is running away.", "Up is attacking.",
+			"A fight! Let me show you.", "Left is a potion.", "That one is running away.", "Up is attacking.",
 			"These are your weapons.", "The sword strikes at once.", "The hammer is slower...", "...and hits hard.",
 			"The slingshot shoots from afar.", "Like so.", "Hold up the shield...", "...and it takes the blow.",
 			"Let go of it.", "Raise it just as the blow lands...", "...and you counter: it is stunned.",

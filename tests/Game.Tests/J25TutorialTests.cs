@@ -300,4 +300,27 @@ public class J25TutorialTests : EngineTest
 		Assert.False(Moves.Defending || Moves.Countering);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void SkippingTheSecondTutorialGivesTalkPotionAndBribeAndShowsBothButtonsAtOnce()
+	{
+		Arrive(Scenes.TalkTutorial);
+		var second = Find<SecondTutorialManagerScr>("Second Tutorial Manager");
+		WalkIntoAFight();
+		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.AwaitingInCombat, 1);
+		GameObject talkButton = Moves.Dialog, potionButton = Moves.Battle_HUD.transform.Find("Potion Button").gameObject;
+		Host.Step(2);
+		Assert.False(talkButton.activeSelf || potionButton.activeSelf);
+		// skipping needs the fight on both sides, not the lesson's first line
+		Host.Hold("return", -1);
+		Host.StepSeconds(3.2f);
+		Host.Release("return");
+		Assert.False(second.gameObject.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SecondTutorial"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CanUseBribe"));
+		Assert.True(Moves.CanTalkUse && Moves.CanPotionUse && Moves.CanBribeUse);
+		StepUntil(() => PlayerPrefs.GetInt("TalkButtonShown") == 1 && PlayerPrefs.GetInt("PotionButtonShown") == 1, 3);
+		Assert.True(potionButton.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
 }
