@@ -25,6 +25,7 @@ public static partial class Scenes
 		RegisterCombatEnemyScenes();
 		FightWatches();
 		HazardWatch();
+		RegisterCombatTutorialScenes();
 	}
 
 	/// <summary>

@@ -980,9 +980,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Joins the fight the player has started against this enemy: once the player is Fighting with
-	/// this object as its touched enemy, the enemy enters combat too, touching or not (its roaming
-	/// walks it home the frame the player stops exploring).
+	/// Joins the fight the player is in against this enemy (again, after a miss let it go): once the
+	/// player is Fighting with this object as its touched enemy, the enemy enters combat too, touching
+	/// or not (its roaming walks it home the frame the player stops exploring).
 	/// </summary>
 	void CombatJoinCheckM()
 	{
@@ -1000,7 +1000,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 	/// Stops the enemy where it is and switches its box collider off while the fight lasts; Update
 	/// switches it back on when the fight ends. Friendly is the state InCombatMethod starts from.
 	/// </summary>
-	private void MakeCombatStartM()
+	public void MakeCombatStartM()
 	{
 		InCombat=true;
 		PlayerSidesSetterM();
