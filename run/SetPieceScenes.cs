@@ -13,6 +13,7 @@ public static partial class Scenes
 		Host.RegisterScene(Race, BuildRace);
 		Host.RegisterScene(Skating, BuildSkating);
 		RegisterEndsScenes();
+		RegisterTBurScenes();
 	}
 
 	// ---- helpers of the set pieces ----
