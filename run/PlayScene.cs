@@ -578,6 +578,10 @@ public static partial class Scenes
 		// then), the zone's lines replace it
 		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." });
 		go.GetComponent<DialogScript>().BounceTime = 0.3f;
+		// J34 El Duro: the sparks a strike throws off El Duro's walls and off El Duro while it stands guard
+		moves.SparksEffect = Effects("Sparks", go);
+		moves.SparkEffectLight = moves.SparksEffect.GetComponent<Light>();
+		moves.SparksParticles = moves.SparksEffect.GetComponent<ParticleSystem>();
 		return go;
 	}
 }

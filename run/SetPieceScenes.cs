@@ -12,6 +12,7 @@ public static partial class Scenes
 		Host.RegisterScene(Arena, BuildArena);
 		Host.RegisterScene(Race, BuildRace);
 		Host.RegisterScene(Skating, BuildSkating);
+		RegisterDuroScenes();
 	}
 
 	// ---- helpers of the set pieces ----

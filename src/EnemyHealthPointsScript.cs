@@ -1101,6 +1101,22 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			case CombatStates.Hurting:
 				HurtingRecoveryM();
 			break;
+			case CombatStates.AuxStateN1:
+				// El Duro's charge: its walls broken while they held ended it (the walls manager cleared
+				// Charging), so it goes on before ElDuroChargeTimer pushes them.
+				if(!Charging)
+				{
+					StopCoroutine(AttackerRutine);
+					ElDuroAttackEndM();
+				}
+			break;
+			case CombatStates.SecondMoveOut:
+				// The walls are pushed; the attack ends once their manager is back in its pool.
+				if(!GameObject.Find((ProjectilePrefab.name) + "(Clone)"))
+				{
+					ElDuroAttackEndM();
+				}
+			break;
 		}
 
 		if(TypeOfEnemy==TypesOfEnemies.Volcanoid)
@@ -1203,6 +1219,54 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			}
 
 			CurrCombatState=CombatStates.Attacking;
+
+			if(TypeOfEnemy==TypesOfEnemies.ElDuro)
+			{
+				ElDuroWallsM();
+			}
+		}
+		else
+		{
+			MakeEnemyCombatPrepM();
+		}
+	}
+
+	/// <summary>
+	/// El Duro attacks with its walls: the walls manager (ProjectilePrefab) raises them beside the player
+	/// and sets Charging, and the eye can be hit (AuxStateN1) while El Duro charges for ChargeTime.
+	/// </summary>
+	private void ElDuroWallsM()
+	{
+		// The attack clip just started must not run the hint's handler again when it ends.
+		EnemyAnimator.AnimationCompleted = null;
+		ObjectPool.Spawn(ProjectilePrefab, transform.position);
+		StopCoroutine(AttackerRutine);
+		AttackerRutine=ElDuroChargeTimer();
+		StartCoroutine(AttackerRutine);
+		CurrCombatState=CombatStates.AuxStateN1;
+	}
+
+	/// <summary>
+	/// The end of the charge: with Charging cleared and El Duro in SecondMoveOut the walls manager
+	/// pushes the held walls.
+	/// </summary>
+	IEnumerator ElDuroChargeTimer()
+	{
+		yield return new WaitForSeconds(AccelTimeReducerM(ChargeTime));
+
+		Charging=false;
+		CurrCombatState=CombatStates.SecondMoveOut;
+	}
+
+	/// <summary>
+	/// After its walls El Duro goes on as PvtSalty does after its attack: Tired with no stamina left,
+	/// else preparing.
+	/// </summary>
+	private void ElDuroAttackEndM()
+	{
+		if(Attacks.Count>0 && CurrStamina<=0)
+		{
+			MakeEnemyTiredM();
 		}
 		else
 		{
@@ -1325,6 +1389,11 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 				Trackington.MakeDamageNumbers(gameObject, (CompareHP-HP).ToString());
 			}
 			Player.GetComponent<PlayerBurstEnergyManagerScr>().EnemyAddingStaminaM(CompareHP-HP, MaxHp);
+			// Volcarilla's rage bar rises by the damage taken.
+			if(TypeOfEnemy==TypesOfEnemies.Volcarilla)
+			{
+				GetComponent<VolcarillaRageHelperScr>().SpawnChunkM(CompareHP-HP);
+			}
 			CompareHP=HP;
 		}
 
@@ -1392,6 +1461,11 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 		Explore_Movement CurrentPlayer= Player.GetComponent<Explore_Movement>();
 		PlayerHeatlhScript CurrPlayersHealth= Player.GetComponent<PlayerHeatlhScript>();
 		CurrPlayersHealth.CurrentHealth-=Attacks[AttackNumber].Damage;
+		// Volcarilla laughs its rage down by the damage it dealt.
+		if(TypeOfEnemy==TypesOfEnemies.Volcarilla)
+		{
+			GetComponent<VolcarillaRageHelperScr>().SpawnChunkM(-Attacks[AttackNumber].Damage);
+		}
 
 		if(Attacks[AttackNumber].AttackType!=PlayerHeatlhScript.Statuses.Normal)
 		{

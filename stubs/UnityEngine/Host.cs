@@ -168,6 +168,9 @@ namespace UnityEngine
 		/// <summary>A silent clip of the given length (a track whose length the game reads).</summary>
 		public static AudioClip SilentClip(float seconds) => new AudioClip { m_Length = seconds };
 
+		/// <summary>Unticks a pair in the physics layer collision matrix (a project setting): their colliders pass through each other.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2) => Physics.IgnoreLayers(layer1, layer2);
+
 		/// <summary>Makes Resources.Load(path) give this asset.</summary>
 		public static void RegisterResource(string path, Object asset) => Resources.Register(path, asset);
 

@@ -70,6 +70,18 @@ namespace UnityEngine
 			gravity = new Vector3(0f, -9.81f, 0f);
 			defaultSolverIterations = 6;
 			s_Pairs.Clear();
+			s_IgnoredLayers.Clear();
+		}
+
+		/// <summary>The project's layer collision matrix: the pairs of layers whose colliders pass through each other.</summary>
+		static readonly HashSet<(int, int)> s_IgnoredLayers = new HashSet<(int, int)>();
+
+		internal static void IgnoreLayers(int a, int b) => s_IgnoredLayers.Add((Math.Min(a, b), Math.Max(a, b)));
+
+		static bool Ignored(Shape s, Shape t)
+		{
+			int a = s.Collider.gameObject.layer, b = t.Collider.gameObject.layer;
+			return s_IgnoredLayers.Contains((Math.Min(a, b), Math.Max(a, b)));
 		}
 
 		// ---- queries ----
@@ -209,7 +221,7 @@ namespace UnityEngine
 				var left = new List<Shape>();
 				foreach (Shape s in shapes)
 				{
-					if (!s.Collider.isTrigger && (!Dynamic(s.Body) || Railed(s.Body)) && !ReferenceEquals(s.Body, body) && Penetrate(mine, s)) left.Add(s);
+					if (!s.Collider.isTrigger && (!Dynamic(s.Body) || Railed(s.Body)) && !ReferenceEquals(s.Body, body) && !Ignored(mine, s) && Penetrate(mine, s)) left.Add(s);
 				}
 				// each static once, deepest first, measured again after every push
 				while (left.Count > 0)
@@ -269,7 +281,7 @@ namespace UnityEngine
 					Shape s = sorted[i], t = sorted[j];
 					if (t.Lo.x > s.Hi.x + Touch) break;
 					if (s.Hi.y < t.Lo.y - Touch || t.Hi.y < s.Lo.y - Touch || s.Hi.z < t.Lo.z - Touch || t.Hi.z < s.Lo.z - Touch) continue;
-					if (ReferenceEquals(s.Body, t.Body)) continue;
+					if (ReferenceEquals(s.Body, t.Body) || Ignored(s, t)) continue;
 					bool trigger = s.Collider.isTrigger || t.Collider.isTrigger;
 					if (!trigger && !Dynamic(s.Body) && !Dynamic(t.Body)) continue;
 					if (s.Collider.m_Id > t.Collider.m_Id) (s, t) = (t, s);
