@@ -1,6 +1,6 @@
 // Stand-in for Unity's Physics and RaycastHit, kept plain: queries test the colliders' world boxes, and each fixed
 // step (Host calls Simulate) moves rigidbodies, pushes them out of static colliders (and of bodies kept to a rail) and
-// sends the trigger and collision messages for the pairs that touch.
+// sends the trigger and collision messages for the pairs that touch, on layers the collision matrix lets meet.
 using System;
 using System.Collections.Generic;
 
