@@ -580,7 +580,7 @@ public static partial class Scenes
 		// then), the zone's lines replace it
 		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." });
 		go.GetComponent<DialogScript>().BounceTime = 0.3f;
-		// J23: the sparks a strike throws off an enemy it cannot hurt (a Volcanoid up, a bomb turned)
+		// J23, J34: the sparks a strike throws off an enemy it cannot hurt (a Volcanoid up, a bomb turned, El Duro's walls)
 		moves.SparksEffect = Effects("Sparks", go);
 		moves.SparkEffectLight = moves.SparksEffect.GetComponent<Light>();
 		moves.SparksParticles = moves.SparksEffect.GetComponent<ParticleSystem>();

@@ -82,6 +82,10 @@ public static partial class Scenes
 		return box;
 	}
 
+	/// <summary>Sets a private serialized field, as the scene file gives it.</summary>
+	static void Inspect(object script, string field, object value)
+		=> script.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(script, value);
+
 	/// <summary>A sound list of silent clips, "Sound 0" ...</summary>
 	static List<AudioClipsBuilder> Clips(int count) => Enumerable.Range(0, count).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }).ToList();
 

@@ -14,6 +14,7 @@ public static partial class Scenes
 		Host.RegisterScene(Skating, BuildSkating);
 		RegisterEndsScenes();
 		RegisterTBurScenes();
+		RegisterDuroScenes();
 	}
 
 	// ---- helpers of the set pieces ----

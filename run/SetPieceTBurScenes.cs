@@ -18,8 +18,6 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<TBurWaterOverWhirlsScr>() is TBurWaterOverWhirlsScr w && w.WhirlsScrs.FirstOrDefault(a => a.CurrState == TBurWaterWhirlsAnchorScr.Staters.Active) is TBurWaterWhirlsAnchorScr on ? on.name + " turning" : null);
 	}
 
-	static void Inspect(object script, string field, object value) => script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);
-
 	/// <summary>
 	/// The T-Bur fight: the player arrives at x = -8 on the factory floor, T-Bur waits in the water at x = 4. The water
 	/// (behind the floor, z = 1) has four levels, its top at y = 0, 1, 2 and 3; the scene starts it at the top. The
