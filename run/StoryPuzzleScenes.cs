@@ -16,6 +16,9 @@ public static partial class Scenes
 		("NamelessVineLever", 0), ("NamelessChest", 1), ("FactoryWaterLevel0", 0), ("FactoryWaterLevel1", 0), ("FactoryWaterLevel2", 0),
 		("NamelessPlatformsLever", 0), ("LavaKeyPickUp", 1), ("LavaKeyObject", 1),
 		("FactoryConsoleDoor", 0),
+		("RelicHelmetPickUp", 1), ("RelicHelmetObject", 1), ("RelicAmuletPickUp", 1), ("RelicAmuletObject", 1), ("RelicRingPickUp", 1),
+		("RelicRingObject", 1), ("RelicHiltPickUp", 1), ("RelicHiltObject", 1), ("PortraitHelmet", 0), ("PortraitAmulet", 0),
+		("PortraitRing", 0), ("PortraitHilt", 0), ("PortraitHadMemento", 0), ("PortraitOver", 0),
 	};
 
 	static void RegisterPuzzleScenes()
@@ -26,6 +29,7 @@ public static partial class Scenes
 		Host.RegisterScene(PlatformsLever, BuildPlatformsLever);
 		Host.RegisterScene(LavaKey, BuildLavaKey);
 		Host.RegisterScene(FactoryVent, BuildFactoryVent);
+		RegisterPuzzle2Scenes();
 		Watches.Add(() => Object.FindObjectOfType<LocalLavaManager>() is LocalLavaManager l
 			? string.Format(System.Globalization.CultureInfo.InvariantCulture, "lava level {0} {1} at y {2:0.0}", l.CurrSalsaLevel, l.CurrSalsaState, Mathf.Round(l.LavaObject.transform.position.y * 2) / 2) : null);
 		Watches.Add(() => GameObject.Find("Vine Holder")?.GetComponent<Nameless4VineScr>() is Nameless4VineScr v ? "vine " + v.CurrState + (v.CurrState == Nameless4VineScr.Staters.AtPos ? " climbable " + v.VineObjt.GetComponent<VineToClimbScript>().enabled : "") : null);

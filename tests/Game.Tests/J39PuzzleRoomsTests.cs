@@ -1,0 +1,160 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J39 level puzzles, last part: the relic portrait, the dark maze, the mirrors room, the tree switches and gates.</summary>
+public class J39PuzzleRoomsTests : EngineTest
+{
+	static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+	static Explore_Movement Moves => Player.GetComponent<Explore_Movement>();
+
+	/// <summary>Enters the start's scene from the playable room, as `scene NAME` does, with the prefs a new game seeds.</summary>
+	static void Enter(string scene, bool newGame = true)
+	{
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		foreach (string relic in new[] { "Helmet", "Amulet", "Ring", "Hilt" })
+		{
+			if (newGame) PlayerPrefs.SetInt("Relic" + relic + "PickUp", 1);
+			if (newGame) PlayerPrefs.SetInt("Relic" + relic + "Object", 1);
+		}
+		Host.LoadScene(scene);
+	}
+
+	/// <summary>Walks until past x, then stops.</summary>
+	static void WalkTo(float x)
+	{
+		float way = x > Player.transform.position.x ? 1 : -1;
+		Host.SetAxis("X axis", way);
+		StepUntil(() => (Player.transform.position.x - x) * way > 0, 10);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(0.5f);
+	}
+
+	static void Press(string button = "joystick button 2")
+	{
+		Host.Press(button);
+		Host.Step(2);
+	}
+
+	/// <summary>Tilts the stick for two frames, as the offering screen reads a tilt once.</summary>
+	static void Tilt(string axis, float value)
+	{
+		Host.SetAxis(axis, value);
+		Host.Step(2);
+		Host.SetAxis(axis, 0);
+		Host.Step();
+	}
+
+	static PortraitManagerScript Portrait => GameObject.Find("Portrait").GetComponent<PortraitManagerScript>();
+
+	static bool Holds(int id) => Player.GetComponent<PlayerInventory>().CheckIfInventoryContains(id);
+
+	/// <summary>From the arrival, takes the relics lying at x = 3, 5, 7, 9 (the first n), then walks back to the portrait.</summary>
+	static void TakeRelicsAndReturn(int n)
+	{
+		Host.StepSeconds(1.5f);
+		for (int i = 0; i < n; i++)
+		{
+			WalkTo(2.9f + 2 * i);
+			Press();
+		}
+		WalkTo(-3.5f);
+	}
+
+	[Fact]
+	public void ThePortraitTalksWithoutRelicsTakesTheFourRelicsThenDarkensAndOpensThePassageForGood()
+	{
+		Enter(Scenes.RelicPortrait);
+		Host.StepSeconds(1.5f);
+		WalkTo(-3.5f);
+		Press();
+		Assert.Equal(PortraitManagerScript.Modes.Talking, Portrait.CurrMode);
+		Assert.True(Portrait.GetComponent<DialogScript>().enabled);
+		// a press shows the whole line, the next ends the talk
+		Host.StepSeconds(1);
+		Press();
+		Host.StepSeconds(1);
+		Press();
+		StepUntil(() => Portrait.CurrMode == PortraitManagerScript.Modes.Idle, 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("PortraitHadMemento"));
+
+		TakeRelicsAndReturn(4);
+		Assert.Equal(0, PlayerPrefs.GetInt("RelicHiltPickUp"));
+		Assert.All(new[] { 37, 38, 39, 40 }, id => Assert.True(Holds(id)));
+		foreach ((string axis, float way, int id, string slot) in new[] { ("Y axis", 1f, 39, "Helmet"), ("X axis", -1f, 38, "Amulet"), ("Y axis", -1f, 37, "Ring"), ("X axis", 1f, 40, "Hilt") })
+		{
+			Press();
+			Assert.Equal(PortraitManagerScript.Modes.Offering, Portrait.CurrMode);
+			Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+			Tilt(axis, way);
+			Press();
+			Assert.Equal(PortraitManagerScript.Modes.AppearingMemento, Portrait.CurrMode);
+			Assert.False(Holds(id));
+			Assert.Equal(1, PlayerPrefs.GetInt("Portrait" + slot));
+			StepUntil(() => Portrait.CurrMode != PortraitManagerScript.Modes.AppearingMemento, 2);
+			Assert.True(Portrait.transform.Find("Placed " + slot).gameObject.activeSelf);
+		}
+		Assert.Equal(1, PlayerPrefs.GetInt("PortraitHadMemento"));
+		var portrait = Portrait;
+		StepUntil(() => !portrait.enabled, 3);
+		Assert.Equal(1, PlayerPrefs.GetInt("PortraitOver"));
+		Assert.True(portrait.Transitioner.activeSelf);
+		Color black = portrait.GetComponent<tk2dSprite>().color;
+		Assert.True(black.r <= 0 && black.g <= 0 && black.b <= 0 && black.a == 1);
+
+		Enter(Scenes.RelicPortrait, false);
+		Host.Step(2);
+		Assert.Equal(PortraitManagerScript.Modes.Faded, Portrait.CurrMode);
+		Assert.True(Portrait.Transitioner.activeSelf);
+		Assert.False(Portrait.GetComponent<BoxCollider>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheOfferingPlacesOnlyARelicHeldSkipsPlacedSlotsLeavesOnButtonOneAndOpensWithoutRelicsOnceUsed()
+	{
+		Enter(Scenes.RelicPortrait);
+		TakeRelicsAndReturn(1);
+		Assert.True(Holds(39));
+		Press();
+		Assert.Equal(PortraitManagerScript.Modes.Offering, Portrait.CurrMode);
+		// the ring is not held: its slot is chosen but nothing is placed
+		Tilt("Y axis", -1);
+		Assert.Equal(PortraitManagerScript.OfferingSelection.Ring, Portrait.CurrSelec);
+		Press();
+		Assert.Equal(PortraitManagerScript.Modes.Offering, Portrait.CurrMode);
+		Assert.Equal(0, PlayerPrefs.GetInt("PortraitRing"));
+		Tilt("Y axis", 1);
+		Press();
+		StepUntil(() => Portrait.CurrMode == PortraitManagerScript.Modes.Idle, 2);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+
+		// with no relic left the screen still opens (PortraitHadMemento); the placed helmet's slot is not chosen again
+		Press();
+		Assert.Equal(PortraitManagerScript.Modes.Offering, Portrait.CurrMode);
+		Tilt("Y axis", 1);
+		Assert.Equal(PortraitManagerScript.OfferingSelection.None, Portrait.CurrSelec);
+		Press("joystick button 1");
+		Assert.Equal(PortraitManagerScript.Modes.Idle, Portrait.CurrMode);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.False(Portrait.GetComponent<DialogScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void OnceTBurIsDefeatedThePortraitOnlyShowsTheRelicsPlacedAndTakesNoPress()
+	{
+		PlayerPrefs.SetInt("T.BurDefeated", 1);
+		PlayerPrefs.SetInt("PortraitAmulet", 1);
+		Enter(Scenes.RelicPortrait);
+		TakeRelicsAndReturn(1);
+		Press();
+		Assert.False(Portrait.enabled);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.True(Portrait.AmuletObject.activeSelf);
+		Assert.False(Portrait.HelmetObject.activeSelf);
+		Assert.True(Holds(39));
+		Assert.Empty(Host.Exceptions);
+	}
+}
