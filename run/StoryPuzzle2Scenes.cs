@@ -1,11 +1,11 @@
-// J39 level puzzles, last part, a scene each: the relic portrait ("Relic Portrait"); only the objects and inspector
-// values their scripts read.
+// J39 level puzzles, last part, a scene each: the relic portrait ("Relic Portrait"), the dark maze with candles ("Dark
+// Candles Maze"); only the objects and inspector values their scripts read.
 using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string RelicPortrait = "Relic Portrait";
+	public const string RelicPortrait = "Relic Portrait", DarkMaze = "Dark Candles Maze";
 
 	/// <summary>The relics as PortraitManagerScript keys them (item id, the portrait's slot), left to right as they lie.</summary>
 	static readonly (int id, string name)[] Relics = { (39, "Helmet"), (38, "Amulet"), (37, "Ring"), (40, "Hilt") };
@@ -13,6 +13,12 @@ public static partial class Scenes
 	static void RegisterPuzzle2Scenes()
 	{
 		Host.RegisterScene(RelicPortrait, BuildRelicPortrait);
+		Host.RegisterScene(DarkMaze, BuildDarkMaze);
+		Watches.Add(() => GameObject.Find("Maze Lamp 1") != null
+			? "maze lamps " + string.Join(",", new[] { "Maze Lamp 1", "Maze Lamp 2", "Candle Lamp" }.Select(n => GameObject.Find(n)?.GetComponent<GhostLampScript>().CurrLampState.ToString() ?? "-"))
+				+ (GameObject.Find("Maze Darkness") != null ? ", dark" : ", lit")
+				+ (GameObject.Find("Kidnap Zone")?.GetComponent<DarkDoorsMazeHandyRemover>() is DarkDoorsMazeHandyRemover k ? ", kidnap " + k.CurrState + ", eureka " + k.EurekaState : "")
+				+ (GameObject.Find("Candle Platform")?.GetComponent<MovingPlatformScript>().Active == true ? ", candle platform moving" : "") : null);
 		Watches.Add(() => GameObject.Find("Portrait")?.GetComponent<PortraitManagerScript>() is PortraitManagerScript p
 			? "portrait " + p.CurrMode + (p.CurrMode == PortraitManagerScript.Modes.Offering ? " " + p.CurrSelec : "")
 				+ ", placed " + string.Join(",", Relics.Where(r => GameObject.Find("Placed " + r.name) != null).Select(r => r.name))
@@ -77,5 +83,90 @@ public static partial class Scenes
 			pick.ActionIcon = Obj(name + " Icon", null, new Vector3(3 + 2 * i, 1.5f, 0), relic);
 			pick.PickUpSound = Silence;
 		}
+	}
+
+	/// <summary>
+	/// The dark maze with candles, x 4 to 14 (Maze Darkness: DeeperKindOfDark burns Mr Handy's candle, DarkFogManager's
+	/// shrouds fade in while it burns; Kidnap Zone: DarkDoorsMazeHandyRemover takes a player without a lit candle, after
+	/// 3 s of grace, back to x = 0 face down, lit or not). Bella's candle is given on arrival (call Mr Handy with button 4); the lamp
+	/// hanging under the platform at x = -6 relights a burnt-out candle and smokes (CandlePlatScr then lets the platform
+	/// rise); a lit candle lights the maze's lamps at x = 6 and 10, and with both on DarknessKillerByCandles clears the
+	/// dark. The chest at x = 12 (DarkMazeChest: 1 closed, 0 opened) is the maze's loot: opened, the eureka sounds.
+	/// </summary>
+	static void BuildDarkMaze()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject gift = Obj("Bella's Candle", null, new Vector3(0, 1, 0));
+		Box(gift, new Vector3(1, 2, 2), true);
+		gift.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUseMrHandy", 1));
+		GameObject man = GameObject.Find("Mr Handy Manager");
+		var manager = man.AddComponent<MrHandyManagerScript>();
+		manager.AuClips = Clips(2);
+		manager.MrHandy = HandyHand("Mr Handy", new Vector3(0, 1.2f, 0), man).gameObject;
+
+		MovingPlatformScript lift = Platform("Candle Platform", new Vector3(-6, 2.5f, 0), MovingPlatformScript.TypeOfPlatform.Vertical, 2.5f, 5, 1);
+		GhostLampScript candle = Lamp("Candle Lamp", new Vector3(-6, 1.1f, 0), GhostLampScript.LampStates.On, lift.gameObject);
+		lift.gameObject.AddComponent<CandlePlatScr>();
+
+		var killer = Obj("Darkness Killer").AddComponent<DarknessKillerByCandles>();
+		killer.Lamps = new[] { Lamp("Maze Lamp 1", new Vector3(6, 1, 0), GhostLampScript.LampStates.Off, null), Lamp("Maze Lamp 2", new Vector3(10, 1, 0), GhostLampScript.LampStates.Off, null) };
+		GameObject dark = Obj("Maze Darkness", null, new Vector3(9, 1.5f, 0));
+		Box(dark, new Vector3(10, 4, 2), true);
+		dark.AddComponent<DeeperKindOfDark>().ConsumeRate = 10;
+
+		GameObject shroud = Obj("Dark Shroud", "Silver Key");
+		shroud.AddComponent<tk2dSprite>();
+		shroud.AddComponent<MeshRenderer>();
+		Box(shroud, new Vector3(4, 2, 0.1f), true);
+		var drift = shroud.AddComponent<DarkShroudScr>();
+		drift.OffsetFromCamera = 8;
+		drift.FadeSpeed = 0.02f;
+		var fog = Obj("Dark Fog").AddComponent<DarkFogManager>();
+		fog.ShroudFabs.Add(Host.MakePrefab(shroud).transform);
+		// [0] shrouds kept, [1]-[2] x and [3]-[4] y from the camera, [5]-[8] scale x and y, [9]-[10] alpha, [11] z step, [12]-[13] speed
+		fog.Values = Floats(3, -6, 6, -2, 2, 1, 2, 1, 2, 0.3f, 0.6f, 0, 0.5f, 1.5f);
+		fog.AudioObjt = Obj("Fog Sound");
+		fog.AudioObjt.AddComponent<AudioSource>().clip = Silence;
+		fog.VolLerpSpeed = 0.1f;
+
+		GameObject zone = Obj("Kidnap Zone", null, new Vector3(9, 1.5f, 0));
+		Box(zone, new Vector3(10, 4, 2), true);
+		var remover = zone.AddComponent<DarkDoorsMazeHandyRemover>();
+		remover.KidnapGhosts = new[] { Obj("Kidnap Ghost 1"), Obj("Kidnap Ghost 2") };
+		foreach (GameObject ghost in remover.KidnapGhosts) ghost.SetActive(false);
+		remover.KidnapPos = new Vector2(0, 1);
+		remover.Filtert = Blank;
+		remover.Colort = new Color(0, 0, 0, 0);
+		// [0] end, [1] start, [2] now; [3] black held 1 s, [4] ghosts' reach, [5]-[8] their offsets and jitter, [9] fade a second
+		remover.Values = Floats(0, 0, 0, 1, 3, 1, 0.2f, 0.5f, 0.2f, 2);
+		killer.DarknessObjects = new[] { dark, fog.gameObject };
+
+		GameObject chest = Obj("Maze Chest", null, new Vector3(12, 0.5f, 0));
+		Box(chest, new Vector3(1.5f, 1, 2), true);
+		chest.AddComponent<AudioSource>();
+		var box = chest.AddComponent<NeoChestScr>();
+		box.ChestUsePref = "DarkMazeChest";
+		box.ActionIcon = Obj("Chest Icon", null, new Vector3(12, 1.5f, 0), chest);
+		box.Anims = new[] { "Chest Closed", "Chest Opening", "Chest Open" }.Select(n => new StringsBuilder(n, n)).ToList();
+		box.OpeningSound = Silence;
+		tk2dSpriteAnimation clips = Library(box.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Once);
+		clips.clips[0].wrapMode = clips.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(chest, clips);
+		UpgradeScreenPool();
+		remover.Chests.Add(box);
+	}
+
+	/// <summary>A ghost lamp: a trigger Mr Handy's candle trades fire with, its flame and smoke.</summary>
+	static GhostLampScript Lamp(string name, Vector3 at, GhostLampScript.LampStates state, GameObject parent)
+	{
+		GameObject go = Obj(name, null, at, parent);
+		Box(go, new Vector3(1, 3, 2), true);
+		go.AddComponent<AudioSource>();
+		var lamp = go.AddComponent<GhostLampScript>();
+		lamp.CurrLampState = state;
+		lamp.FireObjt = Obj(name + " Fire", null, at + Vector3.up * 0.5f, go);
+		lamp.SmokeParticles = Obj(name + " Smoke", null, at + Vector3.up * 0.5f, go).AddComponent<ParticleSystem>();
+		lamp.LittingSound = Silence;
+		return lamp;
 	}
 }

@@ -149,9 +149,9 @@ public class DarkDoorsMazeHandyRemover : MonoBehaviour {
 		Values[2].ParamValue = Time.time;
 		
 		if (CanKidnap == true) {
-			// The kidnap waits for the player to be idle, so grace may last longer than GraceTime.
+			// The kidnap waits for the player to be free (exploring), so grace may last longer than GraceTime.
 			if (Values [2].ParamValue > Values [0].ParamValue) {
-				if (Explorer.Over_State == Explore_Movement.Player_States.Idling) {
+				if (Explorer.Over_State == Explore_Movement.Player_States.Exploring) {
 
 					MakeKidnapM();
 									

@@ -157,4 +157,91 @@ public class J39PuzzleRoomsTests : EngineTest
 		Assert.True(Holds(39));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	static MrHandyCharacterScript Handy => GameObject.Find("Mr Handy Manager").GetComponent<MrHandyManagerScript>().MrHandy.GetComponent<MrHandyCharacterScript>();
+
+	static GhostLampScript Lamp(string name) => GameObject.Find(name).GetComponent<GhostLampScript>();
+
+	[Fact]
+	public void TheCandleLampRelightsMrHandyWhoseCandleLightsTheMazeLampsAndTheDarkGoesTheChestIsLootedWithAEureka()
+	{
+		PlayerPrefs.SetInt("DarkMazeChest", 1);
+		Enter(Scenes.DarkMaze);
+		Host.StepSeconds(1.5f);
+		Press("joystick button 4");
+		Assert.Equal(0, Handy.CandleLifeTime);
+		WalkTo(-4);
+		StepUntil(() => Handy.CandleLifeTime == Handy.MaxCandleLife, 1);
+		Assert.Equal(GhostLampScript.LampStates.Smoked, Lamp("Candle Lamp").CurrLampState);
+		Host.Step(2);
+		Assert.True(GameObject.Find("Candle Platform").GetComponent<MovingPlatformScript>().Active);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Silver Key").Length);
+
+		WalkTo(7);
+		Assert.True(Handy.Consuming);
+		Assert.Equal(GhostLampScript.LampStates.On, Lamp("Maze Lamp 1").CurrLampState);
+		Assert.NotNull(GameObject.Find("Maze Darkness"));
+		WalkTo(11.5f);
+		Assert.Equal(GhostLampScript.LampStates.On, Lamp("Maze Lamp 2").CurrLampState);
+		Host.Step(2);
+		Assert.Null(GameObject.Find("Maze Darkness"));
+		Assert.Null(GameObject.Find("Dark Fog"));
+		Assert.False(Handy.Consuming);
+		int left = Handy.CandleLifeTime;
+		Assert.InRange(left, 10, 90);
+		Host.StepSeconds(2);
+		Assert.Equal(left, Handy.CandleLifeTime);
+
+		var zone = GameObject.Find("Kidnap Zone").GetComponent<DarkDoorsMazeHandyRemover>();
+		Assert.Equal(DarkDoorsMazeHandyRemover.EurekaStates.StandingBy, zone.EurekaState);
+		Press();
+		Assert.Equal(0, PlayerPrefs.GetInt("DarkMazeChest"));
+		StepUntil(() => zone.EurekaState == DarkDoorsMazeHandyRemover.EurekaStates.Spent, 3);
+		Assert.Equal(NeoChestScr.Staters.OpenIdle, zone.Chests[0].CurrState);
+		Assert.Equal(DarkDoorsMazeHandyRemover.Staters.Useable, zone.CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void WithoutMrHandyOrOnceHisCandleBurnsOutInTheMazeTheGhostsTakeThePlayerBackFaceDownAfterTheGrace()
+	{
+		Enter(Scenes.DarkMaze);
+		Host.StepSeconds(1.5f);
+		var zone = GameObject.Find("Kidnap Zone").GetComponent<DarkDoorsMazeHandyRemover>();
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.GivingGrace, 2);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(2.5f);
+		Assert.Equal(DarkDoorsMazeHandyRemover.Staters.GivingGrace, zone.CurrState);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.AwaitingGhost, 1);
+		Assert.All(zone.KidnapGhosts, g => Assert.True(g.activeSelf));
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.FadeHolding, 2);
+		Assert.Contains(Host.Drawn, d => d.Image != null && d.Color.a > 0.9f);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.Useable, 3);
+		Assert.Equal(0f, Player.transform.position.x, 2);
+		Assert.Equal(Explore_Movement.Player_States.FacePlanting, Moves.Over_State);
+		Assert.All(zone.KidnapGhosts, g => Assert.False(g.activeSelf));
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, Object.FindObjectOfType<Character_Follow>().CurrentStates);
+
+		// up again with a lit candle the grace never starts, until the dark has burnt the candle out
+		for (int i = 0; i < 4; i++)
+		{
+			Press("joystick button 0");
+			Host.StepSeconds(0.3f);
+		}
+		Host.StepSeconds(1);
+		Press("joystick button 4");
+		WalkTo(-4);
+		StepUntil(() => Handy.CandleLifeTime > 0, 1);
+		WalkTo(4.5f);
+		Host.StepSeconds(1);
+		Assert.True(Handy.Consuming);
+		Assert.Equal(DarkDoorsMazeHandyRemover.Staters.Useable, zone.CurrState);
+		StepUntil(() => Handy.CandleLifeTime == 0, 6);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.GivingGrace, 1);
+		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.FadingOut, 5);
+		Assert.Equal(Explore_Movement.Player_States.FacePlanting, Moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
 }
