@@ -1,11 +1,11 @@
 // J39 level puzzles, last part, a scene each: the relic portrait ("Relic Portrait"), the dark maze with candles ("Dark
-// Candles Maze"); only the objects and inspector values their scripts read.
+// Candles Maze"), the mirrors room ("Mirrors Room"); only the objects and inspector values their scripts read.
 using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string RelicPortrait = "Relic Portrait", DarkMaze = "Dark Candles Maze";
+	public const string RelicPortrait = "Relic Portrait", DarkMaze = "Dark Candles Maze", MirrorsRoom = "Mirrors Room";
 
 	/// <summary>The relics as PortraitManagerScript keys them (item id, the portrait's slot), left to right as they lie.</summary>
 	static readonly (int id, string name)[] Relics = { (39, "Helmet"), (38, "Amulet"), (37, "Ring"), (40, "Hilt") };
@@ -14,6 +14,15 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(RelicPortrait, BuildRelicPortrait);
 		Host.RegisterScene(DarkMaze, BuildDarkMaze);
+		Host.RegisterScene(MirrorsRoom, BuildMirrorsRoom);
+		Watches.Add(() => Object.FindObjectOfType<MirrorsRoomManagerScr>() is MirrorsRoomManagerScr m
+			? "mirrors room " + m.CurrState + ", doppel " + m.DoppelScr?.CurrState + ", lamps " + string.Join(",", m.LampObjts.Select(l => l.GetComponent<GhostLampScript>().CurrLampState))
+				+ (m.NegaKids[0] != null && m.NegaKids[0].activeSelf ? ", nega kid at x " + Mathf.Round(m.NegaKids[0].transform.position.x) + (m.NegaKids[0].GetComponent<EnemyHealthPointsScript>().InCombat ? " fighting" : "") : "")
+				+ (m.LaughObject.activeSelf ? ", laughing" : "") : null);
+		Watches.Add(() => Object.FindObjectOfType<MirrorRoomGatesScr>() is MirrorRoomGatesScr g
+			? "mirror gate " + g.CurrState + ", mirrors at x " + GameObject.Find("Left Mirror").transform.position.x + " and " + GameObject.Find("Right Mirror").transform.position.x
+				+ ", " + (GameObject.Find("Right Mirror Camera").GetComponent<Camera>().enabled ? "right" : "left") + " camera"
+				+ (GameObject.Find("Mirror Side Door") is GameObject door ? ", side door " + door.GetComponent<tk2dSprite>().color.a.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) : ", side door gone") : null);
 		Watches.Add(() => GameObject.Find("Maze Lamp 1") != null
 			? "maze lamps " + string.Join(",", new[] { "Maze Lamp 1", "Maze Lamp 2", "Candle Lamp" }.Select(n => GameObject.Find(n)?.GetComponent<GhostLampScript>().CurrLampState.ToString() ?? "-"))
 				+ (GameObject.Find("Maze Darkness") != null ? ", dark" : ", lit")
@@ -168,5 +177,104 @@ public static partial class Scenes
 		lamp.SmokeParticles = Obj(name + " Smoke", null, at + Vector3.up * 0.5f, go).AddComponent<ParticleSystem>();
 		lamp.LittingSound = Silence;
 		return lamp;
+	}
+
+	/// <summary>
+	/// The mirrors room: past x = 2 the player's tinted doppel fades in and trails behind until x = 8 (MirrorsRoomIntroDoppelManagerScr);
+	/// the room (MirrorsRoomManagerScr) then waits for Mr Handy's lit candle (the lamp at x = -3 relights it; Bella's
+	/// candle is given on arrival) and the dark over x 4 to 24 burns it. Its two lamps at x = 10 and 18 are safe ground while lit;
+	/// each one smoked by a burnt-out candle (which it relights) lets a nega kid fade in between them once the player is away
+	/// from a lit lamp, to chase and fight; with both smoked the room laughs and is cleared (MirrorsRoomCleared). Landing on
+	/// the switch at x = 25 raises the gate at x = 27 (MirrorsRoomGate keeps it up). The mirrors ride the hallway's points as the player moves
+	/// (MirrorsPosManagerScr), the left or right mirror camera is on by the side of x = 14 (MirrorCamerasHandler), and once
+	/// the room is cleared the side door at x = -8 fades away on the next visit (AfterMirrorsRoomFaderScr, MirrorsSideDoorFaded).
+	/// </summary>
+	static void BuildMirrorsRoom()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject gift = Obj("Bella's Candle", null, new Vector3(0, 1, 0));
+		Box(gift, new Vector3(1, 2, 2), true);
+		gift.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUseMrHandy", 1));
+		GameObject man = GameObject.Find("Mr Handy Manager");
+		var handy = man.AddComponent<MrHandyManagerScript>();
+		handy.AuClips = Clips(2);
+		handy.MrHandy = HandyHand("Mr Handy", new Vector3(0, 1.2f, 0), man).gameObject;
+		handy.MrHandy.GetComponent<MrHandyCharacterScript>().ConsumeRate = 25;
+		Lamp("Entrance Lamp", new Vector3(-3, 1, 0), GhostLampScript.LampStates.On, null);
+		GameObject dark = Obj("Mirrors Darkness", null, new Vector3(14, 1.5f, 0));
+		Box(dark, new Vector3(20, 4, 2), true);
+		dark.AddComponent<DeeperKindOfDark>().ConsumeRate = 25;
+
+		var room = Obj("Mirrors Room Manager").AddComponent<MirrorsRoomManagerScr>();
+		room.LampObjts = new[] { Lamp("Mirror Lamp 1", new Vector3(10, 1, 0), GhostLampScript.LampStates.On, null).gameObject, Lamp("Mirror Lamp 2", new Vector3(18, 1, 0), GhostLampScript.LampStates.On, null).gameObject };
+		room.LaughObject = Obj("Mirror Laugh");
+		room.LaughObject.AddComponent<AudioSource>().clip = Silence;
+		room.LaughObject.SetActive(false);
+		room.ClearedRoomPrefs = new[] { new PrefsBuilderScript("MirrorsRoomCleared", 1) };
+		room.NegaColor = new Color(0.2f, 0.2f, 0.3f, 1);
+		// [0] end, [1] start, [2] length of the wait before a kid; [3] a lit lamp's half reach; [4] fade smoothing, [5] its speed; [6] a kid's alpha
+		room.Values = Floats(0, 0, 2, 2, 0.1f, 0, 0.8f);
+		EnemyHealthPointsScript kid = Foe("Nega Kid", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(14, 0.5f, 0), 4);
+		kid.CanChase = true;
+		kid.DistanceDiff = 6;
+		kid.HeighDiff = 1;
+		kid.ChaseSpeed = 1.5f;
+		kid.RowDistance = 2;
+		kid.gameObject.AddComponent<NpcConversationScript>().TalkIcon = Obj("Nega Kid Talk Icon", null, new Vector3(14, 1.5f, 0), kid.gameObject);
+		room.NegaKids = new[] { kid.gameObject };
+
+		GameObject doppelRun = Obj("Doppel Intro");
+		doppelRun.SetActive(false);
+		var doppel = doppelRun.AddComponent<MirrorsRoomIntroDoppelManagerScr>();
+		doppel.OverManagerScr = room;
+		doppel.DoppelKid = Obj("Doppel Kid", null, new Vector3(0, 1, 0));
+		doppel.DoppelKid.AddComponent<tk2dSprite>();
+		doppel.DoppelColors = new[] { new Color(0.6f, 0.6f, 1, 1), new Color(1, 0.6f, 0.6f, 1) };
+		// [3]-[4] seconds between tints, [6]-[7] a tint's blend, [8] most alpha, [9] alpha blend, [11]-[12] x behind,
+		// [13] height lost, [14] z, [15] x it starts at, [16] x it ends at, [18] smoothing, [19]-[20] seconds between poses
+		doppel.Values = Floats(0, 0, 0, 0.5f, 1, 0.3f, 0.3f, 0.6f, 0.5f, 0.3f, 0, 1, 2, 0.5f, 0.1f, 2, 8, 0, 0.1f, 0.1f, 0.3f);
+		room.DoppelObjt = doppelRun;
+
+		var mirrors = Obj("Mirrors", null, new Vector3(0, 3, 0)).AddComponent<MirrorsPosManagerScr>();
+		mirrors.LeftMirror = Obj("Left Mirror", null, new Vector3(-6, 5, 0));
+		mirrors.RightMirror = Obj("Right Mirror", null, new Vector3(6, 5, 0));
+		mirrors.UpHallwayPos = new[] { new Vector2(-6, 5), new Vector2(6, 5) };
+		mirrors.DownHallwayPos = new[] { new Vector2(-6, 1), new Vector2(6, 1), new Vector2(18, 1), new Vector2(30, 1) };
+		var cameras = Obj("Mirror Cameras", null, new Vector3(14, 1, 0)).AddComponent<MirrorCamerasHandler>();
+		cameras.LowValue = -2;
+		cameras.HiValue = -1;
+		cameras.LeftCamera = Obj("Left Mirror Camera", null, new Vector3(-6, 1, -5)).AddComponent<Camera>();
+		cameras.RightCamera = Obj("Right Mirror Camera", null, new Vector3(18, 1, -5)).AddComponent<Camera>();
+
+		GameObject gate = Obj("Mirror Gate", null, new Vector3(27, 1.5f, 0));
+		Box(gate, new Vector3(1, 3, 2), false);
+		var rise = gate.AddComponent<MirrorRoomGatesScr>();
+		rise.GatePref = new PrefsBuilderScript("MirrorsRoomGate", 1);
+		rise.Spped = 3;
+		GameObject press = FloorSwitch("Mirror Gate Switch", 25);
+		var gateSwitch = press.AddComponent<MirrorRoomGatesSwitchScr>();
+		Serialized(gateSwitch, "GateScr", rise);
+		gateSwitch.UseableSprite = "Mirror switch 1";
+		gateSwitch.PressedSprite = "Mirror switch 2";
+
+		GameObject door = Obj("Mirror Side Door", null, new Vector3(-8, 1, 0));
+		Box(door, new Vector3(1, 2, 2), true);
+		door.AddComponent<tk2dSprite>();
+		var side = door.AddComponent<CastleSideDoorScr>();
+		side.ActionIcon = Obj("Side Door Icon", null, new Vector3(-8, 2.5f, 0), door);
+		side.TargetPosition = new Vector2(20, 1);
+		side.BlackFilter = Blank;
+		side.FadeFraction = 2;
+		side.WaitTimeFade = 0.5f;
+		// its Awake reads the values: the fader is made inactive and switched on once they are in
+		GameObject fades = Obj("Side Door Fader");
+		fades.SetActive(false);
+		var fader = fades.AddComponent<AfterMirrorsRoomFaderScr>();
+		fader.ClearedRoomPref = room.ClearedRoomPrefs[0];
+		fader.FadedDoorPref = new PrefsBuilderScript("MirrorsSideDoorFaded", 1);
+		fader.DoorObjt = door;
+		// [0] fade start, [1] visit start, [2] now, [3] wait before fading, [4] smoothing, [5] its speed
+		fader.Values = Floats(0, 0, 0, 1, 0.3f, 0);
+		fades.SetActive(true);
 	}
 }

@@ -19,7 +19,7 @@ public static partial class Scenes
 		("RelicHelmetPickUp", 1), ("RelicHelmetObject", 1), ("RelicAmuletPickUp", 1), ("RelicAmuletObject", 1), ("RelicRingPickUp", 1),
 		("RelicRingObject", 1), ("RelicHiltPickUp", 1), ("RelicHiltObject", 1), ("PortraitHelmet", 0), ("PortraitAmulet", 0),
 		("PortraitRing", 0), ("PortraitHilt", 0), ("PortraitHadMemento", 0), ("PortraitOver", 0),
-		("DarkMazeChest", 1),
+		("DarkMazeChest", 1), ("MirrorsRoomCleared", 0), ("MirrorsRoomGate", 0), ("MirrorsSideDoorFaded", 0),
 	};
 
 	static void RegisterPuzzleScenes()

@@ -24,6 +24,7 @@ public class J39PuzzleRoomsTests : EngineTest
 	/// <summary>Walks until past x, then stops.</summary>
 	static void WalkTo(float x)
 	{
+
 		float way = x > Player.transform.position.x ? 1 : -1;
 		Host.SetAxis("X axis", way);
 		StepUntil(() => (Player.transform.position.x - x) * way > 0, 10);
@@ -242,6 +243,129 @@ public class J39PuzzleRoomsTests : EngineTest
 		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.GivingGrace, 1);
 		StepUntil(() => zone.CurrState == DarkDoorsMazeHandyRemover.Staters.FadingOut, 5);
 		Assert.Equal(Explore_Movement.Player_States.FacePlanting, Moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	static MirrorsRoomManagerScr Mirrors => Object.FindObjectOfType<MirrorsRoomManagerScr>();
+
+	/// <summary>Calls Mr Handy, relights his candle at the entrance lamp and walks the doppel's stretch to lamp 1, where the burnt-out candle smokes it.</summary>
+	static void SmokeTheFirstLamp()
+	{
+		Host.StepSeconds(1.5f);
+		Press("joystick button 4");
+		WalkTo(-2.5f);
+		StepUntil(() => Handy.CandleLifeTime > 0, 1);
+		WalkTo(10.3f);
+		StepUntil(() => Lamp("Mirror Lamp 1").CurrLampState == GhostLampScript.LampStates.Smoked, 3);
+	}
+
+	[Fact]
+	public void TheDoppelRunsTheNegaKidComesForEachSmokedLampIsBeatenAndBothLampsSmokedClearTheRoom()
+	{
+		Enter(Scenes.MirrorsRoom);
+		Host.StepSeconds(1.5f);
+		var doppel = Object.FindObjectOfType<MirrorsRoomIntroDoppelManagerScr>();
+		Assert.Equal(MirrorsRoomManagerScr.Staters.Doppeling, Mirrors.CurrState);
+		Assert.Equal(MirrorsRoomIntroDoppelManagerScr.Staters.AwaitingX, doppel.CurrState);
+		Press("joystick button 4");
+		WalkTo(-2.5f);
+		StepUntil(() => Handy.CandleLifeTime > 0, 1);
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => doppel.CurrState == MirrorsRoomIntroDoppelManagerScr.Staters.Following, 3);
+		Assert.True(doppel.DoppelKid.GetComponent<tk2dSprite>().color.a > 0.4f);
+		Assert.True(doppel.DoppelKid.transform.position.x < Player.transform.position.x);
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.AwaitingOutOfBounds, 3);
+		Assert.False(doppel.gameObject.activeSelf && doppel.DoppelKid.activeSelf && doppel.CurrState != MirrorsRoomIntroDoppelManagerScr.Staters.Done);
+		Host.SetAxis("X axis", 0);
+		// no kid while no lamp is smoked
+		Host.StepSeconds(2);
+		Assert.Equal(MirrorsRoomManagerScr.Staters.AwaitingOutOfBounds, Mirrors.CurrState);
+		WalkTo(10.3f);
+		StepUntil(() => Lamp("Mirror Lamp 1").CurrLampState == GhostLampScript.LampStates.Smoked, 3);
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.FadingNegaIn, 2);
+		GameObject kid = Mirrors.NegaKids[0];
+		Assert.Equal(14f, kid.transform.position.x, 1);
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.NegaChasing, 3);
+		Assert.Equal(10, kid.layer);
+		Assert.False(kid.GetComponent<NpcConversationScript>().enabled);
+		// it comes to within reach; the player steps into it
+		StepUntil(() => kid.transform.position.x < 13.2f, 4);
+		Host.StepSeconds(0.5f);
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.NegaFighting, 2);
+		Host.SetAxis("X axis", 0);
+		for (int i = 0; i < 4 && Mirrors.CurrState == MirrorsRoomManagerScr.Staters.NegaFighting; i++)
+		{
+			Host.StepSeconds(1);
+			Press();
+		}
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.Done, 4);
+		Assert.Equal(0, PlayerPrefs.GetInt("MirrorsRoomCleared"));
+		Assert.False(Mirrors.LaughObject.activeSelf);
+
+		WalkTo(18);
+		StepUntil(() => Lamp("Mirror Lamp 2").CurrLampState == GhostLampScript.LampStates.Smoked, 4);
+		Host.Step(2);
+		Assert.True(Mirrors.LaughObject.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("MirrorsRoomCleared"));
+		Assert.Equal(new Vector3(18, 1, 0), GameObject.Find("Left Mirror").transform.position);
+		Assert.True(GameObject.Find("Right Mirror Camera").GetComponent<Camera>().enabled);
+		Assert.False(GameObject.Find("Left Mirror Camera").GetComponent<Camera>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ALitLampIsSafeGroundTheChasingKidFadesOutWhenThePlayerReachesOneAndComesBackOnceItIsLeft()
+	{
+		Enter(Scenes.MirrorsRoom);
+		SmokeTheFirstLamp();
+		// Mr Handy away, so his candle leaves the other lamp lit
+		Press("joystick button 4");
+		Assert.False(Handy.gameObject.activeSelf);
+		// the player reaches the lit lamp before the kid comes: it waits
+		WalkTo(16.5f);
+		Host.StepSeconds(3);
+		Assert.Equal(MirrorsRoomManagerScr.Staters.AwaitingOutOfBounds, Mirrors.CurrState);
+		Assert.False(Mirrors.NegaKids[0].activeSelf);
+		// away from it the kid fades in; back on it the kid fades out, undefeated
+		WalkTo(15.3f);
+		StepUntil(() => Mirrors.NegaKids[0].activeSelf, 4);
+		Assert.Equal(14f, Mirrors.NegaKids[0].transform.position.x, 1);
+		WalkTo(16.5f);
+		StepUntil(() => Mirrors.CurrState == MirrorsRoomManagerScr.Staters.AwaitingOutOfBounds, 3);
+		Assert.False(Mirrors.NegaKids[0].activeSelf);
+		Assert.False(Mirrors.NegaDefeats[0]);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheGateSwitchRaisesTheGateForGoodAndOnceTheRoomIsClearedTheSideDoorFadesAway()
+	{
+		PlayerPrefs.SetInt("MirrorsRoomCleared", 1);
+		Enter(Scenes.MirrorsRoom);
+		var fader = Object.FindObjectOfType<AfterMirrorsRoomFaderScr>();
+		Assert.Equal(AfterMirrorsRoomFaderScr.Staters.FadeAwaiting, fader.CurrState);
+		Assert.False(fader.DoorObjt.GetComponent<CastleSideDoorScr>().enabled);
+		StepUntil(() => fader.CurrState == AfterMirrorsRoomFaderScr.Staters.Done, 5);
+		Assert.False(fader.DoorObjt.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("MirrorsSideDoorFaded"));
+
+		var gate = Object.FindObjectOfType<MirrorRoomGatesScr>();
+		WalkTo(23.2f);
+		Assert.Equal(MirrorRoomGatesScr.Staters.Idle, gate.CurrState);
+		Host.Hold("joystick button 0", 15);
+		Host.SetAxis("X axis", 1);
+		Host.StepSeconds(0.3f);
+		Host.SetAxis("X axis", 0);
+		StepUntil(() => gate.CurrState == MirrorRoomGatesScr.Staters.Topped, 3);
+		Assert.Equal(1, PlayerPrefs.GetInt("MirrorsRoomGate"));
+		Assert.Equal(3.9f, gate.transform.position.y, 1);
+		Assert.Equal(MirrorRoomGatesSwitchScr.Staters.Inactive, Object.FindObjectOfType<MirrorRoomGatesSwitchScr>().CurrState);
+
+		Enter(Scenes.MirrorsRoom, false);
+		Host.Step(2);
+		Assert.Equal(MirrorRoomGatesScr.Staters.Topped, Object.FindObjectOfType<MirrorRoomGatesScr>().CurrState);
+		Assert.Null(GameObject.Find("Mirror Side Door"));
 		Assert.Empty(Host.Exceptions);
 	}
 }
