@@ -30,6 +30,7 @@ public static partial class Scenes
 		Watches.Add(() => Object.FindObjectOfType<EndsHallwayIntroManagerScr>() is EndsHallwayIntroManagerScr h ? "ends hallway " + h.CurrState + ", camera " + h.MainCamer.GetComponent<GlitchCutsceneCameraScr>().CameraFollow + (h.GlitchWall.activeSelf ? ", glitch wall " + h.GlitchWall.GetComponent<FinalGlitchWallScr>().CurrState : "") + ", sign " + Object.FindObjectOfType<EndsHallwayDecorCompositeScr>().CurrState : null);
 		Host.RegisterScene(VolcanoTop, BuildVolcanoTop);
 		Watches.Add(() => Object.FindObjectOfType<VolcanoTopCutsceneManager>() is VolcanoTopCutsceneManager v ? "volcano top " + v.CurrState + ", special billboard " + (v.SpecialBillboard.GetComponent<Collider>().enabled ? "open" : "shut") : null);
+		RegisterCutscene2Scenes();
 	}
 
 	/// <summary>A cutscene's dialog bubble (switched off until the cutscene turns it on).</summary>

@@ -372,6 +372,61 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheVolcanoBillboardCutsceneTalksSendsTheHelperForTheBoardThenPutsThePlayerOnTheLavaRideLeft()
+	{
+		Enter(Scenes.VolcanoTransition);
+		var cut = Object.FindObjectOfType<VolcanoBillboardCutsceneScr>();
+		var handy = GameObject.Find("Mr Handy Manager").GetComponent<MrHandyManagerScript>();
+		Walk(1, -1);
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.FirstTalking, cut.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		// the helper's copy starts where Mr Handy is, and he is put away
+		Vector3 handyAt = handy.MrHandy.transform.position;
+		Talk(cut.DialogObjt.GetComponent<DialogScript>());
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.HandyRetrievingBoard, cut.CurrState);
+		Assert.True(cut.CutsceneHandy.activeSelf && !handy.MrHandy.activeSelf);
+		Assert.True(Vector3.Distance(handyAt, cut.CutsceneHandy.transform.position) < 0.5f);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+
+		StepUntil(() => cut.CurrState == VolcanoBillboardCutsceneScr.Staters.HandyGoingToPlayer, 3);
+		Assert.All(new[] { cut.BillboardObjt, cut.BillboardObjt2 }, b => Assert.Equal("Billboard Picked", b.GetComponent<tk2dSprite>().CurrentSprite.name));
+		Assert.True(cut.HandyBoardObjt.activeSelf);
+		StepUntil(() => cut.CurrState == VolcanoBillboardCutsceneScr.Staters.SecondTalking, 3);
+		Assert.False(cut.CutsceneHandy.activeSelf);
+		Assert.Equal(Explore_Movement.Player_States.Other, Explorer.Over_State);
+		Talk(cut.DialogObjt.GetComponent<DialogScript>());
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.LeavingPlayer, cut.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.LavaBoarding, Explorer.Over_State);
+		Assert.Equal(Explore_Movement.SkatingDirections.GoingLeft, Explorer.SkateDirection);
+		float x = Explorer.transform.position.x;
+		Host.StepSeconds(1);
+		Assert.True(Explorer.transform.position.x < x - 0.5f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheVolcanoBillboardCutsceneTakesAPlayerWhoJumpsInButTalksOnlyOnceLanded()
+	{
+		Enter(Scenes.VolcanoTransition);
+		var cut = Object.FindObjectOfType<VolcanoBillboardCutsceneScr>();
+		Host.SetAxis("X axis", -1);
+		StepUntil(() => Explorer.transform.position.x < 2.8f, 2);
+		Host.Hold("joystick button 0", 15);
+		StepUntil(() => cut.CurrState != VolcanoBillboardCutsceneScr.Staters.AwaitingPlayer, 2);
+		Host.SetAxis("X axis", 0);
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.AwaitingLanding, cut.CurrState);
+		Assert.False(Explorer.GroundBelow || cut.DialogObjt.GetComponent<DialogScript>().enabled);
+		Assert.True(Explorer.left && !Explorer.right);
+		StepUntil(() => Explorer.GroundBelow, 2);
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.FirstTalking, cut.CurrState);
+		Assert.True(cut.DialogObjt.GetComponent<DialogScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;

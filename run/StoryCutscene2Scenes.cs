@@ -1,0 +1,54 @@
+// J40 cutscenes, the last ones, each in a scene of its own: only the objects and inspector values their scripts read.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public const string VolcanoTransition = "Volcano Transition";
+
+	static void RegisterCutscene2Scenes()
+	{
+		Host.RegisterScene(VolcanoTransition, BuildVolcanoTransition);
+		Watches.Add(() => Object.FindObjectOfType<VolcanoBillboardCutsceneScr>() is VolcanoBillboardCutsceneScr v ? "volcano billboard " + v.CurrState + ", billboard " + v.BillboardObjt.GetComponent<tk2dSprite>().CurrentSprite.name + (v.CutsceneHandy.activeSelf ? ", helper" + (v.HandyBoardObjt.activeSelf ? " with the board" : "") : "") + BoardRide() : null);
+	}
+
+	/// <summary>The player's ride, while it lava-boards.</summary>
+	static string BoardRide()
+	{
+		var player = GameObject.FindWithTag("Player")?.GetComponent<Explore_Movement>();
+		return player != null && player.Over_State == Explore_Movement.Player_States.LavaBoarding ? ", player LavaBoarding " + player.SkateDirection : "";
+	}
+
+	/// <summary>
+	/// The volcano's transition (the scene VolcanoBillboardCutsceneScr's header names): walking left into the trigger
+	/// takes the player, who lands and talks; Mr Handy is put away and his cutscene copy flies to the billboard, takes the
+	/// board (both billboards show it taken) and brings it to the player; a second talk, and the player rides the lava
+	/// board to the left.
+	/// </summary>
+	static void BuildVolcanoTransition()
+	{
+		Room(new Vector3(4, 1, 0));
+		GameObject man = GameObject.Find("Mr Handy Manager");
+		var handy = man.AddComponent<MrHandyManagerScript>();
+		handy.AuClips = Clips(2);
+		handy.MrHandy = HandyHand("Mr Handy", new Vector3(4, 1.2f, 0), man).gameObject;
+
+		GameObject go = Obj("Volcano Billboard Cutscene", null, new Vector3(1, 1, 0));
+		Box(go, new Vector3(1, 2, 2), true);
+		var cut = go.AddComponent<VolcanoBillboardCutsceneScr>();
+		cut.CutsceneHandy = Obj("Cutscene Mr Handy", null, default);
+		cut.CutsceneHandy.AddComponent<tk2dSprite>();
+		cut.HandyBoardObjt = Obj("Handy Board", null, default, cut.CutsceneHandy);
+		cut.HandyBoardObjt.SetActive(false);
+		cut.CutsceneHandy.SetActive(false);
+		cut.BillboardObjt = Obj("Billboard", null, new Vector3(-6, 1.5f, 0));
+		cut.BillboardObjt.AddComponent<tk2dSprite>().SetSprite("Billboard");
+		cut.BillboardObjt2 = Obj("Billboard Back", null, new Vector3(-6, 1.5f, 1));
+		cut.BillboardObjt2.AddComponent<tk2dSprite>().SetSprite("Billboard");
+		cut.BillBoardPickedSprite = "Billboard Picked";
+		cut.DialogObjt = Bubble("Billboard Talk").gameObject;
+		cut.Dialogs.Add(Lines("Mr Handy: The lava!", "Masked Kid: No way down."));
+		cut.Dialogs.Add(Lines("Mr Handy: Ride this!"));
+		// [0] the helper's speed a second, [1] how near it must come
+		cut.Values = Vals(6, 0.2f);
+	}
+}
