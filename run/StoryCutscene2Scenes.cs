@@ -3,12 +3,15 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string VolcanoTransition = "Volcano Transition";
+	public const string VolcanoTransition = "Volcano Transition", TreeDungeonDoor = "Tree Dungeon Door", DemoTreeText = "Demo Tree Text Scene";
 
 	static void RegisterCutscene2Scenes()
 	{
 		Host.RegisterScene(VolcanoTransition, BuildVolcanoTransition);
 		Watches.Add(() => Object.FindObjectOfType<VolcanoBillboardCutsceneScr>() is VolcanoBillboardCutsceneScr v ? "volcano billboard " + v.CurrState + ", billboard " + v.BillboardObjt.GetComponent<tk2dSprite>().CurrentSprite.name + (v.CutsceneHandy.activeSelf ? ", helper" + (v.HandyBoardObjt.activeSelf ? " with the board" : "") : "") + BoardRide() : null);
+		Host.RegisterScene(TreeDungeonDoor, BuildTreeDungeonDoor);
+		Host.RegisterScene(DemoTreeText, () => MainCamera());
+		Watches.Add(() => Object.FindObjectOfType<DungeonDoorManager>() is DungeonDoorManager d && GameObject.Find("Tree Dungeon Door Cutscene")?.GetComponent<TreeDungeonDoorCutsceneManager>() is TreeDungeonDoorCutsceneManager t ? "tree door cutscene " + (t.enabled ? t.CurrState.ToString() : "over") + ", camera on " + (t.CameraMan.CurrentStates == Character_Follow.CameraStates.FollowingOther ? t.CameraMan.OtherToFollow.name : "the player") + ", door " + d.EnderType + " " + d.CurrState + " to " + d.NextScene : null);
 	}
 
 	/// <summary>The player's ride, while it lava-boards.</summary>
@@ -50,5 +53,36 @@ public static partial class Scenes
 		cut.Dialogs.Add(Lines("Mr Handy: Ride this!"));
 		// [0] the helper's speed a second, [1] how near it must come
 		cut.Values = Vals(6, 0.2f);
+	}
+
+	/// <summary>
+	/// The tree dungeon's door, where the cutscene plays as the scene starts: the camera holds on the player at the door,
+	/// then moves to the grey kid and holds there; the cutscene pref (TreeDungeonDoorCutscene) is set and the door fades
+	/// out and loads its next scene. The ender maker picks how: in the demo (GameIsDemo 1) straight on to
+	/// "Demo Tree Text Scene"; with the cutscene pref already set straight on to the door's scene; else as a door, writing
+	/// this scene as PastScene.
+	/// </summary>
+	static void BuildTreeDungeonDoor()
+	{
+		Room(new Vector3(4, 1, 0));
+		GameObject go = Obj("Dungeon Door", null, new Vector3(6, 1.5f, 0));
+		Box(go, new Vector3(2, 3, 2), true);
+		var door = go.AddComponent<DungeonDoorManager>();
+		door.ActionIcon = Obj("Door Icon", null, new Vector3(6, 3.5f, 0), go);
+		door.Filter = Blank;
+		door.NextScene = GrayKid;
+		var ender = go.AddComponent<TreeDungeonDoorEnderMakerSCr>();
+		ender.CutscenePref = new PrefsBuilderScript("TreeDungeonDoorCutscene", 1);
+		ender.DoorScr = door;
+
+		var cut = Obj("Tree Dungeon Door Cutscene").AddComponent<TreeDungeonDoorCutsceneManager>();
+		cut.CutscenePref = new PrefsBuilderScript("TreeDungeonDoorCutscene", 1);
+		cut.DoorScr = door;
+		cut.GrayKid = Obj("Grey Kid", null, new Vector3(12, 0.5f, 0));
+		cut.GrayKid.AddComponent<tk2dSprite>();
+		cut.CameraAnchorObjt = Obj("Camera Anchor", null, new Vector3(6, 1.5f, 0));
+		cut.CameraMan = Follower;
+		// [2] s on the door, [3] s moving to the kid, [4] s held there ([5] [6]: to the player and held, not reached)
+		cut.Values = Vals(0, 0, 1.5f, 1, 1.5f, 1, 1);
 	}
 }

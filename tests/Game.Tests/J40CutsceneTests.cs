@@ -427,6 +427,46 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	static DungeonDoorManager Door => Object.FindObjectOfType<DungeonDoorManager>();
+
+	[Fact]
+	public void TheTreeDungeonDoorCutsceneShowsTheGreyKidThenMarksItselfSeenAndTheDoorLeadsOnAsADoor()
+	{
+		Enter(Scenes.TreeDungeonDoor);
+		var cut = GameObject.Find("Tree Dungeon Door Cutscene").GetComponent<TreeDungeonDoorCutsceneManager>();
+		Assert.Equal(DungeonDoorManager.OverEnders.Normal, Door.EnderType);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, cut.CameraMan.CurrentStates);
+		Assert.Equal(GameObject.FindWithTag("Player"), cut.CameraMan.OtherToFollow);
+		StepUntil(() => cut.CurrState == TreeDungeonDoorCutsceneManager.Staters.MovingToKid, 2);
+		Assert.Equal(cut.GrayKid, cut.CameraMan.OtherToFollow);
+		StepUntil(() => !cut.enabled, 3);
+		// the hold at the kid ends it: the steps back to the player are not reached
+		Assert.Equal(TreeDungeonDoorCutsceneManager.Staters.HoldingAtKid, cut.CurrState);
+		Assert.Equal(1, PlayerPrefs.GetInt("TreeDungeonDoorCutscene"));
+		Assert.Equal(DungeonDoorManager.Staters.Fading, Door.CurrState);
+		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 3);
+		Assert.Equal(Scenes.TreeDungeonDoor, PlayerPrefs.GetString("PastScene"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheTreeDungeonDoorGoesStraightOnOnceTheCutsceneIsSeenAndToTheDemoTextInTheDemo()
+	{
+		PlayerPrefs.SetInt("TreeDungeonDoorCutscene", 1);
+		Enter(Scenes.TreeDungeonDoor);
+		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
+		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 6);
+		Assert.Equal(Scenes.Play, PlayerPrefs.GetString("PastScene"));
+
+		PlayerPrefs.SetInt("GameIsDemo", 1);
+		Host.LoadScene(Scenes.TreeDungeonDoor);
+		Host.Step(2);
+		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
+		Assert.Equal(Scenes.DemoTreeText, Door.NextScene);
+		StepUntil(() => Application.loadedLevelName == Scenes.DemoTreeText, 6);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
