@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string VolcanoTransition = "Volcano Transition", TreeDungeonDoor = "Tree Dungeon Door", DemoTreeText = "Demo Tree Text Scene";
+	public const string VolcanoTransition = "Volcano Transition", TreeDungeonDoor = "Tree Dungeon Door", DemoTreeText = "Demo Tree Text Scene", DialogEndCutscene = "Cutscene Start Dialog End";
 
 	static void RegisterCutscene2Scenes()
 	{
@@ -12,6 +12,8 @@ public static partial class Scenes
 		Host.RegisterScene(TreeDungeonDoor, BuildTreeDungeonDoor);
 		Host.RegisterScene(DemoTreeText, () => MainCamera());
 		Watches.Add(() => Object.FindObjectOfType<DungeonDoorManager>() is DungeonDoorManager d && GameObject.Find("Tree Dungeon Door Cutscene")?.GetComponent<TreeDungeonDoorCutsceneManager>() is TreeDungeonDoorCutsceneManager t ? "tree door cutscene " + (t.enabled ? t.CurrState.ToString() : "over") + ", camera on " + (t.CameraMan.CurrentStates == Character_Follow.CameraStates.FollowingOther ? t.CameraMan.OtherToFollow.name : "the player") + ", door " + d.EnderType + " " + d.CurrState + " to " + d.NextScene : null);
+		Host.RegisterScene(DialogEndCutscene, BuildDialogEndCutscene);
+		Watches.Add(() => GameObject.Find("Stranger")?.GetComponent<CutsceneStartDialogEnd>() is CutsceneStartDialogEnd c ? "dialog end cutscene " + (c.enabled ? c.StartedDialog ? "talk started" : "waiting" : "done") + ", talk " + (c.GetComponent<DialogScript>().enabled ? "on" : "off") + ", player " + GameObject.FindWithTag("Player")?.GetComponent<Explore_Movement>().Over_State + ", camera on " + (Follower.CurrentStates == Character_Follow.CameraStates.FollowingOther ? Follower.OtherToFollow.name : "the player") : null);
 	}
 
 	/// <summary>The player's ride, while it lava-boards.</summary>
@@ -84,5 +86,32 @@ public static partial class Scenes
 		cut.CameraMan = Follower;
 		// [2] s on the door, [3] s moving to the kid, [4] s held there ([5] [6]: to the player and held, not reached)
 		cut.Values = Vals(0, 0, 1.5f, 1, 1.5f, 1, 1);
+	}
+
+	/// <summary>
+	/// A talk whose end starts a cutscene: the stranger's talk (NpcConversationScript, the action button beside him)
+	/// moves the camera to each speaker (DialogCameraMoverScr, single use); as the talk ends and gives the player back,
+	/// CutsceneStartDialogEnd takes the player again (Interacting) and keeps the camera on the one it follows.
+	/// </summary>
+	static void BuildDialogEndCutscene()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject go = Obj("Stranger", null, new Vector3(3, 0.5f, 0));
+		Box(go, new Vector3(2, 1, 2), true);
+		go.AddComponent<AudioSource>();
+		DialogScript talk = Talker(go);
+		talk.BounceTime = 0.3f;
+		var chat = go.AddComponent<NpcConversationScript>();
+		chat.TalkIcon = Obj("Stranger Icon", null, new Vector3(3, 1.5f, 0), go);
+		DialogPrefChooserScript said = Lines("Stranger: Look up there.", "Masked Kid: What?", "Stranger: The tower.");
+		said.Dialog = "StrangerDialog1";
+		chat.DialogsArray.Add(said);
+		go.AddComponent<CutsceneStartDialogEnd>();
+		var mover = Obj("Dialog Camera").AddComponent<DialogCameraMoverScr>();
+		mover.Dialogger = talk;
+		mover.SwitchType = DialogCameraMoverScr.SwitcherTyper.NameBased;
+		mover.UseType = DialogCameraMoverScr.Typers.SingleUse;
+		mover.Characters.Add(new DialogCameraNamesBldr { Name = "Stranger", MovesTo = true, SwitchObjt = Obj("Tower", null, new Vector3(9, 6, 0)) });
+		mover.Characters.Add(new DialogCameraNamesBldr { Name = "Masked Kid", MovesTo = true });
 	}
 }

@@ -467,6 +467,35 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void ATalkWithCutsceneStartDialogEndKeepsThePlayerAndTheCameraOnTheLastSpeakerOnceItEnds()
+	{
+		Enter(Scenes.DialogEndCutscene);
+		GameObject stranger = GameObject.Find("Stranger");
+		var cut = stranger.GetComponent<CutsceneStartDialogEnd>();
+		var camera = GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
+		// a talk not yet started is not a talk ended
+		Host.StepSeconds(0.5f);
+		Assert.False(cut.StartedDialog);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Walk(0.6f);
+		Host.StepSeconds(0.3f);
+		Host.Press("joystick button 2");
+		Talk(stranger.GetComponent<DialogScript>());
+		Assert.True(cut.StartedDialog);
+		Host.Step(3);
+		Assert.False(cut.enabled);
+		Assert.False(GameObject.Find("Dialog Camera"));
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, camera.CurrentStates);
+		Assert.Equal("Tower", camera.OtherToFollow.name);
+		// the talk is not offered again
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.False(stranger.GetComponent<DialogScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
