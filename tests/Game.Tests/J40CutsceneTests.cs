@@ -372,6 +372,130 @@ public class J40CutsceneTests : EngineTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheVolcanoBillboardCutsceneTalksSendsTheHelperForTheBoardThenPutsThePlayerOnTheLavaRideLeft()
+	{
+		Enter(Scenes.VolcanoTransition);
+		var cut = Object.FindObjectOfType<VolcanoBillboardCutsceneScr>();
+		var handy = GameObject.Find("Mr Handy Manager").GetComponent<MrHandyManagerScript>();
+		Walk(1, -1);
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.FirstTalking, cut.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		// the helper's copy starts where Mr Handy is, and he is put away
+		Vector3 handyAt = handy.MrHandy.transform.position;
+		Talk(cut.DialogObjt.GetComponent<DialogScript>());
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.HandyRetrievingBoard, cut.CurrState);
+		Assert.True(cut.CutsceneHandy.activeSelf && !handy.MrHandy.activeSelf);
+		Assert.True(Vector3.Distance(handyAt, cut.CutsceneHandy.transform.position) < 0.5f);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+
+		StepUntil(() => cut.CurrState == VolcanoBillboardCutsceneScr.Staters.HandyGoingToPlayer, 3);
+		Assert.All(new[] { cut.BillboardObjt, cut.BillboardObjt2 }, b => Assert.Equal("Billboard Picked", b.GetComponent<tk2dSprite>().CurrentSprite.name));
+		Assert.True(cut.HandyBoardObjt.activeSelf);
+		StepUntil(() => cut.CurrState == VolcanoBillboardCutsceneScr.Staters.SecondTalking, 3);
+		Assert.False(cut.CutsceneHandy.activeSelf);
+		Assert.Equal(Explore_Movement.Player_States.Other, Explorer.Over_State);
+		Talk(cut.DialogObjt.GetComponent<DialogScript>());
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.LeavingPlayer, cut.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.LavaBoarding, Explorer.Over_State);
+		Assert.Equal(Explore_Movement.SkatingDirections.GoingLeft, Explorer.SkateDirection);
+		float x = Explorer.transform.position.x;
+		Host.StepSeconds(1);
+		Assert.True(Explorer.transform.position.x < x - 0.5f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheVolcanoBillboardCutsceneTakesAPlayerWhoJumpsInButTalksOnlyOnceLanded()
+	{
+		Enter(Scenes.VolcanoTransition);
+		var cut = Object.FindObjectOfType<VolcanoBillboardCutsceneScr>();
+		Host.SetAxis("X axis", -1);
+		StepUntil(() => Explorer.transform.position.x < 2.8f, 2);
+		Host.Hold("joystick button 0", 15);
+		StepUntil(() => cut.CurrState != VolcanoBillboardCutsceneScr.Staters.AwaitingPlayer, 2);
+		Host.SetAxis("X axis", 0);
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.AwaitingLanding, cut.CurrState);
+		Assert.False(Explorer.GroundBelow || cut.DialogObjt.GetComponent<DialogScript>().enabled);
+		Assert.True(Explorer.left && !Explorer.right);
+		StepUntil(() => Explorer.GroundBelow, 2);
+		Host.Step();
+		Assert.Equal(VolcanoBillboardCutsceneScr.Staters.FirstTalking, cut.CurrState);
+		Assert.True(cut.DialogObjt.GetComponent<DialogScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	static DungeonDoorManager Door => Object.FindObjectOfType<DungeonDoorManager>();
+
+	[Fact]
+	public void TheTreeDungeonDoorCutsceneShowsTheGreyKidThenMarksItselfSeenAndTheDoorLeadsOnAsADoor()
+	{
+		Enter(Scenes.TreeDungeonDoor);
+		var cut = GameObject.Find("Tree Dungeon Door Cutscene").GetComponent<TreeDungeonDoorCutsceneManager>();
+		Assert.Equal(DungeonDoorManager.OverEnders.Normal, Door.EnderType);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, cut.CameraMan.CurrentStates);
+		Assert.Equal(GameObject.FindWithTag("Player"), cut.CameraMan.OtherToFollow);
+		StepUntil(() => cut.CurrState == TreeDungeonDoorCutsceneManager.Staters.MovingToKid, 2);
+		Assert.Equal(cut.GrayKid, cut.CameraMan.OtherToFollow);
+		StepUntil(() => !cut.enabled, 3);
+		// the hold at the kid ends it: the steps back to the player are not reached
+		Assert.Equal(TreeDungeonDoorCutsceneManager.Staters.HoldingAtKid, cut.CurrState);
+		Assert.Equal(1, PlayerPrefs.GetInt("TreeDungeonDoorCutscene"));
+		Assert.Equal(DungeonDoorManager.Staters.Fading, Door.CurrState);
+		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 3);
+		Assert.Equal(Scenes.TreeDungeonDoor, PlayerPrefs.GetString("PastScene"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheTreeDungeonDoorGoesStraightOnOnceTheCutsceneIsSeenAndToTheDemoTextInTheDemo()
+	{
+		PlayerPrefs.SetInt("TreeDungeonDoorCutscene", 1);
+		Enter(Scenes.TreeDungeonDoor);
+		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
+		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 6);
+		Assert.Equal(Scenes.Play, PlayerPrefs.GetString("PastScene"));
+
+		PlayerPrefs.SetInt("GameIsDemo", 1);
+		Host.LoadScene(Scenes.TreeDungeonDoor);
+		Host.Step(2);
+		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
+		Assert.Equal(Scenes.DemoTreeText, Door.NextScene);
+		StepUntil(() => Application.loadedLevelName == Scenes.DemoTreeText, 6);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ATalkWithCutsceneStartDialogEndKeepsThePlayerAndTheCameraOnTheLastSpeakerOnceItEnds()
+	{
+		Enter(Scenes.DialogEndCutscene);
+		GameObject stranger = GameObject.Find("Stranger");
+		var cut = stranger.GetComponent<CutsceneStartDialogEnd>();
+		var camera = GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
+		// a talk not yet started is not a talk ended
+		Host.StepSeconds(0.5f);
+		Assert.False(cut.StartedDialog);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Walk(0.6f);
+		Host.StepSeconds(0.3f);
+		Host.Press("joystick button 2");
+		Talk(stranger.GetComponent<DialogScript>());
+		Assert.True(cut.StartedDialog);
+		Host.Step(3);
+		Assert.False(cut.enabled);
+		Assert.False(GameObject.Find("Dialog Camera"));
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Assert.Equal(Character_Follow.CameraStates.FollowingOther, camera.CurrentStates);
+		Assert.Equal("Tower", camera.OtherToFollow.name);
+		// the talk is not offered again
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.False(stranger.GetComponent<DialogScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.1f;
