@@ -601,6 +601,9 @@ public static partial class Scenes
 		bribe.FadeSpeed = 2;
 		go.GetComponent<tk2dSpriteAnimator>().Library.clips[58].frames = Enumerable.Range(0, 24).Select(_ => new tk2dSpriteAnimationFrame()).ToArray();
 		go.GetComponent<tk2dSpriteAnimator>().Library.clips[85].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		// J31 Mr Stitches: the player's own light, off until the dark of the second phase turns it on
+		moves.LightObjts = new[] { Effects("Player Light", go).GetComponent<Light>() };
+		moves.LightObjts[0].gameObject.SetActive(false);
 		return go;
 	}
 }

@@ -67,4 +67,82 @@ public class J31MrStitchesTests : EngineTest
 		Assert.True(hp.CurrentHp < hp.MaxHp);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	/// <summary>Fights the first phase down to his defeat: up from a tackle, into him, the sword.</summary>
+	static void BeatPhase1(MrStitchesFightManagerScr manager, Explore_Movement player)
+	{
+		var hp = manager.MrStitches.GetComponent<BossHealthPointsScript>();
+		for (int i = 0; i < 400 && manager.CurrFightState == Fight.FightingPhase1; i++)
+		{
+			if (player.Over_State == Explore_Movement.Player_States.FacePlanting) Host.Press("joystick button 0");
+			else if (player.Over_State == Explore_Movement.Player_States.Exploring) Host.SetAxis("X axis", manager.MrStitches.transform.position.x > player.transform.position.x ? 1 : -1);
+			else
+			{
+				Host.SetAxis("X axis", 0);
+				if (player.Over_State == Explore_Movement.Player_States.Fighting) Host.Press("joystick button 2");
+			}
+			Host.StepSeconds(0.25f);
+		}
+		Host.SetAxis("X axis", 0);
+		Assert.Equal(0, hp.CurrentHp);
+	}
+
+	/// <summary>Walks to the given x.</summary>
+	static void WalkTo(Explore_Movement player, float x)
+	{
+		Host.SetAxis("X axis", x > player.transform.position.x ? 1 : -1);
+		StepUntil(() => System.Math.Abs(player.transform.position.x - x) < 0.3f || player.Over_State != Explore_Movement.Player_States.Exploring, 8);
+		Host.SetAxis("X axis", 0);
+		Host.StepSeconds(0.2f);
+	}
+
+	[Fact]
+	public void BeatenHeTalksCerezaComesTheDarkFallsAndTheLitBombsTakeThemAwayToTheFinalFight()
+	{
+		Explore_Movement player = Arrive();
+		MrStitchesFightManagerScr manager = Manager;
+		PressOn(manager, Fight.FirstTalking);
+		StepUntil(() => manager.CurrFightState == Fight.StandingTalking, 5);
+		PressOn(manager, Fight.StandingTalking);
+		BeatPhase1(manager, player);
+
+		StepUntil(() => manager.CurrFightState == Fight.FirstPhaseDefeatDialog1, 5);
+		PressOn(manager, Fight.FirstPhaseDefeatDialog1);
+		StepUntil(() => manager.CurrFightState == Fight.FirstPhaseDefeatDialog2, 5);
+		Assert.Equal(FirstSackDefeatCerezaScr.Staters.Arrived, manager.Phase1DefeatCereza.GetComponent<FirstSackDefeatCerezaScr>().CurrState);
+		PressOn(manager, Fight.FirstPhaseDefeatDialog2);
+		StepUntil(() => manager.CurrFightState == Fight.SecondPhaseDialogging1, 10);
+		Assert.True(manager.TheSack.activeSelf);
+		Assert.False(manager.MrStitches.activeSelf);
+		Assert.True(manager.KnockedTorches.activeSelf);
+		PressOn(manager, Fight.SecondPhaseDialogging1);
+		Assert.True(manager.MrShadow.activeSelf);
+		Assert.True(manager.TitlePhase2.activeSelf);
+
+		// find Cereza, then light both bombs
+		var cereza = manager.Phase2Cereza.GetComponent<StitchesSecondPhaseCerezaScr>();
+		WalkTo(player, manager.Phase2Cereza.transform.position.x);
+		StepUntil(() => manager.CurrFightState == Fight.SecondPhaseDialogging2, 3);
+		PressOn(manager, Fight.SecondPhaseDialogging2);
+		foreach (StitchesBombScr bomb in cereza.BombsScrs)
+		{
+			WalkTo(player, bomb.transform.position.x);
+			StepUntil(() => player.Over_State == Explore_Movement.Player_States.Exploring, 3);
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.2f);
+			Assert.Equal(StitchesBombScr.Staters.IdleOn, bomb.CurrState);
+		}
+		StepUntil(() => manager.CurrFightState == Fight.SecondPhaseCerezaDialogging, 5);
+		PressOn(manager, Fight.SecondPhaseCerezaDialogging);
+		StepUntil(() => manager.CurrFightState == Fight.SecondPhaseBlowiesDialogging, 5);
+		PressOn(manager, Fight.SecondPhaseBlowiesDialogging);
+		StepUntil(() => manager.CurrFightState == Fight.AwaitingBombs, 10);
+		Assert.Equal(StitchesSecondPhaseCerezaScr.Staters.Fallen, cereza.CurrState);
+		Assert.True(player.transform.position.y > 3);
+		Assert.Equal(MrShadowManagerScr.Staters.Ending, manager.MrShadow.GetComponent<MrShadowManagerScr>().CurrState);
+		StepUntil(() => manager.CurrFightState == Fight.FinalFading, 5);
+		Assert.All(cereza.BombsScrs, b => Assert.Equal(StitchesBombScr.Staters.Exploded, b.CurrState));
+		StepUntil(() => Application.loadedLevelName == "Castle Final Fight", 10);
+		Assert.Empty(Host.Exceptions);
+	}
 }
