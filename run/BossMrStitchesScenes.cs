@@ -140,8 +140,8 @@ public static partial class Scenes
 		sack.AttackSeries.AddRange(attacks);
 		var clipNames = sack.Anims.Select(a => a.Text).Concat(attacks.SelectMany(a => new[] { a.AttackPrepAnim, a.AttackAnim, a.AttackSuccessAnim, a.AttackFailAnims, a.AttackRecoveryAnim }));
 		tk2dSpriteAnimation clips = Library(clipNames, tk2dSpriteAnimationClip.WrapMode.Once);
-		// his idle, down, tackle's run, carry and grind, talking beaten, throwing up, stunned and pushed loop
-		foreach (int i in new[] { 0, 1, 7, 8, 9, 14, 15, 16, 19 }) clips.clips[i].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		// his idle, down, shooting, rocketing, zig-zagging, tackle's run, carry and grind, talking beaten, throwing up, stunned and pushed loop
+		foreach (int i in new[] { 0, 1, 3, 4, 5, 7, 8, 9, 14, 15, 16, 19 }) clips.clips[i].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
 		Animated(mr, clips);
 		// 0 deadlines, then his timings, speeds and distances
 		// 0 1 deadlines, 2 retreat speed, 3 4 the edges he retreats and tackles to, 5 6 shooting, 7 8 between attacks, 9 10

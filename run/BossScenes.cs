@@ -17,6 +17,7 @@ public static partial class Scenes
 		Watches.Add(SalserissimoWatch);
 		Host.RegisterScene(MrStitches, BuildMrStitches);
 		Watches.Add(MrStitchesWatch);
+		RegisterMrStitches2Scenes();
 	}
 
 	/// <summary>An inspector list of values by index.</summary>

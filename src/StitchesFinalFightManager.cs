@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The final fight with Mr Stitches (third sack phase) and the allies who join it. After the opening
-/// talk (Dialogs[0]) the player fights him; once his health is down to Values[0] of its maximum
-/// the allies step in one after the other, each through its own script: the knight's lance carries
-/// him off and the knight's pieces strike him; T-Bur, the Tims and the kids come in while the fist
+/// talk (Dialogs[0]) the player fights him until his first grab holds the player; the knight's
+/// pieces strike him, which frees the player, and the knight's lance carries him off and sets him
+/// down; then the fight goes on. Once his health is down to Values[0] of its maximum the allies step
+/// in one after the other, each through its own script: T-Bur, the Tims and the kids come in while the fist
 /// sphere grows, recedes and bursts; the salsero's blow knocks him down. Then the puzzle man leaves
 /// the crowd (PuzzleManLeft), talks (Dialogs[1]), goes for the player and, when he reaches him,
 /// NextScene loads. The crowd overlays show outside the talks unless PotionsFromCrowdScr has taken
@@ -15,7 +16,7 @@ public class StitchesFinalFightManager : MonoBehaviour
 {
 	public enum Staters
 	{
-		Starting, OpeningTalk, Fighting, GregsHelping, GregsStriking, FriendsArriving, SphereBlasting,
+		Starting, OpeningTalk, Fighting, GregsHelping, GregsStriking, LanceCarrying, FightingOn, FriendsArriving, SphereBlasting,
 		SalseroFinishing, PuzzleManComing, PuzzleManTalk, PuzzleManTaking, Ending
 	}
 	public Staters CurrState;
@@ -84,9 +85,9 @@ public class StitchesFinalFightManager : MonoBehaviour
 				}
 				break;
 			case Staters.Fighting:
-				if (MrHealth.CurrentHp <= MrHealth.MaxHp * Values[0].ParamValue)
+				// His first grab holds the hidden player for good (FirstFightGrab).
+				if (MrFightScr.FirstFightGrab)
 				{
-					GregLance.SetActive(true);
 					for (int i = 0; i < GregPieces.Length; i++)
 					{
 						GregPieces[i].MakeAttackPreppingM(MrStitches);
@@ -95,8 +96,7 @@ public class StitchesFinalFightManager : MonoBehaviour
 				}
 				break;
 			case Staters.GregsHelping:
-				// The lance turns itself off once it has carried him across.
-				if (!GregLance.activeInHierarchy && AllPiecesAreM(FinalGregPieceScr.Staters.AttackHolding))
+				if (AllPiecesAreM(FinalGregPieceScr.Staters.AttackHolding))
 				{
 					for (int i = 0; i < GregPieces.Length; i++)
 					{
@@ -106,7 +106,25 @@ public class StitchesFinalFightManager : MonoBehaviour
 				}
 				break;
 			case Staters.GregsStriking:
+				// The pieces' strike shows the player again and leaves him BeingPushed, which the lance ends.
 				if (AllPiecesAreM(FinalGregPieceScr.Staters.Idle))
+				{
+					GregLance.SetActive(true);
+					CurrState = Staters.LanceCarrying;
+				}
+				break;
+			case Staters.LanceCarrying:
+				// The lance turns itself off once it has carried him across; he stands up to Idle.
+				if (!GregLance.activeInHierarchy && MrFightScr.CurrState == MrStitchesSackFigthScr.Staters.Idle)
+				{
+					MrFightScr.CurrState = MrStitchesSackFigthScr.Staters.Retreating;
+					Explorer.Over_State = Explore_Movement.Player_States.Exploring;
+					Trackingtong.MakeFollowPlayer();
+					CurrState = Staters.FightingOn;
+				}
+				break;
+			case Staters.FightingOn:
+				if (MrHealth.CurrentHp <= MrHealth.MaxHp * Values[0].ParamValue)
 				{
 					TBur.SetActive(true);
 					Tims.SetActive(true);

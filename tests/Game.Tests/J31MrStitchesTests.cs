@@ -145,4 +145,96 @@ public class J31MrStitchesTests : EngineTest
 		StepUntil(() => Application.loadedLevelName == "Castle Final Fight", 10);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	static StitchesFinalFightManager FinalManager => Object.FindObjectOfType<StitchesFinalFightManager>();
+
+	/// <summary>Enters the final fight as his room's end loads it, and presses on through his opening words.</summary>
+	static Explore_Movement ArriveFinal()
+	{
+		PlayerPrefs.SetInt("CanLoadScenes", 1);
+		PlayerPrefs.SetString("PastScene", Scenes.MrStitches);
+		Host.LoadScene(Scenes.MrStitchesFinal);
+		Host.StepSeconds(0.5f);
+		StitchesFinalFightManager manager = FinalManager;
+		for (int i = 0; i < 10 && manager.CurrState != StitchesFinalFightManager.Staters.Fighting; i++)
+		{
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.5f);
+		}
+		return GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+	}
+
+	/// <summary>Goes at him (up from a fall, into him) and, if striking, swings the sword, until the condition holds.</summary>
+	static void GoAt(Explore_Movement player, GameObject him, System.Func<bool> until, bool strike, float seconds)
+	{
+		for (int i = 0; i < seconds * 4 && !until(); i++)
+		{
+			if (player.Over_State == Explore_Movement.Player_States.FacePlanting) Host.Press("joystick button 0");
+			else if (player.Over_State == Explore_Movement.Player_States.Exploring) Host.SetAxis("X axis", him.transform.position.x > player.transform.position.x ? 1 : -1);
+			else
+			{
+				Host.SetAxis("X axis", 0);
+				if (strike && player.Over_State == Explore_Movement.Player_States.Fighting) Host.Press("joystick button 2");
+			}
+			Host.StepSeconds(0.25f);
+		}
+		Host.SetAxis("X axis", 0);
+		Assert.True(until());
+	}
+
+	[Fact]
+	public void TheFinalFightsGrabIsBrokenByTheGregorysHisFriendsAndTheSalseroFinishHimAndThePuzzleManTakesThePlayerOn()
+	{
+		Explore_Movement player = ArriveFinal();
+		StitchesFinalFightManager manager = FinalManager;
+		var sack = manager.MrStitches.GetComponent<MrStitchesSackFigthScr>();
+		var hp = manager.MrStitches.GetComponent<BossHealthPointsScript>();
+
+		// his first grab holds the player out of sight until the Gregorys' pieces strike him
+		GoAt(player, manager.MrStitches, () => sack.FirstFightGrab, true, 20);
+		Assert.Equal(MrStitchesSackFigthScr.AttackStaters.Holding, sack.CurrAttackState);
+		Assert.False(player.GetComponent<Renderer>().enabled);
+		Assert.Equal(StitchesFinalFightManager.Staters.GregsHelping, manager.CurrState);
+		StepUntil(() => sack.CurrState == MrStitchesSackFigthScr.Staters.BeingPushed, 5);
+		Assert.True(player.GetComponent<Renderer>().enabled);
+		// the lance carries him off and sets him down; the fight goes on
+		StepUntil(() => manager.CurrState == StitchesFinalFightManager.Staters.FightingOn, 10);
+		Assert.True(manager.MrStitches.transform.position.x > 9);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
+
+		// his HP spent, the others come; the salsero's blow knocks him down for good
+		GoAt(player, manager.MrStitches, () => manager.CurrState != StitchesFinalFightManager.Staters.FightingOn, true, 30);
+		Assert.True(hp.CurrentHp <= 0);
+		Assert.True(manager.TBur.activeSelf && manager.Tims.activeSelf && manager.FistSphere.gameObject.activeSelf);
+		StepUntil(() => manager.CurrState == StitchesFinalFightManager.Staters.PuzzleManComing, 20);
+		Assert.Equal(MrStitchesSackFigthScr.Staters.FinalDefeated, sack.CurrState);
+		Assert.True(sack.MadeFinalDefeat);
+		Assert.True(manager.PuzzleManLeft);
+
+		// the puzzle man talks and takes the player on
+		StepUntil(() => manager.CurrState == StitchesFinalFightManager.Staters.PuzzleManTalk, 5);
+		for (int i = 0; i < 10 && manager.CurrState == StitchesFinalFightManager.Staters.PuzzleManTalk; i++)
+		{
+			Host.Press("joystick button 2");
+			Host.StepSeconds(0.5f);
+		}
+		StepUntil(() => Application.loadedLevelName == Scenes.EndsHallway, 5);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void LeftStandingInTheFinalFightThePlayerIsWornDownToGameOver()
+	{
+		Explore_Movement player = ArriveFinal();
+		StitchesFinalFightManager manager = FinalManager;
+		var sack = manager.MrStitches.GetComponent<MrStitchesSackFigthScr>();
+		GoAt(player, manager.MrStitches, () => manager.CurrState == StitchesFinalFightManager.Staters.FightingOn, true, 40);
+
+		// in close combat, never striking: his punches and kicks wear the player down
+		var over = player.GetComponent<GameOverPlayerScript>();
+		GoAt(player, manager.MrStitches, () => over.enabled, false, 90);
+		Assert.False(sack.enabled);
+		Assert.Equal(StitchesFinalFightManager.Staters.FightingOn, manager.CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
 }
