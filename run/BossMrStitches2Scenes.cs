@@ -26,7 +26,9 @@ public static partial class Scenes
 			+ (manager.FistSphere.gameObject.activeSelf ? ", sphere " + manager.FistSphere.CurrState : "")
 			+ (manager.Salsero.gameObject.activeSelf ? ", salsero " + manager.Salsero.CurrState : "")
 			+ (manager.PuzzleMan.gameObject.activeSelf ? ", puzzle man " + manager.PuzzleMan.CurrState : "");
-		return "final fight " + manager.CurrState + ", sack " + sack.CurrState + " " + sack.CurrAttackState + ", HP " + hp.CurrentHp + "/" + hp.MaxHp + allies;
+		// his HP is set on his first frame
+		string fight = manager.CurrState != StitchesFinalFightManager.Staters.Starting ? ", sack " + sack.CurrState + " " + sack.CurrAttackState + ", HP " + hp.CurrentHp + "/" + hp.MaxHp : "";
+		return "final fight " + manager.CurrState + fight + allies;
 	}
 
 	/// <summary>A crowd drawn over the screen, switched off until the fight shows it.</summary>
@@ -70,11 +72,12 @@ public static partial class Scenes
 		manager.PuzzleCrowdScr = FinalCrowd("Puzzle Crowd");
 		manager.DialogObjt = Obj("Final Dialog", null, new Vector3(4, 1, 0));
 		Talker(manager.DialogObjt).BounceTime = 0.3f;
-		string[][] lines = { new[] { "You again? This world is mine!", "Then come, all of you." }, new[] { "Enough games.", "You are coming with me." } };
-		foreach (string[] talk in lines)
+		// his opening words, the puzzle man's
+		(string, string[])[] lines = { ("Mr Stitches", new[] { "You again? This world is mine!", "Then come, all of you." }), ("Puzzle Man", new[] { "Enough games.", "You are coming with me." }) };
+		foreach ((string who, string[] talk) in lines)
 		{
 			var chooser = new DialogPrefChooserScript();
-			foreach (string line in talk) chooser.Dialogs.Add(new DialogBuilder { Name = "Mr Stitches", Line1 = line });
+			foreach (string line in talk) chooser.Dialogs.Add(new DialogBuilder { Name = who, Line1 = line });
 			manager.Dialogs.Add(chooser);
 		}
 		// his HP share at which the others come: none left

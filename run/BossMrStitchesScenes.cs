@@ -129,10 +129,10 @@ public static partial class Scenes
 		sack.Manager = manager;
 		sack.Phase = MrStitchesSackFigthScr.Phases.FirstPhase;
 		sack.Anims.AddRange(Enumerable.Range(0, 21).Select(i => new StringsBuilder("Anim " + i, "Mr Stitches Clip " + i)));
-		sack.LowKick = StitchesAttack("Low Kick", StitchesAttacksBuilder.TypesOfAttack.PlainAttack, 2);
-		sack.HighKick = StitchesAttack("High Kick", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
-		sack.Hook = StitchesAttack("Hook", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
-		sack.HighPunch = StitchesAttack("High Punch", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
+		sack.LowKick = StitchesAttack("Low Kick", StitchesAttacksBuilder.TypesOfAttack.PlainAttack, 1);
+		sack.HighKick = StitchesAttack("High Kick", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
+		sack.Hook = StitchesAttack("Hook", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
+		sack.HighPunch = StitchesAttack("High Punch", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
 		sack.GrabHook = StitchesAttack("Grab Hook", StitchesAttacksBuilder.TypesOfAttack.ExpulsionAttack, 3);
 		sack.LeftPunchCombo = StitchesAttack("Left Combo", StitchesAttacksBuilder.TypesOfAttack.ComboAttack, 1);
 		sack.RightPunchCombo = StitchesAttack("Right Combo", StitchesAttacksBuilder.TypesOfAttack.ComboAttack, 1);
