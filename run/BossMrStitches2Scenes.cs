@@ -113,9 +113,9 @@ public static partial class Scenes
 		sack.Phase = MrStitchesSackFigthScr.Phases.ThirdPhase;
 		sack.Anims.AddRange(Enumerable.Range(0, 21).Select(i => new StringsBuilder("Anim " + i, "Final Stitches Clip " + i)));
 		sack.LowKick = StitchesAttack("Low Kick", StitchesAttacksBuilder.TypesOfAttack.PlainAttack, 1);
-		sack.HighKick = StitchesAttack("High Kick", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
-		sack.Hook = StitchesAttack("Hook", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
-		sack.HighPunch = StitchesAttack("High Punch", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 2);
+		sack.HighKick = StitchesAttack("High Kick", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
+		sack.Hook = StitchesAttack("Hook", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
+		sack.HighPunch = StitchesAttack("High Punch", StitchesAttacksBuilder.TypesOfAttack.VulnerabilityAttack, 1);
 		sack.GrabHook = StitchesAttack("Grab Hook", StitchesAttacksBuilder.TypesOfAttack.ExpulsionAttack, 1);
 		sack.LeftPunchCombo = StitchesAttack("Left Combo", StitchesAttacksBuilder.TypesOfAttack.ComboAttack, 1);
 		sack.RightPunchCombo = StitchesAttack("Right Combo", StitchesAttacksBuilder.TypesOfAttack.ComboAttack, 1);
@@ -136,13 +136,14 @@ public static partial class Scenes
 		sack.PunchRockFabs = Puff("Final Punch Rock");
 		// a scary shot hit spawns this over the screen
 		sack.JumpScareFab = Puff("Stitches Scare");
-		sack.ShotsAnchor = Obj("Final Shots Anchor", null, new Vector3(4, 2.5f, 0));
+		// his shots fall and rise over the way the player comes
+		sack.ShotsAnchor = Obj("Final Shots Anchor", null, new Vector3(-1, 2.5f, 0));
 		var sphere = sack.ShotsAnchor.AddComponent<StitchesShootingSphereSCr>();
 		sphere.BreakParts = Puff("Final Sphere Parts");
 		sphere.RottSpeed = 90;
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject shot = Obj("Stitches Shot " + i, null, new Vector3(4 + (i - 1.5f) * 1.2f, 2.5f, 0), sack.ShotsAnchor);
+			GameObject shot = Obj("Stitches Shot " + i, null, new Vector3(-1 + (i - 1.5f) * 1.2f, 2.5f, 0), sack.ShotsAnchor);
 			Box(shot, new Vector3(0.4f, 0.4f, 2), true);
 			shot.AddComponent<AudioSource>();
 			var ball = shot.AddComponent<MrProjectileScr>();
@@ -151,7 +152,7 @@ public static partial class Scenes
 			ball.Sizer = Vector3.one;
 			ball.MinMoveSpeed = 1;
 			ball.MaxMoveSpeed = 2;
-			ball.OffsetFromCenter = 4;
+			ball.OffsetFromCenter = 6;
 			ball.MovingVect = new Vector3(0, -1, 0);
 			ball.Sounds.AddRange(Clips(2));
 			Animated(shot, Library(new[] { ball.NormalAnim, ball.ScaryAnim }, tk2dSpriteAnimationClip.WrapMode.Loop));

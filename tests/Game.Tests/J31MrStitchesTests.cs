@@ -96,11 +96,10 @@ public class J31MrStitchesTests : EngineTest
 		Host.StepSeconds(0.2f);
 	}
 
-	[Fact]
-	public void BeatenHeTalksCerezaComesTheDarkFallsAndTheLitBombsTakeThemAwayToTheFinalFight()
+	/// <summary>Beats the first phase and presses on through the talks into the dark.</summary>
+	static Explore_Movement ToTheDark(MrStitchesFightManagerScr manager)
 	{
-		Explore_Movement player = Arrive();
-		MrStitchesFightManagerScr manager = Manager;
+		Explore_Movement player = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
 		PressOn(manager, Fight.FirstTalking);
 		StepUntil(() => manager.CurrFightState == Fight.StandingTalking, 5);
 		PressOn(manager, Fight.StandingTalking);
@@ -118,6 +117,15 @@ public class J31MrStitchesTests : EngineTest
 		PressOn(manager, Fight.SecondPhaseDialogging1);
 		Assert.True(manager.MrShadow.activeSelf);
 		Assert.True(manager.TitlePhase2.activeSelf);
+		return player;
+	}
+
+	[Fact]
+	public void BeatenHeTalksCerezaComesTheDarkFallsAndTheLitBombsTakeThemAwayToTheFinalFight()
+	{
+		Arrive();
+		MrStitchesFightManagerScr manager = Manager;
+		Explore_Movement player = ToTheDark(manager);
 
 		// find Cereza, then light both bombs
 		var cereza = manager.Phase2Cereza.GetComponent<StitchesSecondPhaseCerezaScr>();
@@ -235,6 +243,52 @@ public class J31MrStitchesTests : EngineTest
 		GoAt(player, manager.MrStitches, () => over.enabled, false, 90);
 		Assert.False(sack.enabled);
 		Assert.Equal(StitchesFinalFightManager.Staters.FightingOn, manager.CurrState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void InTheDarkAJumpCallsTheNearestShadowWhoseScareHurtsAndStandingStillCallsItBack()
+	{
+		Arrive();
+		MrStitchesFightManagerScr manager = Manager;
+		Explore_Movement player = ToTheDark(manager);
+		var shadow = manager.MrShadow.GetComponent<MrShadowManagerScr>();
+		var health = player.GetComponent<PlayerHeatlhScript>();
+		StepUntil(() => shadow.StalkMode == MrShadowManagerScr.StalkingModes.BackIdling, 10);
+
+		// a jump: on landing the shadow nearest the player shows, and touching it is a scare that hurts
+		int before = health.CurrentHealth;
+		Host.Press("joystick button 0");
+		StepUntil(() => shadow.StalkMode == MrShadowManagerScr.StalkingModes.SingleChecking, 3);
+		Assert.False(shadow.MrBack.activeSelf);
+		StepUntil(() => shadow.StalkMode == MrShadowManagerScr.StalkingModes.Scaring, 2);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, player.Over_State);
+		StepUntil(() => shadow.StalkMode == MrShadowManagerScr.StalkingModes.BackIdling, 3);
+		Assert.Equal(before - 1, health.CurrentHealth);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
+
+		// standing on the spot brings it back within 4 to 6 seconds
+		StepUntil(() => shadow.StalkMode == MrShadowManagerScr.StalkingModes.SingleChecking, 7);
+		StepUntil(() => health.CurrentHealth == before - 2, 3);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void UnderHisFallingShotsThePlayerIsHitOnceAVolleyAndTheVolleyShrinksAway()
+	{
+		Explore_Movement player = ArriveFinal();
+		StitchesFinalFightManager manager = FinalManager;
+		var sack = manager.MrStitches.GetComponent<MrStitchesSackFigthScr>();
+		var health = player.GetComponent<PlayerHeatlhScript>();
+		WalkTo(player, sack.ShotsAnchor.transform.position.x);
+		int before = health.CurrentHealth;
+		StepUntil(() => sack.CurrState == MrStitchesSackFigthScr.Staters.Shooting, 10);
+		var shots = sack.ShotsAnchor.GetComponentsInChildren<MrProjectileScr>();
+		StepUntil(() => shots[0].Hitted, 5);
+		Assert.Equal(before - 1, health.CurrentHealth);
+		Assert.All(shots, s => Assert.Equal(MrProjectileScr.Staters.Shrinking, s.CurrState));
+		StepUntil(() => !sack.ShotsAnchor.activeSelf, 5);
+		Assert.Equal(before - 1, health.CurrentHealth);
 		Assert.Empty(Host.Exceptions);
 	}
 }
