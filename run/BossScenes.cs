@@ -13,8 +13,7 @@ public static partial class Scenes
 		Watches.Add(GrayKidWatch);
 		Host.RegisterScene(VaronGregory, BuildVaronGregory);
 		Watches.Add(VaronWatch);
-		Host.RegisterScene(Salserissimo, BuildSalserissimo);
-		Watches.Add(SalserissimoWatch);
+		RegisterSalserissimoScenes();
 		Host.RegisterScene(MrStitches, BuildMrStitches);
 		Watches.Add(MrStitchesWatch);
 	}

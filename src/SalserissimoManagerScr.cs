@@ -949,9 +949,9 @@ public class SalserissimoManagerScr : MonoBehaviour
                 }
             }
         }
-        // Once the door has faded in, the visit is scored. Reaching the phase threshold while
-        // inside raises FightDamageLevel. Then the back body resumes choosing.
-        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.FadingOut)
+        // Once the door is idle again (the player tossed out), the visit is scored. Reaching the
+        // phase threshold while inside raises FightDamageLevel. Then the back body resumes choosing.
+        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.Idling)
         {
             if (SalserissimoHealth > 0)
             {
