@@ -23,7 +23,12 @@ public static partial class Scenes
 		GameObject found = GameObject.Find("Salserissimo Manager");
 		var manager = found != null ? found.GetComponent<SalserissimoManagerScr>() : null;
 		if (manager == null) return null;
-		if (manager.CurrNonCombatState != SalserissimoManagerScr.NonCombatStates.Done) return "salserissimo " + manager.CurrNonCombatState + ", HP " + manager.SalserissimoHealth;
+		if (manager.CurrNonCombatState != SalserissimoManagerScr.NonCombatStates.Done)
+		{
+			var bag = GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerInventory>();
+			int salsa = bag != null ? bag.GetIdOfFirstType(ItemAspects.ItemType.Salsa) : 0;
+			return "salserissimo " + manager.CurrNonCombatState + ", HP " + manager.SalserissimoHealth + (salsa > 0 ? ", the player holds the " + bag.ItemsDatabase.ItemsCompendium[salsa].ItemName : "");
+		}
 		string body = manager.OverCombatState switch
 		{
 			SalserissimoManagerScr.OverCombatStates.BackActive => " back " + manager.CurrBackState,
@@ -32,6 +37,7 @@ public static partial class Scenes
 			_ => "",
 		};
 		string inside = manager.CurrInsideState != SalserissimoManagerScr.InsidesStates.Outside ? ", inside " + manager.CurrInsideState : "";
+		if (manager.CurrBackState == SalserissimoManagerScr.BackCombatStates.Enterable) inside += ", mouth open at x " + manager.BackSalserissimo.transform.position.x.ToString("0.0");
 		return "salserissimo fight " + manager.OverCombatState + body + inside + ", damage level " + manager.FightDamageLevel + ", HP " + manager.SalserissimoHealth;
 	}
 
@@ -252,7 +258,7 @@ public static partial class Scenes
 		foreach ((int i, float v) in new (int, float)[]
 		{
 			(10, 1), (13, 4), (15, 2), (17, -4), (18, 3), (20, 2), (21, 2), (22, 1), (23, 4), (26, 1), (27, 2), (28, 0.4f),
-			(29, 0.6f), (30, 5), (31, 13), (36, -1), (37, 0), (38, 2.5f), (39, 8), (40, 1), (41, 2), (48, 5), (49, 90),
+			(29, 0.6f), (30, 5), (31, 15), (36, -1), (37, 0), (38, 2.5f), (39, 8), (40, 1), (41, 2), (48, 5), (49, 90),
 			(52, 1), (53, 3), (54, 0.2f), (55, 0.5f), (56, 3), (57, 8), (58, 1), (63, 8),
 		}) manager.Values[i].ParamValue = v;
 		manager.Sounds.AddRange(Enumerable.Range(0, 22).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }));
@@ -333,7 +339,7 @@ public static partial class Scenes
 			lever.AddComponent<tk2dSprite>();
 		}
 
-		// his dance comes with the track's bar from 5 s to 13 s
+		// his dance comes with the track's bar from 5 s to 15 s
 		GameObject music = BossMusicBox();
 		music.GetComponent<AudioSource>().clip = Host.SilentClip(20);
 		Serialized(manager, "MusicBoxObjt", music);
@@ -346,7 +352,7 @@ public static partial class Scenes
 		// the cauldron above where he dances drops a Salsero Bomb now and then
 		var cauldron = Obj("Salsero Cauldron", null, new Vector3(2, 8, 0)).AddComponent<SalserissimoSwitchesSpwnScr>();
 		cauldron.Objects = new Component[] { Drop("Salsero Bomb", 54) };
-		cauldron.WaitTime = 2;
+		cauldron.WaitTime = 1.5f;
 		cauldron.SpawnPoint = new Vector3(2, 8, 0);
 		Serialized(manager, "LavaManager", lava);
 		var strings = Obj("Strings Spawner").AddComponent<SalserissimoStringsScr>();
