@@ -23,6 +23,7 @@ public static partial class Scenes
 		Host.RegisterScene(HazardsRoom, BuildHazardsRoom);
 		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
 		RegisterCombatEnemyScenes();
+		RegisterEnemy2Scenes();
 		FightWatches();
 		HazardWatch();
 	}

@@ -562,6 +562,10 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			{
 				NonCombatHideAndSeekEnemy();
 			}
+			if(TypeOfEnemy == TypesOfEnemies.Battys)
+			{
+				TacklingEnemy();
+			}
 		}
 		else if(CanChase == true && Player.GetComponent<Explore_Movement>().enabled == true && TypeOfEnemy != TypesOfEnemies.DavidBlowie)
 		{
