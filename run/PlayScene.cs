@@ -582,6 +582,12 @@ public static partial class Scenes
 		moves.SparksEffect = Effects("Sparks", go);
 		moves.SparkEffectLight = moves.SparksEffect.GetComponent<Light>();
 		moves.SparksParticles = moves.SparksEffect.GetComponent<ParticleSystem>();
+		// J23, the last enemy types: the shield raised up to 0.3 s before a strike lands counters it (the Blowie ghost is
+		// hit only while a counter has it stunned); its hide or hit [0] and break [1] clips play once, their ends put it
+		// away (or back to its wear)
+		moves.CounterTimeWindow = 0.3f;
+		tk2dSpriteAnimationClip[] shieldClips = moves.PlayerShield.GetComponent<tk2dSpriteAnimator>().Library.clips;
+		shieldClips[0].wrapMode = shieldClips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
 		return go;
 	}
 }

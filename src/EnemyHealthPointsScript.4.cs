@@ -733,10 +733,15 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Ends the moth's carry: the player gets gravity and control back and the moth leaves.
-	/// InteractingEnemyMethod starts it once the carry deadline in Values[0] has passed.
+	/// InteractingEnemyMethod starts it at the grab and once the deadline in Values[0] has passed;
+	/// it waits, past the frame that started it, for that deadline, which the grab sets six
+	/// seconds on.
 	/// </summary>
 	IEnumerator PartyGhostLoadRutine()
 	{
+		do {
+			yield return null;
+		} while (Time.time <= Values[0].ParamValue);
 		Player.GetComponent<Rigidbody>().useGravity = true;
 		Player.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Exploring;
 		this.gameObject.SetActive(false);

@@ -91,4 +91,54 @@ public class J23MoreEnemiesTests : EngineTest
 		Assert.True(batty.HP <= 0);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ABlowieStopsToBlowAtANearPlayerDodgesStrikesAndIsHitOnlyWhileACounterHasItStunned()
+	{
+		EnemyHealthPointsScript blowie = Enter(Scenes.EnemiesRoom5, "Blowie");
+		// it patrols 4 to 8, going left first
+		Host.StepSeconds(1);
+		Assert.True(blowie.transform.position.x < 5.5f);
+		Assert.False(blowie.BlowParticles.activeSelf);
+		// the player within 1.5: it stops and blows (its particles on until its blow clip ends)
+		Walk(1, () => blowie.BlowParticles.activeSelf, 8);
+		Assert.InRange(blowie.transform.position.x - Moves.transform.position.x, -1.5f, 1.5f);
+		float x = blowie.transform.position.x;
+		Host.Step(5);
+		Assert.Equal(x, blowie.transform.position.x);
+		StepUntil(() => !blowie.BlowParticles.activeSelf, 2);
+		Walk(System.Math.Sign(x - Moves.transform.position.x), () => blowie.InCombat, 3);
+		// a strike at it standing: dodged
+		Strike("joystick button 2");
+		Assert.Equal(4, blowie.HP);
+		// the shield raised as it hints counters its strike: stunned, it is hit
+		StepUntil(() => blowie.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hinting, 6);
+		StepUntil(() => blowie.CurrCombatState == EnemyHealthPointsScript.CombatStates.Attacking, 2);
+		Host.Hold("RT axis", 10);
+		StepUntil(() => blowie.CurrCombatState == EnemyHealthPointsScript.CombatStates.Stunned, 1);
+		StepUntil(() => !Moves.PlayerShield.activeSelf, 1);
+		Strike("joystick button 2");
+		Assert.Equal(2, blowie.HP);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheMothSwitchedOnByItsTriggerComesDownGrabsThePlayerCarriesThePlayerUpAndLetsGo()
+	{
+		Enter(Scenes.EnemiesRoom5, "Blowie");
+		Walk(-1, () => Moves.Over_State == Explore_Movement.Player_States.Interacting, 5);
+		EnemyHealthPointsScript moth = GameObject.Find("Moth").GetComponent<EnemyHealthPointsScript>();
+		Assert.False(GameObject.Find("Moth Trigger") != null);
+		// it settles over the player and grabs: the player is held, lifted with it
+		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Other, 3);
+		Host.StepSeconds(3);
+		Assert.True(Moves.transform.position.y > 1.5f);
+		Assert.Equal(moth.transform.position.y - 0.16f, Moves.transform.position.y, 1);
+		// six seconds after the grab it lets go and is gone; the player falls and walks on
+		StepUntil(() => !moth.gameObject.activeSelf, 4);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		StepUntil(() => Moves.transform.position.y < 0.6f, 3);
+		Walk(1, () => Moves.transform.position.x > -6, 2);
+		Assert.Empty(Host.Exceptions);
+	}
 }
