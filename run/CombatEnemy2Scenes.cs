@@ -105,7 +105,7 @@ public static partial class Scenes
 		Watches.Add(() =>
 		{
 			if (Application.loadedLevelName != EnemiesRoom4) return null;
-			var shown = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => !f.InCombat).Select(f =>
+			var shown = Object.FindObjectsOfType<EnemyHealthPointsScript>().Where(f => !f.InCombat && f.HP > 0).Select(f =>
 				f.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.Zompos ? f.name + " " + f.CurrHideState
 				: f.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.Battys ? f.name + " " + f.CurrTackle + (f.CurrTackle == EnemyHealthPointsScript.TacklingStates.Tackling || f.CurrTackle == EnemyHealthPointsScript.TacklingStates.Returning ? "" : string.Format(System.Globalization.CultureInfo.InvariantCulture, " at ({0:0.0}, {1:0.0})", f.transform.position.x, f.transform.position.y)) : null).Where(s => s != null).ToArray();
 			return shown.Length == 0 ? null : string.Join(" | ", shown);
