@@ -604,6 +604,12 @@ public static partial class Scenes
 		// J31 Mr Stitches: the player's own light, off until the dark of the second phase turns it on
 		moves.LightObjts = new[] { Effects("Player Light", go).GetComponent<Light>() };
 		moves.LightObjts[0].gameObject.SetActive(false);
+		// J23, the last enemy types: the shield raised up to 0.3 s before a strike lands counters it (the Blowie ghost is
+		// hit only while a counter has it stunned); its hide or hit [0] and break [1] clips play once, their ends put it
+		// away (or back to its wear)
+		moves.CounterTimeWindow = 0.3f;
+		tk2dSpriteAnimationClip[] shieldClips = moves.PlayerShield.GetComponent<tk2dSpriteAnimator>().Library.clips;
+		shieldClips[0].wrapMode = shieldClips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
 		return go;
 	}
 }
