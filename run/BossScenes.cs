@@ -13,6 +13,7 @@ public static partial class Scenes
 		Watches.Add(GrayKidWatch);
 		Host.RegisterScene(VaronGregory, BuildVaronGregory);
 		Watches.Add(VaronWatch);
+		RegisterGregorys2Scenes();
 		Host.RegisterScene(Salserissimo, BuildSalserissimo);
 		Watches.Add(SalserissimoWatch);
 		Host.RegisterScene(MrStitches, BuildMrStitches);

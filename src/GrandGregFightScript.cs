@@ -86,11 +86,6 @@ public class GrandGregFightScript : MonoBehaviour
 		}
 		IdleFlip = PlayerS.transform.position.x > transform.position.x;
 
-		if (CurrState != ManagerStates.Defeated && !AnyPieceAliveM())
-		{
-			CurrState = ManagerStates.Defeated;
-		}
-
 		switch (CurrState)
 		{
 			case ManagerStates.AllIdle:
@@ -100,6 +95,12 @@ public class GrandGregFightScript : MonoBehaviour
 				// A piece that dies meanwhile sends this back to AllIdle from its death clip.
 				if (!PieceAliveM(AttackingPiece) || PieceStateM(AttackingPiece) == PieceStates.Idle)
 				{
+					// A piece beaten while it lay tired lets the player go, as the end of its tired time would.
+					Explore_Movement Explorer = PlayerS.GetComponent<Explore_Movement>();
+					if (Explorer.Over_State == Explore_Movement.Player_States.Fighting)
+					{
+						Explorer.Over_State = Explore_Movement.Player_States.Exploring;
+					}
 					CurrIdle = IdleStates.Moving;
 					CurrState = ManagerStates.AllIdle;
 				}
@@ -110,6 +111,11 @@ public class GrandGregFightScript : MonoBehaviour
 				break;
 			case ManagerStates.Defeated:
 				break;
+		}
+
+		if (CurrState != ManagerStates.Defeated && !AnyPieceAliveM())
+		{
+			CurrState = ManagerStates.Defeated;
 		}
 	}
 
@@ -155,6 +161,8 @@ public class GrandGregFightScript : MonoBehaviour
 		else if (Time.time > Values[4].ParamValue)
 		{
 			Head.PrePos = Head.transform.position;
+			// its landing held it at the floor's height; its next launch must reach the floor again
+			Head.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 			Head.CurrState = PieceStates.Idle;
 			HeadLanded = false;
 			Explore_Movement Explorer = PlayerS.GetComponent<Explore_Movement>();

@@ -209,7 +209,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Moves the body's solid colliders out of the static solid ones (no Rigidbody, a kinematic one, or one kept to a rail), along the
-		/// free axis of least overlap, and stops its velocity into the surface. The deepest overlap goes first, so a
+		/// axis of least overlap unless its constraints hold it on that axis, and stops its velocity into the surface. The deepest overlap goes first, so a
 		/// body sliding over two floor pieces does not catch on the seam between them.
 		/// </summary>
 		static void PushOut(Rigidbody body, List<Shape> shapes)
@@ -243,12 +243,13 @@ namespace UnityEngine
 					left.Remove(deepest);
 					Bounds b = deepest.Box;
 					Vector3 o = Overlap(a, b);
-					int axis = -1;
-					for (int k = 0; k < 3; k++)
+					int axis = 0;
+					for (int k = 1; k < 3; k++)
 					{
-						if (body.Free(k) && (axis < 0 || Get(o, k) < Get(o, axis))) axis = k;
+						if (Get(o, k) < Get(o, axis)) axis = k;
 					}
-					if (axis < 0) continue;
+					// a constraint that holds the body on that axis keeps it where it is
+					if (!body.Free(axis)) continue;
 					float side = Get(a.center, axis) >= Get(b.center, axis) ? 1f : -1f;
 					body.transform.position += Unit(axis, side * Get(o, axis));
 					Vector3 v = body.velocity;
