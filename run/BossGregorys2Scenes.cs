@@ -4,12 +4,31 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string GrandGreg = "Grand Greg Fight";
+	public const string GrandGreg = "Grand Greg Fight", GhostGreg = "Ghost Von Gregory Fight";
 
 	static void RegisterGregorys2Scenes()
 	{
 		Host.RegisterScene(GrandGreg, BuildGrandGreg);
 		Watches.Add(GrandGregWatch);
+		Host.RegisterScene(GhostGreg, BuildGhostGreg);
+		Watches.Add(GhostGregWatch);
+	}
+
+	static string GhostGregWatch()
+	{
+		GameObject found = GameObject.Find("Ghost Von Gregory");
+		var ghost = found != null ? found.GetComponent<GhostGregFightScript>() : null;
+		if (ghost == null) return null;
+		var hp = ghost.GetComponent<BossHealthPointsScript>();
+		if (!ghost.enabled) return "ghost von gregory beaten, HP " + hp.CurrentHp + "/" + hp.MaxHp;
+		// his HP is set on his first frame
+		if (hp.CurrentHp == 0 && hp.CompareHp == 0) return null;
+		string state = ghost.OverGregState == GhostGregFightScript.OverStates.GhostMode
+			? "ghost " + ghost.CurrGhostState + (ghost.CurrGhostState == GhostGregFightScript.GhostGregStates.Moving ? " " + ghost.CurrFade : "")
+			: "solid " + ghost.CurrGregState + (ghost.CurrGregState == GhostGregFightScript.ZombieGregStates.Walking ? " " + ghost.CurrWalkState : "") + (hp.Defending ? " guarding" : "");
+		var handy = GameObject.Find("Mr Handy");
+		string candle = handy == null ? "" : handy.GetComponent<MrHandyCharacterScript>().CandleLifeTime > 0 ? ", candle lit" : ", candle out";
+		return "ghost von gregory " + state + ", HP " + hp.CurrentHp + "/" + hp.MaxHp + candle;
 	}
 
 	static string GrandGregWatch()
@@ -164,5 +183,143 @@ public static partial class Scenes
 		((System.Collections.Generic.List<FloatsBuilder>)typeof(T).GetField("Values").GetValue(piece)).AddRange(BossValues(values));
 		GregPieceHp(go);
 		return go;
+	}
+
+	/// <summary>
+	/// Ghost Von Gregory's hall: the ghost waits at x 3, a ghost (his colliders triggers) the player walks through, until
+	/// Mr Handy's candle is lit. Bella's candle is given where the player arrives (CanUseMrHandy); `joystick button 4`
+	/// brings Mr Handy out with his candle out, and a lit lamp (three along the hall, each relights the candle once)
+	/// lights it. With the candle lit and the player away from him he turns solid and walks at the player: from the front
+	/// he guards and slashes, from behind his back is open until he turns round with a slash that puts the candle out.
+	/// Then, a ghost again, he dims the hall's lights, fades, and comes back to cut at the player, to rain fire or to
+	/// call the ghost party, until the candle is lit again. At 0 HP he bursts and is gone.
+	/// </summary>
+	static void BuildGhostGreg()
+	{
+		ScenePlayerSpawner spawner = Room(new Vector3(-8, 1, 0));
+		GameObject.Find("Floor").tag = "Floor";
+		Box(Obj("Left Wall", null, new Vector3(-10.5f, 3, 0)), new Vector3(1, 6, 4), false);
+		Box(Obj("Right Wall", null, new Vector3(10.5f, 3, 0)), new Vector3(1, 6, 4), false);
+		GameObject gift = Obj("Bella's Candle", null, new Vector3(-8, 1, 0));
+		Box(gift, new Vector3(1, 2, 2), true);
+		gift.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUseMrHandy", 1));
+
+		GameObject man = GameObject.Find("Mr Handy Manager");
+		var manager = man.AddComponent<MrHandyManagerScript>();
+		manager.AuClips.AddRange(Clips(2));
+		manager.MrHandy = HandyHand("Mr Handy", new Vector3(-8, 1.2f, 0), man).gameObject;
+		float[] lamps = { 7, -5, 0 };
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject lamp = Obj("Ghost Lamp " + i, null, new Vector3(lamps[i], 1, 0));
+			Box(lamp, new Vector3(1, 3, 2), true);
+			lamp.AddComponent<AudioSource>();
+			var lit = lamp.AddComponent<GhostLampScript>();
+			lit.CurrLampState = GhostLampScript.LampStates.On;
+			lit.FireObjt = Obj("Lamp Fire " + i, null, lamp.transform.position + Vector3.up * 0.5f, lamp);
+			lit.SmokeParticles = Obj("Lamp Smoke " + i, null, lamp.transform.position + Vector3.up * 0.5f, lamp).AddComponent<ParticleSystem>();
+			lit.LittingSound = Silence;
+		}
+
+		GameObject go = Obj("Ghost Von Gregory", "Enemy", new Vector3(3, 0.75f, 0));
+		var body = go.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		var capsule = go.AddComponent<CapsuleCollider>();
+		capsule.radius = 0.4f;
+		capsule.height = 1.5f;
+		Box(go, new Vector3(0.6f, 1.5f, 1), false);
+		go.AddComponent<AudioSource>();
+		var ghost = go.AddComponent<GhostGregFightScript>();
+		string[] names = { "Idle", "Walk", "Swing", "Hurt", "Tired", "Angry Swing", "Back Open", "Summoning", "Ghost Swing", "Walk Back", "Holding" };
+		ghost.Anims.AddRange(names.Select((n, i) => new StringsBuilder("Anim " + i, "Ghost Von Gregory " + n)));
+		Animated(go, SpriteClips(("Ghost Von Gregory Idle", 2, true), ("Ghost Von Gregory Walk", 8, true),
+			("Ghost Von Gregory Swing", 4, false), ("Ghost Von Gregory Hurt", 3, false), ("Ghost Von Gregory Tired", 2, true),
+			("Ghost Von Gregory Angry Swing", 4, false), ("Ghost Von Gregory Back Open", 2, true), ("Ghost Von Gregory Summoning", 4, true),
+			("Ghost Von Gregory Ghost Swing", 4, false), ("Ghost Von Gregory Walk Back", 8, true), ("Ghost Von Gregory Holding", 2, true),
+			("Death Boom2", 4, false)));
+		// the swing's second frame is the hit; the angry and the ghost's swings show the same frames
+		var sheet = go.GetComponent<tk2dSpriteAnimator>().Library;
+		sheet.clips[5].frames = sheet.clips[8].frames = sheet.clips[2].frames;
+		ghost.AuClips.AddRange(Clips(7));
+		ghost.StopingPrits = new[] { "Ghost Von Gregory Walk 1", "Ghost Von Gregory Walk 5" };
+		// 0 walk speed, 1 turn time, 2 guard time, 3 slash hit, 4/5 push, 6 open back time, 7 reach, 8/9/10 dust,
+		// 11 -, 12/13 where he reappears, 14 how far from the player he cuts, 15 the ghost's turn time, 16 rain delay,
+		// 17 -, 18 -, 19 -, 20 backing-up time, 21 deadline, 22 -, 23 how far away the player turns him solid
+		ghost.Values.AddRange(BossValues(1.5f, 1.5f, 1.2f, 2, 4, 1, 2, 1.5f, 0.3f, 0.8f, 0.6f, 1, -7, 7, 1.2f, 1, 1, 1, 0, 0, 1, 0, 0, 1));
+		ghost.MaxAttacks = 3;
+		ghost.PlatformObject = Obj("Lance Platform", null, new Vector3(2, 0.6f, 0), go);
+		Box(ghost.PlatformObject, new Vector3(1.2f, 0.1f, 1), false);
+		ghost.PlatformObject.AddComponent<GregBladePlatSetter>();
+		ghost.PlatformObject.AddComponent<PlatformScript>();
+		ghost.ExclamationSign = Obj("Exclamation", null, new Vector3(3, 2, 0), go);
+		ghost.ExclamationSign.SetActive(false);
+		ghost.SwooshFab = Puff("Swoosh");
+		ghost.SwooshOffset = new Vector2(0.8f, 0.2f);
+		ghost.DustObjects = new[] { Obj("Dust L", null, new Vector3(0, 0.05f, 0)), Obj("Dust R", null, new Vector3(0, 0.05f, 0)) };
+		foreach (GameObject dust in ghost.DustObjects) Animated(dust, Library(new[] { "Dust" }, tk2dSpriteAnimationClip.WrapMode.Once));
+		// the hall's lights, which he dims to fade away
+		ghost.LampStarters = new[] { -5, 5 }.Select(x =>
+		{
+			var light = Obj("Hall Light " + x, null, new Vector3(x, 4, 0)).AddComponent<LightStarterScript>();
+			light.LightBulb = light.gameObject.AddComponent<Light>();
+			light.LightBulb.intensity = light.TargetIntent = 1;
+			light.Litting = true;
+			light.LitSpeed = light.KillSpeed = light.SlowKillSpeed = 2;
+			return light;
+		}).ToArray();
+		ghost.GhostManager = Obj("Ghost Party");
+		ghost.GhostManager.SetActive(false);
+
+		// the rain: the fire shot up, then the fire falling over the hall with gaps to stand in
+		GameObject shooter = Obj("Fire Shooter", null, new Vector3(3, 2, 0));
+		shooter.SetActive(false);
+		var shots = shooter.AddComponent<FireShooterMethod>();
+		shots.FireFab = Puff("Fire Shot");
+		shots.SoundFab = Puff("Fire Sound");
+		shots.PerShotTime = 0.2f;
+		shots.Shots = 5;
+		shots.SoundEvery = 2;
+		shots.Greg = ghost;
+		GameObject rain = Obj("Fire Rain");
+		rain.SetActive(false);
+		var faller = rain.AddComponent<FireFallerScript>();
+		faller.FireFab = FallingFire();
+		faller.Drops = 12;
+		faller.SpawnXs = new[] { -9f, 9f };
+		faller.SpawnYs = new[] { 5f, 7f };
+		faller.MinWindows = 1;
+		faller.MaxWindows = 3;
+		faller.WindowsWidth = new[] { 1.5f, 2.5f };
+		faller.WindowChance = 30;
+		faller.Greg = ghost;
+		faller.WaitTime = 2;
+		shots.FallingFireManager = rain;
+		ghost.ShootingFire = shooter;
+
+		var hp = go.AddComponent<BossHealthPointsScript>();
+		hp.Boss = BossHealthPointsScript.TypesOfBosses.GhostKnight;
+		hp.MaxHp = 6;
+		hp.BoomSound = hp.AuxSound = Silence;
+		hp.Booms = Puff("Ghost Boom");
+		// 0 time between bursts, 1 count, 2 bursts, 3/4/5 spread, 6 rise
+		hp.Values.AddRange(BossValues(0.1f, 0, 5, 0.4f, 0.6f, 0.05f, 1));
+		BossDoor("Castle Door", new Vector3(9, 1, 0), Play);
+		spawner.SpawnPosition6 = new Vector3(-8, 1, 0);
+	}
+
+	/// <summary>A falling fire: it drops through the hall and burns the player it touches, and is gone after 2 s.</summary>
+	static Component FallingFire()
+	{
+		GameObject go = Obj("Falling Fire");
+		go.AddComponent<AudioSource>();
+		go.AddComponent<Rigidbody>();
+		Box(go, new Vector3(0.3f, 0.3f, 1), true);
+		var burn = go.AddComponent<FallingSceneHazardsScript>();
+		burn.Damage = 1;
+		burn.PushForceX = burn.PushForceY = 2;
+		go.AddComponent<ParticleSystem>();
+		go.AddComponent<ParticlerRecicleScr>().LifeTimer = 2;
+		return Host.MakePrefab(go).transform;
 	}
 }

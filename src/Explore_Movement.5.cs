@@ -932,7 +932,7 @@ public partial class Explore_Movement : MonoBehaviour
     /// for the weapon. As with the enemies and the older BossHittingMethod, a hit off the beat
     /// deals Damager and resets the notes, and a hit on the beat goes through AttackRounderM and
     /// plays the note effects. A defending GrayKid only blocks, with the block sound and its
-    /// sparks. The effects sit where the ray struck, or on the boss when it was found without a
+    /// sparks; a defending GhostKnight takes nothing, as in BossHittingMethod. The effects sit where the ray struck, or on the boss when it was found without a
     /// ray (the TouchedEnemy fallback of NewMainFightCommandMethod).
     /// </summary>
     public void NewBossHittingMethod(BossHealthPointsScript Boss, AudioClip HitSound, int Damager)
@@ -952,6 +952,10 @@ public partial class Explore_Movement : MonoBehaviour
             {
                 Boss.Sparks.SetActive(true);
             }
+        }
+        else if (Boss.Boss == BossHealthPointsScript.TypesOfBosses.GhostKnight && Boss.Defending == true)
+        {
+
         }
         else if (UseBeat == true && (BeatBox.Beated == true || NotesCounter >= 10))
         {

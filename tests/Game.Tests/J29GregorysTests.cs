@@ -149,4 +149,115 @@ public class J29GregorysTests : EngineTest
 		Assert.All(Pieces(greg), g => Assert.Equal(3, g.GetComponent<BossHealthPointsScript>().CurrentHp));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	/// <summary>
+	/// Fights the ghost as a player would: swings while fighting him; with the candle out, waits beside a lamp at his
+	/// back and steps in while he is not gliding about; with the candle lit, walks at him and jumps over him when in
+	/// front of him.
+	/// </summary>
+	static void FightGhost(Explore_Movement player, GameObject ghostGo, System.Func<bool> done, float seconds)
+	{
+		var ghost = ghostGo.GetComponent<GhostGregFightScript>();
+		var handy = GameObject.Find("Mr Handy").GetComponent<MrHandyCharacterScript>();
+		var lamps = Enumerable.Range(0, 3).Select(i => GameObject.Find("Ghost Lamp " + i).GetComponent<GhostLampScript>()).ToArray();
+		for (int frame = 0; frame < seconds / Host.FrameDelta && !done(); frame++)
+		{
+			float gx = ghostGo.transform.position.x, px = player.transform.position.x;
+			bool facesLeft = !ghostGo.GetComponent<tk2dSprite>().FlipX;
+			float axis = gx > px ? 1 : -1;
+			if (player.Over_State == Explore_Movement.Player_States.Fighting)
+			{
+				axis = 0;
+				if (frame % 25 == 0) Host.Press("joystick button 2");
+			}
+			else if (handy.CandleLifeTime <= 0)
+			{
+				var lamp = lamps.FirstOrDefault(l => l.CurrLampState == GhostLampScript.LampStates.On && (l.transform.position.x > gx) == facesLeft);
+				float lx = lamp != null ? lamp.transform.position.x : px;
+				float to = lamp == null || ghost.CurrGhostState != GhostGregFightScript.GhostGregStates.Moving ? lx : lx + (lx > gx ? 2 : -2);
+				axis = System.Math.Abs(to - px) < 0.3f ? 0 : to > px ? 1 : -1;
+			}
+			else if ((px < gx) == facesLeft && System.Math.Abs(gx - px) < 1.6f && player.Exp_State == Explore_Movement.Exploring_States.Grounded)
+			{
+				Host.Hold("joystick button 0", 15);
+			}
+			Host.SetAxis("X axis", axis);
+			Host.Step();
+		}
+		Host.SetAxis("X axis", 0);
+	}
+
+	[Fact]
+	public void GhostVonGregoryWaitsForTheCandleThenFightsSolidUntilHisTurningSlashPutsItOutAndHeHauntsAsAGhost()
+	{
+		Explore_Movement player = Arrive(Scenes.GhostGreg);
+		var ghost = GameObject.Find("Ghost Von Gregory").GetComponent<GhostGregFightScript>();
+		var hp = ghost.GetComponent<BossHealthPointsScript>();
+		var lights = ghost.LampStarters;
+		// a ghost: the player walks through him
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => player.transform.position.x > 8, 10);
+		Host.SetAxis("X axis", 0);
+		Assert.Equal(GhostGregFightScript.GhostGregStates.Waiting, ghost.CurrGhostState);
+		// Mr Handy comes out with his candle out: the ghost keeps waiting
+		Host.Press("joystick button 4");
+		Host.StepSeconds(1);
+		var handy = GameObject.Find("Mr Handy").GetComponent<MrHandyCharacterScript>();
+		Assert.Equal(0, handy.CandleLifeTime);
+		Assert.Equal(GhostGregFightScript.OverStates.GhostMode, ghost.OverGregState);
+
+		// the lamp lights the candle and he turns solid; his back is open
+		FightGhost(player, ghost.gameObject, () => ghost.OverGregState == GhostGregFightScript.OverStates.ZombieMode, 5);
+		Assert.Equal(100, handy.CandleLifeTime);
+		FightGhost(player, ghost.gameObject, () => ghost.OverGregState == GhostGregFightScript.OverStates.GhostMode, 10);
+		Assert.True(hp.CurrentHp < 6);
+		Assert.Equal(0, handy.CandleLifeTime);
+		Assert.True(player.GetComponent<PlayerHeatlhScript>().CurrentHealth < 10);
+
+		// a ghost again he dims the hall's lights, fades and comes back with an attack
+		StepUntil(() => ghost.CurrFade == GhostGregFightScript.GhostMovingStates.Unfading, 3);
+		Assert.All(lights, l => Assert.Equal(0, l.LightBulb.intensity));
+		StepUntil(() => ghost.CurrGhostState != GhostGregFightScript.GhostGregStates.Moving, 3);
+		Assert.Contains(ghost.CurrGhostState, new[] { GhostGregFightScript.GhostGregStates.Cutting, GhostGregFightScript.GhostGregStates.SummoningRain, GhostGregFightScript.GhostGregStates.SummoningParty });
+		Assert.All(lights, l => Assert.Equal(1, l.LightBulb.intensity));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void GhostVonGregoryHitInTheBackUntil0HpBurstsAndIsGone()
+	{
+		Explore_Movement player = Arrive(Scenes.GhostGreg);
+		GameObject ghost = GameObject.Find("Ghost Von Gregory");
+		var hp = ghost.GetComponent<BossHealthPointsScript>();
+		var life = player.GetComponent<PlayerHeatlhScript>();
+		life.MaxHealth = life.CurrentHealth = 99;
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => player.transform.position.x > 8, 10);
+		Host.SetAxis("X axis", 0);
+		Host.Press("joystick button 4");
+		Host.StepSeconds(0.5f);
+
+		FightGhost(player, ghost, () => hp.CurrentHp <= 0, 120);
+		Assert.True(hp.CurrentHp <= 0);
+		var script = ghost.GetComponent<GhostGregFightScript>();
+		StepUntil(() => !script.enabled, 0.1f);
+		StepUntil(() => ghost == null, 3);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void SwingingAtTheGuardingGhostsFrontDoesNoHarmAndEndsInGameOver()
+	{
+		Explore_Movement player = Arrive(Scenes.GhostGreg);
+		var ghost = GameObject.Find("Ghost Von Gregory").GetComponent<GhostGregFightScript>();
+		Host.Press("joystick button 4");
+		Host.StepSeconds(0.5f);
+
+		// the lamp on the way lights the candle; he guards against the player in front of him, and slashes
+		Fight(player, ghost.gameObject, () => false, 60);
+
+		Assert.Equal(Explore_Movement.Player_States.Dead, player.Over_State);
+		Assert.Equal(6, ghost.GetComponent<BossHealthPointsScript>().CurrentHp);
+		Assert.Empty(Host.Exceptions);
+	}
 }
