@@ -23,9 +23,11 @@ public static partial class Scenes
 		if (!ghost.enabled) return "ghost von gregory beaten, HP " + hp.CurrentHp + "/" + hp.MaxHp;
 		// his HP is set on his first frame
 		if (hp.CurrentHp == 0 && hp.CompareHp == 0) return null;
+		// where he stands and which way he faces
+		string at = " at x " + (int)Mathf.Round(found.transform.position.x) + (found.GetComponent<tk2dSprite>().FlipX ? " facing right" : " facing left");
 		string state = ghost.OverGregState == GhostGregFightScript.OverStates.GhostMode
-			? "ghost " + ghost.CurrGhostState + (ghost.CurrGhostState == GhostGregFightScript.GhostGregStates.Moving ? " " + ghost.CurrFade : "")
-			: "solid " + ghost.CurrGregState + (ghost.CurrGregState == GhostGregFightScript.ZombieGregStates.Walking ? " " + ghost.CurrWalkState : "") + (hp.Defending ? " guarding" : "");
+			? "ghost " + ghost.CurrGhostState + (ghost.CurrGhostState == GhostGregFightScript.GhostGregStates.Moving ? " " + ghost.CurrFade : at)
+			: "solid " + ghost.CurrGregState + (ghost.CurrGregState == GhostGregFightScript.ZombieGregStates.Walking ? " " + ghost.CurrWalkState : "") + (hp.Defending ? " guarding" : "") + at;
 		var handy = GameObject.Find("Mr Handy");
 		string candle = handy == null ? "" : handy.GetComponent<MrHandyCharacterScript>().CandleLifeTime > 0 ? ", candle lit" : ", candle out";
 		return "ghost von gregory " + state + ", HP " + hp.CurrentHp + "/" + hp.MaxHp + candle;
