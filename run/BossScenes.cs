@@ -13,6 +13,7 @@ public static partial class Scenes
 		Watches.Add(GrayKidWatch);
 		Host.RegisterScene(VaronGregory, BuildVaronGregory);
 		Watches.Add(VaronWatch);
+		RegisterGregorys2Scenes();
 		RegisterSalserissimoScenes();
 		Host.RegisterScene(MrStitches, BuildMrStitches);
 		Watches.Add(MrStitchesWatch);
