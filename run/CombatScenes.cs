@@ -24,6 +24,7 @@ public static partial class Scenes
 		Host.RegisterScene(EnemiesRoom, BuildEnemiesRoom);
 		RegisterCombatEnemyScenes();
 		RegisterEnemy2Scenes();
+		RegisterEnemy3Scenes();
 		FightWatches();
 		HazardWatch();
 		RegisterCombatTutorialScenes();
