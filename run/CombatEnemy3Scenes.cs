@@ -5,7 +5,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>J23: named after the job, as the other enemies rooms.</summary>
-	public const string EnemiesRoom6 = "Enemies Room 6";
+	public const string EnemiesRoom6 = "Enemies Room 6", EnemiesRoom7 = "Enemies Room 7";
 
 	/// <summary>The pref the Monitor's ItormonHelperScr sets when it is beaten, the one the game's achievement check reads.</summary>
 	public const string ItormonPref = "DefeatedSideItormon1";
@@ -22,7 +22,9 @@ public static partial class Scenes
 	static void RegisterEnemy3Scenes()
 	{
 		Host.RegisterScene(EnemiesRoom6, BuildEnemiesRoom6);
+		Host.RegisterScene(EnemiesRoom7, BuildEnemiesRoom7);
 		MonitorWatch();
+		KidWatch();
 	}
 
 	/// <summary>
@@ -133,6 +135,59 @@ public static partial class Scenes
 		icons.BottomCorrectSelect = new ItormonSelectionsBuilder { SelectionSprites = new string[0] };
 	}
 
+	/// <summary>
+	/// J23, from the arrival at x = 0: a Masked Kid standing at x = 4 turned to the player (it neither chases nor patrols:
+	/// the walk of one that does freezes its height, which its jump does not undo), on a floor tagged "Floor" (its ground
+	/// check). It never strikes first: each time the player readies the sword or hammer it may parry (while its shield,
+	/// spawned at the fight's start, holds), block with the shield, punch at once or (sword only) jump over the strike;
+	/// against the sling it punches or ducks. Once it has answered or been hurt it punches (2) every 1.5 to 2.5 s; a punch
+	/// costs 1 of its 3 stamina, which comes back 0.25 a second, and below 1 it is tired. The scene's beat track (tag
+	/// "BeatBox") is what the player's strike reads against it.
+	/// </summary>
+	static void BuildEnemiesRoom7()
+	{
+		Room(new Vector3(0, 1, 0));
+		GameObject.Find("Floor").tag = "Floor";
+		GameObject beat = Obj("Beat", "BeatBox");
+		beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
+		NumberersSpawnerScr words = GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>();
+		words.WhiteFlashFab = Puff("White Flash");
+
+		EnemyHealthPointsScript kid = Foe("Masked Kid", EnemyHealthPointsScript.TypesOfEnemies.MaskedKid, new Vector3(4, 0.5f, 0), 10);
+		GameObject go = kid.gameObject;
+		// its first collider is the body its ducking compares a sling stone with: the capsule, before the box a fight switches off
+		Object.DestroyImmediate(go.GetComponent<BoxCollider>());
+		Box(go, new Vector3(0.8f, 1, 0.8f), false);
+		// its ground check reaches the floor from its middle
+		kid.CollsDiffer = 0.6f;
+		kid.MaxStamina = 3;
+		kid.AttackTimes = new[] { 1.5f, 2.5f };
+		kid.StunTimes = new[] { 2f, 3f };
+		kid.Attacks[0].AttackName = "Punch";
+		// reactions: block [4] [5], parry [6] [7], punch at once [8] [9], dodge [17] [18] (weights); stamina back [11] a
+		// frame, tired below [19], a parry gives [20]; jump [13] at gravity times [14], falling at most [15]; parry light [21]
+		float[] values = { 0, 0, 0, 0, 4, 6, 4, 6, 4, 6, 0, 0.005f, 0, 5, 1, 6, 0, 4, 6, 1, 1, 2, 0 };
+		for (int i = 0; i < values.Length; i++) kid.Values[i].ParamValue = values[i];
+		// the idles, walks, jumps, ducks, stuns and tired poses loop; its hurt clips [12] [13] play once, their end sends it on
+		tk2dSpriteAnimation clips = go.GetComponent<tk2dSpriteAnimator>().Library;
+		foreach (int i in new[] { 0, 1, 4, 5, 6, 7, 8, 9, 10, 11, 16, 17, 18, 19 }) clips.clips[i].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		// the shield it always gets at a fight's start (ShieldChance 100), found by its clone's name
+		kid.ShieldChance = 100;
+		GameObject shield = Obj("Kid Shield", "Shield");
+		shield.AddComponent<MeshRenderer>();
+		Box(shield, new Vector3(0.8f, 1, 0.8f), true);
+		shield.AddComponent<ShieldScript>().Hp = 4;
+		kid.ShieldPrefab = Host.MakePrefab(shield).transform;
+		kid.BlowParticles = Effects("Parry Sparks", go);
+		var dust = Obj("Kid Dust", null, default, go).AddComponent<EnemMkDusterScr>();
+		dust.EnemScr = kid;
+		dust.LeftDuster = Puff("Kid Dust Left");
+		dust.RightDuster = Puff("Kid Dust Right");
+		dust.Values = Vals(0, 0, 0.3f);
+		dust.Offset = new Vector3(0.3f, -0.5f, 0);
+	}
+
 	/// <summary>The Monitor's screen: its icons' state, the pairs it shows (asked -> answer) and the question.</summary>
 	static void MonitorWatch()
 	{
@@ -153,6 +208,21 @@ public static partial class Scenes
 				default:
 					return "Monitor screen " + icons.CurrState + (icons.BigIconObjt.activeSelf ? ": " + Shown(icons.BigIconObjt) : "");
 			}
+		});
+	}
+
+	/// <summary>The Masked Kid's answer to the player's move (its hide state) while it answers, and its shield's HP.</summary>
+	static void KidWatch()
+	{
+		Watches.Add(() =>
+		{
+			if (Application.loadedLevelName != EnemiesRoom7) return null;
+			var kid = Object.FindObjectOfType<EnemyHealthPointsScript>();
+			if (kid == null || !kid.InCombat) return null;
+			var shield = GameObject.Find("Kid Shield(Clone)");
+			string answer = kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Responding || kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondResponding || kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondMoveIn
+				? kid.CurrHideState + " (" + new[] { "parry", "block", "punch", "dodge" }[(int)kid.CurrHideState] + ")" : "-";
+			return "Masked Kid answers " + answer + (shield != null ? ", shield HP " + shield.GetComponent<ShieldScript>().Hp + (shield.GetComponent<ShieldScript>().HideState == ShieldScript.HideStaters.Showed ? " up" : " hidden") : ", no shield");
 		});
 	}
 }

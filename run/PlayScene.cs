@@ -610,6 +610,10 @@ public static partial class Scenes
 		moves.CounterTimeWindow = 0.3f;
 		tk2dSpriteAnimationClip[] shieldClips = moves.PlayerShield.GetComponent<tk2dSpriteAnimator>().Library.clips;
 		shieldClips[0].wrapMode = shieldClips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
+		// J23 the Masked Kid: the sling's stone has a body, which a ducking kid waits to see past it (or gone)
+		var stone = moves.SlingStones.gameObject.AddComponent<SphereCollider>();
+		stone.radius = 0.1f;
+		stone.isTrigger = true;
 		return go;
 	}
 }

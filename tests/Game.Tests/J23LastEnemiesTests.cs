@@ -7,10 +7,14 @@ public class J23LastEnemiesTests : EngineTest
 {
 	Explore_Movement Moves;
 
+	/// <summary>Arrives by way of the fight room, which hands every combat ability over, with the health a save after upgrades holds.</summary>
 	EnemyHealthPointsScript Enter(string scene, string name)
 	{
 		PlayerPrefs.SetInt("TempMaxHealth", 40);
 		PlayerPrefs.SetString("PastScene", Scenes.Play);
+		Host.LoadScene(Scenes.FightRoom);
+		Host.StepSeconds(1);
+		PlayerPrefs.SetString("PastScene", Scenes.FightRoom);
 		Host.LoadScene(scene);
 		Host.StepSeconds(1.5f);
 		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
@@ -53,6 +57,8 @@ public class J23LastEnemiesTests : EngineTest
 			case Choice.Jump: Host.Press("joystick button 0"); break;
 			case Choice.Shield: Host.Press("RT axis"); break;
 			case Choice.Crouch: Host.SetAxis("Y axis", -1); Host.Step(); Host.SetAxis("Y axis", 0); return;
+			// the error icon: nothing, until the time is out
+			case Choice.Error: StepUntil(() => Object.FindObjectOfType<ItormonIconsManagerScr>().CurrState != ItormonIconsManagerScr.Staters.AwaitingResponse, 4); return;
 		}
 		Host.Step();
 	}
@@ -135,6 +141,116 @@ public class J23LastEnemiesTests : EngineTest
 		robot = GameObject.Find("Monitor").GetComponent<ItormonHelperScr>();
 		Assert.Equal(ItormonHelperScr.OverStaters.BrokenIdle, robot.CurrOverState);
 		Assert.False(robot.GetComponent<EnemyHealthPointsScript>().enabled);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// ---- the Masked Kid ----
+
+	/// <summary>Waits until the player may choose and the kid may answer (Friendly or Prepping), then presses the button.</summary>
+	void Ready(EnemyHealthPointsScript kid, string button)
+	{
+		StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded
+			&& (kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Friendly || kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Prepping), 8);
+		Host.Press(button);
+	}
+
+	[Fact]
+	public void TheMaskedKidNeverStrikesFirstAndAnswersSwordStrikesByItsRules()
+	{
+		var seen = new System.Collections.Generic.HashSet<EnemyHealthPointsScript.HideStates>();
+		// a fight, and again on a new arrival, until each of its four answers has come
+		for (int fights = 0; seen.Count < 4; fights++)
+		{
+			Assert.True(fights < 4, "answers seen: " + string.Join(", ", seen));
+			EnemyHealthPointsScript kid = Enter(Scenes.EnemiesRoom7, "Masked Kid");
+			WalkInto(kid);
+			int health = Moves.Lifer.CurrentHealth;
+			Host.StepSeconds(4);
+			Assert.Equal(EnemyHealthPointsScript.CombatStates.Friendly, kid.CurrCombatState);
+			Assert.Equal(health, Moves.Lifer.CurrentHealth);
+			while (kid.HP > 0) Strike(kid, seen);
+			StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Exploring, 4);
+		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// <summary>A sword strike and the kid's answer to it, each answer checked by its rule.</summary>
+	void Strike(EnemyHealthPointsScript kid, System.Collections.Generic.HashSet<EnemyHealthPointsScript.HideStates> seen)
+	{
+		Ready(kid, "joystick button 2");
+		int hp = kid.HP, health = Moves.Lifer.CurrentHealth;
+		GameObject shield = GameObject.Find("Kid Shield(Clone)");
+		int shieldHp = shield != null ? shield.GetComponent<ShieldScript>().Hp : 0;
+		EnemyHealthPointsScript.HideStates? answer = null;
+		bool staggered = false, punched = false;
+		float top = kid.transform.position.y;
+		for (int i = 0; i < 100 && kid.HP > 0; i++)
+		{
+			Host.Step();
+			if (answer == null && kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondResponding) answer = kid.CurrHideState;
+			staggered |= Moves.Fight_States == Explore_Movement.Fighting_States.OtherFigthing;
+			punched |= kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hinting || kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Attacking;
+			top = Mathf.Max(top, kid.transform.position.y);
+		}
+		if (answer == null)
+		{
+			// unanswered, the strike lands (unless the kid's own punch came first)
+			if (!punched) Assert.Equal(hp - 2, kid.HP);
+			return;
+		}
+		seen.Add(answer.Value);
+		Assert.Equal(hp, kid.HP);
+		switch (answer.Value)
+		{
+			// the parry staggers the player
+			case EnemyHealthPointsScript.HideStates.Outside: Assert.True(staggered); break;
+			// the block: the shield takes the strike
+			case EnemyHealthPointsScript.HideStates.Hidden: Assert.Equal(System.Math.Max(shieldHp - 2, 0), shield.activeSelf ? shield.GetComponent<ShieldScript>().Hp : 0); break;
+			// the punch at once lands before the strike
+			case EnemyHealthPointsScript.HideStates.DecoySet: Assert.Equal(health - 2, Moves.Lifer.CurrentHealth); break;
+			// the jump over it
+			case EnemyHealthPointsScript.HideStates.DecoyHide: Assert.True(top > 1); break;
+		}
+	}
+
+	[Fact]
+	public void AgainstTheSlingTheKidDucksUntilTheStoneIsGone()
+	{
+		EnemyHealthPointsScript kid = Enter(Scenes.EnemiesRoom7, "Masked Kid");
+		WalkInto(kid);
+		for (int tries = 0; kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle; tries++)
+		{
+			Assert.True(tries < 20, "it never ducked");
+			Ready(kid, "joystick button 3");
+			for (int i = 0; i < 40 && kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle; i++) Host.Step();
+		}
+		// down while the stone is out, up once it is gone
+		Assert.NotNull(GameObject.Find("Sling Stone(Clone)"));
+		StepUntil(() => kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle, 1);
+		Assert.Null(GameObject.Find("Sling Stone(Clone)"));
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, kid.CurrCombatState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ACounteredPunchStunsTheKidAndTheNextStrikeLands()
+	{
+		EnemyHealthPointsScript kid = Enter(Scenes.EnemiesRoom7, "Masked Kid");
+		WalkInto(kid);
+		// a first strike, answered or not, ends its waiting: then it punches by itself
+		Ready(kid, "joystick button 2");
+		StepUntil(() => kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hinting, 8);
+		StepUntil(() => kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Attacking, 2);
+		int health = Moves.Lifer.CurrentHealth, hp = kid.HP;
+		Host.Hold("RT axis", 10);
+		StepUntil(() => kid.CurrCombatState == EnemyHealthPointsScript.CombatStates.Stunned, 1);
+		Assert.Equal(health, Moves.Lifer.CurrentHealth);
+		StepUntil(() => !Moves.PlayerShield.activeSelf, 1);
+		// stunned, it answers nothing
+		StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting, 1);
+		Host.Press("joystick button 2");
+		Host.StepSeconds(1.5f);
+		Assert.Equal(hp - 2, kid.HP);
 		Assert.Empty(Host.Exceptions);
 	}
 }
