@@ -428,6 +428,42 @@ public static partial class Scenes
 		inventory.MaxItemsPosible = 60;
 		go.AddComponent<PlayerDialogHolder>();
 		Talker(go);
+		// J10-J13 explore, swim, climb, lava boarding. Chute: fall eased into g * [48] +- [49] at [50], air speed cap
+		// [51]; a ledge left unjumped still jumps for [95] s
+		moves.Values[48].ParamValue = 0.15f;
+		moves.Values[49].ParamValue = 0.2f;
+		moves.Values[50].ParamValue = 15;
+		moves.Values[51].ParamValue = 0.6f;
+		moves.Values[95].ParamValue = 0.15f;
+		// vines: climbing speed [4], the Y and X axes' dead zones [5] [6]
+		moves.Values[4].ParamValue = 2;
+		moves.Values[5].ParamValue = 0.25f;
+		moves.Values[6].ParamValue = 0.5f;
+		// water: a stroke is [61] of a jump, sinking settles at g * [62] (held down: g * [66]), a stroke's lift fades
+		// by g * [64]; a jet's push fades by [83] a second and ends under [107]
+		moves.Values[61].ParamValue = 0.5f;
+		moves.Values[62].ParamValue = 0.1f;
+		moves.Values[64].ParamValue = 0.5f;
+		moves.Values[66].ParamValue = 0.3f;
+		// leaving the water, the hop is a jump as strong as the rise was of [61] * [73] of a jump
+		moves.Values[73].ParamValue = 0.5f;
+		moves.Values[107].ParamValue = 2;
+		// lava board: speed [11] +- [12] by the X axis, jump [82], easing back to speed at [85]
+		moves.Values[11].ParamValue = 5;
+		moves.Values[12].ParamValue = 2;
+		moves.Values[82].ParamValue = 6;
+		moves.Values[85].ParamValue = 2;
+		// the ground ray reaches as far as the feet touch (0.001): a player hovering over a platform is not yet grounded
+		// on it, else the platform (PlatformScript), not yet touched, turns passable under it
+		moves.GroundDiff = 0.501f;
+		// and finds no ground in the volumes on the Ignore Raycast (2) and Water (4) layers: water, vines, jets, lava
+		moves.GroundMask = ~(1 << 2 | 1 << 4);
+		// the sitting idle, once it comes, loops as the idles do
+		clips.clips[136].wrapMode = clips.clips[137].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		// a swim stroke's frames are sprites of their own: the sink clip waits for the stroke's first four
+		foreach (int i in new[] { 20, 21 }) clips.clips[i].frames = Enumerable.Range(1, 6).Select(id => new tk2dSpriteAnimationFrame { spriteId = id }).ToArray();
+		// the HUD the lava pit calls up
+		go.AddComponent<HudAlphaManager>().FadeSpeed = 2;
 		return go;
 	}
 }

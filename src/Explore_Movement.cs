@@ -158,6 +158,29 @@ public partial class Explore_Movement : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// A "Water" volume turns the ground checks into water physics (Update: swimming where no
+    /// ground is below, its bottom where there is) and gives the surface the swim clips read.
+    /// Leaving it clears what the scripts that pull a player out of the water clear (PitfallScript,
+    /// FactoryWorldWaterManager).
+    /// </summary>
+    void OnTriggerEnter (Collider Other) {
+        if (Other.gameObject.tag == "Water") {
+            InWater = true;
+            DoGroundChecks = false;
+            WaterTop = Other.bounds.max.y;
+        }
+    }
+
+    void OnTriggerExit (Collider Other) {
+        if (Other.gameObject.tag == "Water") {
+            WaterBottom = false;
+            DoGroundChecks = true;
+            InRapidWater = false;
+            InWater = false;
+        }
+    }
+
     void Update () {
         // Only the first connected joystick name is checked. With no joystick at all, input falls
         // back to keyboard.
