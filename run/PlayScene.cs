@@ -391,7 +391,8 @@ public static partial class Scenes
 		moves.GroundDiff = 0.6f;
 		// a toss that has not ended by itself after 1.5 s gives the player back
 		moves.FailSafeTime = 1.5f;
-		moves.GroundMask = ~0;
+		// no ground in the volumes on the Ignore Raycast (2) and Water (4) layers: water, vines, jets, lava
+		moves.GroundMask = ~(1 << 2 | 1 << 4);
 		moves.EnemMask = ~0;
 		moves.MaxStamina = moves.CurrStamina = 10;
 		moves.AuSource1 = go.AddComponent<AudioSource>();
@@ -614,6 +615,31 @@ public static partial class Scenes
 		var stone = moves.SlingStones.gameObject.AddComponent<SphereCollider>();
 		stone.radius = 0.1f;
 		stone.isTrigger = true;
+		// J10-J13 explore, swim, climb, lava boarding. Chute: fall eased into g * [48] +- [49] at [50]; a ledge left
+		// unjumped still jumps for [95] s
+		moves.Values[48].ParamValue = 0.15f;
+		moves.Values[49].ParamValue = 0.2f;
+		moves.Values[50].ParamValue = 15;
+		moves.Values[95].ParamValue = 0.15f;
+		// vines: climbing speed [4], the Y and X axes' dead zones [5] [6]
+		moves.Values[4].ParamValue = 2;
+		moves.Values[5].ParamValue = 0.25f;
+		moves.Values[6].ParamValue = 0.5f;
+		// water: a stroke is [61] (1: all) of a jump, sinking settles at g * [62] (held down: g * [66]), a stroke's lift
+		// fades by JumpReductor * [64] a second; a jet's push fades by [83] a second and ends under [107]
+		moves.Values[62].ParamValue = 0.1f;
+		moves.Values[64].ParamValue = 1.75f;
+		moves.Values[66].ParamValue = 0.3f;
+		// leaving the water, the hop is a jump as strong as the rise was of [61] * [73] of a jump
+		moves.Values[73].ParamValue = 0.5f;
+		moves.Values[107].ParamValue = 2;
+		// lava board: speed [11] +- [12] by the X axis, jump [82], easing back to speed at [85]
+		moves.Values[11].ParamValue = 5;
+		moves.Values[12].ParamValue = 2;
+		moves.Values[82].ParamValue = 6;
+		moves.Values[85].ParamValue = 2;
+		// a swim stroke's frames are sprites of their own: the sink clip waits for the stroke's first four
+		foreach (int i in new[] { 20, 21 }) clips.clips[i].frames = Enumerable.Range(1, 6).Select(id => new tk2dSpriteAnimationFrame { spriteId = id }).ToArray();
 		return go;
 	}
 }
