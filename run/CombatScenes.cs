@@ -90,10 +90,12 @@ public static partial class Scenes
 	/// plays by index ([0] [1] idles loop), one bite attack (hint, then the strike landing on frame 2 on a player
 	/// standing or airborne), a dialog bubble, and its DeadEnemyScript off until the fight that beats it.
 	/// </summary>
-	static EnemyHealthPointsScript Foe(string name, EnemyHealthPointsScript.TypesOfEnemies type, Vector3 at, int hp)
+	static EnemyHealthPointsScript Foe(string name, EnemyHealthPointsScript.TypesOfEnemies type, Vector3 at, int hp, GameObject parent = null)
 	{
-		GameObject enemy = Obj(name, "Enemy", at);
+		GameObject enemy = Obj(name, "Enemy", at, parent);
 		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
+		// the box is the contact that starts a fight, and the fight switches it off; the capsule is the body the
+		// floor holds and the sword's ray hits
 		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
 		var body = enemy.AddComponent<CapsuleCollider>();
 		body.radius = 0.3f;

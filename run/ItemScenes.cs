@@ -328,16 +328,7 @@ public static partial class Scenes
 		map.InteractIcon = Obj("Map Icon", null, new Vector3(6, 1.5f, 0), stand);
 		map.MapFab = Host.MakePrefab(Book("Map", JournalResizerScr.ObjectTypes.Map, new[] { "Castle" }, new[] { "PlayerLevel" })).transform;
 
-		GameObject station = Obj("Save Station", null, new Vector3(10, 0.5f, 0));
-		Box(station, new Vector3(2, 1, 2), true);
-		station.AddComponent<AudioSource>();
-		tk2dSpriteAnimation clips = Library(new[] { "Save Station Save", "Save Station Idle" }, tk2dSpriteAnimationClip.WrapMode.Once, 10);
-		clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
-		Animated(station, clips);
-		var saving = station.AddComponent<SaveStationScript>();
-		saving.Tiling = saving.BatuqueoCaja = Silence;
-		saving.LettersPrefab = GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().LettersFabs[(int)NumberersSpawnerScr.AdditActs.Saved];
-		saving.ActionIcon = Obj("Save Icon", null, new Vector3(10, 1.5f, 0), station);
+		SaveStation(10, GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>());
 
 		// arriving from a load: at the station, with the journal reminder
 		spawner.Scene1Alternative = "Load Scene";

@@ -74,65 +74,10 @@ public static partial class Scenes
 		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Guard", Line1 = "Welcome to the castle.", Line2 = "Mind the stairs." });
 		talk.DialogsArray[0].Dialogs.Add(new DialogBuilder { Name = "Guard", Line1 = "The save station is to the right." });
 
-		GameObject station = Obj("Save Station", null, new Vector3(8, 0.5f, 0));
-		Box(station, new Vector3(2, 1, 2), true);
-		station.AddComponent<AudioSource>();
-		tk2dSpriteAnimation clips = Library(new[] { "Save Station Save", "Save Station Idle" }, tk2dSpriteAnimationClip.WrapMode.Once, 10);
-		clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
-		Animated(station, clips);
-		var saving = station.AddComponent<SaveStationScript>();
-		saving.Tiling = saving.BatuqueoCaja = Silence;
-		saving.LettersPrefab = words.LettersFabs[(int)NumberersSpawnerScr.AdditActs.Saved];
-		saving.ActionIcon = Obj("Save Icon", null, new Vector3(8, 1.5f, 0), station);
+		SaveStation(8, words);
 
-		// an enemy standing away from the path, facing the player
-		GameObject enemy = Obj("Aminowana", "Enemy", new Vector3(-15, 0.5f, 0));
-		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
-		// the box is the contact that starts a fight, and the fight switches it off; the capsule is the body the
-		// floor holds and the sword's ray hits
-		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
-		var body = enemy.AddComponent<CapsuleCollider>();
-		body.radius = 0.3f;
-		body.height = 1;
-		enemy.AddComponent<AudioSource>();
-		Talker(enemy);
-		var foe = enemy.AddComponent<EnemyHealthPointsScript>();
-		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
-		foe.HP = 5;
-		foe.MaxStamina = 5;
-		for (int i = 0; i < 20; i++) foe.Anims.Add(new StringsBuilder("Anim " + i, "Aminowana Clip " + i));
-		for (int i = 0; i < 26; i++) foe.Values.Add(new FloatsBuilder("Value " + i, 0));
-		for (int i = 0; i < 7; i++) foe.Sounds.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence });
-		// idles [0] [1] loop; hints, strikes, hurts and stuns play once, and their end moves the fight on
-		string[] bite = { "Aminowana Bite Hint Left", "Aminowana Bite Hint Right", "Aminowana Bite Left", "Aminowana Bite Right" };
-		tk2dSpriteAnimation foeClips = Library(foe.Anims.Select(a => a.Text).Concat(bite).Append("Death Boom"), tk2dSpriteAnimationClip.WrapMode.Once);
-		foeClips.clips[0].wrapMode = foeClips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
-		Animated(enemy, foeClips);
-		foe.ShieldPrefab = Fab("Enemy Shield");
-		// a bite every 1 to 2 seconds: hint clip, then the strike, which lands on its frame 2 on a player standing
-		// or airborne (ducking dodges it)
-		foe.AttackTimes = new[] { 1f, 2f };
-		foe.StunTimes = new[] { 1f, 2f };
-		foe.Attacks.Add(new EnemyAttacksBuilder
-		{
-			AttackName = "Bite",
-			PreAttackAnimLeft = bite[0], PreAttackAnimRight = bite[1],
-			AttackAnimLeft = bite[2], AttackAnimRight = bite[3],
-			HintSound = Silence, AttackSound = Silence,
-			AnimDamageFrame = 2,
-			Damage = 2,
-			StaminaConsume = 1,
-			StaminaRegenOnMiss = 1,
-			AttackType = PlayerHeatlhScript.Statuses.Normal,
-			AreasOfHit = new[] { Explore_Movement.PlayerBattleStates.Grounded, Explore_Movement.PlayerBattleStates.Airborne },
-			CancellingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
-			NegatingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
-		});
-		// off until the fight that beats it turns it on; it loads its boom from Resources
-		Host.RegisterResource("Sounds/Enemy Sounds/Otros/BOOM Dead", Silence);
-		var dead = enemy.AddComponent<DeadEnemyScript>();
-		dead.enabled = false;
-		dead.GivenEXP = 10;
+		// an enemy standing away from the path, facing the player; beaten, it always drops 3 coins
+		var dead = Foe("Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(-15, 0.5f, 0), 5).GetComponent<DeadEnemyScript>();
 		dead.CoinMoneyYield = 3;
 		dead.MoneyChance = 100;
 
@@ -184,6 +129,21 @@ public static partial class Scenes
 		saver.PrefAmountPerFrame = saver.SlowerPrefAmountPerFrame = saver.FasterPrefAmountPerFrame = 20;
 		saver.ListSplitterAmount = 1;
 		return saver.gameObject;
+	}
+
+	/// <summary>A save station at x: its save clip plays once, then it idles; the "Saved" letters rise from it.</summary>
+	static void SaveStation(float x, NumberersSpawnerScr words)
+	{
+		GameObject station = Obj("Save Station", null, new Vector3(x, 0.5f, 0));
+		Box(station, new Vector3(2, 1, 2), true);
+		station.AddComponent<AudioSource>();
+		tk2dSpriteAnimation clips = Library(new[] { "Save Station Save", "Save Station Idle" }, tk2dSpriteAnimationClip.WrapMode.Once, 10);
+		clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
+		Animated(station, clips);
+		var saving = station.AddComponent<SaveStationScript>();
+		saving.Tiling = saving.BatuqueoCaja = Silence;
+		saving.LettersPrefab = words.LettersFabs[(int)NumberersSpawnerScr.AdditActs.Saved];
+		saving.ActionIcon = Obj("Save Icon", null, new Vector3(x, 1.5f, 0), station);
 	}
 
 	/// <summary>The saving icon the file saver spawns: it fades in, holds until the file is written, and fades out.</summary>

@@ -57,13 +57,12 @@ public static partial class Scenes
 		Host.IgnoreLayerCollision(EnemyLayer, PlayerDamagingLayer);
 		// the beat a strike on El Duro is measured against
 		MusicBox();
-		GameObject duro = Foe("El Duro", new Vector3(6, 0.5f, 0), null, 7);
+		GameObject duro = Foe("El Duro", EnemyHealthPointsScript.TypesOfEnemies.ElDuro, new Vector3(6, 0.5f, 0), 7).gameObject;
 		duro.layer = EnemyLayer;
 		duro.GetComponent<BoxCollider>().size = new Vector3(2.4f, 1, 0.8f);
 		duro.GetComponent<CapsuleCollider>().radius = 0.5f;
 		duro.AddComponent<NpcConversationScript>().enabled = false;
 		var foe = duro.GetComponent<EnemyHealthPointsScript>();
-		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.ElDuro;
 		foe.MaxStamina = 2;
 		foe.ChargeTime = 3;
 		foe.StunTimes = new[] { 2f, 3f };
@@ -127,10 +126,9 @@ public static partial class Scenes
 	static void BuildVolcarillaFight()
 	{
 		Room(new Vector3(0, 1, 0));
-		GameObject volca = Foe("Volcarilla", new Vector3(6, 0.5f, 0), null, 10);
+		GameObject volca = Foe("Volcarilla", EnemyHealthPointsScript.TypesOfEnemies.Volcarilla, new Vector3(6, 0.5f, 0), 10).gameObject;
 		volca.AddComponent<NpcConversationScript>().enabled = false;
 		var foe = volca.GetComponent<EnemyHealthPointsScript>();
-		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Volcarilla;
 		// [11] [12] the bar's border lighting up and going out
 		foe.Sounds = Clips(13);
 		// the rage now [20] and full [21]

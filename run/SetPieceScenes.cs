@@ -29,56 +29,6 @@ public static partial class Scenes
 		return talk;
 	}
 
-	/// <summary>
-	/// An Aminowana as the playable scene's: walking into it starts the fight, a bite of 2 every 1 to 2 s, its
-	/// DeadEnemyScript off until the fight that beats it.
-	/// </summary>
-	static GameObject Foe(string name, Vector3 position, GameObject parent, int hp)
-	{
-		GameObject enemy = Obj(name, "Enemy", position, parent);
-		enemy.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
-		Box(enemy, new Vector3(0.8f, 1, 0.8f), false);
-		var body = enemy.AddComponent<CapsuleCollider>();
-		body.radius = 0.3f;
-		body.height = 1;
-		enemy.AddComponent<AudioSource>();
-		Talker(enemy);
-		var foe = enemy.AddComponent<EnemyHealthPointsScript>();
-		foe.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
-		foe.HP = hp;
-		foe.MaxStamina = 5;
-		foe.Anims = Names(name + " Clip", 20);
-		foe.Values = Vals(new float[26]);
-		foe.Sounds = Clips(7);
-		string[] bite = { name + " Bite Hint Left", name + " Bite Hint Right", name + " Bite Left", name + " Bite Right" };
-		tk2dSpriteAnimation clips = Library(foe.Anims.Select(a => a.Text).Concat(bite).Append("Death Boom"), tk2dSpriteAnimationClip.WrapMode.Once);
-		clips.clips[0].wrapMode = clips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
-		Animated(enemy, clips);
-		foe.ShieldPrefab = Fab("Enemy Shield");
-		foe.AttackTimes = new[] { 1f, 2f };
-		foe.StunTimes = new[] { 1f, 2f };
-		foe.Attacks.Add(new EnemyAttacksBuilder
-		{
-			AttackName = "Bite",
-			PreAttackAnimLeft = bite[0], PreAttackAnimRight = bite[1],
-			AttackAnimLeft = bite[2], AttackAnimRight = bite[3],
-			HintSound = Silence, AttackSound = Silence,
-			AnimDamageFrame = 2,
-			Damage = 2,
-			StaminaConsume = 1,
-			StaminaRegenOnMiss = 1,
-			AttackType = PlayerHeatlhScript.Statuses.Normal,
-			AreasOfHit = new[] { Explore_Movement.PlayerBattleStates.Grounded, Explore_Movement.PlayerBattleStates.Airborne },
-			CancellingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
-			NegatingAttacks = new Explore_Movement.Attack_HUD_Objects[0],
-		});
-		Host.RegisterResource("Sounds/Enemy Sounds/Otros/BOOM Dead", Silence);
-		var dead = enemy.AddComponent<DeadEnemyScript>();
-		dead.enabled = false;
-		dead.GivenEXP = 10;
-		return enemy;
-	}
-
 	/// <summary>A point of a course as the inspector gives it (the class has only its copy constructor).</summary>
 	static OffsetVectorOnSpriteBuilder Point(Vector3 at)
 	{
@@ -291,7 +241,7 @@ public static partial class Scenes
 			var rounder = round.AddComponent<ArenaRoundScript>();
 			rounder.ArenaScr = first;
 			rounder.ExtraFoes = new GameObject[0];
-			Foe("Arena Aminowana " + (i + 1), new Vector3(3, -2.5f, 0), round, 3 + 2 * i).GetComponent<Rigidbody>().useGravity = false;
+			Foe("Arena Aminowana " + (i + 1), EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(3, -2.5f, 0), 3 + 2 * i, round).GetComponent<Rigidbody>().useGravity = false;
 			first.Enemies[i] = round;
 		}
 		first.Dialogs.Add(Say("Announcer", "Round one!"));

@@ -150,19 +150,7 @@ public static partial class Scenes
 		remover.Values = Vals(0, 0, 0, 1, 3, 1, 0.2f, 0.5f, 0.2f, 2);
 		killer.DarknessObjects = new[] { dark, fog.gameObject };
 
-		GameObject chest = Obj("Maze Chest", null, new Vector3(12, 0.5f, 0));
-		Box(chest, new Vector3(1.5f, 1, 2), true);
-		chest.AddComponent<AudioSource>();
-		var box = chest.AddComponent<NeoChestScr>();
-		box.ChestUsePref = "DarkMazeChest";
-		box.ActionIcon = Obj("Chest Icon", null, new Vector3(12, 1.5f, 0), chest);
-		box.Anims = new[] { "Chest Closed", "Chest Opening", "Chest Open" }.Select(n => new StringsBuilder(n, n)).ToList();
-		box.OpeningSound = Silence;
-		tk2dSpriteAnimation clips = Library(box.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Once);
-		clips.clips[0].wrapMode = clips.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
-		Animated(chest, clips);
-		UpgradeScreenPool();
-		remover.Chests.Add(box);
+		remover.Chests.Add(Chest("Maze Chest", 12, "DarkMazeChest"));
 	}
 
 	/// <summary>A ghost lamp: a trigger Mr Handy's candle trades fire with, its flame and smoke.</summary>

@@ -112,18 +112,25 @@ public static partial class Scenes
 		lowering.Values = new[] { 2f, 8f, 4f, 0f, 0.1f }.Select((v, i) => new FloatsBuilder("Value " + i, v)).ToList();
 		pull.VineScr = lowering;
 
-		GameObject chest = Obj("Chest", null, new Vector3(-4, 0.5f, 0));
+		Chest("Chest", -4, "NamelessChest");
+	}
+
+	/// <summary>A chest at x that opens once (its pref kept), with the upgrade screen its contents show.</summary>
+	static NeoChestScr Chest(string name, float x, string pref)
+	{
+		GameObject chest = Obj(name, null, new Vector3(x, 0.5f, 0));
 		Box(chest, new Vector3(1.5f, 1, 2), true);
 		chest.AddComponent<AudioSource>();
 		var box = chest.AddComponent<NeoChestScr>();
-		box.ChestUsePref = "NamelessChest";
-		box.ActionIcon = Obj("Chest Icon", null, new Vector3(-4, 1.5f, 0), chest);
+		box.ChestUsePref = pref;
+		box.ActionIcon = Obj("Chest Icon", null, new Vector3(x, 1.5f, 0), chest);
 		box.Anims = new[] { "Chest Closed", "Chest Opening", "Chest Open" }.Select(n => new StringsBuilder(n, n)).ToList();
 		box.OpeningSound = Silence;
 		tk2dSpriteAnimation clips = Library(box.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Once);
 		clips.clips[0].wrapMode = clips.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
 		Animated(chest, clips);
 		UpgradeScreenPool();
+		return box;
 	}
 
 	/// <summary>

@@ -481,14 +481,7 @@ public static partial class Scenes
 		gauge.ShakeOffset = 2;
 		gauge.CurveX = gauge.CurveY = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
 
-		GameObject lamp = Obj("Ghost Lamp", null, new Vector3(-5, 1, 0));
-		Box(lamp, new Vector3(1, 3, 2), true);
-		lamp.AddComponent<AudioSource>();
-		var lit = lamp.AddComponent<GhostLampScript>();
-		lit.CurrLampState = GhostLampScript.LampStates.On;
-		lit.FireObjt = Obj("Lamp Fire", null, new Vector3(-5, 1.5f, 0), lamp);
-		lit.SmokeParticles = Obj("Lamp Smoke", null, new Vector3(-5, 1.5f, 0), lamp).AddComponent<ParticleSystem>();
-		lit.LittingSound = Silence;
+		Lamp("Ghost Lamp", new Vector3(-5, 1, 0), GhostLampScript.LampStates.On, null);
 
 		GameObject dark = Obj("Deeper Dark", null, new Vector3(9, 1, 0));
 		Box(dark, new Vector3(8, 4, 2), true);

@@ -10,20 +10,7 @@ public class J22FightTests : EngineTest
 
 	static EnemyHealthPointsScript Foe(string name) => GameObject.Find(name).GetComponent<EnemyHealthPointsScript>();
 
-	/// <summary>Arrives in the fight room from the main room (at x = 0) and walks right over the potions into the first enemy.</summary>
-	Explore_Movement WalkIn()
-	{
-		PlayerPrefs.SetString("PastScene", Scenes.Play);
-		// as a new game leaves it: world enemy 1 not yet beaten
-		PlayerPrefs.SetInt("WorldEnemy1", PlayerPrefs.GetInt("WorldEnemy1", 1));
-		Host.LoadScene(Scenes.FightRoom);
-		Host.StepSeconds(1.5f);
-		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
-		Host.SetAxis("X axis", 1);
-		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Fighting, 4);
-		Host.SetAxis("X axis", 0);
-		return Moves;
-	}
+	Explore_Movement WalkIn() => Moves = WalkIntoFightRoom();
 
 	/// <summary>Waits until the player can choose again (standing, not hurt, no action running).</summary>
 	void Ready()

@@ -7,17 +7,10 @@ public class J23LastEnemiesTests : EngineTest
 {
 	Explore_Movement Moves;
 
-	/// <summary>Arrives by way of the fight room, which hands every combat ability over, with the health a save after upgrades holds.</summary>
+	/// <summary>Arrives by way of the fight room with 40 health, and finds the enemy.</summary>
 	EnemyHealthPointsScript Enter(string scene, string name)
 	{
-		PlayerPrefs.SetInt("TempMaxHealth", 40);
-		PlayerPrefs.SetString("PastScene", Scenes.Play);
-		Host.LoadScene(Scenes.FightRoom);
-		Host.StepSeconds(1);
-		PlayerPrefs.SetString("PastScene", Scenes.FightRoom);
-		Host.LoadScene(scene);
-		Host.StepSeconds(1.5f);
-		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+		Moves = EnterByFightRoom(scene, 40);
 		return GameObject.Find(name).GetComponent<EnemyHealthPointsScript>();
 	}
 

@@ -6,18 +6,7 @@ public class J24DefeatTests : EngineTest
 {
 	Explore_Movement Moves;
 
-	void WalkIn()
-	{
-		PlayerPrefs.SetString("PastScene", Scenes.Play);
-		// as a new game leaves it: world enemy 1 not yet beaten
-		PlayerPrefs.SetInt("WorldEnemy1", PlayerPrefs.GetInt("WorldEnemy1", 1));
-		Host.LoadScene(Scenes.FightRoom);
-		Host.StepSeconds(1.5f);
-		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
-		Host.SetAxis("X axis", 1);
-		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Fighting, 4);
-		Host.SetAxis("X axis", 0);
-	}
+	void WalkIn() => Moves = WalkIntoFightRoom();
 
 	[Fact]
 	public void TheBeatenEnemyPlaysItsDeathGivesExperienceWithALevelUpDropsCoinsAndIsGone()

@@ -15,14 +15,7 @@ public class J34ElDuroTests : EngineTest
 	void FightIn(string scene, string boss, int health = 10)
 	{
 		// as a save after health upgrades holds it, so that the player outlasts the hits a long fight brings
-		PlayerPrefs.SetInt("TempMaxHealth", health);
-		PlayerPrefs.SetString("PastScene", Scenes.Play);
-		Host.LoadScene(Scenes.FightRoom);
-		Host.StepSeconds(1);
-		PlayerPrefs.SetString("PastScene", Scenes.FightRoom);
-		Host.LoadScene(scene);
-		Host.StepSeconds(1.5f);
-		Moves = GameObject.FindGameObjectWithTag("Player").GetComponent<Explore_Movement>();
+		Moves = EnterByFightRoom(scene, health);
 		Assert.True(Moves.CanJumpUse);
 		Foe = GameObject.Find(boss).GetComponent<EnemyHealthPointsScript>();
 		Host.SetAxis("X axis", 1);
