@@ -1,11 +1,12 @@
 // J39 level puzzles, last part, a scene each: the relic portrait ("Relic Portrait"), the dark maze with candles ("Dark
-// Candles Maze"), the mirrors room ("Mirrors Room"); only the objects and inspector values their scripts read.
+// Candles Maze"), the mirrors room ("Mirrors Room"), the tree switches and their big elevator ("Tree Switches"); only
+// the objects and inspector values their scripts read.
 using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string RelicPortrait = "Relic Portrait", DarkMaze = "Dark Candles Maze", MirrorsRoom = "Mirrors Room";
+	public const string RelicPortrait = "Relic Portrait", DarkMaze = "Dark Candles Maze", MirrorsRoom = "Mirrors Room", TreeSwitches = "Tree Switches";
 
 	/// <summary>The relics as PortraitManagerScript keys them (item id, the portrait's slot), left to right as they lie.</summary>
 	static readonly (int id, string name)[] Relics = { (39, "Helmet"), (38, "Amulet"), (37, "Ring"), (40, "Hilt") };
@@ -15,6 +16,7 @@ public static partial class Scenes
 		Host.RegisterScene(RelicPortrait, BuildRelicPortrait);
 		Host.RegisterScene(DarkMaze, BuildDarkMaze);
 		Host.RegisterScene(MirrorsRoom, BuildMirrorsRoom);
+		Host.RegisterScene(TreeSwitches, BuildTreeSwitches);
 		Watches.Add(() => Object.FindObjectOfType<MirrorsRoomManagerScr>() is MirrorsRoomManagerScr m
 			? "mirrors room " + m.CurrState + ", doppel " + m.DoppelScr?.CurrState + ", lamps " + string.Join(",", m.LampObjts.Select(l => l.GetComponent<GhostLampScript>().CurrLampState))
 				+ (m.NegaKids[0] != null && m.NegaKids[0].activeSelf ? ", nega kid at x " + Mathf.Round(m.NegaKids[0].transform.position.x) + (m.NegaKids[0].GetComponent<EnemyHealthPointsScript>().InCombat ? " fighting" : "") : "")
@@ -28,6 +30,9 @@ public static partial class Scenes
 				+ (GameObject.Find("Maze Darkness") != null ? ", dark" : ", lit")
 				+ (GameObject.Find("Kidnap Zone")?.GetComponent<DarkDoorsMazeHandyRemover>() is DarkDoorsMazeHandyRemover k ? ", kidnap " + k.CurrState + ", eureka " + k.EurekaState : "")
 				+ (GameObject.Find("Candle Platform")?.GetComponent<MovingPlatformScript>().Active == true ? ", candle platform moving" : "") : null);
+		Watches.Add(() => Object.FindObjectOfType<TreeBigElevatorStarterScr>() is TreeBigElevatorStarterScr lever
+			? "tree switches " + lever.SwitcherScr.CurrState + ", lever " + lever.CurrState + (lever.ActionIcon.activeSelf ? " (icon)" : "")
+				+ ", elevator " + (lever.BigElev.GetComponent<MovingPlatformScript>().Active ? "rising" : "still at y " + Mathf.RoundToInt(lever.BigElev.transform.position.y)) : null);
 		Watches.Add(() => GameObject.Find("Portrait")?.GetComponent<PortraitManagerScript>() is PortraitManagerScript p
 			? "portrait " + p.CurrMode + (p.CurrMode == PortraitManagerScript.Modes.Offering ? " " + p.CurrSelec : "")
 				+ ", placed " + string.Join(",", Relics.Where(r => GameObject.Find("Placed " + r.name) != null).Select(r => r.name))
@@ -100,7 +105,8 @@ public static partial class Scenes
 	/// 3 s of grace, back to x = 0 face down, lit or not). Bella's candle is given on arrival (call Mr Handy with button 4); the lamp
 	/// hanging under the platform at x = -6 relights a burnt-out candle and smokes (CandlePlatScr then lets the platform
 	/// rise); a lit candle lights the maze's lamps at x = 6 and 10, and with both on DarknessKillerByCandles clears the
-	/// dark. The chest at x = 12 (DarkMazeChest: 1 closed, 0 opened) is the maze's loot: opened, the eureka sounds.
+	/// dark. The chest at x = 12 (DarkMazeChest: 1 closed, 0 opened) is the maze's loot: opened, the eureka sounds (on the
+	/// Secondary Au Source); a maze looted before stays spent.
 	/// </summary>
 	static void BuildDarkMaze()
 	{
@@ -151,6 +157,8 @@ public static partial class Scenes
 		killer.DarknessObjects = new[] { dark, fog.gameObject };
 
 		remover.Chests.Add(Chest("Maze Chest", 12, "DarkMazeChest"));
+		// where the eureka sounds
+		Obj("Secondary Au Source").AddComponent<AudioSource>();
 	}
 
 	/// <summary>A ghost lamp: a trigger Mr Handy's candle trades fire with, its flame and smoke.</summary>
@@ -264,5 +272,44 @@ public static partial class Scenes
 		// [0] fade start, [1] visit start, [2] now, [3] wait before fading, [4] smoothing, [5] its speed
 		fader.Values = Vals(0, 0, 0, 1, 0.3f, 0);
 		fades.SetActive(true);
+	}
+
+	/// <summary>
+	/// The tree switches: three at x = 4, 8 and 12, each a trigger that sets its pref (TreeSwitch1..3) as the player
+	/// passes; with all three on, TreeSwitchesEventManagerScr stops the player for its talk and keeps it done
+	/// (TreeSwitchesDone). Only then does the lever at x = -6 (TreeBigElevatorStarterScr) take a press: the big elevator
+	/// under it, flush with the floor, rises with the player until TreeBigElevatorStopperScr locks it at y 5, the player
+	/// still Interacting (nothing in the lever's or the stopper's code hands the player back).
+	/// </summary>
+	static void BuildTreeSwitches()
+	{
+		Room(new Vector3(0, 1, 0));
+		var manager = Obj("Tree Switches Manager").AddComponent<TreeSwitchesEventManagerScr>();
+		for (int i = 1; i <= 3; i++)
+		{
+			GameObject press = Obj("Tree Switch " + i, null, new Vector3(4 * i, 1, 0));
+			Box(press, new Vector3(1, 2, 2), true);
+			var pref = new PrefsBuilderScript("TreeSwitch" + i, 1);
+			press.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(pref);
+			manager.SwitchPrefs.Add(pref);
+		}
+		manager.DonePref = new PrefsBuilderScript("TreeSwitchesDone", 1);
+		manager.DialogObjt = Obj("Tree Switches Dialog");
+		Talker(manager.DialogObjt).BounceTime = 0.3f;
+		manager.Dialogs.Add(Say("Masked Kid", "The tree is rumbling.", "The big elevator must be free now."));
+
+		MovingPlatformScript elevator = Platform("Big Elevator", new Vector3(-6, -0.08f, 0), MovingPlatformScript.TypeOfPlatform.Vertical, -0.08f, 10, 1);
+		elevator.Active = false;
+		elevator.gameObject.AddComponent<PlatformScript>().enabled = false;
+		GameObject lever = Obj("Elevator Lever", null, new Vector3(-6, 1, 0));
+		Box(lever, new Vector3(2, 2, 2), true);
+		var starter = lever.AddComponent<TreeBigElevatorStarterScr>();
+		starter.ActionIcon = Obj("Lever Icon", null, new Vector3(-6, 2.5f, 0), lever);
+		starter.ActionIcon.SetActive(false);
+		starter.SwitcherScr = manager;
+		starter.BigElev = elevator.gameObject;
+		var stopper = Obj("Elevator Stopper").AddComponent<TreeBigElevatorStopperScr>();
+		stopper.BigElevatorObjt = elevator.gameObject;
+		stopper.TopY = 5;
 	}
 }

@@ -20,6 +20,7 @@ public static partial class Scenes
 		("RelicRingObject", 1), ("RelicHiltPickUp", 1), ("RelicHiltObject", 1), ("PortraitHelmet", 0), ("PortraitAmulet", 0),
 		("PortraitRing", 0), ("PortraitHilt", 0), ("PortraitHadMemento", 0), ("PortraitOver", 0),
 		("DarkMazeChest", 1), ("MirrorsRoomCleared", 0), ("MirrorsRoomGate", 0), ("MirrorsSideDoorFaded", 0),
+		("TreeSwitch1", 0), ("TreeSwitch2", 0), ("TreeSwitch3", 0), ("TreeSwitchesDone", 0),
 	};
 
 	static void RegisterPuzzleScenes()
@@ -63,6 +64,8 @@ public static partial class Scenes
 	/// <summary>
 	/// A lava pool at x = 12 with three levels (y -3, -1.5, 0); its up switch lies at x = 3, its down switch at x = 6:
 	/// landing on one moves the lava a level after a second, carrying the player back to the height it pressed from.
+	/// Two single switches to the left take it straight to a level, leaving the player free: the one at x = -2 up to
+	/// the top, the one at x = -5 down to the bottom; each readies the other.
 	/// </summary>
 	static void BuildLavaLevel()
 	{
@@ -80,6 +83,19 @@ public static partial class Scenes
 		lava.DownerSwitch = FloorSwitch("Lava Down Switch", 6);
 		lava.DownerSwitch.AddComponent<LocalLavaSwitchScr>().Direction = LocalLavaSwitchScr.Directions.Downer;
 		foreach (var s in new[] { lava.UpperSwitch, lava.DownerSwitch }) typeof(LocalLavaSwitchScr).GetField("Manager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(s.GetComponent<LocalLavaSwitchScr>(), lava);
+
+		var top = FloorSwitch("Lava Top Switch", -2).AddComponent<LocalLavaSingleSwitchScr>();
+		top.SwitchMode = LocalLavaSingleSwitchScr.Modes.Upper;
+		top.LevelToMake = 2;
+		var bottom = FloorSwitch("Lava Bottom Switch", -5).AddComponent<LocalLavaSingleSwitchScr>();
+		bottom.SwitchMode = LocalLavaSingleSwitchScr.Modes.Downer;
+		top.Activates = new[] { bottom };
+		bottom.Activates = new[] { top };
+		foreach (var single in new[] { top, bottom })
+		{
+			Serialized(single, "Manager", lava);
+			single.GetComponent<tk2dSprite>().SetSprite("Local lava switch 1");
+		}
 	}
 
 	/// <summary>

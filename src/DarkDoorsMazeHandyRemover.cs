@@ -51,7 +51,6 @@ public class DarkDoorsMazeHandyRemover : MonoBehaviour {
 		}
 
 		else{
-			// This result is not stored, so it leaves EurekaState as StandingBy.
 			bool FullyLooted = true;
 			if( FullyLooted ){
 				for( int i = 0; i < Chests.Count; i ++){
@@ -61,6 +60,10 @@ public class DarkDoorsMazeHandyRemover : MonoBehaviour {
 						}
 					}
 				}
+			}
+			// A maze looted on an earlier visit has no eureka left to play.
+			if( FullyLooted ){
+				EurekaState = EurekaStates.Spent;
 			}
 		}
 

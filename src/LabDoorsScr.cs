@@ -69,6 +69,8 @@ public class LabDoorsScr : MonoBehaviour
                 }
                 break;
             case DoorStaters.StandBy:
+                // The console sets StandBy past Locked, so powered shows here as well.
+                Bulb.color = GreenColor;
                 if (PlayerHere)
                 {
                     Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject, OpeningSound);

@@ -204,6 +204,19 @@ public class J39PuzzleRoomsTests : EngineTest
 	}
 
 	[Fact]
+	public void AMazeLootedOnAnEarlierVisitStaysSpentAndSoundsNoEurekaOnReturn()
+	{
+		// a eureka that outlasts the arrival's own sounds
+		Host.RegisterResource("Sounds/Otros/Misc/UH Eureka", Host.SilentClip(30));
+		PlayerPrefs.SetInt("DarkMazeChest", 0);
+		Enter(Scenes.DarkMaze);
+		Host.StepSeconds(3);
+		Assert.Equal(DarkDoorsMazeHandyRemover.EurekaStates.Spent, GameObject.Find("Kidnap Zone").GetComponent<DarkDoorsMazeHandyRemover>().EurekaState);
+		Assert.False(GameObject.Find("Secondary Au Source").GetComponent<AudioSource>().isPlaying);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void WithoutMrHandyOrOnceHisCandleBurnsOutInTheMazeTheGhostsTakeThePlayerBackFaceDownAfterTheGrace()
 	{
 		Enter(Scenes.DarkMaze);
@@ -366,6 +379,48 @@ public class J39PuzzleRoomsTests : EngineTest
 		Host.Step(2);
 		Assert.Equal(MirrorRoomGatesScr.Staters.Topped, Object.FindObjectOfType<MirrorRoomGatesScr>().CurrState);
 		Assert.Null(GameObject.Find("Mirror Side Door"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheLeverRefusesUntilTheTreeSwitchesAreOnAndTheirTalkIsOverThenTheBigElevatorRisesWithThePlayer()
+	{
+		Enter(Scenes.TreeSwitches);
+		Host.StepSeconds(1.5f);
+		var lever = Object.FindObjectOfType<TreeBigElevatorStarterScr>();
+		var elevator = lever.BigElev.GetComponent<MovingPlatformScript>();
+		WalkTo(-6);
+		Press();
+		Assert.Equal(TreeBigElevatorStarterScr.Staters.Inactive, lever.CurrState);
+		Assert.False(lever.ActionIcon.activeSelf);
+		Assert.False(elevator.Active);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+
+		var manager = lever.SwitcherScr;
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => manager.CurrState == TreeSwitchesEventManagerScr.Staters.Talking, 5);
+		Host.SetAxis("X axis", 0);
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetInt("TreeSwitch" + i)));
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Moves.Over_State);
+		// two lines: a press shows a line whole, the next goes on
+		for (int i = 0; i < 4; i++)
+		{
+			Host.StepSeconds(1);
+			Press();
+		}
+		StepUntil(() => manager.CurrState == TreeSwitchesEventManagerScr.Staters.Done, 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("TreeSwitchesDone"));
+		Assert.Equal(TreeBigElevatorStarterScr.Staters.AwaitingPlayer, lever.CurrState);
+
+		WalkTo(-6);
+		Assert.True(lever.ActionIcon.activeSelf);
+		Press();
+		Assert.Equal(TreeBigElevatorStarterScr.Staters.Done, lever.CurrState);
+		Assert.True(elevator.Active);
+		StepUntil(() => !elevator.Active, 4);
+		Assert.Equal(5f, elevator.transform.position.y, 0);
+		Assert.True(Player.transform.position.y > 5);
+		Assert.False(Object.FindObjectOfType<TreeBigElevatorStopperScr>());
 		Assert.Empty(Host.Exceptions);
 	}
 }

@@ -85,6 +85,29 @@ public class J39PuzzleTests : EngineTest
 	}
 
 	[Fact]
+	public void TheSingleSwitchesTakeTheLavaStraightToTheTopThenTheBottomLeavingThePlayerFree()
+	{
+		Enter(Scenes.LavaLevel);
+		var lava = Object.FindObjectOfType<LocalLavaManager>();
+		StepUntil(() => lava.CurrSalsaLevel == 1 && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+		// onto the top switch at x = -2
+		RunningJump(0.6f, 0.4f, -1);
+		StepUntil(() => lava.Counting, 1);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.Equal("Local lava switch 2", Sprite("Lava Top Switch"));
+		StepUntil(() => lava.CurrSalsaLevel == 2 && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 4);
+		Assert.Equal(0f, lava.LavaObject.transform.position.y, 1);
+
+		// onto the bottom switch at x = -5, which readies the top one again
+		RunningJump(0.6f, 0.4f, -1);
+		StepUntil(() => lava.CurrSalsaLevel == 0 && lava.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 5);
+		Assert.Equal(-3f, lava.LavaObject.transform.position.y, 1);
+		Assert.Equal("Local lava switch 2", Sprite("Lava Bottom Switch"));
+		Assert.Equal("Local lava switch 1", Sprite("Lava Top Switch"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void PullingTheLeverLowersTheVineWhichThenCanBeClimbedAndTheLeverStaysPulledOnReturn()
 	{
 		Enter(Scenes.VineLever);
@@ -414,6 +437,24 @@ public class J39PuzzleTests : EngineTest
 		Host.Step(3);
 		Assert.Equal(FactorySecondConsoleScr.Staters.Inactive, Object.FindObjectOfType<FactorySecondConsoleScr>().CurrState);
 		Assert.Equal(LabDoorsScr.DoorStaters.StandBy, Object.FindObjectOfType<LabDoorsScr>().CurrDoorState);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheLabDoorsBulbTurnsGreenAsTheConsoleOpensIt()
+	{
+		Enter(Scenes.FactoryVent);
+		UseVentAndWalkToConsole();
+		Host.StepSeconds(2.5f);
+		Walk(1, 0.3f);
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		var door = Object.FindObjectOfType<LabDoorsScr>();
+		Assert.Equal(door.RedColor, door.Bulb.color);
+		TypeKeys("ab");
+		TypeKeys("42");
+		Assert.Equal(LabDoorsScr.DoorStaters.StandBy, door.CurrDoorState);
+		Assert.Equal(door.GreenColor, door.Bulb.color);
 		Assert.Empty(Host.Exceptions);
 	}
 
