@@ -141,31 +141,27 @@ public static partial class Scenes
 		var sphere = sack.ShotsAnchor.AddComponent<StitchesShootingSphereSCr>();
 		sphere.BreakParts = Puff("Final Sphere Parts");
 		sphere.RottSpeed = 90;
-		for (int i = 0; i < 4; i++)
+		foreach (MrProjectileScr ball in StitchesShots(sack.ShotsAnchor, "Stitches Shot", 4, new Vector3(1.2f, 0, 0)))
 		{
-			GameObject shot = Obj("Stitches Shot " + i, null, new Vector3(-1 + (i - 1.5f) * 1.2f, 2.5f, 0), sack.ShotsAnchor);
-			Box(shot, new Vector3(0.4f, 0.4f, 2), true);
-			shot.AddComponent<AudioSource>();
-			var ball = shot.AddComponent<MrProjectileScr>();
-			ball.Damage = 1;
-			ball.PushForce = 2;
-			ball.Sizer = Vector3.one;
 			ball.MinMoveSpeed = 1;
 			ball.MaxMoveSpeed = 2;
 			ball.OffsetFromCenter = 6;
 			ball.MovingVect = new Vector3(0, -1, 0);
-			ball.Sounds.AddRange(Clips(2));
-			Animated(shot, Library(new[] { ball.NormalAnim, ball.ScaryAnim }, tk2dSpriteAnimationClip.WrapMode.Loop));
 		}
 		sack.ShotsAnchor.SetActive(false);
 		sack.RocketAnchor = Obj("Final Rocket Anchor");
-		sack.RocketAnchor.AddComponent<StitchesRocketAnchorScr>();
+		var rocket = sack.RocketAnchor.AddComponent<StitchesRocketAnchorScr>();
+		rocket.Speed = 6;
+		rocket.FlyTime = 2;
+		StitchesShots(sack.RocketAnchor, "Final Rocket Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.RocketAnchor.SetActive(false);
 		sack.LeftZigZagAnchor = Obj("Final Left ZigZag Anchor");
 		sack.LeftZigZagAnchor.AddComponent<StitchesZigZagAnchorScr>();
+		StitchesShots(sack.LeftZigZagAnchor, "Final Left ZigZag Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.LeftZigZagAnchor.SetActive(false);
 		sack.RightZigZagAnchor = Obj("Final Right ZigZag Anchor");
 		sack.RightZigZagAnchor.AddComponent<StitchesZigZagAnchorScr>();
+		StitchesShots(sack.RightZigZagAnchor, "Final Right ZigZag Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.RightZigZagAnchor.SetActive(false);
 		sack.TackleParticlerbjts = new GameObject[0];
 		sack.Filtert = Blank;

@@ -42,6 +42,27 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// Mr Stitches' shots (MrProjectileScr), a row of count under the anchor, each step apart and centred on it: a hit
+	/// on the player takes 1 HP and tosses him, and the whole row shrinks away.
+	/// </summary>
+	static MrProjectileScr[] StitchesShots(GameObject anchor, string name, int count, Vector3 step)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			GameObject shot = Obj(name + " " + i, null, anchor.transform.position + (i - (count - 1) / 2f) * step, anchor);
+			Box(shot, new Vector3(0.4f, 0.4f, 2), true);
+			shot.AddComponent<AudioSource>();
+			var ball = shot.AddComponent<MrProjectileScr>();
+			ball.Damage = 1;
+			ball.PushForce = 2;
+			ball.Sizer = Vector3.one;
+			ball.Sounds.AddRange(Clips(2));
+			Animated(shot, Library(new[] { ball.NormalAnim, ball.ScaryAnim }, tk2dSpriteAnimationClip.WrapMode.Loop));
+			return ball;
+		}).ToArray();
+	}
+
+	/// <summary>
 	/// Mr Stitches' room: he sits at x 4; the manager's trigger in front of him starts the encounter (his talk, the
 	/// stand-up behind a fade, his words standing), then the sack fight's first phase: he retreats, stances and
 	/// attacks with shots, rockets and zigzags, and in close combat with kicks, hooks and punches.
@@ -152,18 +173,27 @@ public static partial class Scenes
 		sack.Sounds.AddRange(Enumerable.Range(0, 38).Select(i => new AudioClipsBuilder { ClipName = "Sound " + i, Clip = Silence }));
 		sack.LeftDust = sack.RightDust = Puff("Stitches Dust");
 		sack.PunchRockFabs = Fab("Punch Rock");
-		sack.ShotsAnchor = Obj("Shots Anchor", null, new Vector3(4, 3, 0));
+		// his shots stand as a wall (or a turning bar) across the way the player comes; his rocket flies from over him
+		sack.ShotsAnchor = Obj("Shots Anchor", null, new Vector3(1, 1.5f, 0));
 		sack.ShotsAnchor.SetActive(false);
-		sack.ShotsAnchor.AddComponent<StitchesShootingSphereSCr>().BreakParts = Puff("Sphere Parts");
+		var sphere = sack.ShotsAnchor.AddComponent<StitchesShootingSphereSCr>();
+		sphere.BreakParts = Puff("Sphere Parts");
+		sphere.RottSpeed = 90;
+		StitchesShots(sack.ShotsAnchor, "Stitches Shot", 4, new Vector3(0, 0.8f, 0));
 		sack.RocketAnchor = Obj("Rocket Anchor", null, new Vector3(4, 3, 0));
 		sack.RocketAnchor.SetActive(false);
-		sack.RocketAnchor.AddComponent<StitchesRocketAnchorScr>();
+		var rocket = sack.RocketAnchor.AddComponent<StitchesRocketAnchorScr>();
+		rocket.Speed = 6;
+		rocket.FlyTime = 2;
+		StitchesShots(sack.RocketAnchor, "Rocket Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.LeftZigZagAnchor = Obj("Left ZigZag Anchor", null, new Vector3(-6, 3, 0));
 		sack.LeftZigZagAnchor.SetActive(false);
 		sack.LeftZigZagAnchor.AddComponent<StitchesZigZagAnchorScr>();
+		StitchesShots(sack.LeftZigZagAnchor, "Left ZigZag Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.RightZigZagAnchor = Obj("Right ZigZag Anchor", null, new Vector3(6, 3, 0));
 		sack.RightZigZagAnchor.SetActive(false);
 		sack.RightZigZagAnchor.AddComponent<StitchesZigZagAnchorScr>();
+		StitchesShots(sack.RightZigZagAnchor, "Right ZigZag Shot", 3, new Vector3(0.4f, 0, 0));
 		sack.TrailerRenderer = Obj("Stitches Trail", null, default, mr);
 		sack.TackleBoomObjt = Obj("Tackle Boom", null, default, mr);
 		sack.TackleLightObjt = Obj("Tackle Light", null, default, mr);

@@ -66,10 +66,11 @@ public class PuzzleHeadFightScr : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The first combat with the head cannot kill it; once the player has fought it and is out of
-	/// combat again, the manager lets the next one do so.
+	/// The first combat with the head cannot kill it (its HP stays at 1 or more); once the player has
+	/// fought it and is out of combat again, the manager lets the next one do so.
 	/// </summary>
 	void CombatLeavingM(){
+		if(!Manager.LeftFirstCombat && Manager.HeadHealthScr.CurrentHp < 1){Manager.HeadHealthScr.CurrentHp = 1;}
 		if(CurrState == Staters.InCombatIdle && Explorer.Over_State == Explore_Movement.Player_States.Fighting){FoughtOnce = true;}
 		if(FoughtOnce && !Manager.LeftFirstCombat && Explorer.Over_State != Explore_Movement.Player_States.Fighting){Manager.LeftFirstCombat = true;}
 	}

@@ -71,9 +71,7 @@ public class TBurWaterOverWhirlsScr : MonoBehaviour
 				case FadeStaters.Faded:
 					if (Values [2].ParamValue > Values [0].ParamValue)
 					{
-						// The int Random.Range excludes its max, so the last whirl in the array is
-						// never picked, and an array of one always gives index 0.
-						CurrWhirl = Random.Range (0, WhirlsScrs.Length - 1);
+						CurrWhirl = Random.Range (0, WhirlsScrs.Length);
 						Values [1].ParamValue = Values [2].ParamValue;
 						Values [0].ParamValue = Values [1].ParamValue + Random.Range (Values [3].ParamValue, Values [4].ParamValue);
 						MakeAllWhirlsButM (TBurWaterWhirlsAnchorScr.Staters.Inactive, CurrWhirl, TBurWaterWhirlsAnchorScr.Staters.Active);

@@ -164,18 +164,18 @@ public class J32TheEndsTests : EngineTest
 	}
 
 	[Fact]
-	public void TheFirstCombatCannotKillTheHeadEvenAtZeroHpAndLeavingItMakesTheManVulnerable()
+	public void ThreeSwingsInTheFirstCombatLeaveTheHeadAt1HpAndTheManGlitchesAgainAfterIt()
 	{
 		Enter(true);
 		Interact();
 		ReachTheGlitchedHead();
 		for (int i = 0; i < 3; i++) Swing();
-		Assert.True(Head.CurrentHp <= 0);
+		Assert.Equal(1, Head.CurrentHp);
 		Assert.Equal(PuzzleFightManagerScr.Staters.Glitched, Fight.CurrState);
 		Assert.Equal(Explore_Movement.Player_States.Fighting, Player.Over_State);
 
 		StepUntil(() => Fight.LeftFirstCombat, 10);
-		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Vulnerable, 1);
+		StepUntil(() => Fight.CurrState == PuzzleFightManagerScr.Staters.Glitched, 30);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -166,5 +167,19 @@ public class J33TBurTests : EngineTest
 		StepUntil(() => Him.CurrState != TburFightScr.Staters.Floored, 1);
 		StepUntil(() => Fight.WaterManager.CurrFluidLevel == 3 && Switch.CurrState == MajorLazerSwitchScr.Staters.Inactive, 3);
 		Assert.Equal(TburSwitchesAnchorScr.Staters.Unhidding, Fight.SwitchesAnchor.CurrState);
+	}
+
+	[Fact]
+	public void EachOfTheTwoWhirlsTakesItsTurnWhileHeSwims()
+	{
+		Enter();
+		Talk();
+		var whirls = UnityEngine.Object.FindObjectOfType<TBurWaterOverWhirlsScr>().WhirlsScrs;
+		var turned = new System.Collections.Generic.HashSet<TBurWaterWhirlsAnchorScr>();
+		Dodge(() =>
+		{
+			turned.UnionWith(whirls.Where(w => w.CurrState != TBurWaterWhirlsAnchorScr.Staters.Inactive));
+			return turned.Count == 2;
+		}, 30);
 	}
 }
