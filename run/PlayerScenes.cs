@@ -54,10 +54,10 @@ public static partial class Scenes
 
 	// ---- J10 explore ----
 
-	/// <summary>A narrow platform (dropped through) and a wide one (solid in this scene) above the floor.</summary>
+	/// <summary>A narrow platform (dropped through) and a wide one (solid in this scene) above the floor; J6's tree elevator at its top.</summary>
 	static void BuildForest9()
 	{
-		Room(new Vector3(0, 1, 0));
+		TreeElevator(Room(new Vector3(0, 1, 0)), Forest9);
 		Platform("Narrow Platform", new Vector3(6, 1.3f, 0), 1.5f);
 		Platform("Wide Platform", new Vector3(12, 1.3f, 0), 3f);
 	}

@@ -35,6 +35,7 @@ public static partial class Scenes
 		Host.RegisterScene(MainMenu, BuildMainMenu);
 		Host.RegisterScene(Play, BuildPlay);
 		RegisterDoorScenes();
+		RegisterDoorElevatorScenes();
 		RegisterPlayerScenes();
 		RegisterItemScenes();
 		RegisterTalkScenes();

@@ -242,4 +242,114 @@ public class J06DoorsTests : EngineTest
 		Assert.Equal(new[] { Hallway, Scenes.Play }, Loaded);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	/// <summary>Opens the tree elevator's panel, picks the floor a push of the stick up gives and rides; returns once the next scene is in.</summary>
+	static void RideTreeElevatorUp()
+	{
+		Host.Press("joystick button 2");
+		Host.Step();
+		Host.SetAxis("Y axis", 1);
+		Host.Step();
+		Host.SetAxis("Y axis", 0);
+		Host.Press("joystick button 0");
+		string from = Application.loadedLevelName;
+		StepUntil(() => Application.loadedLevelName != from, 2);
+		Host.StepSeconds(1.5f);
+	}
+
+	[Fact]
+	public void TheTreeElevatorSaysNotWorkingUntilTheMothQueenIsBeaten()
+	{
+		Explore_Movement moves = Arrive(Scenes.Forest4, Scenes.Play);
+		var lift = GameObject.Find("Tree Elevator").GetComponent<TreeElevatorUseScript>();
+		WalkTo(moves, -3.5f);
+
+		Host.Press("joystick button 2");
+		Host.StepSeconds(0.5f);
+		Assert.Equal(TreeElevatorUseScript.ElevatorStates.OutOfOrder, lift.CurrElevState);
+		Assert.Equal(Explore_Movement.Player_States.Paused, moves.Over_State);
+		Assert.Contains(Host.Drawn, d => d.Kind == "Label" && d.Text == "Not Working.");
+		Host.Press("joystick button 0");
+		StepUntil(() => lift.CurrElevState == TreeElevatorUseScript.ElevatorStates.Idle, 1);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+		Host.Step();
+		Assert.DoesNotContain(Host.Drawn, d => d.Text == "Not Working.");
+		Assert.Equal(new[] { Scenes.Forest4 }, Loaded);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheTreeElevatorRidesUpFromTheBaseToTheTopAndOnToTheUnderground()
+	{
+		PlayerPrefs.SetInt("DefeatedMothQueen", 1);
+		Explore_Movement moves = Arrive(Scenes.Forest4, Scenes.Play);
+		WalkTo(moves, -3.5f);
+
+		RideTreeElevatorUp();
+		Assert.Equal(Scenes.Forest9, Application.loadedLevelName);
+		Assert.Equal(Scenes.Forest4, PlayerPrefs.GetString("PastScene"));
+		Assert.Equal(-4f, moves.transform.position.x);
+		Assert.Equal(TreeElevatorUseScript.TreeElevatorFloors.Top, GameObject.Find("Tree Elevator").GetComponent<TreeElevatorUseScript>().CurrFloor);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+
+		// from the top the stick's push up goes round to the underground
+		RideTreeElevatorUp();
+		Assert.Equal(new[] { Scenes.Forest4, Scenes.Forest9, Scenes.Forest7 }, Loaded);
+		Assert.Equal(-4f, moves.transform.position.x);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheVolcanoInsideElevatorWaitsAtTheStopOfTheDoorArrivedFromAndItsSwitchesRideIt()
+	{
+		Explore_Movement moves = Arrive(Scenes.VolcanoInside, "Island Volcano Inside 1 Door 2");
+		var manager = Object.FindObjectOfType<VolcanoInsideElevManager>();
+		Assert.Equal(VolcanoInsideElevManager.Stoppers.SecondStop, manager.CurrStop);
+		Assert.Equal(12f, manager.ElevatorObj.transform.position.y);
+		Assert.Equal(12.5f, moves.transform.position.y, 2);
+
+		// into the car, to its Up switch: a stop up
+		WalkTo(moves, -1.3f);
+		Host.Press("joystick button 2");
+		StepUntil(() => manager.MoveState == VolcanoInsideElevManager.MovingStaters.Ascending, 1);
+		StepUntil(() => manager.MoveState == VolcanoInsideElevManager.MovingStaters.Idling, 3);
+		Assert.Equal(VolcanoInsideElevManager.Stoppers.FirstStop, manager.CurrStop);
+		Assert.InRange(moves.transform.position.y - manager.ElevatorObj.transform.position.y, 0.4f, 0.6f);
+
+		// to its Down switch: down again past the stop left
+		WalkTo(moves, 1.3f);
+		Host.Press("joystick button 2");
+		StepUntil(() => manager.MoveState == VolcanoInsideElevManager.MovingStaters.Descending, 1);
+		StepUntil(() => manager.MoveState == VolcanoInsideElevManager.MovingStaters.Idling, 3);
+		Assert.Equal(VolcanoInsideElevManager.Stoppers.SecondStop, manager.CurrStop);
+		Assert.InRange(moves.transform.position.y - manager.ElevatorObj.transform.position.y, 0.4f, 0.6f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void OnceSalserissimoIsBeatenTheTopElevatorRidesDownIntoTheInsideElevatorWhichGoesOnToItsFirstStop()
+	{
+		Arrive(Scenes.VolcanoClimb, Scenes.Play);
+		Assert.False(GameObject.Find("Top Elevator Manager").GetComponent<VolcanoTopElevManager>().enabled);
+
+		PlayerPrefs.SetInt("SalserissimoDefeated", 1);
+		Explore_Movement moves = Arrive(Scenes.VolcanoClimb, Scenes.VolcanoInside);
+		var top = Object.FindObjectOfType<VolcanoTopElevManager>();
+		Assert.Equal(3.5f, moves.transform.position.x);
+		Host.Press("joystick button 2");
+		Host.Step();
+		Assert.Equal(Explore_Movement.Player_States.Interacting, moves.Over_State);
+		StepUntil(() => top.CurrState == VolcanoTopElevManager.Staters.Descending, 1);
+		StepUntil(() => Application.loadedLevelName == Scenes.VolcanoInside, 3);
+		Assert.Equal(Scenes.VolcanoClimb, PlayerPrefs.GetString("PastScene"));
+
+		Host.Step();
+		var manager = Object.FindObjectOfType<VolcanoInsideElevManager>();
+		Assert.Equal(VolcanoInsideElevManager.MovingStaters.Descending, manager.MoveState);
+		StepUntil(() => manager.MoveState == VolcanoInsideElevManager.MovingStaters.Idling, 3);
+		Assert.Equal(VolcanoInsideElevManager.Stoppers.FirstStop, manager.CurrStop);
+		Assert.InRange(moves.transform.position.y - manager.ElevatorObj.transform.position.y, 0.4f, 0.6f);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
 }
