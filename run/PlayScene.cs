@@ -335,6 +335,8 @@ public static partial class Scenes
 		moves.StartMoveMult = moves.JumpDragger = moves.AvityMult = 1;
 		moves.MoveFracAddMult = 0.5f;
 		moves.RepiqueBooster = moves.AirPiqueBooster = 2;
+		// walking (Shift held) scales the start step, top speed and acceleration by [76]
+		moves.Values[76].ParamValue = 0.5f;
 		moves.GroundBrakes = 20;
 		moves.AirBrakes = 10;
 		moves.GroundZeroBrakeOffset = 0.5f;
@@ -432,7 +434,8 @@ public static partial class Scenes
 		inventory.ItemTypeRect = new Rect(600, 200, 300, 30);
 		inventory.ItemDescRect = new Rect(600, 250, 300, 30);
 		inventory.ItemDescriptionOffsetY = 25;
-		inventory.CharactersPerLine = 30;
+		// three lines of it hold the longest item text (the Run Away's, 110 characters)
+		inventory.CharactersPerLine = 37;
 		inventory.ButtonsGuideRect = new Rect(160, 520, 300, 40);
 		inventory.TabKeysGuideRect = new Rect(110, 160, 32, 32);
 		inventory.KeysOffsetX = 8;
@@ -538,8 +541,9 @@ public static partial class Scenes
 		flash.Pieces[0].SetActive(false);
 		stamina.FlashyFab = Host.MakePrefab(flashy).transform;
 		// J18-J21: the talk's own lines hold an entry before Elizabeth is first asked (PlayerDialogHolder talks only
-		// then), the zone's lines replace it
+		// then), the zone's lines replace it; the holder's own default entry is what she says where no zone gives hers
 		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." });
+		go.GetComponent<PlayerDialogHolder>().Dialogs.Add(new DialogPrefChooserScript { Dialogs = { new DialogBuilder { Name = "Elizabeth", Line1 = "Let's keep going." } } });
 		go.GetComponent<DialogScript>().BounceTime = 0.3f;
 		// J23, J34: the sparks a strike throws off an enemy it cannot hurt (a Volcanoid up, a bomb turned, El Duro's walls)
 		moves.SparksEffect = Effects("Sparks", go);

@@ -23,10 +23,13 @@ public static partial class Scenes
 			: null);
 	}
 
-	/// <summary>Potions lying on the floor from x on, half a unit apart.</summary>
+	/// <summary>Potions lying on the floor from x on, half a unit apart; the first one reached lets potions be used (and refilled).</summary>
 	static void Potions(int count, float x)
 	{
 		for (int i = 0; i < count; i++) Box(Obj("Potion " + i, "Potion", new Vector3(x + 0.5f * i, 0.25f, 0)), new Vector3(0.3f, 0.5f, 2), false);
+		GameObject given = Obj("Potions Given", null, new Vector3(x, 1, 0));
+		Box(given, new Vector3(0.5f, 2, 2), true);
+		given.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUsePotion", 1));
 	}
 
 	/// <summary>Rects of a 1024x768 layout, one per index, a row apart.</summary>

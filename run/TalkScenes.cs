@@ -416,7 +416,7 @@ public static partial class Scenes
 		sky.Type = CameraFollowScr.FolowTypes.Instant;
 		sky.Follow = CameraFollowScr.FollowTyper.Both;
 		sky.Addit = CameraFollowScr.Addits.Offset;
-		sky.Offset = new Vector3(0, 0, 20);
+		sky.Offset = new Vector3(0, 2, 0);
 		Obj("Far Hills", null, new Vector3(0, 4, 15)).AddComponent<CameraXFollowScript>();
 
 		GameObject lookout = Obj("Lookout", null, new Vector3(15, 0.5f, 0));

@@ -487,10 +487,12 @@ public partial class Explore_Movement : MonoBehaviour {
 	/// Lava hurts a boarding player (LavaboardingPitfallScr, SlideSalserissimoScr): health drops by
 	/// Damage and the damage state lasts DamageTime. Values[17] and Values[18] hold its start and
 	/// end; Update plays the hurt clips until Values[18] and then resumes boarding. The callers push
-	/// the body up themselves.
+	/// the body up themselves. Only a boarding player is hurt: a dead one, or one the pit's stay has
+	/// already hurt and put in the damage state, is left as it is.
 	/// </summary>
 	public void LavaBoardingDamageM(int Damage, float DamageTime)
 	{
+		if (Over_State != Player_States.LavaBoarding) return;
 		Lifer.CurrentHealth -= Damage;
 		Values[17].ParamValue = Time.time;
 		Values[18].ParamValue = Values[17].ParamValue + DamageTime;

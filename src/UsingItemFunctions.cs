@@ -48,7 +48,7 @@ public class UsingItemFunctions {
 	/// <summary>
 	/// Run Away, outside a fight: "go back to your last save point". The player's own values are
 	/// kept (as on a door) and the scene saved in last is loaded, arriving as from a load, at the
-	/// save station. Before any save there is nowhere to go back to and nothing happens.
+	/// save station. Before any save there is nowhere to go back to: the player is given back control.
 	/// </summary>
 	public void EscapeItemInventoryUse () {
 		string SaveScene = PlayerPrefs.GetString("File" + PlayerPrefs.GetInt("CurrentFilePref") + "SaveScene");
@@ -57,6 +57,8 @@ public class UsingItemFunctions {
 			PlayerTempprefSaver.PrefSaver();
 			PlayerPrefs.SetString("PastScene", "Load Scene");
 			Trackingtong.CheckIfCanLoadM(SaveScene, LaggedSceneLoaderScr.FiltertModes.Black);
+		} else {
+			Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Exploring;
 		}
 	}
 
@@ -111,11 +113,11 @@ public class UsingItemFunctions {
 
 	/// <summary>
 	/// Journal: "Read about your adventures thus far!" Closes the inventory, holds the player
-	/// (paused, as in the inventory, until the journal is quit) and opens the journal.
+	/// (interacting, as the map does, until the journal is quit) and opens the journal.
 	/// </summary>
 	public void UseJournalCardM (GameObject PlayerS) {
 		PlayerS.GetComponent<PlayerInventory>().DisplayInventory = false;
-		PlayerS.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Paused;
+		PlayerS.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Interacting;
 		Trackingtong.SpawnJournalFab();
 	}
 

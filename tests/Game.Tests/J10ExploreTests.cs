@@ -62,13 +62,13 @@ public class J10ExploreTests : EngineTest
 		Assert.True(moves.Plays(WalkR));
 		float walked = moves.X();
 		Host.Release("left shift");
-		Host.StepSeconds(0.5f);
+		Host.StepSeconds(1);
 		Assert.True(moves.Plays(RunR));
 		Assert.True(moves.MovementVector.x > 3.5f, "running is faster than walking");
 		Host.SetAxis("X axis", 0);
 		Host.StepSeconds(0.5f);
 		Assert.True(moves.Plays(IdleR));
-		Assert.InRange(walked, 2.5f, 4);
+		Assert.InRange(walked, 1.5f, 2);
 		Assert.InRange(moves.X(), 5.5f, 6.5f);
 
 		Host.Hold("joystick button 0", 40);

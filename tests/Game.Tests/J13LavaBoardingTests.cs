@@ -49,17 +49,30 @@ public class J13LavaBoardingTests : EngineTest
 		Assert.InRange(salsero.GetComponent<Rigidbody>().velocity.x, -1.5f, -1);
 		StepUntil(() => moves.Over_State == Explore_Movement.Player_States.LavaBoarding, 1);
 
-		// the pit hurts and throws the board up; staying in the lava after the hurt kills
+		// the pit hurts and throws the board up; staying in the lava after the hurt kills, one stay taking 6 once
 		StepUntil(() => Health(moves) < 8, 4);
 		Assert.Equal(2, Health(moves));
 		Assert.Equal(Explore_Movement.Player_States.LavaBoardingDamage, moves.Over_State);
 		Assert.Equal(HudAlphaManager.Staters.FadingIn, moves.GetComponent<HudAlphaManager>().CurrState);
 		Assert.NotNull(GameObject.Find("Salsa Splash Puff(Clone)"));
 		StepUntil(() => moves.Over_State == Explore_Movement.Player_States.Dead, 2);
-		Assert.True(Health(moves) <= 0);
+		Assert.Equal(-4, Health(moves));
 		Host.Step(3);
 		Assert.True(moves.GetComponent<GameOverPlayerScript>().enabled);
 		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void SalserissimoReachingAPlayerJustDeadHurtsNoMoreAndLeavesItDead()
+	{
+		Explore_Movement moves = Ride();
+		moves.GetComponent<PlayerHeatlhScript>().CurrentHealth = 0;
+		Host.Step();
+		Assert.Equal(Explore_Movement.Player_States.Dead, moves.Over_State);
+		GameObject.Find("Sliding Salserissimo").transform.position = moves.transform.position;
+		Host.Step();
+		Assert.Equal(Explore_Movement.Player_States.Dead, moves.Over_State);
+		Assert.Equal(0, Health(moves));
 	}
 
 	[Fact]

@@ -115,16 +115,18 @@ public class J14InventoryTests : EngineTest
 		Use();
 		Assert.False(bag.DisplayInventory);
 		Assert.Equal(0, bag.CheckHowManyOfId(13));
-		// before any save the Run Away is used up and nothing else happens
+		// its whole text in three lines; before any save the Run Away is used up and the player given back control
 		Host.Press("i");
 		Host.StepSeconds(0.5f);
 		Move("X axis", -1);
 		Move("X axis", -1);
 		Assert.Equal("Run Away", bag.ItemNameLine);
+		Assert.EndsWith("beyond repair", bag.ItemDescLine3);
 		Use();
 		Host.Step(5);
 		Assert.Equal(0, bag.CheckHowManyOfId(2));
 		Assert.Equal(Scenes.Inventory, Application.loadedLevelName);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.GetComponent<Explore_Movement>().Over_State);
 		Assert.Equal(new[] { 0, 4, 44, 60, 62, 63 }, bag.Inventory.Select(i => i.ItemID).OrderBy(i => i));
 		Assert.Empty(Host.Exceptions);
 	}

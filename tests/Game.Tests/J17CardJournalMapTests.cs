@@ -58,12 +58,12 @@ public class J17CardJournalMapTests : EngineTest
 		Assert.Equal(Explore_Movement.Player_States.Exploring, State(player));
 		Assert.False(Drawn("Masked Kid"));
 
-		// the journal opens on the last page with an entry shown, pages over the empty one and closes
+		// the journal opens on the last page with an entry shown, pages over the empty one and closes on escape (no pause menu)
 		Press("i", 25);
 		Press("joystick button 2", 10);
 		var journal = GameObject.Find("Journal(Clone)").GetComponent<PlayerJournalManagerScr>();
 		Assert.Equal(PlayerJournalManagerScr.Staters.Holding, journal.CurrState);
-		Assert.Equal(Explore_Movement.Player_States.Paused, State(player));
+		Assert.Equal(Explore_Movement.Player_States.Interacting, State(player));
 		Assert.Equal(1, journal.CurrPage);
 		Assert.True(journal.Pages[1].activeSelf && !journal.Pages[0].activeSelf);
 		Axis("X axis", -1);
@@ -71,8 +71,9 @@ public class J17CardJournalMapTests : EngineTest
 		Axis("X axis", 1);
 		Axis("X axis", 1);
 		Assert.Equal(1, journal.CurrPage);
-		Press("joystick button 1");
+		Press("escape");
 		Assert.False(journal.gameObject.activeSelf);
+		Assert.False(player.GetComponent<PauseMenuScript>().enabled);
 		Assert.Equal(Explore_Movement.Player_States.Exploring, State(player));
 
 		// the map: interacting while open, its legend toggles with E, it zooms on button 3 and pans once zoomed

@@ -140,4 +140,15 @@ public class J19TalkTests : EngineTest
 		StepUntil(() => Shows("Bella's light will guide us."), 8);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void InARoomWithoutHerLinesElizabethSaysTheHoldersDefaultEntry()
+	{
+		Explore_Movement moves = J18MrHandyTests.Arrive(Scenes.HandyRoom);
+		Host.Press("joystick button 3");
+		StepUntil(() => Shows("Let's keep going."), 8);
+		TalkThrough(moves.GetComponent<DialogScript>());
+		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
 }

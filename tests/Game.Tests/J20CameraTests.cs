@@ -28,6 +28,7 @@ public class J20CameraTests : EngineTest
 		Assert.Equal(2, cam.transform.position.y, 1);
 		Assert.Equal(4, cam.orthographicSize, 1);
 		Assert.Equal(-18, GameObject.Find("Sky").transform.position.x, 1);
+		Assert.Equal(20, GameObject.Find("Sky").transform.position.z);
 		Assert.Equal(-18, GameObject.Find("Far Hills").transform.position.x, 1);
 
 		WalkTo(moves, 5, 2);

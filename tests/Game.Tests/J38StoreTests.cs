@@ -208,10 +208,9 @@ public class J38StoreTests : EngineTest
 	[Fact]
 	public void WithPotionsOnSaleTheRefillBuysAsManyAsThePurseCovers()
 	{
-		PlayerPrefs.SetInt("CanUsePotion", 1);
 		Enter(Scenes.EvilStore);
 		Walk(1, 2.2f);
-		// out of potions, with 9 coins
+		// the potions on the way let potions be used, and so sold; out of potions, with 9 coins
 		Inventory.Inventory.Clear();
 		Player.GetComponent<PlayerPurseScript>().PlayerMoney = 9;
 		Press();
