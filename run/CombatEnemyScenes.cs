@@ -53,9 +53,9 @@ public static partial class Scenes
 
 	/// <summary>
 	/// J23, walking right from x = -28 (the floor's left end is -30): a Monkan, a BeeBoop, a Party Ghost and a
-	/// Volcanoid 7 apart, chasing as the first room's; the Volcanoid runs out of stamina after one attack and lies
-	/// worn out (SecondaryIdle), the one state in which strikes reach it. The scene's beat track (tag "BeatBox") is what
-	/// the player's strike reads against it.
+	/// Volcanoid 7 apart, chasing as the first room's; the Monkan throws a banana from its left hand, the Volcanoid runs
+	/// out of stamina after one attack and lies worn out (SecondaryIdle), the one state in which strikes reach it. The
+	/// scene's beat track (tag "BeatBox") is what the player's strike reads against it.
 	/// </summary>
 	static void BuildEnemiesRoom2()
 	{
@@ -65,11 +65,12 @@ public static partial class Scenes
 		beat.AddComponent<SpectrumDetektor>();
 		for (int i = 0; i < Roster2.Length; i++) Chaser(Roster2[i], Roster2[i].ToString(), -22 + 7 * i);
 		GameObject.Find("Volcanoid").GetComponent<EnemyHealthPointsScript>().MaxStamina = 1;
+		Throws(GameObject.Find("Monkan").GetComponent<EnemyHealthPointsScript>(), Banana(), new Vector3(-0.45f, 0.3f, 0));
 	}
 
 	/// <summary>
-	/// J23: to the right of the arrival an Itzy spider hanging on its thread, climbing and dropping 0.5 about y = 1; to
-	/// the left two Aminowanas standing 1 apart, both in reach of a player come 2 left.
+	/// J23: to the right of the arrival an Itzy spider hanging on its thread, climbing and dropping 0.5 about y = 1 and
+	/// spitting at the player; to the left two Aminowanas standing 1 apart, both in reach of a player come 2 left.
 	/// </summary>
 	static void BuildEnemiesRoom3()
 	{
@@ -78,6 +79,7 @@ public static partial class Scenes
 		itzy.GetComponent<Rigidbody>().useGravity = false;
 		itzy.HeighDiff = 0.5f;
 		itzy.ChaseSpeed = 0.5f;
+		Throws(itzy, Spit(), Vector3.zero);
 
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Front Aminowana", -4);
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Back Aminowana", -5);
@@ -202,6 +204,92 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>Gives a foe its projectile, thrown at its attack frame from its BlowParticles, a point at the given place on it.</summary>
+	static void Throws(EnemyHealthPointsScript foe, GameObject projectile, Vector3 from)
+	{
+		foe.BlowParticles = Obj("Throw Point", null, default, foe.gameObject);
+		foe.BlowParticles.transform.localPosition = from;
+		foe.ProjectilePrefab = Host.MakePrefab(projectile).transform;
+	}
+
+	/// <summary>A projectile's body: a ball of radius 0.1.</summary>
+	static SphereCollider Ball(GameObject go)
+	{
+		var ball = go.AddComponent<SphereCollider>();
+		ball.radius = 0.1f;
+		return ball;
+	}
+
+	/// <summary>
+	/// The Itzy spider's spit: a poison drop (that never poisons) flying at 4 at where the player was, hurting 2 a player
+	/// standing or in the air; a player it passes gets 1 stamina. Gone after 2 s.
+	/// </summary>
+	static GameObject Spit()
+	{
+		GameObject go = Obj("Itzy Spit");
+		go.AddComponent<Rigidbody>().useGravity = false;
+		Ball(go).isTrigger = true;
+		go.AddComponent<MeshRenderer>();
+		go.AddComponent<ParticleSystem>();
+		Animated(go, Library(new[] { "Spit" }, tk2dSpriteAnimationClip.WrapMode.Loop));
+		var spit = go.AddComponent<ItzySpitFabScr>();
+		spit.FabType = ItzySpitFabScr.Typers.Poison;
+		spit.Speed = 4;
+		spit.Damage = 2;
+		spit.LifeTime = 2;
+		spit.StaminaRecovery = 1;
+		spit.HitAreas = new[] { Explore_Movement.PlayerBattleStates.Grounded, Explore_Movement.PlayerBattleStates.Airborne };
+		spit.ImpactParticler = Puff("Spit Splash");
+		return go;
+	}
+
+	/// <summary>
+	/// The Monkan's banana: it flies at 4 at where the player was and bursts on whatever it meets; a player it meets
+	/// unguarded loses 2 and falls. A player it passes at the side gets 1 stamina.
+	/// </summary>
+	static GameObject Banana()
+	{
+		GameObject go = Obj("Monkan Banana");
+		go.AddComponent<Rigidbody>().useGravity = false;
+		Ball(go);
+		var banana = go.AddComponent<MonkanProjectileScr>();
+		banana.ProjectileType = MonkanProjectileScr.Typers.Banana;
+		banana.Damage = 2;
+		banana.Speed = 4;
+		banana.CenterDetectOffset = 0.1f;
+		banana.StaminaRegenAmount = 1;
+		banana.SpawnSound = banana.ImpactSound = Silence;
+		banana.ExplodeFab = Puff("Banana Burst");
+		return go;
+	}
+
+	/// <summary>
+	/// The AntRover's rock: thrown at the player level (jumped over) or rising (ducked under), falling after
+	/// 0.5 s and gone after 2 s; it hurts 2 and breaks, and a player it passes gets 1 stamina. The throw is drawn from
+	/// all but the last of PossibleVects.
+	/// </summary>
+	static GameObject Rock()
+	{
+		GameObject go = Obj("AntRover Rock");
+		go.AddComponent<Rigidbody>();
+		Ball(go).isTrigger = true;
+		go.AddComponent<tk2dSprite>();
+		var rock = go.AddComponent<AntRoverRockScr>();
+		rock.Damage = 2;
+		rock.StaminaRecovery = 1;
+		rock.SpriteName1 = "Rock 1";
+		rock.SpriteName2 = "Rock 2";
+		rock.Speed = 4;
+		rock.LifeTime = 2;
+		rock.GravityTime = 0.5f;
+		rock.MinTorquer = rock.MaxTorquer = 1;
+		rock.MinSizer = rock.MaxSizer = Vector3.one;
+		rock.PossibleVects = new[] { new Vector3(1, 0, 0), new Vector3(1, 0.3f, 0), new Vector3(1, 0.3f, 0) };
+		rock.ImpactSound = rock.DeflectingSound = Silence;
+		rock.BreakingParticler = Puff("Rock Dust");
+		return go;
+	}
+
 	/// <summary>What the enemies rooms show besides the fight: the projectiles out (state) and a robot's own state.</summary>
 	static void ProjectileWatch()
 	{
@@ -210,6 +298,9 @@ public static partial class Scenes
 			if (!Application.loadedLevelName.StartsWith(EnemiesRoom)) return null;
 			var shown = Object.FindObjectsOfType<PoladroidBombFabScr>().Select(b => "bomb " + b.CurrState)
 				.Concat(Object.FindObjectsOfType<PoladroidFlashFabScr>().Select(f => "flash " + f.CurrState))
+				.Concat(Object.FindObjectsOfType<ItzySpitFabScr>().Select(s => "spit " + s.CurrState))
+				.Concat(Object.FindObjectsOfType<MonkanProjectileScr>().Select(b => "banana " + b.CurrState))
+				.Concat(Object.FindObjectsOfType<AntRoverRockScr>().Select(r => "rock " + r.Hitting))
 				.Concat(Object.FindObjectsOfType<ItormonHelperScr>().Select(r => r.name + " " + r.CurrOverState)).ToArray();
 			return shown.Length == 0 ? null : string.Join(" | ", shown);
 		});

@@ -229,7 +229,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// J23: one enemy of each roster type, 6 apart to the right of the arrival, each chasing a player who comes within
-	/// 3 either side of where it stands (and 1 up or down), then fighting on contact.
+	/// 3 either side of where it stands (and 1 up or down), then fighting on contact; the AntRover throws rocks.
 	/// </summary>
 	static void BuildEnemiesRoom()
 	{
@@ -243,5 +243,6 @@ public static partial class Scenes
 			foe.ChaseSpeed = 1.5f;
 			foe.RowDistance = 2;
 		}
+		Throws(GameObject.Find("AntRovers").GetComponent<EnemyHealthPointsScript>(), Rock(), Vector3.zero);
 	}
 }

@@ -354,6 +354,8 @@ public static partial class Scenes
 		// no ground in the volumes on the Ignore Raycast (2) and Water (4) layers: water, vines, jets, lava
 		moves.GroundMask = ~(1 << 2 | 1 << 4);
 		moves.EnemMask = ~0;
+		// the hammer's rays fan from level up to 45 degrees ahead in 4 steps, reaching an enemy above (the Itzy spider)
+		moves.HammerRays = 4;
 		moves.MaxStamina = moves.CurrStamina = 10;
 		moves.AuSource1 = go.AddComponent<AudioSource>();
 		moves.AuSource2 = go.AddComponent<AudioSource>();

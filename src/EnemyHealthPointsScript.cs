@@ -1278,7 +1278,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 
 	/// <summary>
 	/// The attack lands once, on the first frame at or after the attack's AnimDamageFrame; Mothys
-	/// resolve their tackle with MothyTackleDetectM.
+	/// resolve their tackle with MothyTackleDetectM, and a type with a projectile throws it from
+	/// BlowParticles as the Poladroid drops its bomb, the projectile doing the hitting.
 	/// </summary>
 	private void GeneralAttackingM()
 	{
@@ -1287,6 +1288,10 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			if(TypeOfEnemy==TypesOfEnemies.Mothys)
 			{
 				MothyTackleDetectM();
+			}
+			else if(ProjectilePrefab!=null)
+			{
+				ObjectPool.Spawn(ProjectilePrefab, BlowParticles.transform.position);
 			}
 			else
 			{

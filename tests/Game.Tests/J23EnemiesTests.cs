@@ -135,6 +135,41 @@ public class J23EnemiesTests : EngineTest
 	}
 
 	[Fact]
+	public void TheMonkanThrowsItsBananaAtItsAttackFrameAndTheBananaKnocksThePlayerDown()
+	{
+		EnemyHealthPointsScript monkan = Enter(Scenes.EnemiesRoom2, "Monkan");
+		IntoReach(monkan);
+		StepUntil(() => monkan.InCombat, 3);
+		int health = Moves.Lifer.CurrentHealth;
+		StepUntil(() => Object.FindObjectOfType<MonkanProjectileScr>() != null, 5);
+		Assert.Equal(health, Moves.Lifer.CurrentHealth);
+		StepUntil(() => Moves.Lifer.CurrentHealth < health, 1);
+		Assert.Equal(health - 2, Moves.Lifer.CurrentHealth);
+		Assert.Equal(Explore_Movement.OtherCombatStates.Fallen, Moves.CurrOtherCombatState);
+		Assert.Equal(1, ObjectPool.Count(monkan.ProjectilePrefab));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheItzySpiderStoppedAboveTheSwordsReachIsHitByTheHammersUpwardRays()
+	{
+		EnemyHealthPointsScript itzy = Enter(Scenes.EnemiesRoom3, "ItzySpider");
+		// as the throne room hands it back
+		Moves.CanHammerUse = true;
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => itzy.InCombat, 10);
+		Host.SetAxis("X axis", 0);
+		Assert.True(itzy.transform.position.y >= 1);
+		// after its spit, a hammer strike
+		int health = Moves.Lifer.CurrentHealth;
+		StepUntil(() => Moves.Lifer.CurrentHealth < health, 5);
+		StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
+		Host.Press("joystick button 1");
+		StepUntil(() => itzy.HP < 4, 4);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void TwoEnemiesStandingTogetherFightThePlayerOneAfterTheOther()
 	{
 		EnemyHealthPointsScript front = Enter(Scenes.EnemiesRoom3, "Front Aminowana");
