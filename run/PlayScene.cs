@@ -575,6 +575,26 @@ public static partial class Scenes
 		var stone = moves.SlingStones.gameObject.AddComponent<SphereCollider>();
 		stone.radius = 0.1f;
 		stone.isTrigger = true;
+		// J22 the sling: the stone leaves the hand [7] ahead and [8] up and flies at 4 a second; each pellet upgrade makes
+		// it bigger
+		moves.Values[7].ParamValue = 0.1f;
+		moves.Values[8].ParamValue = 0.2f;
+		moves.SlingStones.gameObject.AddComponent<Rigidbody>().useGravity = false;
+		var sling = moves.SlingStones.gameObject.AddComponent<SlingStoneScr>();
+		sling.Speed = 4;
+		sling.Sizes = new[] { Vector3.one, Vector3.one * 1.5f, Vector3.one * 2, Vector3.one * 2.5f };
+		// the sword's charge upgrades: held 0.5 s it strikes for [89] times the power, held 1 s for [90] times; the charge
+		// effect shows meanwhile
+		moves.SwordChargeTime1 = 0.5f;
+		moves.SwordChargeTime2 = 1;
+		moves.Values[89].ParamValue = 1.5f;
+		moves.Values[90].ParamValue = 2;
+		GameObject charge = Obj("Sword Charge");
+		charge.AddComponent<ParticleSystem>();
+		var glow = charge.AddComponent<PlayerSwordChargePartsScr>();
+		glow.NormalPlaybackSpeed = 1;
+		glow.EndPlaybackSpeed = 2;
+		moves.SwordChargeParts = Host.MakePrefab(charge).transform;
 		// J10-J13 explore, swim, climb, lava boarding. Chute: fall eased into g * [48] +- [49] at [50]; a ledge left
 		// unjumped still jumps for [95] s
 		moves.Values[48].ParamValue = 0.15f;

@@ -48,8 +48,8 @@ public static partial class Scenes
 	/// then calls its walls (2 stamina: twice, then tired for 2 to 3 s, lying where sword and hammer hurt it fully):
 	/// from under the floor 0.6 either side of the player (or only on its own side) they rise at 2 to stand 0.1 to 0.5
 	/// high, breakable with 2 (one sword hit). The charge lasts 3 s, then the walls wait 0.5 s and are pushed at 5 at
-	/// the player (3 damage each). A wall the player jumps over goes on into El Duro and takes 3 off it. Its eye, up
-	/// behind it, is open while it charges.
+	/// the player (3 damage each). A wall the player jumps over goes on into El Duro and takes 3 off it. Its eye, before
+	/// it at the height the sling's stone flies, over the walls, is open while it charges: a stone in it fells El Duro.
 	/// </summary>
 	static void BuildElDuroFight()
 	{
@@ -76,14 +76,14 @@ public static partial class Scenes
 		walls.RightWall = Wall("Right Wall", manager, DuroWallScr.WallSides.RightSide);
 		foe.ProjectilePrefab = Host.MakePrefab(manager).transform;
 
-		GameObject eye = Obj("El Duro Eye", null, new Vector3(6, 1.4f, 0));
+		GameObject eye = Obj("El Duro Eye", null, new Vector3(5.4f, 0.7f, 0));
 		var ball = eye.AddComponent<SphereCollider>();
 		ball.radius = 0.15f;
 		ball.isTrigger = true;
 		ball.enabled = false;
 		var looker = eye.AddComponent<ElDuroEyeBallScr>();
 		Inspect(looker, "EnemScr", foe);
-		looker.Offset = new Vector3(0.4f, 0.9f, 0);
+		looker.Offset = new Vector3(-0.6f, 0.2f, 0);
 	}
 
 	/// <summary>One of El Duro's walls, off in the manager until it raises it.</summary>
@@ -121,12 +121,14 @@ public static partial class Scenes
 	/// <summary>
 	/// Volcarilla at x = 6 with 10 HP, biting for 2 every 1 to 2 s. Its rage bar hangs over it: each hit it takes sends
 	/// a piece of that much rage flying up into the bar, each bite it lands one of laughter that drains it, 0.2 a frame;
-	/// full at 6. Its rear, behind it, is open while it prepares, hints or is tired.
+	/// full at 6. Its box keeps the player 1.05 to its left. Its rear, turned to the player at the height the sling's stone
+	/// flies, is open while it prepares, hints or is tired: a stone in it turns it round, hurt.
 	/// </summary>
 	static void BuildVolcarillaFight()
 	{
 		Room(new Vector3(0, 1, 0));
 		GameObject volca = Foe("Volcarilla", EnemyHealthPointsScript.TypesOfEnemies.Volcarilla, new Vector3(6, 0.5f, 0), 10).gameObject;
+		volca.GetComponent<BoxCollider>().size = new Vector3(1.6f, 1, 0.8f);
 		volca.AddComponent<NpcConversationScript>().enabled = false;
 		var foe = volca.GetComponent<EnemyHealthPointsScript>();
 		// [11] [12] the bar's border lighting up and going out
@@ -169,10 +171,10 @@ public static partial class Scenes
 		rage.RageDownFab = Puff("Laugh");
 		rage.RageFabOffset = new Vector3(0.5f, 1, 0);
 
-		GameObject rear = Obj("Volcarilla Rear", null, new Vector3(6.5f, 0.5f, 0));
+		GameObject rear = Obj("Volcarilla Rear", null, new Vector3(5.5f, 0.75f, 0));
 		Box(rear, new Vector3(0.3f, 0.4f, 0.8f), true).enabled = false;
 		var trigger = rear.AddComponent<VolcarillaAssTriggerScr>();
 		Inspect(trigger, "EnemScr", foe);
-		trigger.Offset = new Vector3(0.5f, 0, 0);
+		trigger.Offset = new Vector3(-0.5f, 0.25f, 0);
 	}
 }

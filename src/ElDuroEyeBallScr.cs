@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Weak-point marker that follows its enemy on the side away from the player and only takes hits
-/// during certain combat states.
+/// Weak-point marker that follows its enemy at Offset, its x mirrored by the player's side, and only
+/// takes hits during certain combat states.
 /// </summary>
 public class ElDuroEyeBallScr : MonoBehaviour {
 

@@ -74,7 +74,33 @@ public partial class Explore_Movement : MonoBehaviour {
 		{
 			Trackingtong.MakeAnimPlay(Animatrix, Anims[54].Text);
 		}
+		// The hold begins (the end of each hold clip comes here too): with the charge upgrades bought it charges
+		// (SwordChargingM) and the charge effect shows until charged.
+		if(Fight_States == Fighting_States.PreppingSword)
+		{
+			SwordHoldTime = Time.time;
+			CanChargeSword2 = PlayerPrefs.GetInt("SwordChargeUpgrade2") == 1;
+			if(PlayerPrefs.GetInt("SwordChargeUpgrade1") == 1)
+			{
+				ObjectPool.Spawn(SwordChargeParts, transform.position);
+			}
+		}
 		Fight_States = Fighting_States.HoldingSword;
+	}
+	/// <summary>
+	/// The sword held SwordChargeTime1 s with the first charge upgrade is charged (ChargedSword1), held
+	/// SwordChargeTime2 s with the second (CanChargeSword2) charged twice: SwordDamageSetterM strikes harder.
+	/// </summary>
+	void SwordChargingM()
+	{
+		if(PlayerPrefs.GetInt("SwordChargeUpgrade1") == 1 && Time.time >= SwordHoldTime + SwordChargeTime1)
+		{
+			ChargedSword1 = true;
+		}
+		if(CanChargeSword2 && Time.time >= SwordHoldTime + SwordChargeTime2)
+		{
+			ChargedSword2 = true;
+		}
 	}
 	/// <summary>
 	/// Same order of clips as FifthTutorialManagerScr's hammer lesson: prep 56, hold 57, strike 58

@@ -716,8 +716,8 @@ public partial class Explore_Movement : MonoBehaviour
     }
 
     /// <summary>
-    /// A projectile the shield sent back (AntRoverRockScr on a counter) hits an enemy: the enemy
-    /// takes Damage and the hit effects show at the impact point.
+    /// A sling stone (SlingStoneScr) or a projectile the shield sent back (AntRoverRockScr on a
+    /// counter) hits an enemy: the enemy takes Damage and the hit effects show at the impact point.
     /// </summary>
     public void DeflectedProjectileDamagerM(GameObject HittedEnemy, int Damage, Vector3 ImpactPoint)
     {

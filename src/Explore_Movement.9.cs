@@ -954,6 +954,7 @@ public partial class Explore_Movement : MonoBehaviour {
                 CombatReleaseM("joystick button 3", Anims[46].Text, Anims[49].Text);
                 break;
             case Fighting_States.HoldingSword:
+                SwordChargingM();
                 CombatReleaseM("joystick button 2", Anims[52].Text, Anims[55].Text);
                 break;
             case Fighting_States.HoldingHammer:

@@ -63,7 +63,7 @@ public partial class Explore_Movement : MonoBehaviour {
     // Combat tuning and state.
     public int PlayerPower, AttackStaminaConsume, NotesCounter;
     public float CurrStamina, MaxStamina, StaminaRegenSpeed, BurstStaminaConsumeSpeed, CurrBurstEnergy, MaxBurstEnergy;
-    public float BeatMult, HammerRays, SparksXoff, SparksLightIntent;
+    public float BeatMult, HammerRays, SparksXoff, SparksLightIntent, SwordChargeTime1, SwordChargeTime2;
     public bool CanSwordUse, CanHammerUse, CanSlingUse, CanShieldUse, CanPotionUse, CanTalkUse, CanBribeUse, CanBurstUse, CanDuckUse, CanJumpUse;
     public bool CanBribe, Incorruptible, CanDialog, UseBeat, CanStunner, HammerCanStun, CanChargeSword2, ChargedSword1, ChargedSword2;
     public bool IsAttacking, Countering, Defending, EnemyLeft, EnemyRight;
@@ -82,7 +82,7 @@ public partial class Explore_Movement : MonoBehaviour {
 
     // Prefabs spawned through ObjectPool.
     public Component LeftDuster, RightDuster, LeftSnower, RightSnower, LeftSander, RightSander;
-    public Component MissObjt, SlingStones, BribeCoins, HealingParticles, AntidoteParticles;
+    public Component MissObjt, SlingStones, BribeCoins, HealingParticles, AntidoteParticles, SwordChargeParts;
     public Component[] BurstFabs;
 
     // Runtime bookkeeping: previous states, latches, deadlines and the last casts.
@@ -92,7 +92,7 @@ public partial class Explore_Movement : MonoBehaviour {
     private InteractingStates PreInterState;
     private float XInputter, YInputter, PreWater, MaximunWater;
     private float Max_Jump_Time, AfterPauseTimeHolder, PlatWallStuckTimeHolder, FailSafeRestoreTime, NonIdleTimeHolder, MaxDustRunTimer;
-    private float StartCounterTime, EndCounterTime;
+    private float StartCounterTime, EndCounterTime, SwordHoldTime;
     private int JumpHelper, HammerFramer, PotionCounter, RunnersCounter, RunCunt;
     private bool NoJump, ChuteSounded, DroppedPlatform, TopLeft, Faceplanted, recovering, TossedSounder;
     private bool CheckedIdleAnim, PlaySittingIdle, PressedInventory, XButtonLimitter;

@@ -120,4 +120,44 @@ public class J22FightTests : EngineTest
 		Assert.Equal(Explore_Movement.Player_States.Fighting, Moves.Over_State);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void TheSlingsStoneFliesAtTheEnemyAndHitsForThePlayersPower()
+	{
+		WalkIn();
+		EnemyHealthPointsScript foe = Foe("Small Aminowana");
+		Press("joystick button 3");
+		StepUntil(() => GameObject.Find("Sling Stone(Clone)") != null, 2);
+		StepUntil(() => foe.HP < 4, 1);
+		Assert.Equal(2, foe.HP);
+		Assert.Null(GameObject.Find("Sling Stone(Clone)"));
+		Assert.True(Moves.SlingParticleObjt.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void WithBothChargeUpgradesTheHeldSwordChargesTwiceAndStrikesHarder()
+	{
+		PlayerPrefs.SetInt("SwordChargeUpgrade1", 1);
+		PlayerPrefs.SetInt("SwordChargeUpgrade2", 1);
+		WalkIn();
+		EnemyHealthPointsScript foe = Foe("Small Aminowana");
+		Ready();
+		Host.Hold("joystick button 2");
+		StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.HoldingSword, 1);
+		var effect = Object.FindObjectOfType<PlayerSwordChargePartsScr>();
+		Host.Step(2);
+		Assert.Equal(PlayerSwordChargePartsScr.Staters.Holding, effect.CurrState);
+		StepUntil(() => Moves.ChargedSword1, 0.6f);
+		Assert.False(Moves.ChargedSword2);
+		StepUntil(() => Moves.ChargedSword2, 0.6f);
+		Host.Step();
+		Assert.Equal(PlayerSwordChargePartsScr.Staters.Ending, effect.CurrState);
+		// twice charged: PlayerPower 2 x Values[90] 2, where a plain strike takes 2 of its 4
+		Host.Release("joystick button 2");
+		StepUntil(() => foe.HP < 4, 1);
+		Assert.Equal(0, foe.HP);
+		Assert.True(Moves.SwordRedParticleObjt.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
 }

@@ -207,20 +207,28 @@ public class J23LastEnemiesTests : EngineTest
 	}
 
 	[Fact]
-	public void AgainstTheSlingTheKidDucksUntilTheStoneIsGone()
+	public void AgainstTheSlingTheKidDucksUntilTheStoneHasPassed()
 	{
-		EnemyHealthPointsScript kid = Enter(Scenes.EnemiesRoom7, "Masked Kid");
-		WalkInto(kid);
-		for (int tries = 0; kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle; tries++)
+		EnemyHealthPointsScript kid = null;
+		for (int tries = 0; kid == null || kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle; tries++)
 		{
 			Assert.True(tries < 20, "it never ducked");
+			// a stone it does not answer hurts it: a new fight before it is beaten
+			if (tries % 4 == 0)
+			{
+				kid = Enter(Scenes.EnemiesRoom7, "Masked Kid");
+				WalkInto(kid);
+			}
 			Ready(kid, "joystick button 3");
 			for (int i = 0; i < 40 && kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle; i++) Host.Step();
 		}
-		// down while the stone is out, up once it is gone
-		Assert.NotNull(GameObject.Find("Sling Stone(Clone)"));
+		// down while the stone flies over it, up once it has passed
+		GameObject stone = GameObject.Find("Sling Stone(Clone)");
+		Assert.NotNull(stone);
+		int hp = kid.HP;
 		StepUntil(() => kid.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle, 1);
-		Assert.Null(GameObject.Find("Sling Stone(Clone)"));
+		Assert.True(stone.GetComponent<Collider>().bounds.min.x > kid.GetComponent<Collider>().bounds.max.x);
+		Assert.Equal(hp, kid.HP);
 		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, kid.CurrCombatState);
 		Assert.Empty(Host.Exceptions);
 	}

@@ -154,4 +154,22 @@ public class J34ElDuroTests : EngineTest
 		Assert.Equal(8, Foe.HP);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ASlingStoneInElDurosOpenEyeFellsItAndInVolcarillasRearTurnsIt()
+	{
+		FightIn(Scenes.ElDuroFight, "El Duro");
+		StepUntil(() => Eye.enabled, 6);
+		Host.Press("joystick button 3");
+		StepUntil(() => Foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondaryIdle, 2);
+		Assert.Equal(7, Foe.HP);
+
+		FightIn(Scenes.VolcarillaFight, "Volcarilla");
+		Collider rear = GameObject.Find("Volcarilla Rear").GetComponent<Collider>();
+		StepUntil(() => rear.enabled, 2);
+		Host.Press("joystick button 3");
+		StepUntil(() => Foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hurting, 2);
+		Assert.Equal(10, Foe.HP);
+		Assert.Empty(Host.Exceptions);
+	}
 }
