@@ -26,6 +26,7 @@ public static partial class Scenes
 	static void BuildGrayKid()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-9, 1, 0));
+		SilentBeat();
 		GameObject.Find("Floor").tag = "Floor";
 		// the arena's walls
 		Box(Obj("Left Wall", null, new Vector3(-10.5f, 3, 0)), new Vector3(1, 6, 4), false);

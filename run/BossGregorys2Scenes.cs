@@ -73,6 +73,7 @@ public static partial class Scenes
 	static void BuildGrandGreg()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-6, 1, 0));
+		SilentBeat();
 		// the hall's floor is of tiles
 		for (int i = 0; i < 10; i++) Box(Obj("Floor Tile " + i, "Floor", new Vector3(-9 + 2 * i, -0.25f, 0)), new Vector3(2, 0.5f, 4), false);
 		Box(Obj("Left Wall", null, new Vector3(-10.5f, 3, 0)), new Vector3(1, 6, 4), false);
@@ -199,6 +200,7 @@ public static partial class Scenes
 	static void BuildGhostGreg()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-8, 1, 0));
+		SilentBeat();
 		GameObject.Find("Floor").tag = "Floor";
 		Box(Obj("Left Wall", null, new Vector3(-10.5f, 3, 0)), new Vector3(1, 6, 4), false);
 		Box(Obj("Right Wall", null, new Vector3(10.5f, 3, 0)), new Vector3(1, 6, 4), false);

@@ -25,6 +25,7 @@ public static partial class Scenes
 	static void BuildVaronGregory()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-6, 1, 0));
+		SilentBeat();
 		GameObject.Find("Floor").tag = "Floor";
 		Box(Obj("Left Wall", null, new Vector3(-9.5f, 3, 0)), new Vector3(1, 6, 4), false);
 		Box(Obj("Right Wall", null, new Vector3(9.5f, 3, 0)), new Vector3(1, 6, 4), false);

@@ -30,6 +30,7 @@ public static partial class Scenes
 	static void BuildMothQueen()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-9, 1, 0));
+		SilentBeat();
 		// the queen lands on what is tagged Floor
 		GameObject.Find("Floor").tag = "Floor";
 

@@ -53,7 +53,7 @@ public static partial class Scenes
 		music.AddComponent<AudioSource>();
 		var box = music.AddComponent<MusicBoxScript>();
 		box.BattleSoul = Obj("Battle Soul", null, default, music).AddComponent<AudioSource>();
-		box.BeatSoul = Obj("Beat Soul", null, default, music).AddComponent<AudioSource>();
+		box.BeatSoul = Obj("Beat Soul", "BeatBox", default, music).AddComponent<AudioSource>();
 		box.BeatSoul.gameObject.AddComponent<SpectrumDetektor>();
 		return music;
 	}

@@ -23,7 +23,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEnemiesRoom4()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		EnemyHealthPointsScript zompo = Loops(Foe("Zompo", EnemyHealthPointsScript.TypesOfEnemies.Zompos, new Vector3(-4, 0.5f, 0), 4));
 		zompo.InitialOffset = 1.5f;
 		zompo.HeighDiff = 1;
@@ -55,7 +55,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEnemiesRoom5()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().ExclamationFab = Puff("Exclamation");
 		EnemyHealthPointsScript blowie = Ghost("Blowie", 6);
 		blowie.BeatableGhost = true;

@@ -37,7 +37,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEnemiesRoom6()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		// the floor tagged as a factory floor, which the broken robot's fall stops on
 		GameObject.Find("Floor").tag = "Floor";
 		GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().ExplosionsDoerFab = Puff("Explosions");

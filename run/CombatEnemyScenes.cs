@@ -73,7 +73,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEnemiesRoom3()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		EnemyHealthPointsScript itzy = Loops(Foe("ItzySpider", EnemyHealthPointsScript.TypesOfEnemies.ItzySpider, new Vector3(4, 1, 0), 4));
 		itzy.GetComponent<Rigidbody>().useGravity = false;
 		itzy.HeighDiff = 0.5f;
@@ -92,7 +92,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildFactoryEnemiesRoom()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		Box(Obj("Factory Floor", "Floor", new Vector3(0, -0.5f, 0)), new Vector3(60, 1, 4), false);
 		EnemyHealthPointsScript pola = Foe("Poladroid", EnemyHealthPointsScript.TypesOfEnemies.PolaDroid, new Vector3(4, 0.9f, 0), 6);
 		GameObject go = pola.gameObject;

@@ -37,7 +37,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildFightRoom()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		var stand = Obj("Shield Stand").AddComponent<PrefOnEnable>();
 		foreach (var (pref, value) in new[] { ("CanUseShield1", "1"), ("UnbrokenShield", "1"), ("TempShieldDurability", "10") })
 			stand.ListOfPref.Add(new PrefTestSetterBuilder { Pref = pref, Value = value, Typer = PrefTestSetterBuilder.Typers.Int });
@@ -56,6 +56,27 @@ public static partial class Scenes
 		DialogScript talk = foe.GetComponent<DialogScript>();
 		talk.CombatDialog = true;
 		talk.Dialogs.Add(new DialogBuilder { Name = "Aminowana", Line1 = "Grr... a coin, maybe?" });
+	}
+
+	/// <summary>
+	/// A fight room with the fights' music: the music box plays its silent track and, in time with it, the beat track
+	/// (tag "BeatBox"), a beat about every 0.4 s lasting 0.2 s, in which a strike is on the beat.
+	/// </summary>
+	static void RoomWithBeat(Vector3 arrival)
+	{
+		Room(arrival);
+		MusicBox().BeatSoul.clip = Silence;
+	}
+
+	/// <summary>
+	/// The music's beat track (tag "BeatBox") in a fight scene whose music plays no beat: the player's strikes read it and
+	/// are never on the beat.
+	/// </summary>
+	static void SilentBeat()
+	{
+		GameObject beat = Obj("Beat", "BeatBox");
+		beat.AddComponent<AudioSource>();
+		beat.AddComponent<SpectrumDetektor>();
 	}
 
 	/// <summary>
@@ -140,12 +161,15 @@ public static partial class Scenes
 
 	/// <summary>
 	/// J26, walking right from x = 0: spikes that prick every half second while stood in, a pit that costs
-	/// MaxHealth / 11 and puts the player back at x = 4.5, a falling hazard that tosses once, a spawner dropping
-	/// meatballs from above at x = 13, and a hot plate at x = 17 that hurts and tosses back whoever touches it.
+	/// MaxHealth / 11 and puts the player back at x = 4.5, a falling hazard that tosses once, a piston at x = 13 that
+	/// comes down every 3 s and crushes whoever stands under it (MaxHealth / 14, back at x = 11.5), a hot plate at
+	/// x = 17 that hurts and tosses back whoever touches it, and last a spawner dropping meatballs from above at x = 21.
 	/// </summary>
 	static void BuildHazardsRoom()
 	{
 		Room(new Vector3(0, 1, 0));
+		// the floor the piston and the meatballs land on
+		GameObject.Find("Floor").tag = "Floor";
 		GameObject spikes = Obj("Spikes", null, new Vector3(3, 0.25f, 0));
 		Box(spikes, new Vector3(1, 0.5f, 1), true);
 		var prick = spikes.AddComponent<SpikeTimedHazard>();
@@ -175,6 +199,19 @@ public static partial class Scenes
 		thorn.SingleUse = true;
 		thorn.PushForceX = thorn.PushForceY = 4;
 
+		GameObject piston = Obj("Piston", null, new Vector3(13, 2.6f, 0));
+		piston.AddComponent<Rigidbody>().useGravity = false;
+		Box(piston, new Vector3(1, 1, 2), false);
+		piston.AddComponent<AudioSource>();
+		var crush = piston.AddComponent<PitfallScript>();
+		crush.Type = PitfallScript.TypesOfPitfalls.OneSided;
+		crush.LastPos = new Vector3(11.5f, 1, 0);
+		var press = piston.AddComponent<MachacabolaScr>();
+		press.RightDust = press.LeftDust = Puff("Piston Dust");
+		press.StartTime = press.GroundTime = 1;
+		press.FallingSpeed = press.RisingSpeed = 4;
+		press.GroundHittingSound = Silence;
+
 		GameObject ball = Obj("Pica Meat Ball");
 		ball.AddComponent<Rigidbody>();
 		var round = ball.AddComponent<SphereCollider>();
@@ -199,7 +236,7 @@ public static partial class Scenes
 		meat.Particler = ball.GetComponent<ParticleSystem>();
 		meat.BounceSound = meat.ExplosionSound = Silence;
 		typeof(PicaMeatBallScr).GetField("BallColl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(meat, round);
-		var drops = Obj("Meat Balls Spawner", null, new Vector3(13, 4, 0)).AddComponent<MeatBallsSpawner>();
+		var drops = Obj("Meat Balls Spawner", null, new Vector3(21, 4, 0)).AddComponent<MeatBallsSpawner>();
 		drops.MeatBaulls = Host.MakePrefab(ball).transform;
 		drops.MinWaitTime = drops.MaxWaitTime = 1.5f;
 		drops.SpecialZ = 0.001f;
@@ -233,7 +270,7 @@ public static partial class Scenes
 	/// </summary>
 	static void BuildEnemiesRoom()
 	{
-		Room(new Vector3(0, 1, 0));
+		RoomWithBeat(new Vector3(0, 1, 0));
 		for (int i = 0; i < Roster.Length; i++)
 		{
 			EnemyHealthPointsScript foe = Foe(Roster[i].ToString(), Roster[i], new Vector3(6 + 6 * i, 0.5f, 0), 4);

@@ -35,6 +35,7 @@ public static partial class Scenes
 	static void BuildFirstTutorial()
 	{
 		Room(new Vector3(0, 1, 0));
+		SilentBeat();
 		TutorialArrow();
 		string[] names = { "First", "Third", "Fourth" };
 		for (int i = 0; i < names.Length; i++)
@@ -58,6 +59,7 @@ public static partial class Scenes
 	static void BuildHammerTutorial()
 	{
 		Room(new Vector3(0, 1, 0));
+		SilentBeat();
 		TutorialArrow();
 		EnemyHealthPointsScript foe = Foe("Hammer Tutorial Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(-4, 0.5f, 0), 4);
 		GameObject tut = Obj("Fifth Tutorial Manager");
@@ -66,7 +68,7 @@ public static partial class Scenes
 		man.TutorialEnemy = foe.gameObject;
 		man.AnchorObjt = Obj("Tutorial Anchor");
 		man.DialogObjt = TutorialDialog("Fifth Tutorial Dialog");
-		man.LimitersManager = Limiters();
+		man.LimitersManager = Limiters("Hammer Button");
 		man.Dialogs.Add(TutorLines("Time for a heavier blow."));
 		man.Dialogs.Add(TutorLines("Hold the hammer button, then let go."));
 		man.Dialogs.Add(TutorLines("That one hurt!"));
@@ -78,14 +80,18 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The second tutorial: talk, potion and bribe. Four potions on the way in (the fourth, past MaxPotions at full
-	/// health, turns into 5 coins for the bribe), then an Aminowana (6 HP) that takes bribes. The player's first strike
-	/// starts the lessons: `axis 1 Combat X` talks, the enemy bites, `axis -1 Combat X` drinks, `joystick button 6` bribes.
+	/// health, turns into 5 coins) and a coin for the bribe, then an Aminowana (6 HP) that takes bribes. The player's
+	/// first strike starts the lessons: `axis 1 Combat X` talks, the enemy bites, `axis -1 Combat X` drinks, `joystick
+	/// button 6` bribes.
 	/// </summary>
 	static void BuildTalkTutorial()
 	{
 		Room(new Vector3(0, 1, 0));
+		SilentBeat();
 		TutorialArrow();
 		for (int i = 0; i < 4; i++) Box(Obj("Potion " + i, "Potion", new Vector3(1 + 0.6f * i, 0.25f, 0)), new Vector3(0.3f, 0.5f, 1), false);
+		// the bribe lesson's coin, for a player who comes in hurt (the fourth potion is then drunk, not sold)
+		GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>().SpawnCoinDropM(new Vector3(3.4f, 0.25f, 0), 1);
 		EnemyHealthPointsScript foe = Foe("Talk Tutorial Aminowana", EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, new Vector3(6, 0.5f, 0), 6);
 		foe.gameObject.AddComponent<EnemyBribeScr>();
 		foe.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Aminowana", Line1 = "You talk to me? I bite!" });
@@ -95,7 +101,7 @@ public static partial class Scenes
 		man.TutorialEnemy = foe.gameObject;
 		man.AnchorObjt = Obj("Tutorial Anchor");
 		man.DialogObjt = TutorialDialog("Second Tutorial Dialog");
-		man.LimitersManager = Limiters();
+		man.LimitersManager = Limiters("Potion Button", "Talk Button");
 		man.PointAtBribeObjt = Obj("Bribe Pointer", null, new Vector3(5, 2, 0));
 		man.ArrowPosOffsets = new[] { new Vector2(0, 0.5f), new Vector2(0, 0.5f) };
 		man.BribePointOffset = new Vector2(0, 0.5f);
@@ -136,7 +142,7 @@ public static partial class Scenes
 		man.TutorialEnemy = foe.gameObject;
 		man.AnchorObjt = Obj("Tutorial Anchor");
 		man.DialogObjt = TutorialDialog("Sixth Tutorial Dialog");
-		man.LimitersManager = Limiters();
+		man.LimitersManager = Limiters("Sword Button");
 		man.ArrowPosOffsets = new[] { new Vector2(0, 0.5f), new Vector2(0, 0.5f), new Vector2(0, 0.5f) };
 		string[] lines =
 		{
@@ -195,16 +201,19 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The prompts that show the hammer, potion, talk and sword buttons of the player's HUD (found by name) one at a time
-	/// for the tutorials: each fades in over its button in 0.4 s, flashes 0.3 s and fades out in 0.4 s, and sets its pref.
+	/// The prompts that show the buttons of the player's HUD (found by name) one at a time for the tutorials: each fades
+	/// in over its button in 0.4 s, flashes 0.3 s and fades out in 0.4 s, and sets its pref. A room holds the prompts of
+	/// the buttons its lesson shows: a prompt hides its button until then, and the buttons go with the player, so one
+	/// hidden in a room whose lesson never shows it would stay hidden, not to be found by the next room's prompt.
 	/// </summary>
-	static CombatLimitersManagerScr Limiters()
+	static CombatLimitersManagerScr Limiters(params string[] lessonButtons)
 	{
 		var man = Obj("Combat Limiters").AddComponent<CombatLimitersManagerScr>();
 		man.CurrState = CombatLimitersManagerScr.Staters.FullyColapsed;
 		man.Particlers = new[] { Obj("Stars 0", null, default, man.gameObject), Obj("Stars 1", null, default, man.gameObject) }.Select(o => o.AddComponent<ParticleSystem>()).ToArray();
 		CombatObjtAblerScr Abler(string button, string pref)
 		{
+			if (!lessonButtons.Contains(button)) return null;
 			GameObject go = Obj(button + " Prompt", null, default, man.gameObject);
 			go.AddComponent<tk2dSprite>();
 			var abler = go.AddComponent<CombatObjtAblerScr>();

@@ -496,7 +496,16 @@ public static partial class Scenes
 		moves.BribeCoins = Puff("Bribe Coins");
 		moves.SlingStones = Puff("Sling Stone");
 		moves.MissObjt = Puff("Miss");
-		moves.BurstFabs = new[] { Puff("Burst Aura") };
+		// a strike on the beat (UseBeat): the notes at the enemy, a sound and colour for each of a burst's 10 notes, and
+		// in a burst the particles that rain on the beat ("Burst Particler Objt", found by its clone name)
+		moves.UseBeat = true;
+		moves.Notes1Particles = (moves.Notes1Objt = Effects("Notes 1", go)).GetComponent<ParticleSystem>();
+		moves.Notes2Particles = (moves.Notes2Objt = Effects("Notes 2", go)).GetComponent<ParticleSystem>();
+		moves.NoteSounds = Enumerable.Repeat(Silence, 10).ToArray();
+		moves.NoteColors = Enumerable.Repeat(Color.white, 10).ToArray();
+		var ki = Obj("Burst Particler Objt").AddComponent<BurstKiFabManagerScr>();
+		ki.KiParticles = ki.BeatParticler = ki.gameObject.AddComponent<ParticleSystem>();
+		moves.BurstFabs = new[] { Puff("Burst Aura"), Host.MakePrefab(ki.gameObject).transform };
 		moves.BurstInputObjt = Obj("Burst Prompt", null, default, moves.Battle_HUD);
 		moves.SwordBlueParticleObjt = Effects("Sword Blue Particles", go);
 		moves.SwordRedParticleObjt = Effects("Sword Red Particles", go);

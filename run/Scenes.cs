@@ -33,7 +33,7 @@ public static partial class Scenes
 		Host.RegisterScene(Splash, BuildSplash);
 		Host.RegisterScene(ControlsSplash, BuildControlsSplash);
 		Host.RegisterScene(MainMenu, BuildMainMenu);
-		Host.RegisterScene(Play, BuildPlay);
+		Host.RegisterScene(Play, () => { BuildPlay(); SilentBeat(); });
 		RegisterDoorScenes();
 		RegisterPlayerScenes();
 		RegisterItemScenes();
@@ -213,7 +213,7 @@ public static partial class Scenes
 		data.NewGameScene = Play;
 		foreach (string name in SavedInts)
 		{
-			data.PrefList.Add(new PrefsBuilderScript(name, name == "UnbrokenShield" || name == "PlayerLevel" || TutorialPrefs.Contains(name) ? 1 : 0));
+			data.PrefList.Add(new PrefsBuilderScript(name, name == "TempShieldDurability" ? 10 : name == "UnbrokenShield" || name == "PlayerLevel" || TutorialPrefs.Contains(name) ? 1 : 0));
 		}
 		foreach (string name in DoorPrefsOnAtStart) data.PrefList.Add(new PrefsBuilderScript(name, 1));
 		foreach (string name in PickUpPrefs) data.PrefList.Add(new PrefsBuilderScript(name, 1));

@@ -126,6 +126,7 @@ public static partial class Scenes
 	static void BuildVolcarillaFight()
 	{
 		Room(new Vector3(0, 1, 0));
+		SilentBeat();
 		GameObject volca = Foe("Volcarilla", EnemyHealthPointsScript.TypesOfEnemies.Volcarilla, new Vector3(6, 0.5f, 0), 10).gameObject;
 		volca.AddComponent<NpcConversationScript>().enabled = false;
 		var foe = volca.GetComponent<EnemyHealthPointsScript>();

@@ -210,6 +210,7 @@ public static partial class Scenes
 	{
 		// the entry from the playable scene, facing the arena
 		ScenePlayerSpawner spawner = Room(new Vector3(-8, 1, 0));
+		SilentBeat();
 		spawner.Scene1Alternative = Play;
 		spawner.SpawnPosition1 = new Vector3(-8, 1, 0);
 		spawner.SpawnPoint1Right = true;

@@ -180,6 +180,7 @@ public static partial class Scenes
 	static void BuildMirrorsRoom()
 	{
 		Room(new Vector3(0, 1, 0));
+		SilentBeat();
 		GameObject gift = Obj("Bella's Candle", null, new Vector3(0, 1, 0));
 		Box(gift, new Vector3(1, 2, 2), true);
 		gift.AddComponent<PrefOnTriggerCollisionSetter>().ListOfPref.Add(new PrefsBuilderScript("CanUseMrHandy", 1));

@@ -1156,6 +1156,10 @@ public partial class Explore_Movement : MonoBehaviour {
                     TouchedEnemy.GetComponent<DeadEnemyScript>().enabled = true;
                     GameObject.FindWithTag("MainCamera").GetComponent<CombatEnderEffectScr>().enabled = true;
                 }
+                // A world enemy's pref ("WorldEnemy" + i, 1 alive) is the one its PrefEnabler hides it by: 0 is beaten.
+                if (TouchedEnemy.GetComponent<PrefEnabler>()) {
+                    PlayerPrefs.SetInt(TouchedEnemy.GetComponent<PrefEnabler>().PrefToCheck, 0);
+                }
                 Over_State = Player_States.Exploring;
             }
         }

@@ -6,7 +6,8 @@ using UnityEngine;
 /// puts them on the player prefab before a fresh player is spawned, so upgrades survive a respawn or
 /// a load. TempMaxHealth and TempMaxPotions are also written by the upgrades themselves
 /// (PlayerTrackingFunctions.UpgradePlayerHpM, EvilStoreManagerScript), TempMaxRunners is what the
-/// store refills up to, and the two burst energy floats are the ones FileGameSaverFabScr saves.
+/// store refills up to, TempShieldDurability the shield's wear (read back by the shield on arrival),
+/// and the two burst energy floats are the ones FileGameSaverFabScr saves.
 /// Mr Handy's candle goes in "MrHandyLife", which MrHandyManagerScript lights him with on arrival.
 /// </summary>
 public static class PlayerTempprefSaver {
@@ -19,6 +20,7 @@ public static class PlayerTempprefSaver {
 		PlayerPrefs.SetInt("TempMaxHealth", PlayerS.GetComponent<PlayerHeatlhScript>().MaxHealth);
 		PlayerPrefs.SetInt("TempMaxPotions", PlayerS.GetComponent<PotionHandlerScript>().MaxPotions);
 		PlayerPrefs.SetInt("TempMaxRunners", PlayerS.GetComponent<PotionHandlerScript>().MaxRunners);
+		PlayerPrefs.SetInt("TempShieldDurability", PlayerS.GetComponent<Explore_Movement>().Shielder.ShieldDuability);
 		PlayerPrefs.SetFloat("TempMaxBurstEnergy", PlayerS.GetComponent<Explore_Movement>().MaxBurstEnergy);
 		PlayerPrefs.SetFloat("TempCurrBurstEnergy", PlayerS.GetComponent<Explore_Movement>().CurrBurstEnergy);
 		GameObject Handier = Trackingtong.FindHandyManager();

@@ -88,6 +88,29 @@ public class J22FightTests : EngineTest
 		Host.Step(2);
 		Assert.Equal(Explore_Movement.PlayerBattleStates.Bursting, Moves.CurrBattleState);
 		Assert.Equal(0f, Moves.CurrBurstEnergy);
+		// a strike in burst once in it, judged against the fight music's beat
+		int hp = foe.HP;
+		Host.StepSeconds(1);
+		Host.Press("joystick button 2");
+		StepUntil(() => foe.HP < hp, 2);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheShieldsWearFromABlockedBiteIsKeptThroughADoor()
+	{
+		WalkIn();
+		var foe = Moves.TouchedEnemy.GetComponent<EnemyHealthPointsScript>();
+		StepUntil(() => foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hinting, 5);
+		Host.Hold("RT axis", 60);
+		StepUntil(() => Moves.Shielder.ShieldDuability < 10, 3);
+		Assert.Equal(10, Life.CurrentHealth);
+		// out through a door, which keeps the player's values, into the next room
+		PlayerTempprefSaver.PrefSaver();
+		PlayerPrefs.SetString("PastScene", Scenes.FightRoom);
+		Host.LoadScene(Scenes.HazardsRoom);
+		Host.StepSeconds(1);
+		Assert.Equal(8, Moves.Shielder.ShieldDuability);
 		Assert.Empty(Host.Exceptions);
 	}
 

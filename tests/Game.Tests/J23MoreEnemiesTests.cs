@@ -108,7 +108,8 @@ public class J23MoreEnemiesTests : EngineTest
 		StepUntil(() => blowie.CurrCombatState == EnemyHealthPointsScript.CombatStates.Stunned, 1);
 		StepUntil(() => !Moves.PlayerShield.activeSelf, 1);
 		Strike("joystick button 2");
-		Assert.Equal(2, blowie.HP);
+		// 2, or 3 on the fight music's beat
+		Assert.InRange(blowie.HP, 1, 2);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -8,6 +8,18 @@ public class J24DefeatTests : EngineTest
 
 	void WalkIn() => Moves = WalkIntoFightRoom();
 
+	/// <summary>Sword strikes until the fight is over.</summary>
+	void Beat()
+	{
+		while (Moves.Over_State == Explore_Movement.Player_States.Fighting)
+		{
+			StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
+			Host.Press("joystick button 2");
+			StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Attacking, 2);
+			StepUntil(() => Moves.Fight_States != Explore_Movement.Fighting_States.Attacking, 3);
+		}
+	}
+
 	[Fact]
 	public void TheBeatenEnemyPlaysItsDeathGivesExperienceWithALevelUpDropsCoinsAndIsGone()
 	{
@@ -17,13 +29,7 @@ public class J24DefeatTests : EngineTest
 		WalkIn();
 		GameObject foe = Moves.TouchedEnemy;
 		var dead = foe.GetComponent<DeadEnemyScript>();
-		while (Moves.Over_State == Explore_Movement.Player_States.Fighting)
-		{
-			StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
-			Host.Press("joystick button 2");
-			StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Attacking, 2);
-			StepUntil(() => Moves.Fight_States != Explore_Movement.Fighting_States.Attacking, 3);
-		}
+		Beat();
 		Host.Step(2);
 		Assert.True(dead.enabled && dead.Defeated);
 		Assert.False(foe.GetComponent<EnemyHealthPointsScript>().enabled);
@@ -43,6 +49,15 @@ public class J24DefeatTests : EngineTest
 		Host.StepSeconds(1);
 		Assert.True(foe == null);
 		Assert.Equal(Explore_Movement.Player_States.Exploring, Moves.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void BeatingAWorldEnemyMarksItBeatenInThePrefsItIsKeptBy()
+	{
+		WalkIn();
+		Beat();
+		Assert.Equal(0, PlayerPrefs.GetInt("WorldEnemy1"));
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -125,6 +125,18 @@ public class J25TutorialTests : EngineTest
 	}
 
 	[Fact]
+	public void AfterAFightInTheTalkLessonsRoomTheHammerLessonStillFindsItsButtonAndShowsIt()
+	{
+		Arrive(Scenes.TalkTutorial);
+		WalkIntoAFight();
+		Host.StepSeconds(1);
+		FifthTutorialManagerScr fifth = HammerLessonStarts();
+		TalkThrough(Find<DialogScript>("Fifth Tutorial Dialog"));
+		StepUntil(() => fifth.CurrState == FifthTutorialManagerScr.Staters.HammerTalking, 3);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void HoldingSkipThreeSecondsSkipsTheLessonGivingWhatItTeachesAndLettingGoStartsTheCountAgain()
 	{
 		FifthTutorialManagerScr fifth = HammerLessonStarts();
@@ -161,9 +173,9 @@ public class J25TutorialTests : EngineTest
 		var foe = Find<EnemyHealthPointsScript>("Talk Tutorial Aminowana");
 		var arrow = Find<TutArrowFabScr>("Tutorial Arrow Fab");
 		WalkIntoAFight();
-		// three potions and the fourth's 5 coins; the enemy is held until the player's first strike
+		// three potions, the fourth's 5 coins and the coin on the floor; the enemy is held until the player's first strike
 		Assert.Equal(3, Moves.PInventory.CheckHowManyOfId(0));
-		Assert.Equal(5, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
+		Assert.Equal(6, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
 		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.AwaitingInCombat, 1);
 		Host.StepSeconds(1);
 		Assert.Equal(EnemyHealthPointsScript.CombatStates.ManualCOntrol, foe.CurrCombatState);
@@ -195,7 +207,7 @@ public class J25TutorialTests : EngineTest
 		Assert.Equal(1f, Moves.Battle_HUD.transform.Find("Bribe Button").GetComponent<tk2dSprite>().color.a);
 		Host.Press("joystick button 6");
 		Host.Step(2);
-		Assert.Equal(4, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
+		Assert.Equal(5, Moves.GetComponent<PlayerPurseScript>().PlayerMoney);
 		Assert.Equal(1, foe.GetComponent<EnemyBribeScr>().BribeSoFar);
 		Assert.Equal(SecondTutorialManagerScr.Staters.FinalDialog, second.CurrState);
 		Advance(talk, () => !second.gameObject.activeSelf);

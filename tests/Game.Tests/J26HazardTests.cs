@@ -56,21 +56,34 @@ public class J26HazardTests : EngineTest
 		Assert.False(GameObject.Find("Falling Hazard").GetComponent<Collider>().enabled);
 		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Exploring, 2);
 
-		// nearing the spawner a meatball lands on the player
-		Walk(() => Health < 6);
-		Assert.Equal(Explore_Movement.Player_States.Tossed, Moves.Over_State);
-		Assert.True(Moves.transform.position.x > 11);
-
-		// past the meatballs, the hot plate hurts and throws back whoever steps on it
-		// (set down past the meatballs, which keep knocking a walker back)
-		Moves.transform.position = new Vector3(15.5f, 0.5f, 0);
-		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Exploring, 2);
-		int before = Health;
+		// past the piston (set down beyond it), the hot plate hurts and throws back whoever steps on it
+		Moves.transform.position = new Vector3(14.5f, 0.5f, 0);
 		Walk(() => Moves.Over_State == Explore_Movement.Player_States.Tossed);
-		Assert.Equal(before - 1, Health);
+		Assert.Equal(5, Health);
 		float x = Moves.transform.position.x;
 		Host.StepSeconds(0.3f);
 		Assert.True(Moves.transform.position.x < x);
+
+		// past the hot plate, nearing the spawner a meatball lands on the player
+		Moves.transform.position = new Vector3(18.5f, 0.5f, 0);
+		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.Exploring, 2);
+		Walk(() => Health < 5);
+		Assert.Equal(Explore_Movement.Player_States.Tossed, Moves.Over_State);
+		Assert.True(Moves.transform.position.x > 19);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ThePistonComingDownCrushesWhoeverStandsUnderItAndPutsThemBackBeforeIt()
+	{
+		Arrive();
+		var piston = GameObject.Find("Piston").GetComponent<MachacabolaScr>();
+		StepUntil(() => piston.CurrState == MachacabolaScr.Staters.Waiting && Moves.transform.position.y < 0.6f, 4);
+		Moves.transform.position = new Vector3(13, 0.5f, 0);
+		StepUntil(() => Moves.Over_State == Explore_Movement.Player_States.FacePlanting, 4);
+		Assert.Equal(11.5f, Moves.transform.position.x, 1);
+		// it rises back and comes down again
+		StepUntil(() => piston.CurrState == MachacabolaScr.Staters.Pressing, 4);
 		Assert.Empty(Host.Exceptions);
 	}
 
