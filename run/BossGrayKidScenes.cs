@@ -21,7 +21,8 @@ public static partial class Scenes
 	/// The Gray Kid's arena (walls at x -10 and 8; he keeps to -7..7): the player arrives at the left and a step right crosses the trigger that lets
 	/// the kid in. He runs, tackles from wall to wall, slashes (flying cuts), pogo-jumps and sky-dives, faster at each
 	/// quarter of his HP; a dive into the floor leaves him stuck and open. Touching him starts close combat (sword:
-	/// joystick button 2; he blocks unless stuck or stunned). At 0 HP he stops and the player gets his XP.
+	/// joystick button 2; he blocks unless stuck or stunned). At 0 HP he stops and the player gets his XP; the fight
+	/// manager plays his talk, which gives the player back, and the door on the right leads back to the castle.
 	/// </summary>
 	static void BuildGrayKid()
 	{
@@ -82,6 +83,13 @@ public static partial class Scenes
 		var trigger = Obj("Gray Kid Trigger", null, new Vector3(-6, 1, 0));
 		Box(trigger, new Vector3(1, 3, 2), true);
 		trigger.AddComponent<OnTriggerEnabler>().ToEnable = new[] { go };
+
+		var manager = Obj("Gray Kid Fight Manager").AddComponent<GrayKidFightManager>();
+		manager.GrayKid = kid;
+		manager.DialogObjt = Obj("Gray Kid Dialog");
+		Talker(manager.DialogObjt);
+		manager.Dialogs.Add(Say("Gray Kid", "Fine, you win... this time."));
+		BossDoor("Castle Door", new Vector3(7, 1, 0), Play);
 
 		spawner.SpawnPosition6 = new Vector3(-9, 1, 0);
 	}

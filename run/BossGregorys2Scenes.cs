@@ -73,31 +73,43 @@ public static partial class Scenes
 	static void BuildGrandGreg()
 	{
 		ScenePlayerSpawner spawner = Room(new Vector3(-6, 1, 0));
-		// the hall's floor is of tiles
-		for (int i = 0; i < 10; i++) Box(Obj("Floor Tile " + i, "Floor", new Vector3(-9 + 2 * i, -0.25f, 0)), new Vector3(2, 0.5f, 4), false);
+		GregTiles();
 		Box(Obj("Left Wall", null, new Vector3(-10.5f, 3, 0)), new Vector3(1, 6, 4), false);
 		Box(Obj("Right Wall", null, new Vector3(10.5f, 3, 0)), new Vector3(1, 6, 4), false);
 
+		GrandGregKnight();
+		// the way back to the castle
+		BossDoor("Castle Door", new Vector3(9, 1, 0), Play);
+		spawner.SpawnPosition6 = new Vector3(-6, 1, 0);
+	}
+
+	/// <summary>The hall's floor of tiles, as a tile map's: the knight's rolling head crosses into a next tile and lies still.</summary>
+	static void GregTiles()
+	{
+		for (int i = 0; i < 10; i++) Box(Obj("Floor Tile " + i, "Floor", new Vector3(-9 + 2 * i, -0.25f, 0)), new Vector3(2, 0.5f, 4), false);
+	}
+
+	/// <summary>The knight of pieces ("Super Gregory Manager" at x 4, its pieces under it), as Grand Greg's hall and the Baron's and the ghost's halls hold it.</summary>
+	static GameObject GrandGregKnight()
+	{
 		GameObject manager = Obj("Super Gregory Manager", null, new Vector3(4, 2, 0));
 		var greg = manager.AddComponent<GrandGregFightScript>();
 		// 0 next attack, 1/2 wait before an attack, 3 how long the landed head lies, 4 when it gets up
 		greg.Values.AddRange(BossValues(0, 1.5f, 2.5f, 3, 0));
 		greg.Pieces = new GrandGregFightScript.GregPiecesBuilder
 		{
-			GregHeadObj = GregHead(new Vector3(4, 3.4f, 0)),
-			GregTorsoObj = GregTorso(new Vector3(4, 2.4f, 0)),
-			LanceObj = GregPiece<GranGregLance>("Grand Greg Lance", new Vector3(5.4f, 0.6f, 0), new Vector3(1.4f, 0.3f, 1),
+			GregHeadObj = GregHead(new Vector3(4, 3.4f, 0), manager),
+			GregTorsoObj = GregTorso(new Vector3(4, 2.4f, 0), manager),
+			LanceObj = GregPiece<GranGregLance>("Grand Greg Lance", new Vector3(5.4f, 0.6f, 0), new Vector3(1.4f, 0.3f, 1), manager,
 				new[] { "Idle", "Thrust", "Tired", "Death" }, 0, 1, 2, 1, 3, 6, 0.5f, 0, 2),
-			ArmsObjs = new[] { GregPiece<GranGregArm>("Grand Greg L Arm", new Vector3(3, 2.4f, 0), new Vector3(0.5f, 0.8f, 1),
+			ArmsObjs = new[] { GregPiece<GranGregArm>("Grand Greg L Arm", new Vector3(3, 2.4f, 0), new Vector3(0.5f, 0.8f, 1), manager,
 				new[] { "L Idle", "R Idle", "L Wind", "R Wind", "L Punch", "R Punch", "L Tired", "R Tired", "L Hurt", "R Hurt", "-", "-", "L Death", "R Death" },
 				0, 1, 2, 1, 3, 0.8f, 6, 0.4f, 0, 0, 0, 0, 0, 0, 0, 0, 2) },
-			LegsObjs = new[] { GregPiece<GranGregLeg>("Grand Greg L Leg", new Vector3(3.6f, 1.4f, 0), new Vector3(0.4f, 0.9f, 1),
+			LegsObjs = new[] { GregPiece<GranGregLeg>("Grand Greg L Leg", new Vector3(3.6f, 1.4f, 0), new Vector3(0.4f, 0.9f, 1), manager,
 				new[] { "L Idle", "R Idle", "L Kick", "R Kick", "L Tired", "R Tired", "L Death", "R Death" },
 				0, 1, 2, 1, 3, 5, 0.5f, 0, 2) },
 		};
-		// the way back to the castle
-		BossDoor("Castle Door", new Vector3(9, 1, 0), Play);
-		spawner.SpawnPosition6 = new Vector3(-6, 1, 0);
+		return manager;
 	}
 
 	/// <summary>A piece's HP (a KnightPiece of 3) and its death: five bursts, then "Death Boom2", after which it is gone.</summary>
@@ -115,9 +127,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>A knight piece's body: kinematic drift set by the manager, no gravity, its sprite and clips ("Death Boom2" last).</summary>
-	static GameObject GregBody(string name, Vector3 at, string[] clips)
+	static GameObject GregBody(string name, Vector3 at, string[] clips, GameObject knight)
 	{
-		GameObject go = Obj(name, "Enemy", at);
+		GameObject go = Obj(name, "Enemy", at, knight);
 		var body = go.AddComponent<Rigidbody>();
 		body.useGravity = false;
 		// death and hurt clips play once
@@ -127,10 +139,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject GregHead(Vector3 at)
+	static GameObject GregHead(Vector3 at, GameObject knight)
 	{
 		string[] clips = { "Idle", "Hurt", "Launched" };
-		GameObject go = GregBody("Grand Greg Head", at, clips);
+		GameObject go = GregBody("Grand Greg Head", at, clips, knight);
 		var head = go.AddComponent<GranGregHead>();
 		head.SphePher = go.AddComponent<SphereCollider>();
 		head.SphePher.radius = 0.35f;
@@ -145,10 +157,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject GregTorso(Vector3 at)
+	static GameObject GregTorso(Vector3 at, GameObject knight)
 	{
 		string[] clips = { "Idle", "Launch", "Landing", "Tired", "Hurt" };
-		GameObject go = GregBody("Grand Greg Torso", at, clips);
+		GameObject go = GregBody("Grand Greg Torso", at, clips, knight);
 		var lib = go.GetComponent<tk2dSpriteAnimator>().Library;
 		lib.clips[2].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
 		var torso = go.AddComponent<GranGregTorso>();
@@ -175,9 +187,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>An arm, leg or lance: its box (a trigger until it lies tired), clips and Values.</summary>
-	static GameObject GregPiece<T>(string name, Vector3 at, Vector3 size, string[] clips, params float[] values) where T : MonoBehaviour
+	static GameObject GregPiece<T>(string name, Vector3 at, Vector3 size, GameObject knight, string[] clips, params float[] values) where T : MonoBehaviour
 	{
-		GameObject go = GregBody(name, at, clips);
+		GameObject go = GregBody(name, at, clips, knight);
 		Box(go, size, true).enabled = false;
 		MonoBehaviour piece = go.AddComponent<T>();
 		var anims = (System.Collections.Generic.List<StringsBuilder>)typeof(T).GetField("Anims").GetValue(piece);
@@ -194,7 +206,8 @@ public static partial class Scenes
 	/// lights it. With the candle lit and the player away from him he turns solid and walks at the player: from the front
 	/// he guards and slashes, from behind his back is open until he turns round with a slash that puts the candle out.
 	/// Then, a ghost again, he dims the hall's lights, fades, and comes back to cut at the player, to rain fire or to
-	/// call the ghost party, until the candle is lit again. At 0 HP he bursts and is gone.
+	/// call the ghost party, until the candle is lit again. At 0 HP he bursts and is gone, and the fight goes on into his
+	/// knight of pieces (as Grand Greg's), whose end lets the player go to the door on the right.
 	/// </summary>
 	static void BuildGhostGreg()
 	{
@@ -306,6 +319,12 @@ public static partial class Scenes
 		hp.Booms = Puff("Ghost Boom");
 		// 0 time between bursts, 1 count, 2 bursts, 3/4/5 spread, 6 rise
 		hp.Values.AddRange(BossValues(0.1f, 0, 5, 0.4f, 0.6f, 0.05f, 1));
+		// his death hands on to his knight of pieces
+		GregTiles();
+		var fight = Obj("Baron Fight Manager").AddComponent<VonGregFightManager>();
+		fight.Gregory = go;
+		fight.GrandGreg = GrandGregKnight();
+		fight.GrandGreg.SetActive(false);
 		BossDoor("Castle Door", new Vector3(9, 1, 0), Play);
 		spawner.SpawnPosition6 = new Vector3(-8, 1, 0);
 	}

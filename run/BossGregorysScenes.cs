@@ -20,7 +20,8 @@ public static partial class Scenes
 	/// <summary>
 	/// The Baron's hall: Varon Von Gregory waits at x 4, facing the player, his lance a platform. The player walks into
 	/// him: from the front he guards and then slashes; from behind his back is open until he turns. Once fighting he
-	/// walks at the player and slashes. Below 0 HP he is tired and the fight is over.
+	/// walks at the player and slashes. Below 0 HP he is tired and the fight goes on into his knight of pieces (as Grand
+	/// Greg's), whose end lets the player go to the door on the right.
 	/// </summary>
 	static void BuildVaronGregory()
 	{
@@ -65,7 +66,13 @@ public static partial class Scenes
 		hp.MaxHp = 6;
 		hp.XpAmount = 60;
 		hp.BoomSound = hp.AuxSound = Silence;
-		Obj("Baron Fight Manager").AddComponent<VonGregFightManager>();
+		// beaten, he hands on to his knight of pieces; the way back to the castle
+		GregTiles();
+		var fight = Obj("Baron Fight Manager").AddComponent<VonGregFightManager>();
+		fight.Gregory = go;
+		fight.GrandGreg = GrandGregKnight();
+		fight.GrandGreg.SetActive(false);
+		BossDoor("Castle Door", new Vector3(8, 1, 0), Play);
 
 		spawner.SpawnPosition6 = new Vector3(-6, 1, 0);
 	}

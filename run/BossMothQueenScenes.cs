@@ -5,6 +5,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const string MothQueen = "Moth Queen Fight";
+	const int PlatsLayer = 12;
 
 	/// <summary>The fight's phase and the queen's HP, once the intro has handed over.</summary>
 	static string MothQueenWatch()
@@ -45,6 +46,7 @@ public static partial class Scenes
 		// the queen: a box that lands on the floor, the boss's HP (take-off 6 s after the last touch, a stomp takes 3)
 		GameObject queen = Obj("Moth Queen", "Untagged", new Vector3(0, 4, 0));
 		queen.SetActive(false);
+		queen.layer = EnemyLayer;
 		var body = queen.AddComponent<Rigidbody>();
 		body.useGravity = false;
 		body.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
@@ -124,7 +126,9 @@ public static partial class Scenes
 		manager.GoMarker = Obj("Go Marker", null, new Vector3(0, 0.05f, 0));
 		manager.GoMarker.SetActive(false);
 		manager.Plats = new[] { Obj("Left Plat", null, new Vector3(-7, 2, 0)), Obj("Right Plat", null, new Vector3(7, 2, 0)) };
-		foreach (GameObject plat in manager.Plats) Box(plat, new Vector3(2, 0.3f, 2), false);
+		foreach (GameObject plat in manager.Plats) Box(plat, new Vector3(2, 0.3f, 2), false).gameObject.layer = PlatsLayer;
+		// the queen's body does not rest on the platforms (the layer matrix)
+		Host.IgnoreLayerCollision(EnemyLayer, PlatsLayer);
 		manager.FuzzyManager = larvae;
 		manager.LandingFab = Puff("Landing Dust");
 		manager.LarvieShots = Host.MakePrefab(shot).transform;

@@ -66,6 +66,27 @@ public class J28GrayKidTests : EngineTest
 	}
 
 	[Fact]
+	public void BeatenHeTalksAndTheEndOfTheTalkGivesThePlayerBack()
+	{
+		Explore_Movement player = Arrive();
+		var talk = GameObject.Find("Gray Kid Dialog").GetComponent<DialogScript>();
+
+		// the sword's last hit
+		Kid.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
+		StepUntil(() => talk.enabled, 1);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, player.Over_State);
+		for (int press = 0; press < 10 && talk.enabled; press++)
+		{
+			Host.Press("joystick button 0");
+			Host.StepSeconds(0.5f);
+		}
+
+		Assert.False(talk.enabled);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void APlayerWhoNeverSwingsIsWornDownToGameOver()
 	{
 		Explore_Movement player = Arrive();

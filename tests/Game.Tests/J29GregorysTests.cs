@@ -47,7 +47,37 @@ public class J29GregorysTests : EngineTest
 		Assert.Equal(Baron.Tired, baron.CurrGregState);
 		Assert.True(hp.CurrentHp < 0);
 		Assert.True(life.CurrentHealth < 99);
-		Assert.Equal(Explore_Movement.Player_States.Interacting, player.Over_State);
+		// the fight goes on into his knight of pieces
+		Host.Step();
+		Assert.NotNull(GameObject.Find("Super Gregory Manager"));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheBeatenBaronHandsOnToHisKnightOfPiecesWhoseEndFreesThePlayerWithTheirXp()
+	{
+		Explore_Movement player = Arrive(Scenes.VaronGregory);
+		var baron = GameObject.Find("Varon Von Gregory").GetComponent<ZombGregFightScript>();
+		Assert.Null(GameObject.Find("Super Gregory Manager"));
+
+		// the sword's last hit takes him below 0
+		baron.GetComponent<BossHealthPointsScript>().CurrentHp = -1;
+		Host.Step(2);
+		Assert.Equal(Baron.Tired, baron.CurrGregState);
+		var greg = GameObject.Find("Super Gregory Manager").GetComponent<GrandGregFightScript>();
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
+		// the knight's pieces beaten one by one
+		foreach (GameObject piece in Pieces(greg))
+		{
+			StepUntil(() => greg.CurrState == GrandGregFightScript.ManagerStates.Attacking, 10);
+			piece.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
+			Host.StepSeconds(2);
+		}
+
+		Assert.Equal(GrandGregFightScript.ManagerStates.Defeated, greg.CurrState);
+		Assert.Equal(5 * 20, player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -242,6 +272,30 @@ public class J29GregorysTests : EngineTest
 		var script = ghost.GetComponent<GhostGregFightScript>();
 		StepUntil(() => !script.enabled, 0.1f);
 		StepUntil(() => ghost == null, 3);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheGhostsDeathHandsOnToHisKnightOfPiecesAndLetsThePlayerGo()
+	{
+		Explore_Movement player = Arrive(Scenes.GhostGreg);
+		GameObject ghost = GameObject.Find("Ghost Von Gregory");
+		var life = player.GetComponent<PlayerHeatlhScript>();
+		life.MaxHealth = life.CurrentHealth = 99;
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => player.transform.position.x > 8, 10);
+		Host.SetAxis("X axis", 0);
+		Host.Press("joystick button 4");
+		Host.StepSeconds(0.5f);
+		FightGhost(player, ghost, () => player.Over_State == Explore_Movement.Player_States.Fighting, 60);
+
+		// the sword's last hit
+		ghost.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
+		StepUntil(() => ghost == null, 3);
+		Host.Step();
+
+		Assert.NotNull(GameObject.Find("Super Gregory Manager"));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
 		Assert.Empty(Host.Exceptions);
 	}
 
