@@ -236,7 +236,7 @@ public static partial class Scenes
 		tk2dSpriteAnimation darkClips = Library(waiting.Anims.Select(a => a.Text), tk2dSpriteAnimationClip.WrapMode.Loop);
 		darkClips.clips[1].wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
 		Animated(dark, darkClips);
-		waiting.BombsScrs = new[] { 8f, 15f }.Select(x =>
+		waiting.BombsScrs = new[] { 8f, 10f }.Select(x =>
 		{
 			GameObject bomb = Obj("Bomb " + x, null, new Vector3(x, 0.5f, 0));
 			Box(bomb, new Vector3(1, 1, 2), true);
