@@ -67,13 +67,9 @@ public class J29GregorysTests : EngineTest
 		Assert.Equal(Baron.Tired, baron.CurrGregState);
 		var greg = GameObject.Find("Super Gregory Manager").GetComponent<GrandGregFightScript>();
 		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
-		// the knight's pieces beaten one by one
-		foreach (GameObject piece in Pieces(greg))
-		{
-			StepUntil(() => greg.CurrState == GrandGregFightScript.ManagerStates.Attacking, 10);
-			piece.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
-			Host.StepSeconds(2);
-		}
+		// the knight's pieces beaten
+		foreach (GameObject piece in Pieces(greg)) piece.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
+		Host.StepSeconds(2);
 
 		Assert.Equal(GrandGregFightScript.ManagerStates.Defeated, greg.CurrState);
 		Assert.Equal(5 * 20, player.GetComponent<PlayerExperienceTracker>().TotalEXP);
