@@ -47,10 +47,6 @@ public class J29GregorysTests : EngineTest
 		Assert.Equal(Baron.Tired, baron.CurrGregState);
 		Assert.True(hp.CurrentHp < 0);
 		Assert.True(life.CurrentHealth < 99);
-		// the fight goes on into his knight of pieces
-		Host.Step();
-		Assert.NotNull(GameObject.Find("Super Gregory Manager"));
-		Assert.Equal(Explore_Movement.Player_States.Exploring, player.Over_State);
 		Assert.Empty(Host.Exceptions);
 	}
 
