@@ -10,8 +10,11 @@ public static partial class Scenes
 	/// <summary>J23: the factory's robot enemies (ItormonHelperScr), named after the job.</summary>
 	public const string FactoryEnemiesRoom = "Enemies Room Factory";
 
-	/// <summary>The pref the Poladroid's ItormonHelperScr sets when it is beaten and reads on arrival.</summary>
-	public const string PoladroidPref = "Poladroid1Defeated";
+	/// <summary>
+	/// The pref the Poladroid's ItormonHelperScr sets when it is beaten and reads on arrival: the first of the six
+	/// DefeatedSidePoladroid prefs the game's achievement check reads.
+	/// </summary>
+	public const string PoladroidPref = "DefeatedSidePoladroid1";
 
 	/// <summary>The types of the second room that run the shared roam, chase and attack cycle, left to right.</summary>
 	public static readonly EnemyHealthPointsScript.TypesOfEnemies[] Roster2 =
@@ -53,9 +56,9 @@ public static partial class Scenes
 
 	/// <summary>
 	/// J23, walking right from x = -28 (the floor's left end is -30): a Monkan, a BeeBoop, a Party Ghost and a
-	/// Volcanoid 7 apart, chasing as the first room's; the Monkan throws a banana from its left hand, the Volcanoid runs
-	/// out of stamina after one attack and lies worn out (SecondaryIdle), the one state in which strikes reach it. The
-	/// scene's beat track (tag "BeatBox") is what the player's strike reads against it.
+	/// Volcanoid 7 apart, chasing as the first room's; the Monkan throws a banana from its raised left hand (above both
+	/// bodies), the Volcanoid runs out of stamina after one attack and lies worn out (SecondaryIdle), the one state in
+	/// which strikes reach it. The scene's beat track (tag "BeatBox") is what the player's strike reads against it.
 	/// </summary>
 	static void BuildEnemiesRoom2()
 	{
@@ -65,7 +68,7 @@ public static partial class Scenes
 		beat.AddComponent<SpectrumDetektor>();
 		for (int i = 0; i < Roster2.Length; i++) Chaser(Roster2[i], Roster2[i].ToString(), -22 + 7 * i);
 		GameObject.Find("Volcanoid").GetComponent<EnemyHealthPointsScript>().MaxStamina = 1;
-		Throws(GameObject.Find("Monkan").GetComponent<EnemyHealthPointsScript>(), Banana(), new Vector3(-0.45f, 0.3f, 0));
+		Throws(GameObject.Find("Monkan").GetComponent<EnemyHealthPointsScript>(), Banana(), new Vector3(-0.3f, 0.7f, 0));
 	}
 
 	/// <summary>
@@ -79,7 +82,7 @@ public static partial class Scenes
 		itzy.GetComponent<Rigidbody>().useGravity = false;
 		itzy.HeighDiff = 0.5f;
 		itzy.ChaseSpeed = 0.5f;
-		Throws(itzy, Spit(), Vector3.zero);
+		Throws(itzy, Spit(), FrontThrow);
 
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Front Aminowana", -4);
 		Chaser(EnemyHealthPointsScript.TypesOfEnemies.Aminowanas, "Back Aminowana", -5);
@@ -131,6 +134,8 @@ public static partial class Scenes
 			fan.Curver = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
 			fan.FanSide = side;
 		}
+		// the broken robot's talk (ItormonHelperScr copies the DialogScript's entries)
+		go.GetComponent<DialogScript>().Dialogs.Add(new DialogBuilder { Name = "Poladroid", Line1 = "Bzzt... no more bombs... for now." });
 		var robot = go.AddComponent<ItormonHelperScr>();
 		robot.EnemType = ItormonHelperScr.FactoryEnemies.Poladroid;
 		robot.DefeatedPref = PoladroidPref;
@@ -203,6 +208,12 @@ public static partial class Scenes
 		count.AddComponent<PolaBombNumberScr>().BombScr = bomb;
 		return go;
 	}
+
+	/// <summary>
+	/// A throw from the foe's front, just outside its body (radius 0.3, and a projectile's 0.1): in the player's body at
+	/// fight distance, so a projectile countered there meets the thrower on its way back.
+	/// </summary>
+	static readonly Vector3 FrontThrow = new Vector3(-0.45f, 0, 0);
 
 	/// <summary>Gives a foe its projectile, thrown at its attack frame from its BlowParticles, a point at the given place on it.</summary>
 	static void Throws(EnemyHealthPointsScript foe, GameObject projectile, Vector3 from)

@@ -280,6 +280,6 @@ public static partial class Scenes
 			foe.ChaseSpeed = 1.5f;
 			foe.RowDistance = 2;
 		}
-		Throws(GameObject.Find("AntRovers").GetComponent<EnemyHealthPointsScript>(), Rock(), Vector3.zero);
+		Throws(GameObject.Find("AntRovers").GetComponent<EnemyHealthPointsScript>(), Rock(), FrontThrow);
 	}
 }

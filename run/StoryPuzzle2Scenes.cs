@@ -279,8 +279,8 @@ public static partial class Scenes
 	/// The tree switches: three at x = 4, 8 and 12, each a trigger that sets its pref (TreeSwitch1..3) as the player
 	/// passes; with all three on, TreeSwitchesEventManagerScr stops the player for its talk and keeps it done
 	/// (TreeSwitchesDone). Only then does the lever at x = -6 (TreeBigElevatorStarterScr) take a press: the big elevator
-	/// under it, flush with the floor, rises with the player until TreeBigElevatorStopperScr locks it at y 5, the player
-	/// still Interacting (nothing in the lever's or the stopper's code hands the player back).
+	/// under it, flush with the floor, rises with the player until TreeBigElevatorStopperScr locks it at y 5, where the
+	/// player is taken out to the tree's top ("Forest Scene 9"), as the game's other rides end in a scene change.
 	/// </summary>
 	static void BuildTreeSwitches()
 	{
@@ -312,5 +312,10 @@ public static partial class Scenes
 		var stopper = Obj("Elevator Stopper").AddComponent<TreeBigElevatorStopperScr>();
 		stopper.BigElevatorObjt = elevator.gameObject;
 		stopper.TopY = 5;
+		// the ride's top (its foot just under the player's head on the stopped elevator) leads out to the tree's top, whose
+		// arrival gives the player back
+		GameObject top = Obj("Elevator Top", null, new Vector3(-6, 6.6f, 0));
+		Box(top, new Vector3(3, 1, 4), true);
+		top.AddComponent<BoxSceneSwitcher>().NextScene = Forest9;
 	}
 }

@@ -4,8 +4,9 @@ using UnityEngine;
 /// Pooled stone of the player's sling (Explore_Movement.SlingStoneThrowM spawns it at the sling). It flies level at
 /// Speed toward the enemy the throw faces, as big as the pellet size upgrades bought make it (Sizes, by the number of
 /// SlingshotSizeUpgrade1-3 owned). An enemy it meets takes the player's power through the player's projectile hit
-/// (the sling's particles), an enemy's shield through ShieldHittingMethod; El Duro's eye makes El Duro fall and
-/// Volcarilla's rear makes it turn. A Masked Kid ducking under it lets it pass. A hit sends it back to the pool.
+/// (the sling's particles; El Duro only while he lies tired), an enemy's shield through ShieldHittingMethod; El Duro's
+/// eye makes El Duro fall and Volcarilla's rear makes it turn. A Masked Kid ducking under it lets it pass. A hit sends
+/// it back to the pool.
 /// </summary>
 public class SlingStoneScr : MonoBehaviour {
 	public float Speed;
@@ -44,7 +45,12 @@ public class SlingStoneScr : MonoBehaviour {
 				if (EnemScr.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.MaskedKid && EnemScr.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondaryIdle) {
 					return;
 				}
-				Explorer.DeflectedProjectileDamagerM(CollDetekt.gameObject, Explorer.PlayerPower, transform.position);
+				// As the sword, it hurts El Duro only while he lies tired (SecondaryIdle) and sparks off him otherwise.
+				if (EnemScr.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.ElDuro && EnemScr.CurrCombatState != EnemyHealthPointsScript.CombatStates.SecondaryIdle) {
+					Explorer.SparksHitsMethod(CollDetekt.gameObject, Explorer.CharacterSounds[6].Clip);
+				} else {
+					Explorer.DeflectedProjectileDamagerM(CollDetekt.gameObject, Explorer.PlayerPower, transform.position);
+				}
 			}
 			ObjectPool.Recycle(this);
 		} else if (CollDetekt.gameObject.tag == "Shield") {

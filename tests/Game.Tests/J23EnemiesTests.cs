@@ -138,8 +138,10 @@ public class J23EnemiesTests : EngineTest
 	public void TheMonkanThrowsItsBananaAtItsAttackFrameAndTheBananaKnocksThePlayerDown()
 	{
 		EnemyHealthPointsScript monkan = Enter(Scenes.EnemiesRoom2, "Monkan");
-		IntoReach(monkan);
-		StepUntil(() => monkan.InCombat, 3);
+		// walking on into it as it comes
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => monkan.InCombat, 5);
+		Host.SetAxis("X axis", 0);
 		int health = Moves.Lifer.CurrentHealth;
 		StepUntil(() => Object.FindObjectOfType<MonkanProjectileScr>() != null, 5);
 		Assert.Equal(health, Moves.Lifer.CurrentHealth);
@@ -147,6 +149,30 @@ public class J23EnemiesTests : EngineTest
 		Assert.Equal(health - 2, Moves.Lifer.CurrentHealth);
 		Assert.Equal(Explore_Movement.OtherCombatStates.Fallen, Moves.CurrOtherCombatState);
 		Assert.Equal(1, ObjectPool.Count(monkan.ProjectilePrefab));
+		// the next, from the pool, lands as well
+		StepUntil(() => Object.FindObjectOfType<MonkanProjectileScr>() != null, 5);
+		StepUntil(() => Object.FindObjectOfType<MonkanProjectileScr>() == null, 2);
+		Assert.Equal(health - 4, Moves.Lifer.CurrentHealth);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData("Enemies Room 3", "ItzySpider")]
+	[InlineData("Enemies Room", "AntRovers")]
+	public void ASpitOrRockCounteredByTheShieldHurtsItsThrower(string scene, string name)
+	{
+		Moves = EnterByFightRoom(scene, 40);
+		var foe = GameObject.Find(name).GetComponent<EnemyHealthPointsScript>();
+		// the foes before it kept out of the way
+		foreach (var other in Object.FindObjectsOfType<EnemyHealthPointsScript>()) other.gameObject.SetActive(other == foe);
+		Host.SetAxis("X axis", 1);
+		StepUntil(() => foe.InCombat, 10);
+		Host.SetAxis("X axis", 0);
+		// the shield raised as the throw begins
+		StepUntil(() => foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.Attacking, 5);
+		Host.Press("RT axis");
+		StepUntil(() => foe.HP < 4, 2);
+		Assert.Equal(40, Moves.Lifer.CurrentHealth);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -159,10 +159,18 @@ public class J34ElDuroTests : EngineTest
 	public void ASlingStoneInElDurosOpenEyeFellsItAndInVolcarillasRearTurnsIt()
 	{
 		FightIn(Scenes.ElDuroFight, "El Duro");
+		// on his shut eye's side the stone sparks off him, as the sword does
+		Host.Press("joystick button 3");
+		Host.StepSeconds(1);
+		Assert.Equal(7, Foe.HP);
 		StepUntil(() => Eye.enabled, 6);
 		Host.Press("joystick button 3");
 		StepUntil(() => Foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.SecondaryIdle, 2);
 		Assert.Equal(7, Foe.HP);
+		// lying tired, he is hurt
+		StepUntil(() => Moves.Fight_States == Explore_Movement.Fighting_States.Selecting && Moves.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded, 5);
+		Host.Press("joystick button 3");
+		StepUntil(() => Foe.HP < 7, 2);
 
 		FightIn(Scenes.VolcarillaFight, "Volcarilla");
 		Collider rear = GameObject.Find("Volcarilla Rear").GetComponent<Collider>();

@@ -421,6 +421,8 @@ public class J39PuzzleRoomsTests : EngineTest
 		Assert.Equal(5f, elevator.transform.position.y, 0);
 		Assert.True(Player.transform.position.y > 5);
 		Assert.False(Object.FindObjectOfType<TreeBigElevatorStopperScr>());
+		// the ride's top leads out to the tree's top, which gives the player back
+		StepUntil(() => Application.loadedLevelName == Scenes.Forest9 && Moves.Over_State == Explore_Movement.Player_States.Exploring, 3);
 		Assert.Empty(Host.Exceptions);
 	}
 }
