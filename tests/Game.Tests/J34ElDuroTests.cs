@@ -159,7 +159,7 @@ public class J34ElDuroTests : EngineTest
 	public void ASlingStoneInElDurosOpenEyeFellsItAndInVolcarillasRearTurnsIt()
 	{
 		FightIn(Scenes.ElDuroFight, "El Duro");
-		// on his shut eye's side the stone sparks off him, as the sword does
+		// while his eye is shut the stone sparks off him, as the sword does
 		Host.Press("joystick button 3");
 		Host.StepSeconds(1);
 		Assert.Equal(7, Foe.HP);
