@@ -157,12 +157,18 @@ public class AngryMobManager : MonoBehaviour {
 				}
 			}
 		} else {
-			// Once picked, the player is pinned to the lift point every frame and kept flipped.
+			// Already picked while the mob walked up: the player is pinned to the lift point and
+			// flipped, and the second dialogue starts as above.
 			Amminator.Play ("Planting");
 			if (PlayerS.GetComponent<tk2dSprite> ().FlipX == false) {
 				PlayerS.GetComponent<tk2dSprite> ().FlipX = true;
 			}
 			PlayerS.transform.position = PosHolder;
+			Dialogger.Dialogs = Dialogs [1].Dialogs;
+			Dialogger.enabled = true;
+            MakeMobsAnim(IslandPortalMobScr.MoveStates.Idle);
+            MakeMobsLookAt(IslandPortalMobScr.Directions.LookingAtLeft);
+			CurrState = StatesKidn.Leaving;
 		}
 	}
 
