@@ -81,6 +81,7 @@ public class AnimExplosionOnEnable : MonoBehaviour {
 				PlayerStater.Fight_States = Explore_Movement.Fighting_States.Hurting;
 				PlayerStater.CurrBattleState = Explore_Movement.PlayerBattleStates.Damaged;
 			}
+			RestoredPlayer = true;
 		} else if (Tosses) {
 			Player.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Tossed;
 			Player.GetComponent<Rigidbody>().AddForce(PushVector * PushForce, ForceMode.Impulse);
