@@ -49,8 +49,8 @@ public class Area3dRelativeVolScr : MonoBehaviour {
 		UberM();
 	}
 	void UberM(){
-		// StateSetterM runs first and replaces CurrState once the player is found.
-		StateSetterM();
+		// Once a MusicBox is found, StateSetterM runs first and replaces CurrState once the player is found.
+		if (CurrState != Staters.FailCatching) StateSetterM();
 		switch (TyperOf){
 		case Typers.MusicMaker:
 			switch(CurrState){
