@@ -85,4 +85,16 @@ public class J20CameraTests : EngineTest
 		Assert.Equal(-12, Follow.MaxX);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void TheLowCeilingEnteredAtItsOwnZoomLeavesThatZoomOnLeaving()
+	{
+		Explore_Movement moves = J18MrHandyTests.Arrive(Scenes.CameraRoom);
+		Host.StepSeconds(0.5f);
+		Follow.Explore_Distance = 3;
+		WalkTo(moves, 5);
+		WalkTo(moves, 9.5f);
+		Assert.Equal(3, Follow.Explore_Distance);
+		Assert.Empty(Host.Exceptions);
+	}
 }
