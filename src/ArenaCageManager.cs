@@ -95,9 +95,9 @@ public class ArenaCageManager : MonoBehaviour {
 
 	void PreCountingM(){
 
-		// Both checks run each frame. Counting can begin before the dialog ends, because CountingM
-		// waits for it anyway.
-		if (!OtherToCheck.activeInHierarchy) {
+		// Both checks run each frame. Counting begins only once the FacePlanting switch below has
+		// run.
+		if (!OtherToCheck.activeInHierarchy && Setted) {
 			CurrState = ScriptStates.Counting;
 		}
 
