@@ -13,6 +13,7 @@ public class BeltsArrowScr : MonoBehaviour
     public float TurnTime;
     float StartTime;
     float MaxTime;
+    bool Turning;
 	// Use this for initialization
 	void Start ()
     {
@@ -32,10 +33,13 @@ public class BeltsArrowScr : MonoBehaviour
             StartTime = Time.time;
             MaxTime = StartTime + TurnTime;
             CompareSpeed = BeltScr.MoveSpeed;
+            Turning = true;
         }
-        else if (MaxTime > Time.time)
+        else if (Turning)
         {
-            float Lcl = Mathf.InverseLerp(StartTime, MaxTime, Time.time);
+            float Lcl = MaxTime > Time.time ? Mathf.InverseLerp(StartTime, MaxTime, Time.time) : 1f;
+            if (Lcl >= 1f)
+                Turning = false;
             // Zero speed counts as negative, turning the arrow to 180 with the negative colour.
             if (CompareSpeed > 0)
             {
