@@ -34,6 +34,7 @@ public class ButtonsSequenceManager : MonoBehaviour
         public PlayerStates PrePlayerState = PlayerStates.Tricking; //Initializes the initial state for the player to tricking but through code.
         public float CountingTime = 2.6f;
         public Directions Going;    //Initializies the direction the minigame is going towards (right or left), or if idle in case of when 10 consecutive hits happen to the right or left buttons.
+        Directions StartGoing;  //The direction set before the first play, restored on every enable.
 
         public List<ScoresBuilder> Scorers = new List<ScoresBuilder> ();    //This is the list that stores all of the property scorers at play for this minigame.
 
@@ -136,6 +137,7 @@ public class ButtonsSequenceManager : MonoBehaviour
             {
                 ContinueSpritter = ContinueObjt.GetComponent<tk2dSprite>(); //Set the spritter of the continue sprite.
                 CameraMan =  GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow> ();    //Set the Character_Follow component.
+                StartGoing = Going; //Store the starting direction.
             }
 
             ContinueObjt.SetActive (false); //Dactivate the continue object.
@@ -152,6 +154,12 @@ public class ButtonsSequenceManager : MonoBehaviour
 
 
             BeatAction = false; //Set the boolean to false.
+
+            Going = StartGoing; //Restore the starting direction.
+            SongBeats = 0;  //Reset the song beats.
+            AccumulatedBeats = 0;   //Reset the accumulated beats.
+            HitAmount = 0;  //Reset the hit amount.
+            AccumulatedTricks = 0;  //Reset the accumulated tricks.
 
             Setted = false; //Set the boolean to false.
             ValuesSet = false;  //Set the boolean to false.
