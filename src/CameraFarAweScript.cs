@@ -33,6 +33,7 @@ public class CameraFarAweScript : MonoBehaviour
         // The normal zoom is read once at start, so later outside changes to it are overwritten on
         // leaving the zone.
         NormalDist = CameraMan.Explore_Distance;
+        NormalSpeed = CameraMan.ZoomSpeed;
     }
 
     // Update is called once per frame
@@ -52,7 +53,8 @@ public class CameraFarAweScript : MonoBehaviour
                     {
                         // The zoom speed is swapped for TempSpeed only during the change and
                         // restored after WaitTime by the coroutine.
-                        NormalSpeed = CameraMan.ZoomSpeed;
+                        if (CameraMan.ZoomSpeed != TempSpeed)
+                            NormalSpeed = CameraMan.ZoomSpeed;
                         CameraMan.ZoomSpeed = TempSpeed;
                         StartCoroutine(WaitToNormalizeSpeed());
                         CameraMan.Explore_Distance = InBetweenDist;
@@ -69,7 +71,8 @@ public class CameraFarAweScript : MonoBehaviour
                 {
                     if (CameraMan.Explore_Distance != NormalDist)
                     {
-                        NormalSpeed = CameraMan.ZoomSpeed;
+                        if (CameraMan.ZoomSpeed != TempSpeed)
+                            NormalSpeed = CameraMan.ZoomSpeed;
                         CameraMan.ZoomSpeed = TempSpeed;
                         StartCoroutine(WaitToNormalizeSpeed());
                         CameraMan.Explore_Distance = NormalDist;
@@ -84,7 +87,8 @@ public class CameraFarAweScript : MonoBehaviour
             {
                 if (CameraMan.Explore_Distance != NormalDist)
                 {
-                    NormalSpeed = CameraMan.ZoomSpeed;
+                    if (CameraMan.ZoomSpeed != TempSpeed)
+                        NormalSpeed = CameraMan.ZoomSpeed;
                     CameraMan.ZoomSpeed = TempSpeed;
                     StartCoroutine(WaitToNormalizeSpeed());
                     CameraMan.Explore_Distance = NormalDist;
