@@ -34,8 +34,8 @@ public class CameraFillColorChangerScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Alpha is also compared, yet steps always reset alpha to zero, so targets with high alpha
-        // are reached only through the other channels' rules.
+        // Alpha is also compared; steps carry the target's alpha over, so the other channels
+        // decide when the target is reached.
         if (CurrColor.r >= TargetColor.r - ColorOffset && CurrColor.r <= TargetColor.r + ColorOffset &&
             CurrColor.g >= TargetColor.g - ColorOffset && CurrColor.g <= TargetColor.g + ColorOffset &&
             CurrColor.b >= TargetColor.b - ColorOffset && CurrColor.b <= TargetColor.b + ColorOffset &&
@@ -84,7 +84,7 @@ public class CameraFillColorChangerScript : MonoBehaviour
                 CurrColor = new Color(CurrColor.r, CurrColor.g, CurrColor.b - ChangeSpeed);
             }
 
-            CurrColor.a = 0.0f;
+            CurrColor.a = TargetColor.a;
         }
         else if (temp2 == temp1)
         {
