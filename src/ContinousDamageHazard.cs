@@ -40,6 +40,7 @@ public class ContinousDamageHazard : MonoBehaviour {
 	void OnCollisionEnter(Collision Tracker){
 		if(Tracker.gameObject.tag == "Player"){
 			HealthToHit = Tracker.gameObject.GetComponent<PlayerHeatlhScript>();
+			StopAllCoroutines();
 			StartCoroutine(DamagePoints());
 		}
 	}
