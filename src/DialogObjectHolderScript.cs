@@ -389,9 +389,9 @@ public class TextDialogScriptableBuilder : ScriptableObject
         {
             ObtFrom = DialogActorLocalizationHolderListBuilder.ComesFrom.AngryMobManager;
             // This component exposes a single dialog rather than a list, so it is wrapped in
-            // ObtDialogs as a one-item list. Clear and Add act on whatever list ObtDialogs refers
-            // to at this point, which is the list assigned by the most recent branch that ran.
-            ObtDialogs.Clear();
+            // ObtDialogs as a one-item list. A new list is made here so the list assigned by an
+            // earlier branch is left as it was.
+            ObtDialogs = new List<DialogPrefChooserScript>();
             ObtDialogs.Add(BuildFromObjt.GetComponent<TimsReturningManagerScr>().AfterTimDialog);
             InstanceDialogs.Add(new DialogActorLocalizationHolderListBuilder(ObtFrom, ObtDialogs));
         }
