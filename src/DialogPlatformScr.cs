@@ -311,7 +311,7 @@ public class DialogPlatformScr : MonoBehaviour {
 			// Above 0.8 overlay alpha, the box's enable animation is started on both boxes unless
 			// it is already playing. This relies on DialogBoxObjt carrying PlayAnimOnEnableScr and
 			// tk2dSpriteAnimator.
-			if (WhiterSprite.color.a > 0.8f && DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay != string.Empty &&
+			if (WhiterSprite.color.a > 0.8f && DialogBoxObjt != null && DialogBoxObjt2 != null && DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay != string.Empty &&
 			    !(DialogBoxObjt.GetComponent<tk2dSpriteAnimator>().IsPlaying(DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay))) {
 				DialogBoxObjt2.GetComponent<tk2dSpriteAnimator>().Play(DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay);
 				DialogBoxObjt.GetComponent<tk2dSpriteAnimator>().Play(DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay);
