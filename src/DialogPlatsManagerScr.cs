@@ -196,6 +196,11 @@ public class DialogPlatsManagerScr : MonoBehaviour {
 			}
 		}
 		
+		for (int i = 0; i < Platters.Length; i++) {
+			if (Platters[i] == null) {
+				Yaar = false;
+			}
+		}
 		return Yaar;
 	}
 
