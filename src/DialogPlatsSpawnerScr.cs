@@ -101,8 +101,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                     DialogScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
                     // The material number is the count of active clones plus one, e.g. two active
                     // clones load "... Core Mat 3"; a missing asset loads null.
-                    PlatFab.GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM()+1).ToString());
-                    PlatFab.GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM()+1).ToString());
+                    SetFirstMatM(PlatFab.GetComponent<DialogPlatformScr>().CoreRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM()+1).ToString()));
+                    SetFirstMatM(PlatFab.GetComponent<DialogPlatformScr>().OutterRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM()+1).ToString()));
 
                     MakeTextsM(ref PlatFab.GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[Randingo]);
 
@@ -254,15 +254,13 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts active objects named as PlatFab clones; the scene is scanned twice into the list, so
-    /// each match counts twice.
+    /// Counts active objects named as PlatFab clones.
     /// </summary>
     int ActivePlatsCheckerM()
     {
         int RoundsActive = 0;
 
         List<GameObject> Poppers = new List<GameObject>();
-        AddObjtsToListM(ref Poppers, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
         AddObjtsToListM(ref Poppers, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
 
         if (Poppers.Count > 0)
@@ -280,6 +278,12 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
         }
 
         return RoundsActive;
+    }
+    private void SetFirstMatM(Renderer Rend, Material Mat)
+    {
+        Material[] Mats = Rend.sharedMaterials;
+        Mats[0] = Mat;
+        Rend.sharedMaterials = Mats;
     }
     void AddObjtsToListM(ref List<GameObject> Objts, GameObject[] Arrs)
     {
@@ -314,8 +318,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                     DialogScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
                     // Materials are numbered by list position, e.g. the first entry loads "... Mat
                     // 1".
-                    DisPlatters[i].GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i+1).ToString());
-                    DisPlatters[i].GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString());
+                    SetFirstMatM(DisPlatters[i].GetComponent<DialogPlatformScr>().CoreRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i+1).ToString()));
+                    SetFirstMatM(DisPlatters[i].GetComponent<DialogPlatformScr>().OutterRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString()));
 
                     MakeTextsM(ref DisPlatters[i].GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[Randingo]);
                 }
@@ -407,6 +411,7 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                             {
                                 PlatsManager.Platters[i] = Platters[NewAdd];
                                 PlatsManager.PlatScripters[i] = Platters[NewAdd].GetComponent<DialogPlatformScr>();
+                                Bisota = true;
                                 break;
                             }
                         }
@@ -583,8 +588,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                 {
                     DialogScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
                     DialogScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
-                    GrabPlat.GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM()+1).ToString());
-                    GrabPlat.GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM()+1).ToString());
+                    SetFirstMatM(GrabPlat.GetComponent<DialogPlatformScr>().CoreRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM()+1).ToString()));
+                    SetFirstMatM(GrabPlat.GetComponent<DialogPlatformScr>().OutterRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM()+1).ToString()));
 
                     MakeTextsM(ref GrabPlat.GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[Randingo]);
                 }
@@ -615,8 +620,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                     {
                         DialogScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
                         DialogScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[Randingo].Text;
-                        Platters[i].GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i+1).ToString());
-                        Platters[i].GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i+1).ToString());
+                        SetFirstMatM(Platters[i].GetComponent<DialogPlatformScr>().CoreRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i+1).ToString()));
+                        SetFirstMatM(Platters[i].GetComponent<DialogPlatformScr>().OutterRend, Resources.Load<Material>("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i+1).ToString()));
 
                         MakeTextsM(ref Platters[i].GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[Randingo]);
                     }

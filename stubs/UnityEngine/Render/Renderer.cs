@@ -17,8 +17,13 @@ namespace UnityEngine
 		/// <summary>Visible to a camera: the stand-in counts a renderer as seen while it is enabled on an active object.</summary>
 		public bool isVisible => enabled && gameObject.activeInHierarchy;
 
-		/// <summary>A copy of the material array; the materials in it are shared with other renderers.</summary>
-		public Material[] sharedMaterials => (Material[])m_Materials.Clone();
+		/// <summary>A copy of the material array; the materials in it are shared with other renderers. Setting it
+		/// replaces the array, and the renderer uses those shared materials again.</summary>
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); m_OwnMaterials = false; }
+		}
 
 		/// <summary>A copy of the array of this renderer's own materials (copied from the shared ones on first use).</summary>
 		public Material[] materials => (Material[])OwnMaterials().Clone();
