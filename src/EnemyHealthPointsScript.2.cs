@@ -359,7 +359,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             }
             else
             {
-                MaskedKidAscendSpeedM();
+                MaskedKidDescendSpeedM();
             }
             if (!EnemyAnimator.IsPlaying(Anims[12].Text) && !EnemyAnimator.IsPlaying(Anims[13].Text))
             {
