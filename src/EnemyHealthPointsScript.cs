@@ -927,7 +927,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			// running; the box collider is switched back on so the enemy can be engaged again.
 			if(Player.GetComponent<Explore_Movement>().Over_State!=Explore_Movement.Player_States.Fighting
 			   &&Player.GetComponent<Explore_Movement>().Over_State!=Explore_Movement.Player_States.Other
-			   &&InCombat && !GetComponent<DialogScript>().enabled)
+			   &&InCombat && (!GetComponent<DialogScript>() || !GetComponent<DialogScript>().enabled))
 			{
 				
 				if(!GetComponent<BoxCollider>().enabled)
