@@ -410,8 +410,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
     }
 
     /// <summary>
-    /// Held state, used only to pick pressed textures; PsController has no case, so it always reads
-    /// false there.
+    /// Held state, used only to pick pressed textures.
     /// </summary>
     private bool PressedCheckM()
     {
@@ -419,6 +418,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
         switch (Explorer.CurrentInput)
         {
             case Explore_Movement.InputType.PcController:
+            case Explore_Movement.InputType.PsController:
                 if (Input.GetButton("joystick button 3"))
                 {
                     PressedBool = true;
@@ -440,6 +440,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
         switch (Explorer.CurrentInput)
         {
             case Explore_Movement.InputType.PcController:
+            case Explore_Movement.InputType.PsController:
                 if (Input.GetButtonDown("joystick button 3"))
                 {
                     PressedBool = true;
@@ -461,6 +462,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
         switch (Explorer.CurrentInput)
         {
             case Explore_Movement.InputType.PcController:
+            case Explore_Movement.InputType.PsController:
                 if (Input.GetButtonUp("joystick button 3"))
                 {
                     PressedBool = true;
