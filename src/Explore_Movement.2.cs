@@ -870,7 +870,7 @@ public partial class Explore_Movement : MonoBehaviour {
 							GetComponent<PauseMenuScript>().enabled = false;
 							GetComponent<MenuBlackScreenScript>().enabled = false;
 						}
-						if(GetComponent<PauseMenuScript>().enabled == false && !PressedPause)
+						else if(GetComponent<PauseMenuScript>().enabled == false && !PressedPause)
 						{
 							if(Pause != null)
 							{
