@@ -223,7 +223,7 @@ public partial class Explore_Movement : MonoBehaviour
 					}
 					break;
 				case InputType.PcController:
-					if (Input.GetButtonUp("joystick button 6"))
+					if (Input.GetButtonUp("joystick button 6") || Input.GetButtonUp("joystick button 1"))
 					{
 						if (PressedInventory == true)
 						{

@@ -178,6 +178,23 @@ public class J14InventoryTests : EngineTest
 	}
 
 	[Fact]
+	public void OnAPadButtonOneClosesTheInventoryAndButtonSixOpensItAgainAtOnce()
+	{
+		Host.SetJoystickNames("MotioninJoy Virtual Game Controller", "Pad Two");
+		var bag = Arrive(Scenes.Inventory).GetComponent<PlayerInventory>();
+		Host.Press("joystick button 6");
+		Host.Step(3);
+		Assert.True(bag.DisplayInventory);
+		Host.Press("joystick button 1");
+		Host.Step(3);
+		Assert.False(bag.DisplayInventory);
+		Host.Press("joystick button 6");
+		Host.Step(3);
+		Assert.True(bag.DisplayInventory);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void TheInventoryOpensNeitherInTheIntroRoomsNorInTheAirAndEscapeClosesIt()
 	{
 		GameObject player = Arrive(Scenes.Inventory);
