@@ -464,7 +464,13 @@ public partial class Explore_Movement : MonoBehaviour
 			// plain amount.
 			int CoolerMan = 0;
 
-            if(UseBeat == true)
+            if(Attack_HUD_Select == Attack_HUD_Objects.NoAttack)
+            {
+                MissShowingM();
+                NoteSoundsResetter();
+            }
+
+            else if(UseBeat == true)
             {
                 if(BeatBox.Beated == false && NotesCounter < 10)
                 {
