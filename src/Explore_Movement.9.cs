@@ -414,9 +414,8 @@ public partial class Explore_Movement : MonoBehaviour {
                     {
                         if (!Animatrix.IsPlaying(Anims[0].Text))
                         {
-                            // Play() without a name resumes the current clip; it does not switch
-                            // to Anims[0] or Anims[1].
-                            Animatrix.Play();
+                            // Starts the idle clip that faces the enemy.
+                            Animatrix.Play(Anims[0].Text);
                         }
                         else
                         {
@@ -430,7 +429,7 @@ public partial class Explore_Movement : MonoBehaviour {
                     {
                         if (!Animatrix.IsPlaying(Anims[1].Text))
                         {
-                            Animatrix.Play();
+                            Animatrix.Play(Anims[1].Text);
                         }
                         else
                         {
