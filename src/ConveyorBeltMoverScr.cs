@@ -89,7 +89,7 @@ public class ConveyorBeltMoverScr : MonoBehaviour {
 			}
 		}
 		else if(PlayerHere == true && Platter.PlayerOnThis){
-			PlayerS.transform.Translate(Vector3.right * MoveSpeed * Time.deltaTime);
+			PlayerS.transform.Translate(Vector3.right * MoveSpeed * Time.deltaTime, Space.World);
 		}
 	}
 }

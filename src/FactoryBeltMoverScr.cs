@@ -30,11 +30,11 @@ public class FactoryBeltMoverScr : MonoBehaviour
                     // opposite way.
                     if (Detektor.gameObject.transform.position.y > transform.position.y)
                     {
-                        Detektor.gameObject.transform.Translate(Vector3.right * MoveSpeed * Time.deltaTime);
+                        Detektor.gameObject.transform.Translate(Vector3.right * MoveSpeed * Time.deltaTime, Space.World);
                     }
                     else
                     {
-                        Detektor.gameObject.transform.Translate(Vector3.right * -MoveSpeed * Time.deltaTime);
+                        Detektor.gameObject.transform.Translate(Vector3.right * -MoveSpeed * Time.deltaTime, Space.World);
                     }
                 }
             }
