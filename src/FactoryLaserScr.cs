@@ -164,7 +164,6 @@ public class FactoryLaserScr : MonoBehaviour {
     }
 
     void ImpactM() {
-        GetComponent<Collider>().enabled = false;
         Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject,ImpactSound);
         if (!HittedPlayer) {
             if (IgnoredCollisions.Length > 0) {
@@ -185,6 +184,8 @@ public class FactoryLaserScr : MonoBehaviour {
             GetComponent<Rigidbody>().drag = ImpactDrag;
             CurrState = LaserStates.Hitted;
         }
+        // A pass-through leaves the collider on; only a stopping impact turns it off.
+        GetComponent<Collider>().enabled = CurrState == LaserStates.Moving;
     }
 
     void MovingM() {
