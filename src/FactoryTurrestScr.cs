@@ -209,21 +209,18 @@ public class FactoryTurrestScr : MonoBehaviour
 
         float AngleInDegrees = (Mathf.Atan2(PlayerPos.y, PlayerPos.x) * 180 / Mathf.PI);
 
-        // Shifts the angle by 90 degrees so that straight down is 0; values at 180 or more are
-        // wrapped into the negative range.
+        // Shifts the angle by 90 degrees so that straight down is 0, takes the parent's z rotation
+        // off to bring it into the parent's frame, and wraps it into -180 to 180.
         AngleInDegrees += 90;
+        AngleInDegrees -= transform.parent.transform.rotation.eulerAngles.z;
 
         if (AngleInDegrees >= 180)
         {
             AngleInDegrees -= 360;
-
-            // The parent's z rotation is added on the wrapped branch and subtracted on the other
-            // to bring the angle into the parent's frame.
-            AngleInDegrees += transform.parent.transform.rotation.eulerAngles.z;
         }
-        else
+        else if (AngleInDegrees < -180)
         {
-            AngleInDegrees -= transform.parent.transform.rotation.eulerAngles.z;
+            AngleInDegrees += 360;
         }
 
 
@@ -281,7 +278,7 @@ public class FactoryTurrestScr : MonoBehaviour
     //This method shoots when the player is in the zone.
     void FiringM()
     {
-        if (Time.time >= MaxTime)
+        if (CurrTurretState == TurretStates.Firing && Time.time >= MaxTime)
         {
             // Shots are skipped while the player is not Exploring, for example during a cutscene
             // or console use, but the shot timer still resets.
