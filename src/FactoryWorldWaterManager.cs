@@ -465,8 +465,8 @@ public class FactoryWorldWaterManager : MonoBehaviour
         {
             LavaSetterM(1);
         }
-        // Here the player is left Interacting, while SetterWaiterR sets Exploring at this step.
-        if (Transporter) { Explorer.Over_State = Explore_Movement.Player_States.Interacting; }
+        // Here the player is returned to Exploring, as SetterWaiterR does at this step.
+        if (Transporter) { Explorer.Over_State = Explore_Movement.Player_States.Exploring; }
     }
     IEnumerator SetterWaiterR3(int Modder, bool Down, bool Transporter)
     {
@@ -501,7 +501,7 @@ public class FactoryWorldWaterManager : MonoBehaviour
         {
             LavaSetterM(1);
         }
-        if (Transporter) { Explorer.Over_State = Explore_Movement.Player_States.Interacting; }
+        if (Transporter) { Explorer.Over_State = Explore_Movement.Player_States.Exploring; }
     }
     private void LavaSetterM(int Val)
     {
