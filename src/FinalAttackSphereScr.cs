@@ -362,11 +362,12 @@ public class FinalAttackSphereScr : MonoBehaviour
     {
         if(Tir > MaxTimeHolder)
         {
-            // The hold sits at RecededSize; StartTimeHolder is kept as the start of receding, so
+            // The hold sits at RecededSize; StartTimeHolder is set to the start of the hold, so
             // the 40/70/90 percent flash points are measured from that start to the end of the
             // hold.
             TargetSizeHolder = RecededSize;
-            MaxTimeHolder = Tir + RecededTimeHold;
+            StartTimeHolder = Tir;
+            MaxTimeHolder = StartTimeHolder + RecededTimeHold;
             CurrState = Staters.ExplosionHolding;
         }
         else
