@@ -199,6 +199,7 @@ public class FinalGregPieceScr : MonoBehaviour
 		GetComponent<Collider>().enabled=true;
 		// Values[0] changes meaning here, from the prep deadline to the end of the backswing.
 		Values[0].ParamValue=Time.time+Values[12].ParamValue;
+		Hitted=false;
 		CurrState=Staters.Attacking;
 	}
 
