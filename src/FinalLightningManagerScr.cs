@@ -59,7 +59,10 @@ public class FinalLightningManagerScr : MonoBehaviour
 			{
 				for(int j=0; j<Lightts[i].Lightts.Count; j++)
 				{
-					Lightts[i].Lightts[j].Lightt.gameObject.SetActive(false);
+					if(Lightts[i].Lightts[j].Lightt!=null)
+					{
+						Lightts[i].Lightts[j].Lightt.gameObject.SetActive(false);
+					}
 				}
 			}
 
