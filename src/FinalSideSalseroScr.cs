@@ -196,9 +196,7 @@ public class FinalSideSalseroScr : MonoBehaviour
         // Climbs at Values[2] units per second until above Values[3], the top height.
         if(transform.position.y > Values[3].ParamValue)
         {
-            Minator.Play(Anims[1].Text);
-            Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject, Sounds[0].Clip);
-            CurrState = Staters.BlowPrepping;
+            CurrState = Staters.AttackHolding;
         }
         else
         {
