@@ -107,9 +107,7 @@ public class GlitchCutsceneCameraScr : MonoBehaviour {
 			break;
 
 		case LookingAtStates.Controlled:
-			// Free leaves TargetPos at zero, so the camera eases toward the world origin rather
-			// than staying put.
-			TargetPos=Vector3.zero;
+			TargetPos=this.transform.position;
 			switch (LookingDir){
 				case LookArDirs.Free:
 					break;
@@ -164,7 +162,7 @@ public class GlitchCutsceneCameraScr : MonoBehaviour {
 			break;
 
 		case LookingAtStates.Controlled:
-			TargetPos=Vector3.zero;
+			TargetPos=this.transform.position;
 			switch (LookingDir){
 			case LookArDirs.Free:
 				break;
