@@ -100,7 +100,7 @@ public class GranGregHead : MonoBehaviour
                             GetComponent<Rigidbody>().useGravity = false;
                             Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
                             Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[2].Clip);
-                            CurrAttaState = AttackStates.Landing;
+                            CurrState = GrandGregFightScript.PieceStates.Vulnerable;
                         }
                         break;
                     }
