@@ -59,7 +59,7 @@ public class GrassForceScr : MonoBehaviour
             }
             else if (this.transform.position.x > ReturnVector.x)
             {
-                GetComponent<Rigidbody>().AddForce((ReturnVector + this.transform.position).normalized * ReturnForce, ForceMode.Force);
+                GetComponent<Rigidbody>().AddForce((ReturnVector - this.transform.position).normalized * ReturnForce, ForceMode.Force);
             }
             // Euler z from 0 to 180 and from 180 to 360 are the two tilt directions, and each gets
             // its own torque.
