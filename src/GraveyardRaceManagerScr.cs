@@ -445,9 +445,9 @@ public class GraveyardRaceManagerScr : MonoBehaviour
         Values[2].ParamValue = Time.time;
         if (Values[2].ParamValue > Values[0].ParamValue)
         {
-            // When the leg index would pass Positions.Count the race ends with WonRace still
-            // false, which counts as a loss.
-            if (PooserCounter + 1 > Positions.Count)
+            // When the next leg index would reach Positions.Count - 1 the race ends with WonRace
+            // still false, which counts as a loss.
+            if (PooserCounter + 2 >= Positions.Count)
             {
                 EndTheRaceM();
             }

@@ -84,11 +84,11 @@ public class J36RaceTests : EngineTest
 	{
 		Enter();
 		Challenge();
-		// Blowie's 7 legs of 1.5 s, then the [10] + [11] seconds the race runs on
-		Host.StepSeconds(10.6f);
-		Assert.True(Race.RacerBlowie.transform.position.x < -19.9f);
+		// Blowie's 7 legs of 1.5 s; the race is lost as he reaches the goal
+		Host.StepSeconds(10.3f);
 		Assert.Equal(GraveyardRaceManagerScr.Staters.Running, Race.CurrState);
-		StepUntil(() => Race.CurrState == GraveyardRaceManagerScr.Staters.AwaitingToStopPlayer, 2.5f);
+		StepUntil(() => Race.CurrState == GraveyardRaceManagerScr.Staters.AwaitingToStopPlayer, 0.5f);
+		Assert.True(Race.RacerBlowie.transform.position.x < -19.9f);
 
 		StepUntil(() => Race.CurrState == GraveyardRaceManagerScr.Staters.AfterRaceTalking, 5);
 		Assert.False(GameObject.Find("Race Reward(Clone)"));
