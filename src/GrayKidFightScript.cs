@@ -231,7 +231,7 @@ public class GrayKidFightScript : MonoBehaviour {
                 {
                     MakeRenderT(false);
                     // Keeps bouncing while fewer than Floor(Values[17]) pogo thrusts have been
-                    // done. Once the count reaches Ceil(Values[17]) the run ends, counts as a
+                    // done. Once the count reaches Floor(Values[17]) the run ends, counts as a
                     // charge and hands back to Moving.
                     if (AttacksCounter < Mathf.FloorToInt(Values[17].ParamValue))
                     {
@@ -239,7 +239,7 @@ public class GrayKidFightScript : MonoBehaviour {
                         CurrMode = AttackModes.PogoJump;
                         Trackingtong.Testtem(this.GetComponent<AudioSource>(), AuClips[10].Clip);
                     }
-                    else if (AttacksCounter >= Mathf.CeilToInt(Values[17].ParamValue))
+                    else if (AttacksCounter >= Mathf.FloorToInt(Values[17].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         NumberOfCharges += 1;
@@ -405,7 +405,7 @@ public class GrayKidFightScript : MonoBehaviour {
                         CurrMode = AttackModes.PogoJump;
                         Trackingtong.Testtem(this.GetComponent<AudioSource>(), AuClips[10].Clip);
                     }
-                    else if (AttacksCounter >= Mathf.CeilToInt(Values[17].ParamValue))
+                    else if (AttacksCounter >= Mathf.FloorToInt(Values[17].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         NumberOfCharges += 1;
@@ -551,7 +551,7 @@ public class GrayKidFightScript : MonoBehaviour {
                         CurrMode = AttackModes.PogoJump;
                         Trackingtong.Testtem(this.GetComponent<AudioSource>(), AuClips[10].Clip);
                     }
-                    else if (AttacksCounter >= Mathf.CeilToInt(Values[17].ParamValue))
+                    else if (AttacksCounter >= Mathf.FloorToInt(Values[17].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         NumberOfCharges += 1;
@@ -664,7 +664,7 @@ public class GrayKidFightScript : MonoBehaviour {
                         CurrMode = AttackModes.PogoJump;
                         Trackingtong.Testtem(this.GetComponent<AudioSource>(), AuClips[10].Clip);
                     }
-                    else if (AttacksCounter >= Mathf.CeilToInt(Values[17].ParamValue))
+                    else if (AttacksCounter >= Mathf.FloorToInt(Values[17].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         NumberOfCharges += 1;
