@@ -1232,9 +1232,9 @@ public class ItemDatabase : MonoBehaviour
             }
         }
 
-        // This runs over Liners.Lines.Count, not ItemsCompendium.Count. If the holder had more
-        // entries than the catalogue, ItemsCompendium[i] would go out of range.
-        for (int i = 0; i < Liners.Lines.Count; i++)
+        // This runs over the shorter of Liners.Lines.Count and ItemsCompendium.Count. Holder
+        // entries past the end of the catalogue are left as they are.
+        for (int i = 0; i < Liners.Lines.Count && i < ItemsCompendium.Count; i++)
         {
             // The item label is copied only from index 3 on. Holder entries 0 to 2 keep whatever
             // label they already had.
