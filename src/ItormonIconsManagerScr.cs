@@ -759,9 +759,10 @@ public class ItormonIconsManagerScr : MonoBehaviour
                     }
                 }
                 MidBaseSelect = Selections[Creator];
+                MidStoredIndex = Creator;
 
                 Creator = Trackingtong.RandomizerMethod(Selections.Count, 0, Selections.Count * 2000, 0);
-                if (Creator == StoredIndex)
+                if (Creator == MidStoredIndex)
                 {
                     if (Creator == Selections.Count - 1)
                     {
