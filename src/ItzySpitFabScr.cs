@@ -258,7 +258,10 @@ public class ItzySpitFabScr : MonoBehaviour
                                 }
                                 break;
                         }
-                        KillTheProjectileM(true);
+                        if (GetComponent<Collider>().enabled)
+                        {
+                            KillTheProjectileM(true);
+                        }
                     }
                 }
             }
