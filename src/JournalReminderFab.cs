@@ -180,6 +180,8 @@ public class JournalReminderFab : MonoBehaviour {
        else
         {
             Explorer.GetComponent<PlayerInventory>().JournalLocked = false;
+            Colort.a = 0f;
+            CurrState = Staters.Finding;
             ObjectPool.Recycle(this.transform);
         }
     }
