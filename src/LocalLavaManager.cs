@@ -550,7 +550,7 @@ public class LocalLavaManager : MonoBehaviour
 
         if (Transportert)
         {
-            Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+            Explorer.Over_State = Explore_Movement.Player_States.Exploring;
         }
     }
     IEnumerator SetterWaiterR2(int Modder, bool Down, bool Transporter)
@@ -584,7 +584,7 @@ public class LocalLavaManager : MonoBehaviour
 
         if (Transporter)
         {
-            Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+            Explorer.Over_State = Explore_Movement.Player_States.Exploring;
         }
     }
 
