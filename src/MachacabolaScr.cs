@@ -160,7 +160,7 @@ public class MachacabolaScr : MonoBehaviour
                                 Pitfaller.UsePitfallScr();
                             }
                         }
-                        else if (HitPoint.x <= y + InsideSafingOffset && HitPoint.x >= x - InsideSafingOffset && HitPoint.y <= PistonPos.y + this.RightDustPos.y /2)
+                        if (HitPoint.x <= y + InsideSafingOffset && HitPoint.x >= x - InsideSafingOffset && HitPoint.y <= PistonPos.y + this.RightDustPos.y /2)
                         {
                             if(ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
@@ -189,7 +189,7 @@ public class MachacabolaScr : MonoBehaviour
                                 Pitfaller.UsePitfallScr();
                             }
                         }
-                        else if( HitPoint.x <= y && HitPoint.x >= x && HitPoint.y >= PistonPos.y + this.RightDustPos.y /2)
+                        if( HitPoint.x <= y && HitPoint.x >= x && HitPoint.y >= PistonPos.y + this.RightDustPos.y /2)
                         {
                             if (ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
@@ -223,7 +223,7 @@ public class MachacabolaScr : MonoBehaviour
                         {
                             Pitfaller.UsePitfallScr();
                         }
-                        else if (HitPoint.y <= Uy && HitPoint.y >= Ux && HitPoint.x >= PistonPos.x + this.RightDustPos.x / 2) //unica diferencia con el upper,
+                        else if (HitPoint.y <= Uy && HitPoint.y >= Ux && HitPoint.x <= PistonPos.x + this.RightDustPos.x / 2) //unica diferencia con el upper,
                         {
                             if (ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
@@ -284,7 +284,7 @@ public class MachacabolaScr : MonoBehaviour
                                    Pitfaller.UsePitfallScr();
                             }                         
                         }
-                        else if (HitPoint.x <= y && HitPoint.x >= x && HitPoint.y <= PistonPos.y + this.RightDustPos.y / 2)
+                        if (HitPoint.x <= y && HitPoint.x >= x && HitPoint.y <= PistonPos.y + this.RightDustPos.y / 2)
                         {
                             if (ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
@@ -310,7 +310,7 @@ public class MachacabolaScr : MonoBehaviour
 
                             }
                         }
-                        else if (HitPoint.x <= y && HitPoint.x >= x && HitPoint.y >= PistonPos.y + this.RightDustPos.y / 2)
+                        if (HitPoint.x <= y && HitPoint.x >= x && HitPoint.y >= PistonPos.y + this.RightDustPos.y / 2)
                         {
                             if (ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
@@ -340,7 +340,7 @@ public class MachacabolaScr : MonoBehaviour
                         {
                             Pitfaller.UsePitfallScr();
                         }
-                        else if (HitPoint.y <= Uy && HitPoint.y >= Ux && HitPoint.x >= PistonPos.x + this.RightDustPos.x / 2) //unica diferencia con el upper,
+                        else if (HitPoint.y <= Uy && HitPoint.y >= Ux && HitPoint.x <= PistonPos.x + this.RightDustPos.x / 2) //unica diferencia con el upper,
                         {
                             if (ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Airborne || ReferencePlayer.Exp_State == Explore_Movement.Exploring_States.Swinming)
                             {
