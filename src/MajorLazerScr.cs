@@ -102,18 +102,18 @@ public class MajorLazerScr : MonoBehaviour
         NormATan.Normalize();
 
 
-        // Adding 90 makes zero point down the turret's local up axis; values of 180 or more are
-        // wrapped into the negative range before the parent's rotation is removed.
+        // Adding 90 makes zero point down the turret's local up axis; once the parent's rotation is
+        // removed, the angle is wrapped into -180..180.
         float angl = Mathf.Atan2(NormATan.y, NormATan.x) * Mathf.Rad2Deg;
         angl += 90;
+        angl -= transform.parent.transform.rotation.eulerAngles.z;
         if (angl >= 180)
         {
             angl -= 360;
-            angl += transform.parent.transform.rotation.eulerAngles.z;
         }
-        else
+        else if (angl < -180)
         {
-            angl -= transform.parent.transform.rotation.eulerAngles.z;
+            angl += 360;
         }
 
         // Either ordering of MinAngle and MaxAngle is allowed in the inspector, so the clamp
