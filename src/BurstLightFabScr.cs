@@ -115,7 +115,7 @@ public class BurstLightFabScr : MonoBehaviour
                 {
                     Values[2].ParamValue = Time.time;
                     Values[1].ParamValue = Values[2].ParamValue;
-                    Values[0].ParamValue = Values[1].ParamValue + Minator.ClipTimeSeconds;
+                    Values[0].ParamValue = Values[1].ParamValue + Minator.CurrentClip.frames.Length / Minator.CurrentClip.fps;
                 }
                 else
                 {
@@ -127,7 +127,7 @@ public class BurstLightFabScr : MonoBehaviour
             {
                 Values[2].ParamValue = Time.time;
                 Values[1].ParamValue = Values[2].ParamValue;
-                Values[0].ParamValue = Values[1].ParamValue + Minator.ClipTimeSeconds;
+                Values[0].ParamValue = Values[1].ParamValue + Minator.CurrentClip.frames.Length / Minator.CurrentClip.fps;
             }
         }
         else if (Minator.IsPlaying(Explorer.Anims[80].Text) || Minator.IsPlaying(Explorer.Anims[81].Text))
@@ -157,7 +157,7 @@ public class BurstLightFabScr : MonoBehaviour
         {
             Values[2].ParamValue = Time.time;
             Values[1].ParamValue = Values[2].ParamValue;
-            Values[0].ParamValue = Values[1].ParamValue + Minator.ClipTimeSeconds;
+            Values[0].ParamValue = Values[1].ParamValue + Minator.CurrentClip.frames.Length / Minator.CurrentClip.fps;
             UnAnim = true;
             this.CurrState = Staters.Waning;
         }

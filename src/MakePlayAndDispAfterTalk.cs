@@ -166,7 +166,7 @@ public class MakePlayAndDispAfterTalk : MonoBehaviour
                             // The fade end is taken on the first frame the clip is playing, so the
                             // lights reach zero when the clip ends; for a 2 second clip they are
                             // at half after 1 second.
-                            FadeEndPoint = Time.time + TargetAnimator.ClipTimeSeconds;
+                            FadeEndPoint = Time.time + TargetAnimator.CurrentClip.frames.Length / TargetAnimator.CurrentClip.fps;
                             FadedIt = true;
                         }
                         if(Lightst.Length > 0 && !DidIt)
@@ -222,7 +222,7 @@ public class MakePlayAndDispAfterTalk : MonoBehaviour
 
                     if (!FadedIt)
                     {
-                        FadeEndPoint = Time.time + TargetAnimator.ClipTimeSeconds;
+                        FadeEndPoint = Time.time + TargetAnimator.CurrentClip.frames.Length / TargetAnimator.CurrentClip.fps;
                         FadedIt = true;
                     }
 
