@@ -10,7 +10,9 @@ public class MeshRenderOrderSetter : MonoBehaviour
     public int SortingOrder;
 	// Use this for initialization
 	void Start () {
-        GetComponent<Renderer>().sortingLayerID = SortingLayer.GetLayerValueFromID(SortingMask.value);
+        int layer = 0;
+        while (layer < 31 && (SortingMask.value & (1 << layer)) == 0) layer++;
+        GetComponent<Renderer>().sortingLayerID = SortingLayer.NameToID(LayerMask.LayerToName(layer));
         GetComponent<Renderer>().sortingOrder = SortingOrder;
         // The values only need setting once, so the component turns itself off afterwards.
         enabled = false;

@@ -62,5 +62,8 @@ namespace UnityEngine
 	{
 		/// <summary>The stand-in has a single sorting layer, value 0, whatever the id.</summary>
 		public static int GetLayerValueFromID(int id) => 0;
+
+		/// <summary>The id of the named sorting layer: the stand-in's single layer has id 0.</summary>
+		public static int NameToID(string name) => 0;
 	}
 }
