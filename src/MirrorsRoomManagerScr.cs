@@ -140,7 +140,12 @@ public class MirrorsRoomManagerScr : MonoBehaviour
                 // ends straight away.
                 if (NegaCheck)
                 {
-                    CurrState = Staters.DoneFading;
+                    if (CurrState != Staters.Done && CurrState != Staters.DoneFading)
+                    {
+                        NegaScrs[ActiveKidNumber].CanChase = false;
+                        NegaScrs[ActiveKidNumber].enabled = false;
+                        CurrState = Staters.DoneFading;
+                    }
                 }
                 else
                 {
