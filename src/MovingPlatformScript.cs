@@ -233,7 +233,7 @@ using UnityEngine.SceneManagement;
 			{
 				// Kinematic bodies ignore velocity, so they are moved by Translate, at 5.5% of the
 				// speed while the player is on.
-				if (GetComponent<Rigidbody> ().isKinematic == true)
+				if (Active && GetComponent<Rigidbody> ().isKinematic == true)
 				{
 					GetComponent<Rigidbody>().velocity=Vector3.zero;
 					transform.Translate (transform.up *(PlayerOn==true?0.055f:1)* MovementVector.y * Time.deltaTime);
@@ -815,7 +815,7 @@ using UnityEngine.SceneManagement;
 
 							if(Player.transform.position.x < transform.position.x)
 							{
-								Player.transform.position = new Vector3((transform.position.x -RelativePos), Player.transform.position.y,
+								Player.transform.position = new Vector3((transform.position.x +RelativePos), Player.transform.position.y,
 							                                                    Player.transform.position.z);
 							}
 							if(Player.transform.position.x > transform.position.x)
@@ -842,7 +842,7 @@ using UnityEngine.SceneManagement;
 						{
 							if(Player.transform.position.x <= transform.position.x)
 							{
-								Player.transform.position = new Vector3((transform.position.x -RelativePos), Player.transform.position.y,
+								Player.transform.position = new Vector3((transform.position.x +RelativePos), Player.transform.position.y,
 							                                                    Player.transform.position.z);
 							}
 							if(Player.transform.position.x > transform.position.x)
