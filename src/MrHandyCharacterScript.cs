@@ -459,7 +459,7 @@ public class MrHandyCharacterScript : MonoBehaviour {
                 {
                     // Far from the target the step is scaled by ChaseSpeed and a 0-1 factor, where
                     // the target sits between one and three times the distance.
-                    GetComponent<Rigidbody>().transform.Translate((Distan) * ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(Distan), Vector3.Magnitude(Distan) * 3.0f, Vector3.Magnitude(Distan - transform.position)) * Time.deltaTime);
+                    GetComponent<Rigidbody>().transform.Translate((Distan) * ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(Distan), Vector3.Magnitude(Distan) * 3.0f, Vector3.Magnitude(PlayerS.transform.position - transform.position)) * Time.deltaTime);
                 }
             }
         }
@@ -474,7 +474,7 @@ public class MrHandyCharacterScript : MonoBehaviour {
                 }
                 else
                 {
-                    GetComponent<Rigidbody>().transform.Translate((Distan) * ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(Distan), Vector3.Magnitude(Distan) * 3.0f, Vector3.Magnitude(Distan - transform.position) )* Time.deltaTime);
+                    GetComponent<Rigidbody>().transform.Translate((Distan) * ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(Distan), Vector3.Magnitude(Distan) * 3.0f, Vector3.Magnitude(PlayerS.transform.position - transform.position) )* Time.deltaTime);
                 }
             }
         }
