@@ -144,7 +144,7 @@ public class MrShadowManagerScr : MonoBehaviour
         // the same time.
         Tir = Time.time;
         // This runs before the mode switch, so a re-stalk after the first scare can override
-        // whatever mode was active, including Scaring.
+        // whatever mode was active, except PreScaring and Scaring.
         StillPlayerFindingM();
         switch (StalkMode)
         {
@@ -196,7 +196,8 @@ public class MrShadowManagerScr : MonoBehaviour
                 Values[21].ParamValue = PlayerS.transform.position.x;
                 Values[25].ParamValue = Tir + Random.Range(Values[23].ParamValue, Values[24].ParamValue);
             }
-            else if (Time.time > Values[25].ParamValue)
+            else if (Time.time > Values[25].ParamValue &&
+            StalkMode != StalkingModes.PreScaring && StalkMode != StalkingModes.Scaring)
             {
                 Values[25].ParamValue = Tir + Random.Range(Values[23].ParamValue, Values[24].ParamValue);
                 MakeSingleStalkM();
@@ -768,12 +769,17 @@ public class MrShadowManagerScr : MonoBehaviour
             TempPos = new Vector2(Obj.transform.position.x, Obj.transform.position.y);
             EndDist = Vector2.Distance(TempPos, TroublePos);
 
-            // Only pillars nearer than Values[14] to the player are kept; if none are, TurnOns is
-            // empty and TurnOns[0] below throws.
+            // Only pillars nearer than Values[14] to the player are kept; if none are, the full
+            // row plays instead.
             if (EndDist < BeginDist)
             {
                 FinalCentersArr.Add(Obj);
             }
+        }
+        if (FinalCentersArr.Count == 0)
+        {
+            MakeFullRowPillarsCheckerM();
+            return;
         }
 
         Values[0].ParamValue = Tir + Random.Range(Values[11].ParamValue, Values[12].ParamValue);
@@ -820,12 +826,17 @@ public class MrShadowManagerScr : MonoBehaviour
             TempPos = new Vector2(Obj.transform.position.x, Obj.transform.position.y);
             EndDist = Vector2.Distance(TempPos, TroublePos);
 
-            // Only centres nearer than Values[13] are kept, with the same empty-list risk as for
-            // the pillars.
+            // Only centres nearer than Values[13] are kept; if none are, the full row plays
+            // instead, as for the pillars.
             if (EndDist < BeginDist)
             {
                 FinalCentersArr.Add(Obj);
             }
+        }
+        if (FinalCentersArr.Count == 0)
+        {
+            MakeFullRowsCenterCheckerM();
+            return;
         }
 
         Values[0].ParamValue = Tir + Random.Range(Values[7].ParamValue, Values[8].ParamValue);
