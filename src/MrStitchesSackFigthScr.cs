@@ -1061,9 +1061,10 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 
 		if (!TackleContacted)
 		{
-			// Contact is when the right edge of the capsule passes the left edge of the player's
-			// collider. This test assumes the tackle moves right.
-			if (CapserColl.bounds.max.x <= PlayerS.GetComponent<Collider>().bounds.min.x)
+			// Contact is when the leading edge of the capsule reaches the near edge of the player's
+			// collider, on the side the boss faces, as TackleMoveM moves him.
+			if (!Spritter.FlipX ? CapserColl.bounds.max.x >= PlayerS.GetComponent<Collider>().bounds.min.x
+				: CapserColl.bounds.min.x <= PlayerS.GetComponent<Collider>().bounds.max.x)
 			{
 				// The player's block is checked once, at contact, and the result decides both the
 				// grind sounds now and whether damage is dealt at the end of the tackle.

@@ -291,4 +291,22 @@ public class J31MrStitchesTests : EngineTest
 		Assert.Equal(before - 1, health.CurrentHealth);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Theory]
+	[InlineData(false, 0f, 5f)]
+	[InlineData(true, 8f, 3f)]
+	public void HisTackleGrabsThePlayerOnlyWhenItReachesThem(bool toTheLeft, float from, float playerX)
+	{
+		Explore_Movement player = ArriveFinal();
+		var sack = FinalManager.MrStitches.GetComponent<MrStitchesSackFigthScr>();
+		Host.StepSeconds(0.5f);
+		player.transform.position = new Vector3(playerX, player.transform.position.y, player.transform.position.z);
+		sack.transform.position = new Vector3(from, sack.transform.position.y, sack.transform.position.z);
+		sack.GetComponent<tk2dSprite>().FlipX = toTheLeft;
+		sack.CurrState = MrStitchesSackFigthScr.Staters.Tackling;
+		Host.Step(3);
+		Assert.True(player.GetComponent<Renderer>().enabled);
+		StepUntil(() => !player.GetComponent<Renderer>().enabled, 5);
+		Assert.Empty(Host.Exceptions);
+	}
 }
