@@ -1041,8 +1041,6 @@ public class PauseMenuScript : MonoBehaviour {
 				
 				int CntNum = 0;
 				
-				Resolution CW = Screen.currentResolution;
-				
 				// Only one step is taken per stick push; LimitedStick stays true until the stick
 				// returns to the dead zone, so holding the stick does not repeat.
 				if (Input.GetAxis ("X axis") > 0.5f && LimitedStick == false) {
@@ -1081,90 +1079,15 @@ public class PauseMenuScript : MonoBehaviour {
 					
 					HeldRezzIndexer = Mathf.Clamp(HeldRezzIndexer, 0, Rez.Length-1);
 					
-					Resolution NewChange = Rez[HeldRezzIndexer];
-					
-					// Apply the stepped resolution in fullscreen; the checks that follow compare
-					// Screen.currentResolution against CW, the resolution captured before input,
-					// to see whether the change took effect.
+					// Apply the stepped resolution in fullscreen. Screen.SetResolution takes effect only
+					// at the end of the frame, so its result cannot be checked here.
 					Screen.SetResolution(
 						Rez[HeldRezzIndexer].width,
 						Rez[HeldRezzIndexer].height, true, 
 						Rez[HeldRezzIndexer].refreshRate);
 					
-					
-					
-					
-					// Each block runs only while the resolution still matches CW, so these form a
-					// chain of fallback calls with different fullscreen modes and refresh-rate
-					// arguments, tried in this order until one changes it.
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, Screen.fullScreen);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.ExclusiveFullScreen);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.FullScreenWindow);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.MaximizedWindow);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, Screen.fullScreen, NewChange.refreshRate);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.ExclusiveFullScreen, NewChange.refreshRate);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.FullScreenWindow, NewChange.refreshRate);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						// If every variant left the resolution unchanged, the index is stepped a
-						// second time in the same direction (CntNum is -1, 0 or +1) and clamped,
-						// so the next attempt targets the resolution one further along.
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.MaximizedWindow, NewChange.refreshRate);
-						
-						HeldRezzIndexer += CntNum;
-						
-						HeldRezzIndexer = Mathf.Clamp(HeldRezzIndexer, 0, Rez.Length-1);
-						
-					}
-					
-					// Re-read the target after the possible second step; the blocks below retry
-					// that resolution with the same fallback modes.
-					NewChange = Rez[HeldRezzIndexer];
-					
-					
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, Screen.fullScreen, NewChange.refreshRate);
-					}
-					
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.ExclusiveFullScreen, NewChange.refreshRate);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.FullScreenWindow, NewChange.refreshRate);
-					}
-					if(Screen.currentResolution.width == CW.width && Screen.currentResolution.height == CW.height)
-					{
-						Screen.SetResolution(NewChange.width, NewChange.height, FullScreenMode.MaximizedWindow, NewChange.refreshRate);
-					}
-					
-					
-					
-					// The stored index is the final target index, whether or not any of the calls
-					// changed the resolution.
+					// The stored index is the target index, whether or not the call changed the
+					// resolution.
 					PlayerPrefs.SetInt("HeldRezzIndexer", HeldRezzIndexer);
 					
 					TakenInput = false;
