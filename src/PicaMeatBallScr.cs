@@ -208,7 +208,7 @@ public class PicaMeatBallScr : MonoBehaviour
                 }
                 break;
         }
-        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), ExplosionSound);
+        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), BounceSound);
     }
 
     /// <summary>
@@ -289,7 +289,7 @@ public class PicaMeatBallScr : MonoBehaviour
                 }
                 break;
         }
-        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), ExplosionSound);
+        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), BounceSound);
     }
 
     void OnTriggerEnter(Collider Detektor)
