@@ -114,7 +114,7 @@ public class PickUpGhostScr : MonoBehaviour
     void SadLeaveM()
     {
         Vector3 LevTar = StartPos;
-        if(Minator.IsPlaying(Anims[0].Text) || Minator.IsPlaying(Anims[2].Text))
+        if(Minator.IsPlaying(Anims[4].Text))
         {
             LevTar = new Vector3(LevTar.x + Values[15].ParamValue, LevTar.y + Values[16].ParamValue, transform.position.z);
         }
