@@ -416,7 +416,6 @@ public class PlayerShieldScr : MonoBehaviour
 					StopCoroutine(FlashRutine);
 				}
 				DrawFilter = false;
-				ShieldStateSetterM();
 			}
 		}
 

@@ -104,6 +104,8 @@ public class J22FightTests : EngineTest
 		StepUntil(() => foe.CurrCombatState == EnemyHealthPointsScript.CombatStates.Hinting, 5);
 		Host.Hold("RT axis", 60);
 		StepUntil(() => Moves.Shielder.ShieldDuability < 10, 3);
+		Host.Step(2);
+		Assert.Equal(PlayerShieldScr.ShieldStates.Hitted, Moves.Shielder.ShieldState);
 		Assert.Equal(10, Life.CurrentHealth);
 		// out through a door, which keeps the player's values, into the next room
 		PlayerTempprefSaver.PrefSaver();
