@@ -3159,7 +3159,7 @@ public class PlayerTrackingFunctions
 
 
                 //kecki
-                if (SoundChecker)
+                if (SoundChecker && Sfws)
                 {
 
                     AudioSource[] Minisources = TempObjts[i].GetComponents<AudioSource>();

@@ -78,4 +78,13 @@ public class J05ArriveTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("TakenByGhost"));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ArrivingInASceneWithNoBypassLeavesTheSoundEffectsAlone()
+	{
+		GameObject player = Arrive("Main Menu");
+		Host.StepSeconds(0.5f);
+		Assert.All(player.GetComponents<AudioSource>(), s => Assert.False(s.bypassEffects));
+		Assert.Empty(Host.Exceptions);
+	}
 }
