@@ -116,7 +116,7 @@ public class ProjectileLarvieScript : MonoBehaviour {
 		// used.
 		ShotVector = Vector3.Reflect (Preshot, Pointer.normal);
 		
-		GetComponent<Rigidbody> ().AddForce (ShotVector * Speed, ForceMode.Acceleration);
+		GetComponent<Rigidbody> ().AddForce (ShotVector * Speed, ForceMode.VelocityChange);
 	}//BounceM;
 	
 	IEnumerator DispairerTime(){

@@ -132,4 +132,19 @@ public class J27MothQueenTests : EngineTest
 		}
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ALarvaShotThatBouncesOffTheFloorFliesOnAtItsFullSpeed()
+	{
+		Explore_Movement player = Arrive();
+		player.transform.position = new Vector3(0, player.transform.position.y, 0);
+		var shot = ObjectPool.Spawn(Manager.LarvieShots, new Vector3(1, 4, 0)).GetComponent<ProjectileLarvieScript>();
+		int bounces = shot.BouncesLeft;
+		Assert.True(bounces > 0);
+		player.transform.position += new Vector3(4, 0, 0);
+		StepUntil(() => shot.BouncesLeft < bounces, 3);
+		Host.Step(1);
+		Assert.InRange(shot.GetComponent<Rigidbody>().velocity.magnitude, 4f, 6f);
+		Assert.Empty(Host.Exceptions);
+	}
 }

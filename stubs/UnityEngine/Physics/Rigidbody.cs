@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
 	[Flags]
 	public enum RigidbodyConstraints
@@ -80,7 +80,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>The velocity change a force gives in one fixed step (a mass of 1, as no caller sets another).</summary>
-		static Vector3 Change(Vector3 force, ForceMode mode) => mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
+		static Vector3 Change(Vector3 force, ForceMode mode)
+			=> mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime;
 
 		bool Frozen(RigidbodyConstraints c) => (constraints & c) != 0;
 
