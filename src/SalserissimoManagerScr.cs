@@ -556,7 +556,7 @@ public class SalserissimoManagerScr : MonoBehaviour
         // Health is only rewritten when adding Values[48] would not go past the starting maximum.
         if (SalserissimoHealth + Mathf.RoundToInt(Values[48].ParamValue) <= MaxHealth)
         {
-            HealthFillerM2(SalserissimoHealth);
+            HealthFillerM2(SalserissimoHealth + Mathf.RoundToInt(Values[48].ParamValue));
         }
         CurrBackState = BackCombatStates.Dancing;
     }

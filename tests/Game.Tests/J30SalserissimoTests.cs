@@ -303,4 +303,18 @@ public class J30SalserissimoTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("SalserissimoDefeated"));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void APepperHeHasEatenHealsHim()
+	{
+		(_, SalserissimoManagerScr manager) = StartFight();
+		foreach (BossHealthPointsScript part in manager.AppendagesHealthScrs) part.CurrentHp = 20;
+		Host.Step(2);
+		manager.MakeEatingM(48);
+		StepUntil(() => manager.CurrBackState == Back.Healing, 5);
+		StepUntil(() => manager.CurrBackState != Back.Healing, 5);
+		Host.Step(2);
+		Assert.Equal(20 + (int)manager.Values[48].ParamValue, manager.SalserissimoHealth);
+		Assert.Empty(Host.Exceptions);
+	}
 }
