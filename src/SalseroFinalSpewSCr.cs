@@ -9,7 +9,7 @@ public class SalseroFinalSpewSCr : MonoBehaviour {
     {
         // Only the first particle that hits MrStitches counts; after that the script disables
         // itself.
-        if(TouchedObjt == SideSalseroScr.Manager.MrStitches)
+        if(enabled && TouchedObjt == SideSalseroScr.Manager.MrStitches)
         {
             SideSalseroScr.MrStitchesHitM();
             enabled = false;
