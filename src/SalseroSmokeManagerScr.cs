@@ -58,17 +58,15 @@ public class SalseroSmokeManagerScr : MonoBehaviour
             // z lies between the boss's z and OffsetFromSalsero less than it.
             Vector3 RandPos = new Vector3(Random.Range(MinSpawnX, MaxSpawnX), Random.Range(MinSpawnY, MaxSpawnY), BackSalserissimo.transform.position.z - Random.Range(0f, OffsetFromSalsero));
             int RandSmokeInt = Trackingtong.RandomizerMethod(SmokeFabs.Length, 0, SmokeFabs.Length * 2000, 0);
+            var Smoke = ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
             if (RandPos.x >= MiddleX)
             {
-                // Direction is written on the prefab entry in SmokeFabs, not on a spawned
-                // instance.
-                SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
+                Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
             }
             else
             {
-                SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
+                Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
             }
-            ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
             StartCoroutine(WaitToSpawnSmoke());
         }
     }
@@ -90,15 +88,15 @@ public class SalseroSmokeManagerScr : MonoBehaviour
             RandSmokeInt = 0;
         }
 
+        var Smoke = ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
         if (RandPos.x >= MiddleX)
         {
-            SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
+            Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
         }
         else
         {
-            SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
+            Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
         }
-        ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
     }
 
     void Update()
@@ -113,15 +111,15 @@ public class SalseroSmokeManagerScr : MonoBehaviour
             {
                 Vector3 RandPos = new Vector3(Random.Range(MinSpawnX, MaxSpawnX), Random.Range(MinSpawnY, MaxSpawnY), BackSalserissimo.transform.position.z - Random.Range(0f, OffsetFromSalsero));
                 int RandSmokeInt = Trackingtong.RandomizerMethod(SmokeFabs.Length, 0, SmokeFabs.Length * 2000, 0);
+                var Smoke = ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
                 if (RandPos.x >= MiddleX)
                 {
-                    SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
+                    Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingLeft;
                 }
                 else
                 {
-                    SmokeFabs[RandSmokeInt].GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
+                    Smoke.GetComponent<SalseroSmokeScr>().Direction = SalseroSmokeScr.Directions.GoingRight;
                 }
-                ObjectPool.Spawn(SmokeFabs[RandSmokeInt], RandPos);
                 MaxTimeHolder = Time.time + Random.Range(MinWaitTime, MaxWaitTime);
             }
         }
