@@ -119,6 +119,7 @@ public class SaveAlbumPerTapeManagerScr : MonoBehaviour {
             CasetterSpritter.color = new Color(Color.white.r, Color.white.g, Color.white.b, 1.0f);
             TextObjt.SetActive(true);
             ObjectText.color = new Color(Color.black.r, Color.black.g, Color.black.b, 1.0f);
+            SpriteObjtsAnchor.SetActive(true);
             for (int i = 0; i < DecorSprites.Length; i++)
             {
                 DecorSprites[i].SetActive(true);

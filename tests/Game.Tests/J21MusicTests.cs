@@ -41,6 +41,7 @@ public class J21MusicTests : EngineTest
 		Tap("joystick button 2");
 		Assert.True(album.activeSelf);
 		Assert.Equal(Explore_Movement.Player_States.Interacting, moves.Over_State);
+		Assert.True(GameObject.Find("Tape 0- Castle Lullaby").transform.Find("Decor/Sticker").gameObject.activeInHierarchy);
 		Tap("joystick button 2", 2);
 		Assert.Equal("0- Castle Lullaby", Main.clip.name);
 		Assert.True(Main.isPlaying);
