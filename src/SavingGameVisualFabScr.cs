@@ -29,7 +29,7 @@ public class SavingGameVisualFabScr : MonoBehaviour {
 	public Staters CurrState;
 	private PlayerTrackingFunctions Trackingtong = new PlayerTrackingFunctions ();
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		CurrText = 0;
 		Trackingtong.ScreenMatrixAdjuster (ref Matrixt);
 		// The scene flag is polled every CheckEveryFrames frames, not every frame.

@@ -83,6 +83,12 @@ public class J03SaveStationTests : EngineTest
 		Assert.NotNull(GameObject.Find("Saved Word(Clone)"));
 		Assert.Equal("Save Station Idle", station.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		StepUntil(() => SavingIcon == null, 2);
+
+		// a second save shows the icon again, and it fades away again
+		Host.Press("joystick button 2");
+		Host.Step(2);
+		Assert.NotNull(SavingIcon);
+		StepUntil(() => SavingIcon == null, 4);
 		Assert.Empty(Host.Exceptions);
 	}
 
