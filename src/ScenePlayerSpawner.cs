@@ -308,7 +308,7 @@ public class ScenePlayerSpawner : MonoBehaviour {
 		if (PasterScene == Scene3Alternative) { Trackingtong.PlayerFindingMethod3().transform.position = SpawnPosition3; Spawned = true;}
 		if (PasterScene == Scene4Alternative) { Trackingtong.PlayerFindingMethod3().transform.position = SpawnPosition4; Spawned = true;}
 		if (PasterScene == Scene5Alternative) { Trackingtong.PlayerFindingMethod3().transform.position = SpawnPosition5; Spawned = true;}
-		if (PasterScene == Scene6Alternative) { Trackingtong.PlayerFindingMethod3().transform.position = SpawnPosition6; Spawned = true;}
+		if (PasterScene == Scene6Alternative || PasterScene == "Main Menu") { Trackingtong.PlayerFindingMethod3().transform.position = SpawnPosition6; Spawned = true;}
 		
 		if (Spawned == false && AdditionalSceneAlternatives.Length > 0) {
 			for (int aa = 0; aa < AdditionalSceneAlternatives.Length; aa++) {
