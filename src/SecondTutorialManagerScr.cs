@@ -515,7 +515,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
                 }
                 else if (PHScr.CurrentHealth <= Deber)
                 {
-                    PHScr.CurrentHealth -= (Deber - PHScr.CurrentHealth);
+                    PHScr.CurrentHealth = 1;
                 }
             
 

@@ -165,6 +165,27 @@ public class J25TutorialTests : EngineTest
 	}
 
 	[Fact]
+	public void TheSecondTutorialsBiteLeavesAPlayerWithLessHealthThanItsDamageAtOne()
+	{
+		Arrive(Scenes.TalkTutorial);
+		var second = Find<SecondTutorialManagerScr>("Second Tutorial Manager");
+		var talk = Find<DialogScript>("Second Tutorial Dialog");
+		WalkIntoAFight();
+		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.AwaitingInCombat, 1);
+		Host.StepSeconds(1);
+		Host.Press("joystick button 2");
+		StepUntil(() => second.CurrState == SecondTutorialManagerScr.Staters.IntroductionDialog, 1);
+		Advance(talk, () => second.CurrState == SecondTutorialManagerScr.Staters.TalkInputting);
+		Host.SetAxis("Combat X", 1);
+		Host.Step(2);
+		Host.SetAxis("Combat X", 0);
+		Moves.Lifer.CurrentHealth = 1;
+		Advance(talk, () => second.CurrState == SecondTutorialManagerScr.Staters.PotionInputting);
+		Assert.Equal(1, Moves.Lifer.CurrentHealth);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void TheSecondTutorialTeachesTalkThenPotionThenBribeEachOnItsInput()
 	{
 		Arrive(Scenes.TalkTutorial);
