@@ -175,6 +175,8 @@ public class FifthTutorialManagerScr : MonoBehaviour
         PlayerPrefs.SetInt(EnablingPref, 0);
         Dialogger.MakeDialogLeaveEnd();
         Trackingtong.TutArrowStopperAtM();
+        if (PlayerMinator.AnimationCompleted == HammerAttackingDelgator || PlayerMinator.AnimationCompleted == HammerPreppingDelgator)
+        { PlayerMinator.AnimationCompleted = null; }
         CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
         EnemScr.CurrCombatState = EnemyHealthPointsScript.CombatStates.Friendly;
         Explorer.Fight_States = Explore_Movement.Fighting_States.Selecting;
@@ -233,6 +235,7 @@ public class FifthTutorialManagerScr : MonoBehaviour
 
     void HammerAttackingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         PlayerMinator.Play(Explorer.Anims[0].Text);
         CurrState = Staters.EnemyHurting;
     }
@@ -268,6 +271,7 @@ public class FifthTutorialManagerScr : MonoBehaviour
 
     void HammerPreppingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         PlayerMinator.Play(Explorer.Anims[57].Text);
         CurrState = Staters.HammerHolding;
     }

@@ -293,6 +293,8 @@ public class SecondTutorialManagerScr : MonoBehaviour {
         PlayerPrefs.SetInt(EnablingPref,0);
         Dialogger.MakeDialogLeaveEnd();
         Trackingtong.TutArrowStopperAtM(); 
+        if (PlayerMinator.AnimationCompleted == BribbingDelgator || PlayerMinator.AnimationCompleted == HealingDelgator)
+        { PlayerMinator.AnimationCompleted = null; }
 
         CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
         EnemScr.CurrCombatState = EnemyHealthPointsScript.CombatStates.Friendly;
@@ -341,6 +343,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
     /// </summary>
     void BribbingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         KeepPlayerStateM(Explore_Movement.PlayerBattleStates.ManualControl);
         PlayerMinator.Play(Explorer.Anims[1].Text);
         EnemMinator.Play(EnemScr.Anims[1].Text);
@@ -436,6 +439,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
 
     void HealingDelgator (tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         KeepPlayerStateM(Explore_Movement.PlayerBattleStates.ManualControl);
         PlayerMinator.Play(Explorer.Anims [1].Text);
         EnemMinator.Play(EnemScr.Anims [1].Text);

@@ -236,6 +236,8 @@ public class SixthTutorialManagerScr : MonoBehaviour
 
         Dialogger.MakeDialogLeaveEnd();
         Trackingtong.TutArrowStopperAtM();
+        if (PlayerMinator.AnimationCompleted == BurstAttackingDelgator || PlayerMinator.AnimationCompleted == BurstEnteringDelgator)
+        { PlayerMinator.AnimationCompleted = null; }
 
         CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
         // Leaves the enemy Friendly on skip, unlike the normal ending which sets it to Prepping.
@@ -295,6 +297,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
     }
     private void BurstAttackingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         KeepPlayerStateM(Explore_Movement.PlayerBattleStates.ManualControl);
         PlayerMinator.Play(Explorer.Anims[85].Text);
         // Values[8] counts attacks since entering burst (reset to 0 on entry); once it reaches
@@ -359,6 +362,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
     }
     private void BurstEnteringDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         PlayerMinator.Play(Explorer.Anims[85].Text);
         Dialogger.Dialogs = Dialogs[3].Dialogs;
         Dialogger.enabled = true;
