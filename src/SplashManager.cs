@@ -93,12 +93,13 @@ public class SplashManager : MonoBehaviour
 		Application.targetFrameRate = 60;
 		Camera.main.gameObject.transform.position = new Vector3(0f, 0f, -10f);
 		Resolution[] resolutions = Screen.resolutions;
-		int num = 0;
+		int num = resolutions.Length - 1;
 		for (int index = 0; index < resolutions.Length; index++)
 		{
 			if (Screen.currentResolution.width <= resolutions[index].width && Screen.currentResolution.height <= resolutions[index].height)
 			{
-				num++;
+				num = index;
+				break;
 			}
 		}
 		if (Screen.fullScreen)

@@ -20,4 +20,14 @@ public class J01BootTests : EngineTest
 		Assert.Equal(1, PlayerPrefs.GetInt("DialogsLetterSpeed"));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void AFullscreenLaunchAtTheSmallestModeBootsToo()
+	{
+		Screen.SetResolution(800, 600, true);
+		Host.LoadScene(Scenes.Splash);
+		StepUntil(() => Application.loadedLevelName == Scenes.MainMenu);
+		Assert.Equal(1, PlayerPrefs.GetInt("MadeFullScreen"));
+		Assert.Empty(Host.Exceptions);
+	}
 }
