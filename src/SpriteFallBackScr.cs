@@ -8,18 +8,20 @@ public class SpriteFallBackScr : MonoBehaviour
 {
     public float MaxSpeed;
     float CurrSpeed;
+    float CurrAngle;
     public float SpeedAdder;
 
     void Start()
     {
         CurrSpeed = 0f;
+        CurrAngle = transform.rotation.eulerAngles.x;
     }
 
     void Update ()
     {
         // eulerAngles.x is in the range 0 to 360, so a start tilt above 90, including negative
         // tilts read as 270 or more, switches the object off at once.
-        if (transform.rotation.eulerAngles.x < 90)
+        if (CurrAngle < 90)
         {
             CurrSpeed += (SpeedAdder * Time.deltaTime);
             if (CurrSpeed > MaxSpeed)
@@ -28,6 +30,7 @@ public class SpriteFallBackScr : MonoBehaviour
             }
             Vector3 Rotter = transform.rotation.eulerAngles;
             transform.rotation = Quaternion.Euler(Rotter.x + CurrSpeed, Rotter.y, Rotter.z);
+            CurrAngle += CurrSpeed;
         }
         else
         {
