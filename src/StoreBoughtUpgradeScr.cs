@@ -268,11 +268,11 @@ public class StoreBoughtUpgradeScr : MonoBehaviour {
 		if (StoreScr==null) {
 			CurrState = Staters.AwaitingLanding;
 		} else {
-			// Values[0] becomes 2 * Time.time, so the first icon swap happens after about twice
-			// the elapsed game time, not right away.
+			// Values[0] becomes the current time plus the swap interval, so the first icon swap
+			// happens one interval after the notice opens.
 			Values [2].ParamValue = Time.time;
 			Values [1].ParamValue = Values [2].ParamValue;
-			Values [0].ParamValue = Values [1].ParamValue + Values [2].ParamValue;
+			Values [0].ParamValue = Values [1].ParamValue + Values [3].ParamValue;
 			CurrState = Staters.BlackFadingIn;
 		}
 
@@ -492,7 +492,7 @@ public class StoreBoughtUpgradeScr : MonoBehaviour {
 				Trackingtong.AuSourceStopper (Explorer.AuSource2);
 				Values [2].ParamValue = Time.time;
 				Values [1].ParamValue = Values [2].ParamValue;
-				Values [0].ParamValue = Values [1].ParamValue + Values [2].ParamValue;
+				Values [0].ParamValue = Values [1].ParamValue + Values [3].ParamValue;
 				CurrState = Staters.BlackFadingIn;
 			}
 		}
