@@ -4754,7 +4754,7 @@ public class PlayerTrackingFunctions
             case PrefTestSetterBuilder.Typers.Float:
 
                 //set the pref as float
-                PlayerPrefs.SetFloat(Preff.Pref, float.Parse(Preff.Value));
+                PlayerPrefs.SetFloat(Preff.Pref, float.Parse(Preff.Value, System.Globalization.CultureInfo.InvariantCulture));
 
                 break;
             case PrefTestSetterBuilder.Typers.String:

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 /// <summary>
 /// Starts a DialogScript when the player touches it (Contact) or presses interact inside it
 /// (OptionalTrigger), and after the dialog ends applies prefs, toggles objects, restores the camera
@@ -244,10 +245,10 @@ public class StoryDialogPromptScript : MonoBehaviour {
 						case PrefTestSetterBuilder.Typers.Int:
 							// Int and Float values are parsed from text; a malformed value throws
 							// here.
-							PlayerPrefs.SetInt (Preffers [i].Pref, int.Parse(Preffers [i].Value));
+							PlayerPrefs.SetInt (Preffers [i].Pref, int.Parse(Preffers [i].Value, CultureInfo.InvariantCulture));
 							break;
 						case PrefTestSetterBuilder.Typers.Float:
-							PlayerPrefs.SetFloat (Preffers [i].Pref, float.Parse(Preffers [i].Value));
+							PlayerPrefs.SetFloat (Preffers [i].Pref, float.Parse(Preffers [i].Value, CultureInfo.InvariantCulture));
 							break;
 						case PrefTestSetterBuilder.Typers.String:
 							PlayerPrefs.SetString (Preffers [i].Pref, Preffers [i].Value);

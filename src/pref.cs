@@ -77,7 +77,7 @@ public class PrefOnEnable : MonoBehaviour {
 				break;
 				
 				case PrefTestSetterBuilder.Typers.Float:
-					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value));
+					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
 				break;
 				
 				case PrefTestSetterBuilder.Typers.String:
@@ -95,7 +95,7 @@ public class PrefOnEnable : MonoBehaviour {
 				break;
 				
 				case PrefTestSetterBuilder.Typers.Float:
-					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value));
+					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
 				break;
 				
 				case PrefTestSetterBuilder.Typers.String:
@@ -171,7 +171,7 @@ public class PrefTestSetter : MonoBehaviour {
 				break;
 				
 				case PrefTestSetterBuilder.Typers.Float:
-					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value));
+					PlayerPrefs.SetFloat (ListOfPref[i].Pref,float.Parse (ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
 				break;
 				
 				case PrefTestSetterBuilder.Typers.String:
