@@ -65,7 +65,7 @@ public class TextRipperObjtScr : MonoBehaviour
 					}
 				}
 				Counter++;
-				if (Counter >= ObjtsInScene.Count - 1)
+				if (Counter >= ObjtsInScene.Count)
 				{
 					TrackingFunctions.ClearBlankMinnedTextIntancesM("Original English", Application.loadedLevelName);
 					// Recording the scene stops further work until a different scene loads.
