@@ -227,9 +227,9 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 
 	void FinalFadingM() {
 		if(MuscBoxer.MuscVol < MaxVoler - 0.025f) {
-			// VolLerper climbs from 0 toward MaxVoler as the music box volume falls, and the
+			// VolLerper falls from 1 toward 0 as the music box volume rises back, and the
 			// script disables itself once the box is within 0.025 of MaxVoler.
-			VolLerper = MaxVoler * Mathf.InverseLerp(MaxVoler,0.0f,MuscBoxer.MuscVol);	
+			VolLerper = Mathf.InverseLerp(MaxVoler,0.0f,MuscBoxer.MuscVol);	
 			if(MuscBoxer.DualSoul != null) {
 				MuscBoxer.DualSoul.volume = MuscBoxer.GetComponent<AudioSource>().volume;
 				// Keeps the second music source in sample sync with the main one so the two stay
@@ -290,7 +290,7 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 	}
 
 	void JustTimsMusicControlM() {
-		MusicStateMakingM();	
+		JustTimsMusicStateMakingM();	
 		VolLerpersM();
 		MusicVolSettingM();
 	}
