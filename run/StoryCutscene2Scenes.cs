@@ -59,10 +59,10 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The tree dungeon's door, where the cutscene plays as the scene starts: the camera holds on the player at the door,
-	/// then moves to the grey kid and holds there; the cutscene pref (TreeDungeonDoorCutscene) is set and the door fades
-	/// out and loads its next scene. The ender maker picks how: in the demo (GameIsDemo 1) straight on to
-	/// "Demo Tree Text Scene"; with the cutscene pref already set straight on to the door's scene; else as a door, writing
-	/// this scene as PastScene.
+	/// then moves to the grey kid and holds there, then back to the player and holds there; the cutscene pref
+	/// (TreeDungeonDoorCutscene) is set and the door fades out and loads its next scene. The ender maker picks how: in the
+	/// demo (GameIsDemo 1) straight on to "Demo Tree Text Scene"; with the cutscene pref already set straight on to the
+	/// door's scene; else as a door, writing this scene as PastScene.
 	/// </summary>
 	static void BuildTreeDungeonDoor()
 	{
@@ -84,7 +84,7 @@ public static partial class Scenes
 		cut.GrayKid.AddComponent<tk2dSprite>();
 		cut.CameraAnchorObjt = Obj("Camera Anchor", null, new Vector3(6, 1.5f, 0));
 		cut.CameraMan = Follower;
-		// [2] s on the door, [3] s moving to the kid, [4] s held there ([5] [6]: to the player and held, not reached)
+		// [2] s on the door, [3] s moving to the kid, [4] s held there, [5] s moving to the player, [6] s held there
 		cut.Values = Vals(0, 0, 1.5f, 1, 1.5f, 1, 1);
 	}
 

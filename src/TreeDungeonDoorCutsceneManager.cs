@@ -91,12 +91,10 @@ public class TreeDungeonDoorCutsceneManager : MonoBehaviour {
 	{
 		if(Time.time > Values[0].ParamValue)
 		{
-			PlayerPrefs.SetInt(CutscenePref.PrefName, 
-			                   CutscenePref.PrefValue);
-			// HoldingAtKid ends the cutscene directly, so MovingToPlayer and HoldingAtPlayer are
-			// never reached from here.
-			DoorScr.CurrState = DungeonDoorManager.Staters.Fading;
-			enabled = false;
+			// HoldingAtKid hands the camera back to the player and arms the move time to the player.
+			Trackingtong.MakeFollowPlayer();
+			Values[0].ParamValue = Time.time + Values[5].ParamValue;
+			CurrState = Staters.MovingToPlayer;
 		}
 	}
 	void MovingToM(Staters ToState, float NextTime)

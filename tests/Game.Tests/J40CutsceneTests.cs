@@ -439,9 +439,12 @@ public class J40CutsceneTests : EngineTest
 		Assert.Equal(GameObject.FindWithTag("Player"), cut.CameraMan.OtherToFollow);
 		StepUntil(() => cut.CurrState == TreeDungeonDoorCutsceneManager.Staters.MovingToKid, 2);
 		Assert.Equal(cut.GrayKid, cut.CameraMan.OtherToFollow);
+		StepUntil(() => cut.CurrState == TreeDungeonDoorCutsceneManager.Staters.MovingToPlayer, 3);
+		// after the hold at the kid the camera goes back to the player and holds there
+		Assert.Equal(Character_Follow.CameraStates.FollowingPlayer, cut.CameraMan.CurrentStates);
+		Assert.Equal(0, PlayerPrefs.GetInt("TreeDungeonDoorCutscene"));
 		StepUntil(() => !cut.enabled, 3);
-		// the hold at the kid ends it: the steps back to the player are not reached
-		Assert.Equal(TreeDungeonDoorCutsceneManager.Staters.HoldingAtKid, cut.CurrState);
+		Assert.Equal(TreeDungeonDoorCutsceneManager.Staters.HoldingAtPlayer, cut.CurrState);
 		Assert.Equal(1, PlayerPrefs.GetInt("TreeDungeonDoorCutscene"));
 		Assert.Equal(DungeonDoorManager.Staters.Fading, Door.CurrState);
 		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 3);
@@ -455,7 +458,7 @@ public class J40CutsceneTests : EngineTest
 		PlayerPrefs.SetInt("TreeDungeonDoorCutscene", 1);
 		Enter(Scenes.TreeDungeonDoor);
 		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
-		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 6);
+		StepUntil(() => Application.loadedLevelName == Scenes.GrayKid, 9);
 		Assert.Equal(Scenes.Play, PlayerPrefs.GetString("PastScene"));
 
 		PlayerPrefs.SetInt("GameIsDemo", 1);
@@ -463,7 +466,7 @@ public class J40CutsceneTests : EngineTest
 		Host.Step(2);
 		Assert.Equal(DungeonDoorManager.OverEnders.Cutscene, Door.EnderType);
 		Assert.Equal(Scenes.DemoTreeText, Door.NextScene);
-		StepUntil(() => Application.loadedLevelName == Scenes.DemoTreeText, 6);
+		StepUntil(() => Application.loadedLevelName == Scenes.DemoTreeText, 9);
 		Assert.Empty(Host.Exceptions);
 	}
 
