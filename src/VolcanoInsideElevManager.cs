@@ -517,6 +517,10 @@ public class VolcanoInsideElevManager : MonoBehaviour
             case MovingStaters.Idling:
                 switch (CurrStop)
                 {
+                    case Stoppers.FinalAscend:
+                        MakeElevState(Stoppers.FirstStop, MovingStaters.Descending);
+                        break;
+
                     case Stoppers.FirstStop:
                         if (PlayerPrefs.GetInt("SecondFloorSalsa") == 1)
                         {
