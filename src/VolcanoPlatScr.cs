@@ -130,7 +130,10 @@ public class VolcanoPlatScr : MonoBehaviour
     {        
         // Speed is written as the whole velocity every physics step, so gravity and outside pushes
         // do not add up while floating.
-        GetComponent<Rigidbody>().velocity = new Vector3(0, Speed, 0);
+        if (CurrState == States.Floating)
+        {
+            GetComponent<Rigidbody>().velocity = new Vector3(0, Speed, 0);
+        }
     }
 
     void FloaterM()
