@@ -76,7 +76,7 @@ public class VolcarillaRageHelperScr : MonoBehaviour
 			if (EnemScr.Values[CurrStaminaIndex].ParamValue < EnemScr.Values[MaxStaminaIndex].ParamValue)
 			{
 				MakeBorderStateM(VolcarillaRageBorderScr.Staters.Off);
-				CurrState = Staters.Filled;
+				CurrState = Staters.Sucking;
 			}
 			break;
 		}
