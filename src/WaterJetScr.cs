@@ -107,9 +107,9 @@ public class WaterJetScr : MonoBehaviour
 						}
 						else
 						{
-							if (MovementHolder.x<=(Stepper*i)  &&  MovementHolder.x>(Stepper*(i+1)))
+							if (MovementHolder.x<=-(Stepper*i)  &&  MovementHolder.x>-(Stepper*(i+1)))
 							{
-								MovementHolder.x = (Stepper*i);
+								MovementHolder.x = -(Stepper*i);
 							}
 						}
 						if (MovementHolder.y>=0)
@@ -121,9 +121,9 @@ public class WaterJetScr : MonoBehaviour
 						}
 						else
 						{
-							if (MovementHolder.y<=(Stepper*i)  &&  MovementHolder.y>(Stepper*(i+1)))
+							if (MovementHolder.y<=-(Stepper*i)  &&  MovementHolder.y>-(Stepper*(i+1)))
 							{
-								MovementHolder.y = (Stepper*i);
+								MovementHolder.y = -(Stepper*i);
 							}
 						}
 
