@@ -24,8 +24,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public int CurrentFrame { get { return currentFrame; } }
 	/// <summary>A clip is running and not paused.</summary>
 	public bool Playing { get { return playing && !paused; } }
-	/// <summary>Seconds since the current clip started; 0 without a clip.</summary>
-	public float ClipTimeSeconds { get { return currentClip == null || currentClip.fps <= 0f ? 0f : clipTime / currentClip.fps; } }
 
 	public bool IsPlaying(string name)
 	{
