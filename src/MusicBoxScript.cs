@@ -54,15 +54,14 @@ public class MusicBoxScript : MonoBehaviour {
     #endregion
     #region On Awakeners
         /// <summary>
-        /// Any earlier instance is destroyed and replaced by this one. When Boxxis is null nothing
-        /// is assigned, so the static stays null.
+        /// Any earlier instance is destroyed and replaced by this one.
         /// </summary>
         void Awake(){
             MusicState = MusicPauseModes.StandingBy;
             if(Boxxis != null){
                 Destroy(Boxxis.gameObject);
-                Boxxis = this;
             }
+            Boxxis = this;
         }
     #endregion
     #region Starters
@@ -114,7 +113,7 @@ public class MusicBoxScript : MonoBehaviour {
             GetComponent<AudioSource>().volume = 0f;
             MuscVol = 0f;
             TargetVolum = 0.1f * PlayerPrefs.GetFloat("MusicVolume");
-            if(SceneType == SceneTypes.DualTrack){
+            if(TargetType == SceneTypes.DualTrack){
                 // MuscVol is 0 at this point, so MaxVolFract always becomes 0 on this path.
                 MaxVolFract = MuscVol * MaxVolFract;
                 MiddleX = Mathf.Lerp(MinX,MaxX,.5f);
@@ -148,7 +147,7 @@ public class MusicBoxScript : MonoBehaviour {
     #endregion
     #region Special Salsa for Salsa
         public void PlayClipAtSameTimeSalsa(AudioClip Clipper){
-            Setted = false;
+            Setted = true;
             SettedVol = false;
             MuscVol = 0.1f * PlayerPrefs.GetFloat("MusicVolume");
             if(BeatSoul != null){
@@ -160,10 +159,6 @@ public class MusicBoxScript : MonoBehaviour {
             GetComponent<AudioSource>().bypassEffects = true;GetComponent<AudioSource>().bypassReverbZones = true;GetComponent<AudioSource>().bypassListenerEffects = true;
             BattleSoul.bypassEffects = true;BattleSoul.bypassReverbZones = true;BattleSoul.bypassListenerEffects = true;
             BeatSoul.bypassEffects = true;BeatSoul.bypassReverbZones = true;BeatSoul.bypassListenerEffects = true;
-            // BeatSoul is replaced with the first AudioSource found on this object or its
-            // children. That may be the main source itself, so the priority set on the next lines
-            // and the restart below act on whatever source is found.
-            BeatSoul = GetComponentInChildren<AudioSource>();
         /* CHANNEL DESIGNATIONS */
             GetComponent<AudioSource>().priority = 10;BattleSoul.priority = 15;BeatSoul.priority = 20;
             //grab timing of them all, since they don't really line up super perfectly
@@ -265,8 +260,8 @@ public class MusicBoxScript : MonoBehaviour {
     #region Music Controllers
         /// <summary>
         /// The player is searched for every frame until found; no music logic runs before then. The
-        /// order is: follow the player, start playback once, set the beat mute, pick the state, set
-        /// volumes, then pitch. State must be chosen before the volume rules read it.
+        /// order is: follow the player, start playback once, follow the pause menu, set the beat mute,
+        /// pick the state, set volumes, then pitch. State must be chosen before the volume rules read it.
         /// </summary>
         void OverM(){
             if(PlayerS == null){
@@ -277,6 +272,7 @@ public class MusicBoxScript : MonoBehaviour {
                 }
                 InstaPlayerTrackingM(new Vector3(PlayerS.transform.position.x,PlayerS.transform.position.y,transform.position.z));
                 MusicSettingM();
+                PauseDetectingM();
                 BeatBoxMuterM();
                 StatesSettingM();
                 StatesVolControlM();
@@ -1002,8 +998,8 @@ public class MusicBoxScript : MonoBehaviour {
     #endregion
     #region Dual Song Scripters
         void MusicSettingM(){
-            // Playback starts once per boot. BootMeM, NewBootMeM and PlayClipAtSameTimeSalsa clear
-            // Setted to run it again. While the scene is Starting, playback follows TargetType.
+            // Playback starts once per boot. BootMeM and NewBootMeM clear Setted to run it again.
+            // While the scene is Starting, playback follows TargetType.
             if(Setted == false){
                 switch(SceneType){
                     case SceneTypes.Action:

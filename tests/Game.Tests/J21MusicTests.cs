@@ -116,6 +116,26 @@ public class J21MusicTests : EngineTest
 	}
 
 	[Fact]
+	public void ThePauseMenuPausesTheMusicAndResumingPlaysItOnFromWhereItStopped()
+	{
+		Explore_Movement moves = J18MrHandyTests.Arrive(Scenes.MusicRoom);
+		Assert.True(Main.isPlaying);
+		Tap("escape", 0.1f);
+		Assert.Equal(Explore_Movement.Player_States.Paused, moves.Over_State);
+		Assert.False(Main.isPlaying);
+		Assert.False(Box.BattleSoul.isPlaying);
+		float at = Main.time;
+		Host.Step(50);
+		Assert.Equal(at, Main.time);
+
+		Tap("joystick button 0", 0.1f);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, moves.Over_State);
+		Assert.True(Main.isPlaying);
+		Assert.Equal(at, Main.time, 1);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void ComingFromTheCameraRoomTheSameMusicPlaysLower()
 	{
 		PlayerPrefs.SetInt("CanLoadScenes", 1);
