@@ -511,8 +511,7 @@ public partial class Explore_Movement : MonoBehaviour
                 if(Boss.Defending)
                 {
                     // Integer division truncates, so CoolerMan 7 deals 1 and anything below 4
-                    // deals 0 while the boss guards. The quarter applies only when UseBeat is
-                    // true; the untimed branch below ignores Defending.
+                    // deals 0 while the boss guards, as in the untimed branch below.
                     Boss.CurrentHp -= CoolerMan/4;
                 }
                 else 
@@ -525,11 +524,11 @@ public partial class Explore_Movement : MonoBehaviour
             {
                 if(Attack_HUD_Select == Attack_HUD_Objects.Hammer)
                 {
-                    Boss.CurrentHp -= PlayerPower;
+                    Boss.CurrentHp -= PlayerPower / (Boss.Defending ? 4 : 1);
                 }
                 else if(Attack_HUD_Select == Attack_HUD_Objects.Sword)
                 {
-                    Boss.CurrentHp -= Random.Range(PlayerPower -1, PlayerPower + 2);
+                    Boss.CurrentHp -= Random.Range(PlayerPower -1, PlayerPower + 2) / (Boss.Defending ? 4 : 1);
                 }
 
                 AuSource1.PlayOneShot(HitSound);
