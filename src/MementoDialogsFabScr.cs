@@ -44,12 +44,9 @@ public class MementoDialogsFabScr : MonoBehaviour
 
         void Update()
         {
+            UberM();
         }
 
-        /// <summary>
-        /// UberM is not called from Update, so the Idle and Active states only advance if something
-        /// else calls it.
-        /// </summary>
         void UberM()
         {
             if (Explorer == null)
@@ -89,17 +86,15 @@ public class MementoDialogsFabScr : MonoBehaviour
 
         void StartMeM()
         {
-            // The player is set to Interacting before the ground check, so in the air the player
-            // stays Interacting but no dialog starts.
-            Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+            // In the air no dialog starts and the player is left as they are.
             if (Explorer.GroundBelow){
+                Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                 DialogObjt.transform.position = PlayerS.transform.position;
 
                 int Counter = 0;
 
-                // RingPref is never counted, so Counter stays between 0 and 3 and FourthDialog is
-                // never chosen.
                 CheckPrefM(HelmetPref, ref Counter);
+                CheckPrefM(RingPref, ref Counter);
                 CheckPrefM(HiltPref, ref Counter);
                 CheckPrefM(AmuletPref, ref Counter);
 
