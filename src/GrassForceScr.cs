@@ -69,7 +69,7 @@ public class GrassForceScr : MonoBehaviour
             }
             else if (this.transform.rotation.eulerAngles.z < 360 && this.transform.rotation.eulerAngles.z >= 180)
             {
-                GetComponent<Rigidbody>().AddTorque((ReturnRotter + this.transform.rotation.eulerAngles).normalized * ReturnForce, ForceMode.Force);
+                GetComponent<Rigidbody>().AddTorque((ReturnRotter - this.transform.rotation.eulerAngles + Vector3.forward * 360).normalized * ReturnForce, ForceMode.Force);
             }
             // A plant lifted above its rest height is pushed down by ReturnForce.
             if (this.transform.position.y > ReturnVector.y)
