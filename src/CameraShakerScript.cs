@@ -21,7 +21,9 @@ public class CameraShakerScript : MonoBehaviour
     public void StartShakeM()
     {
         // Slot 0 holds the base height, slot 1 counts steps, slot 2 the step limit, slot 3 the
-        // delay and slot 4 the amplitude.
+        // delay and slot 4 the amplitude. A shake still running is stopped back at its base.
+        StopAllCoroutines();
+        if (Values[1].ParamValue > 1f && Values[1].ParamValue <= Values[2].ParamValue) { CameraMan.Heigh_for_Explore = Values[0].ParamValue; }
         Values[0].ParamValue = CameraMan.Heigh_for_Explore;
         Values[1].ParamValue = 1f;
         StartCoroutine(ShakerShaker());
